@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+using System.Runtime.CompilerServices;
+
+namespace GalneVan.Tools.SysButton
+{
+    public class SysButton : Button
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public SysButton()
+        {
+        }
+    }//End Class SysButton.        
+}

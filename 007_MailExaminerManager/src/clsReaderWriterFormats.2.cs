@@ -1,0 +1,5 @@
+using TORTEZA.SysWriterCommon;
+
+namespace MailExaminerManager
+{
+}

@@ -1,0 +1,7 @@
+using System.Reflection;
+
+[assembly: AssemblyProduct("MailPro+")]
+[assembly: AssemblyCopyright("Copyright © 2013")]
+[assembly: AssemblyTrademark("0.1.5  Beta  ")]
+[assembly: AssemblyCulture("")]
+[assembly: AssemblyVersion("1.0.0.0")]

@@ -1,0 +1,52 @@
+namespace BridaRix
+{
+    partial class MailXaminerNSFScanService
+    {
+        /// <summary>
+        /// Required designer variable.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// Clean up any resources being used.
+        /// </summary>
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary> 
+        /// Required method for Designer support - do not modify 
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.fileSystemWatcherEmail = new System.IO.FileSystemWatcher();
+           
+            ((System.ComponentModel.ISupportInitialize)(this.fileSystemWatcherEmail)).BeginInit();
+            // 
+            // fileSystemWatcherEmail
+            // 
+            this.fileSystemWatcherEmail.EnableRaisingEvents = true;
+            this.fileSystemWatcherEmail.IncludeSubdirectories = true;
+            this.fileSystemWatcherEmail.Created += new System.IO.FileSystemEventHandler(this.fileSystemWatcher_Created);
+           
+            // 
+            // MailXaminerNSFScanService
+            // 
+            this.ServiceName = "MailXaminerNSFScanService";
+            ((System.ComponentModel.ISupportInitialize)(this.fileSystemWatcherEmail)).EndInit();
+        }
+
+        #endregion
+
+        private System.IO.FileSystemWatcher fileSystemWatcherEmail;
+    }
+}

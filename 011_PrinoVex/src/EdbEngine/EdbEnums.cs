@@ -1,0 +1,39 @@
+namespace EdbEngine
+{
+    /// <summary>
+    /// These are the format version numbers read from the database header, with 12 = 0xC and 20 =
+    /// 0x14.
+    /// </summary>
+    enum FormatVersion
+    {
+        EXCHANGE2003 = 11,
+        EXCHANGE2007 = 12,//0xc
+        EXCHANGE2010 = 17,
+        EXCHANGE2013 = 20//14h
+    }
+
+    /// <summary>
+    /// EXCHANGE2010_32K and EXCHANGE2013 share the value 32768, so converting that value back to a
+    /// name can give either one.
+    /// </summary>
+    enum PageSize
+	{
+        EXCHANGE2003 = 4 * 1024,
+        EXCHANGE2007 = 8 * 1024,
+        EXCHANGE2010_16K = 16 * 1024,
+        EXCHANGE2010_32K = 32 * 1024,
+        EXCHANGE2013 = 32 * 1024
+    }
+
+    /// <summary>
+    /// The page header grows from 40 to 80 bytes, so record data starts 80 bytes into each page for
+    /// the later formats.
+    /// </summary>
+    enum PageHeadSize
+    { 
+        Exchange2003 = 40, 
+        Exchange2007 = 40, 
+        Exchange2010 = 80, 
+        Exchange2013 = 80 
+    }
+}

@@ -1,0 +1,9 @@
+namespace PrinoVex.Recovery.Edb
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class EdbFileHeader
+    {
+    }
+}

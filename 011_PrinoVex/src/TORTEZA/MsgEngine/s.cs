@@ -1,0 +1,24 @@
+#region Using Directives
+using System;
+using System.Collections.Generic;
+using TORTEZA.SysMessagingItems;
+#endregion
+
+namespace TORTEZA.MsgEngine
+{
+    /// <summary>
+    /// Serializable so instances can be persisted; MailList starts empty rather than null.
+    /// </summary>
+    [Serializable]
+    class s
+    {
+        public Folder folder;
+        public string FolderPath;
+        public string folderEntryPath;
+        public Dictionary<string, string> MailList;
+        public s()
+        {
+            MailList = new Dictionary<string, string>();
+        }
+    }
+}
