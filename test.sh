@@ -1,17 +1,22 @@
 #!/usr/bin/env bash
-# Builds everything and runs every test assembly under Mono (with Xvfb for the window tests).
-set -euo pipefail
+# Builds everything and runs every test assembly of the solution under Mono (with Xvfb for the window tests),
+# one process per assembly (Mono does not run several test AppDomains in one process reliably).
+set -uo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
-dotnet build Security.slnx -nologo -v:q -clp:ErrorsOnly
+dotnet build Security.slnx -nologo -v:q -clp:ErrorsOnly || exit 1
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
-mapfile -t dlls < <(ls bin/*.Tests.dll)
 rc=0
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "${dlls[@]}" -noshadow -parallel none -xml bin/test-results.xml || rc=$?
+rm -f bin/test-results-*.xml
+for proj in $(grep -o 'tests/[^"]*\.csproj' Security.slnx); do
+  name=$(basename "$proj" .csproj)
+  xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" "bin/$name.dll" -noshadow -parallel none \
+    -xml "bin/test-results-$name.xml" || rc=1
+done
 python3 - <<'PY'
-import xml.etree.ElementTree as ET
-r = ET.parse("bin/test-results.xml").getroot()
-t = lambda k: sum(int(a.get(k, 0)) for a in r.iter("assembly"))
+import glob, xml.etree.ElementTree as ET
+asm = [a for f in glob.glob("bin/test-results-*.xml") for a in ET.parse(f).getroot().iter("assembly")]
+t = lambda k: sum(int(a.get(k, 0)) for a in asm)
 print(f"{t('passed')} passed, {t('failed') + t('errors')} failed, {t('skipped')} skipped")
 PY
 exit $rc

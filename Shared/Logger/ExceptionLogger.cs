@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using log4net;
 using log4net.Config;
 
@@ -16,12 +17,9 @@ namespace Logger
         {
             lock (s_lock)
             {
-                if (!LogManager.GetRepository().Configured)
-                {
+                // Where the program's .config carries a log4net section, it decides where the log goes.
+                if (!LogManager.GetRepository().Configured && ConfigurationManager.GetSection("log4net") != null)
                     XmlConfigurator.Configure();
-                    if (!LogManager.GetRepository().Configured)
-                        BasicConfigurator.Configure();
-                }
             }
             m_log = LogManager.GetLogger(string.IsNullOrEmpty(p_strName) ? "MailExaminer" : p_strName);
         }
