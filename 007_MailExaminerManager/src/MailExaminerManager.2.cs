@@ -31,9 +31,9 @@ namespace MailExaminerManager
             const string l_MethodName = "m_objReaderManager_eGetJournal";
             try
             {
-                if (v != null)
+                if (m_JournalFound != null)
                 {
-                    v(p_obj);
+                    m_JournalFound(p_obj);
                 }
             }
             catch (Exception ex)
@@ -48,9 +48,9 @@ namespace MailExaminerManager
             const string l_MethodName = "m_objReaderManager_eGetCalendar";
             try
             {
-                if (s != null)
+                if (m_CalendarFound != null)
                 {
-                    s(p_obj);
+                    m_CalendarFound(p_obj);
                 }
             }
             catch (Exception ex)
@@ -62,9 +62,9 @@ namespace MailExaminerManager
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void m_objSearchManager_eventIndexComplete(string f_ID, string f_FilePath)
         {
-            if (m != null)
+            if (m_IndexingThreadRunning != null)
             {
-                m(false, f_ID, f_FilePath);
+                m_IndexingThreadRunning(false, f_ID, f_FilePath);
             }
         }
 
@@ -74,9 +74,9 @@ namespace MailExaminerManager
             const string l_MethodName = "m_objWriterManager_eDriveFullInfo()";
             try
             {
-                if (ad != null)
+                if (m_ExportDriveFullInfo != null)
                 {
-                    ad();
+                    m_ExportDriveFullInfo();
                 }
             }
             catch (Exception ex)
@@ -102,14 +102,14 @@ namespace MailExaminerManager
 
                 myIndexAutoResetEvent.Set();
 
-                if (ac != null)
+                if (m_FolderItemsCompleted != null)
                 {
-                    ac(p_ClsFolderCompletion);
+                    m_FolderItemsCompleted(p_ClsFolderCompletion);
                 }
 
                 // Each finished folder is counted. When the count equals the number of entries in
                 // m_ObjDicExpMails and m_bExportCallOnce is false, the export totals are passed to
-                // aa.
+                // m_ExportComplete.
                 m_intCurrentFolderCompleteCount++;
 
                 // This has its own try block, so a failure while reporting export completion is
@@ -127,7 +127,7 @@ namespace MailExaminerManager
                         objExportInfo.SuccessExpCnt = m_uintSuccessExpCnt;
                         objExportInfo.TotalExportCnt = m_uintExpItemCnt;
 
-                        aa(objExportInfo);
+                        m_ExportComplete(objExportInfo);
 
                         objExportInfo = null; 
                     }
@@ -148,9 +148,9 @@ namespace MailExaminerManager
         {
             try
             {
-                if (y != null)
+                if (m_UpdatePercentage != null)
                 {
-                    y(p_iPercentatge);
+                    m_UpdatePercentage(p_iPercentatge);
                 }
                 // The indexing thread is also woken when the reported value equals
                 // m_NumOfCharsToStoreForStartsWithAndEndsWith.
@@ -169,9 +169,9 @@ namespace MailExaminerManager
             const string l_MethodName = "m_objReaderManager_eGetMailbox";
             try
             {
-                if (n != null)
+                if (m_MailboxFound != null)
                 {
-                    n(p_obj);
+                    m_MailboxFound(p_obj);
                 }
             }
             catch (Exception ex)
@@ -187,7 +187,7 @@ namespace MailExaminerManager
             Mail l_objNewMailToEnque = null;
             try
             {
-                if (r != null && p_obj != null)
+                if (m_MailFound != null && p_obj != null)
                 {
                     Mail l_objMail_enque = new Mail();
                     l_objNewMailToEnque = (Mail)p_obj;
@@ -252,9 +252,9 @@ namespace MailExaminerManager
                     }
                     // This runs whether or not the mail was queued for indexing, so listeners
                     // still see mails from readers that are not fully scanned.
-                    if (r != null)
+                    if (m_MailFound != null)
                     {
-                        r(l_objNewMailToEnque);
+                        m_MailFound(l_objNewMailToEnque);
                     }
 
                     l_objMail_enque = null;
@@ -271,9 +271,9 @@ namespace MailExaminerManager
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void m_objSearchManager_eventResumeIndex()
         {
-            if (af != null)
+            if (m_ExaminerResumeIndex != null)
             {
-                af();
+                m_ExaminerResumeIndex();
             }
 
         }
@@ -281,18 +281,18 @@ namespace MailExaminerManager
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void m_objSearchManager_eventPauseIndex()
         {
-            if (ae != null)
+            if (m_ExaminerPauseIndex != null)
             {
-                ae();
+                m_ExaminerPauseIndex();
             }
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void m_objReaderManager_eGetFolder(object p_obj)
         {
-            if (q != null)
+            if (m_FolderFound != null)
             {
-                q(p_obj);
+                m_FolderFound(p_obj);
             }
         }
 
@@ -301,8 +301,8 @@ namespace MailExaminerManager
         {
             try
             {
-                // When x is set, the attachment is dropped here and nothing is queued for export.
-                if (x != null)
+                // When m_AttachmentFound is set, the attachment is dropped here and nothing is queued for export.
+                if (m_AttachmentFound != null)
                 {
                     p_obj = null;
                 }

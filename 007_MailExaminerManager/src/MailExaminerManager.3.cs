@@ -10,7 +10,6 @@ using MailXaminerClient;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.InteropServices;
-using TORTEZA.SysMessagingItems.Exceptions;
 using PrinoVex.ISearch;
 using MailExaminerManager.Classes;
 using System.Text.RegularExpressions;

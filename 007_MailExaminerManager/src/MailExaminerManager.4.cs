@@ -6,17 +6,11 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Forms;
 
-using TORTEZA.PrinoVex.Logger;
 using PrinoVex.ISearch;
-using TORTEZA.PrinoVex.FileSystemItems;
-using TORTEZA.PrinoVex.MessagingHelper;
-using TORTEZA.PrinoVex.MailXaminerClient;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.SysMessagingItems;
 
-using MailExaminerManager.Managers;
 using MailExaminerManager.Classes;
-using TORTEZA.PrinoVex.MailXaminerCommonUtility;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 
 namespace MailExaminerManager

@@ -8,15 +8,7 @@ using System.Threading;
 
 using PrinoVex.ISearch;
 using TORTEZA.SysMessagingItems;
-using TORTEZA.SysStorageFramework;
 using TORTEZA.MailExaminerCommon;      //BugID 57544
-using TORTEZA.SysReaders;
-using TORTEZA.SysReaderCommon;
-using TORTEZA.SysReader2;
-using TORTEZA.SysWriters;
-using TORTEZA.SysWriterCommon;
-using TORTEZA.PrinoVex.MailExaminer.WriterManager;
-using TORTEZA.PrinoVex.MailExaminer.ReaderManager;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using MailXaminerClient;
 using MailXaminerCommonUtility;
@@ -677,7 +669,7 @@ namespace MailExaminerManager
                     ExportGenericMsgItem(p_objExpArgs, p_dicExpEvidenceMails, p_isInitializeVar);
                 }
                 // Once the mails have used up the fifty-item demo allowance, attachments are
-                // skipped. The counts so far are reported through aa before returning.
+                // skipped. The counts so far are reported through m_ExportComplete before returning.
                 if (MessageClass.IsDemoVersion == true && m_objReaderManager.m_uintTotalMailCnt >= 50)
                 {
                     //Bug ID 57544 added
@@ -687,7 +679,7 @@ namespace MailExaminerManager
                     objExportTypeInfo.FailedExpCnt = m_uintFailedExpCnt;
                     objExportTypeInfo.SuccessExpCnt = m_uintSuccessExpCnt;
                     objExportTypeInfo.TotalExportCnt = m_uintExpItemCnt;
-                    aa(objExportTypeInfo);
+                    m_ExportComplete(objExportTypeInfo);
                     // Result is never set to true, so callers always receive false.
                     return Result;
                 }
@@ -744,7 +736,7 @@ namespace MailExaminerManager
                     objExportTypeInfo.FailedExpCnt = m_uintFailedExpCnt;
                     objExportTypeInfo.SuccessExpCnt = m_uintSuccessExpCnt;
                     objExportTypeInfo.TotalExportCnt = m_uintExpItemCnt;
-                    aa(objExportTypeInfo);
+                    m_ExportComplete(objExportTypeInfo);
                     return Result;
                 }
                 // Print exports skip attachments altogether.

@@ -320,7 +320,7 @@ namespace MailExaminerManager
                 writerExportInfo.FailedExpCnt = m_uintFailedExpCnt;
                 writerExportInfo.SuccessExpCnt = m_uintSuccessExpCnt;
                 writerExportInfo.TotalExportCnt = m_uintExpItemCnt;
-                eGetWriterExportCompleteInfo(writerExportInfo);
+                m_ExportComplete(writerExportInfo);
             }
             catch (Exception _excep)
             {
@@ -406,7 +406,7 @@ namespace MailExaminerManager
                 v_objWriterExpInfo.SuccessExpCnt = m_uintSuccessExpCnt;
                 v_objWriterExpInfo.TotalExportCnt = m_uintExpItemCnt;
 
-                eGetWriterExportCompleteInfo(v_objWriterExpInfo);
+                m_ExportComplete(v_objWriterExpInfo);
             }
             catch (Exception _excep)
             {
@@ -871,11 +871,11 @@ namespace MailExaminerManager
             string zipfilename = string.Empty;
             string currentDateTimeString = string.Empty;
             string droppedfilename = string.Empty;
-            sbyte[] buffer = null;
-            java.util.zip.ZipEntry ze = null;
-            java.io.FileInputStream fis = null;
-            java.io.FileOutputStream dest = null;
-            java.util.zip.ZipOutputStream zippedOut = null;
+            byte[] buffer = null;
+            System.IO.Compression.ZipArchiveEntry ze = null;
+            System.IO.Stream fis = null;
+            System.IO.FileStream dest = null;
+            System.IO.Compression.ZipArchive zippedOut = null;
             try
             {
                 if (p_objExportArg.CreatePrinoVexFolder)
@@ -899,31 +899,31 @@ namespace MailExaminerManager
                 System.IO.File.Create(fileStoragePath + @"\" + zipfilename).Close();
                 string[] sourcefilenames = System.IO.Directory.GetFiles(p_objExportArg.Destination, "*.*", System.IO.SearchOption.AllDirectories);
 
-                dest = new java.io.FileOutputStream(fileStoragePath + @"\" + zipfilename);
-                zippedOut = new java.util.zip.ZipOutputStream(dest);
-                zippedOut.setLevel(9);
+                dest = new System.IO.FileStream(fileStoragePath + @"\" + zipfilename, System.IO.FileMode.Create);
+                zippedOut = new System.IO.Compression.ZipArchive(dest, System.IO.Compression.ZipArchiveMode.Create);
 
                 for (int pathIndex = 0; pathIndex < sourcefilenames.Length; pathIndex++)
                 {
-                    buffer = new sbyte[1024];
+                    buffer = new byte[1024];
                     try
                     {
                         droppedfilename = sourcefilenames[pathIndex];
-                        fis = new java.io.FileInputStream(droppedfilename);
+                        fis = System.IO.File.OpenRead(droppedfilename);
                         // Entry names are relative to the destination folder, so the folder tree
                         // is kept inside the archive.
-                        ze = new java.util.zip.ZipEntry(droppedfilename.Replace(p_objExportArg.Destination + @"\", ""));
-                        zippedOut.putNextEntry(ze);
+                        ze = zippedOut.CreateEntry(droppedfilename.Substring(p_objExportArg.Destination.Length + 1), System.IO.Compression.CompressionLevel.Optimal);
                         int len;
-                        // The Java stream read returns -1 at end of file, so the loop stops there;
-                        // a read of 0 bytes keeps it going.
-                        while ((len = fis.read(buffer)) >= 0)
+                        // The stream read returns 0 at end of file, so the loop stops there.
+                        using (System.IO.Stream entryStream = ze.Open())
                         {
-                            zippedOut.write(buffer, 0, len);
+                            while ((len = fis.Read(buffer, 0, buffer.Length)) > 0)
+                            {
+                                entryStream.Write(buffer, 0, len);
+                            }
                         }
                         // On an error the input stream is not closed here; the finally block only
                         // drops the reference.
-                        fis.close();
+                        fis.Close();
                     }
                     catch (Exception _excep)
                     {
@@ -937,9 +937,8 @@ namespace MailExaminerManager
                     }
                 }
 
-                zippedOut.closeEntry();
-                zippedOut.close();
-                dest.close();
+                zippedOut.Dispose();
+                dest.Close();
             }
             catch (Exception _excep)
             {
@@ -994,7 +993,7 @@ namespace MailExaminerManager
                     else
                         m_uintFailedExpCnt++;
 
-                    eWritersManager_GetExpPrgInfo(p_objWriterExpInfo);
+                    m_ExportStatus(p_objWriterExpInfo);
                 }
                 catch (Exception _excep)
                 {
@@ -1034,9 +1033,9 @@ namespace MailExaminerManager
             SysMesWorks.ContactItem objContact = null;
             try
             {
-                if (eGetContact != null && p_obj != null)
+                if (m_ContactFound != null && p_obj != null)
                 {
-                    string rgID = ((SysMesWorks.ContactItem)p_obj).Contact_ID.m_objItemID.m_objFolderID.m_objMailboxId.m_strReaderID;
+                    string rgID = ((SysMesWorks.ContactItem)p_obj).Contact_ID.m_objFolderID.m_objMailboxId.m_strReaderID;
                     // Contacts are queued for indexing when no scan mapping exists, or when their
                     // reader is mapped to the IndexFtk scan type.
                     if (m_ReaderScanMapping.Count == 0 || (m_ReaderScanMapping.ContainsKey(rgID) && m_ReaderScanMapping[rgID].ToString() == TORTEZA.MailExaminerCommon.ScanType.IndexFtk.ToString()))
@@ -1052,7 +1051,7 @@ namespace MailExaminerManager
                     }
                     // Subscribers receive every contact, whether or not it was queued for
                     // indexing.
-                    eGetContact(p_obj);
+                    m_ContactFound(p_obj);
                     objContact = null;
                     p_obj = null;
                 }

@@ -7,12 +7,10 @@ using System.Linq;
 using System.Xml;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
-using Reader;
 using TORTEZA.SysMessagingItems;
 using Logger;
 using MailXaminerClient;
 using TORTEZA.MailExaminerCommon;
-using TORTEZA.MailExaminerCommon.XmlEntities;
 
 namespace MailExaminerManager
 {

@@ -3,38 +3,19 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-using SysMessagingItems_Utility = TORTEZA.MessageHelper.Utility;
 
-using MsgObjectHelper = TORTEZA.MessageObjectHelper;
-using SearchWord = TORTEZA.MessageObjectHelper.SearchWord;
 
 using Microsoft.Win32;
 
 using SSReader = TORTEZA.Reader;
-using StorageReader = TORTEZA.Reader2.IStorageReader;
-using SSExtractor = TORTEZA.ImageAnalyzer;
-using SSWriterInterface = TORTEZA.IWriter.EmailWriterInterface;
-using SSStorageInterface = TORTEZA.IStorage;
-using SSCounter = TORTEZA.PerfCounter.GUIPerfCounter;
-using SysWriterCommon = TORTEZA.SysWriterCommon;
 
 using TORTEZA;
-using TORTEZA.MexToStorageWrapper;
 using TORTEZA.FileSystemItems;
-using TORTEZA.IStorage;
 using TORTEZA.MailExaminerCommon;
-using TORTEZA.MailExaminerCommon.ES;
 using Logger;
-using TORTEZA.PerfCounter;
 using TORTEZA.ReaderManager;
-using TORTEZA.Reader2;
-using TORTEZA.Reader2.E01_OLM_Common.BaseReaderClass.PSTFiles;
-using TORTEZA.Reader2.E01_OLM_Common;
 using TORTEZA.Reader;
 
-using Lookups = SocketHelper.ProcessSockets.LookUp;
-using ClientProcess = SocketHelper.ProcessSockets.ClientProcess;
-using KeyCodes = SocketHelper.ProcessSockets.KeyCodes;
 
 namespace MailExaminerManager
 {
@@ -221,7 +202,25 @@ namespace MailExaminerManager
             [System.ComponentModel.Description("NSF Reader")]
             NSFReader = 2,
             [System.ComponentModel.Description("E01 Reader")]
-            E01Reader = 3
+            E01Reader = 3,
+            // Reader kinds the window and the services record for a source file.
+            Reader2 = 4,
+            Online = 5,
+            Cloud = 6,
+            CloudReader = 7,
+            E01 = 8,
+            EDB = 9,
+            Eml = 10,
+            EmailReader = 11,
+            FILE = 12,
+            File = 13,
+            FileSystemReader = 14,
+            STORAGE_FILE = 15,
+            Lib = 16,
+            Import = 17,
+            DBArchieve = 18,
+            Advance = 19,
+            OutlookProfileLookUpEDBReader = 20
         }
 
         private enum Position

@@ -13,20 +13,9 @@ using System.Runtime;
 using System.Runtime.CompilerServices;
 
 using Logger;
-using FileSystemItems;
-using StorageFramework;
-using SysWriterCommon;
-using MessagingHelper;
-using ReaderManager;
 using TORTEZA.Reader;
-using TORTEZA.ICloudReader;
-using TORTEZA.Reader2;
-using IStorage;
-using TORTEZA.IWriter;
 using MailExaminerManager.Classes;
-using SysMessagingItems;
 
-using MailXaminerConstants = MailExaminerManager.Classes.Constants;
 using MailXaminerClient;
 using SysFramework.Library;
 namespace MailExaminerManager
@@ -123,7 +112,7 @@ namespace MailExaminerManager
         /// Limit used in counting export completion.
         /// </summary>
         private const int EXPORT_COMPLETE_LIMIT = 3;
-        private static Logger.ExceptionLogger m_objLogFile;
+        private static Logger.ExceptionLogger m_objLogFile = new Logger.ExceptionLogger(CLASS_NAME);
         private MailXaminerClient.MailXaminerServiceClient m_Client;
 
 

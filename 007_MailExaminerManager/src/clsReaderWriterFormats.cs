@@ -1,4 +1,3 @@
-using TORTEZA.SysWriterCommon;
 
 namespace MailExaminerManager
 {

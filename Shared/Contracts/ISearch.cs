@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using TORTEZA.SysMessagingItems;
 
 namespace PrinoVex.ISearch
 {
@@ -81,6 +82,9 @@ namespace PrinoVex.ISearch
         {
             public List<Result> MailResult;
             public List<Result> AttachmentResult;
+            public int TotalMailHits;
+            public int TotalAttachmentHits;
+            public ArrayList SearchedReaderId;
         }
 
         /// <summary>An attachment handed to the indexer with its item.</summary>
@@ -119,17 +123,17 @@ namespace PrinoVex.ISearch
     {
     }
 
-    /// <summary>Counts the indexing work of one folder.</summary>
-    public class WorkerCounter
-    {
-    }
-
     /// <summary>An attachment file the indexer wrote: its unique id, path and whether it was indexed.</summary>
     public class AttachmentCreatedParam
     {
         public string p_UniqAttachId;
         public string p_AttachFilePath;
         public bool IsIndexed;
+    }
+
+    /// <summary>Counts the indexing work of one folder.</summary>
+    public class WorkerCounter
+    {
     }
 
     /// <summary>One item to index.</summary>
@@ -139,7 +143,7 @@ namespace PrinoVex.ISearch
         public object Id;
         public Hashtable Fields;
         public Hashtable DateFields;
-        public object AttachmentObj;
+        public ISearch.AttachField[] AttachmentObj;
         public WorkerCounter objWorkerCount;
         public string FolderID;
         public List<string> SearchableFieldNames;

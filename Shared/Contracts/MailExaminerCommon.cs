@@ -63,6 +63,18 @@ namespace TORTEZA.MailExaminerCommon
         User_Scan = 8,
     }
 
+    /// <summary>What is exported (callers name one meaning several ways).</summary>
+    public enum exportType
+    {
+        MAIL = 0,
+        MAILS = 0,
+        Mail = 0,
+        CONTACT = 1,
+        CONTACTS = 1,
+        Contact = 1,
+        contact = 1,
+    }
+
     /// <summary>The kind of item an export reports.</summary>
     public enum ObjectItemType
     {
@@ -143,6 +155,7 @@ namespace TORTEZA.MailExaminerCommon
         public FilterOption ObjectFilter;
         public Mode EnumMode;
         public string m_caseID;
+        public bool IsCalculateMD5;
     }
 
     /// <summary>The scan a reader runs.</summary>
@@ -206,6 +219,17 @@ namespace TORTEZA.MailExaminerCommon
     {
         public FolderID m_objFolderID;
         public uint m_uiFolderItemsCnt;
+    }
+
+    /// <summary>Which buttons a search panel shows.</summary>
+    public class SearchUserControlDisplayOptions
+    {
+        public bool btnAddKeywords;
+        public bool btnCloseSearchResult = true;
+        public bool btnOpenSearchSavedResult = true;
+        public bool btnSaveSearchResult = true;
+        public bool btnLookFor = true;
+        public bool btnRemoveDuplicates = true;
     }
 
     /// <summary>The program's XML data files.</summary>

@@ -1,22 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using TORTEZA.MailExaminerCommon;
+using TORTEZA.SysMessagingItems;
 using TORTEZA.Writer.SysWriterCommon;
 
 namespace MailXaminerCommonUtility
 {
-    /// <summary>What is exported (callers name one meaning several ways).</summary>
-    public enum exportType
-    {
-        MAIL = 0,
-        MAILS = 0,
-        Mail = 0,
-        CONTACT = 1,
-        CONTACTS = 1,
-        Contact = 1,
-        contact = 1,
-    }
-
     /// <summary>
     /// Which search engine instance a call goes to (callers name one meaning several ways): the
     /// primary instance that indexes and searches the case, or the keyword instance.
@@ -48,7 +38,7 @@ namespace MailXaminerCommonUtility
     {
         public ArrayList MailIdList;
         public string CaseId;
-        public string FolderID;
+        public FolderID FolderID;
         public string ReaderMd5;
         public string Subject;
         public exportType ExportType;

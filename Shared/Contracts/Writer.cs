@@ -147,6 +147,7 @@ namespace TORTEZA.Writer.SysWriterCommon
     public class PDFSettings
     {
         public string Paper_Orientation;
+        public string Paper_Size;
         public string Top_Margin;
         public string Bottom_Margin;
         public string Left_Margin;

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Reflection;
 using System.IO;
-using MailExaminerCommon;
+using TORTEZA.MailExaminerCommon;
 using MailXaminerCommonUtility;
 using Logger;
 using System.Runtime.Serialization.Formatters.Binary;

@@ -11,6 +11,7 @@ using TORTEZA.Reader.Reader2;
 using TORTEZA.ReaderManager;
 using TORTEZA.Reader.Reader2.ICloudReader;
 using TORTEZA.Storage;
+using static MailExaminerManager.MailExaminerManager;
 using System.Collections;
 
 namespace MailExaminerManager.Classes

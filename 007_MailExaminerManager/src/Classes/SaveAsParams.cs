@@ -1,7 +1,7 @@
 namespace MailExaminerManager.Classes
 {
     using System;
-    using MessagingHelper;
+    using TORTEZA.MessagingHelper;
     
     
     /// <summary>

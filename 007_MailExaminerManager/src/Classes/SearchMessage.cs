@@ -1,8 +1,8 @@
-using MailExaminerCommon;
+using TORTEZA.MailExaminerCommon;
 using System.Windows.Forms;
 using MailExaminerManager;
 using Logger;
-using MessagingHelper;
+using TORTEZA.MessagingHelper;
 
 
 namespace MailExaminerManager.Classes

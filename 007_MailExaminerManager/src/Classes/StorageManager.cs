@@ -6,6 +6,7 @@ using System.Linq;
 
 using TORTEZA.SysMessagingItems;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
+using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 
 namespace MailExaminerManager.Classes
 {
@@ -261,7 +262,7 @@ namespace MailExaminerManager.Classes
                 // GLB.db holds global settings and the case list that GetDatabaseFilePath reads
                 // case paths from.
                 DbFilename = p_strDBPath + "\\GLB.db";
-                m_objStorageBusiness.Create_DataBase_Tables(DbFilename, DatabaseType.MasterDatabase);
+                bResult = m_objStorageBusiness.Create_DataBase_Tables(DbFilename, DatabaseType.MasterDatabase);
             }
             catch (Exception ex)
             {
@@ -290,7 +291,7 @@ namespace MailExaminerManager.Classes
                 DbFilename = p_strDBPath + "\\CM.db";
                 m_objStorageBusiness.Create_DataBase_Tables(DbFilename, DatabaseType.Casewise);
                 DbFilename = p_strDBPath + "\\DM.db";
-                m_objStorageBusiness.Create_DataBase_Tables(DbFilename, DatabaseType.Casewise_Duplicates);
+                bResult = m_objStorageBusiness.Create_DataBase_Tables(DbFilename, DatabaseType.Casewise_Duplicates);
             }
             catch (Exception ex)
             {
@@ -321,7 +322,7 @@ namespace MailExaminerManager.Classes
                 {
                     Directory.CreateDirectory(Path.GetDirectoryName(strDBFileName));
                 }
-                m_objStorageBusiness.Create_DataBase_Tables(strDBFileName, DatabaseType.md5path);
+                bFlagQuery = m_objStorageBusiness.Create_DataBase_Tables(strDBFileName, DatabaseType.md5path);
             }
             catch (Exception ex)
             {

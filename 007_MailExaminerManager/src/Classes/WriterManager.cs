@@ -13,6 +13,7 @@ using TORTEZA.WriterManager;
 using TORTEZA.Writer;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.MailExaminerCommon;
+using static MailExaminerManager.MailExaminerManager;
 
 namespace MailExaminerManager.Classes
 {

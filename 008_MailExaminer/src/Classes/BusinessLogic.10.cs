@@ -9,10 +9,7 @@ using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.Security.Cryptography;
-using MailExaminerCommon;
 using System.Configuration;
-using MailExaminer.SearchFunctionality.SearchUI;
-using TORTEZA.MailXaminer.SearchCommon;
 
 using TORTEZA.SysMessagingItems;
 

@@ -15,7 +15,6 @@ namespace MailExaminer.Classes
 	using TORTEZA.MailExaminerCommon;
 	using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
     using Logger;
-    using MailXaminerCommonUtility.CommonUtility;
     using SysFramework.Tools;
     using SysFramework.Tools.SysDataGridView;
     using System.Linq;

@@ -8,9 +8,7 @@ using System.IO;
 using System.Data;
 
 using Logger;
-using MessagingHelper;
 using System.Net;
-using MailExaminerCommon;
 using MailExaminerManager;
 using MailPreview;
 using MailXaminerCommonUtility;
@@ -20,7 +18,6 @@ using TORTEZA.SysMessagingItems;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using CommonUtility;
-using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Sorting;
 
 namespace MailExaminer.Classes
 {

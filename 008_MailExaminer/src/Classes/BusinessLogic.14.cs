@@ -17,7 +17,6 @@ namespace MailExaminer.Classes
     using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
     using MailExaminerManager;
     using MailXaminerCommonUtility;
-    using TORTEZA.MailExaminerContracts;
     #endregion
 
     public partial class BusinessLogic

@@ -15,28 +15,17 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using CommonUtility;
-using DevComponents.AdvTree;
 using Logger;
-using MailExaminer.Forms.SendForReviewProgress;
-using MailExaminer.reader;
-using MailExaminerCommon.WorkingWithUtility;
-using MailExaminerContracts;
+using static MailExaminer.Forms.SendForReviewProgress;
 using MailExaminerManager;
-using MailExaminerManager.KeywordSearch;
-using MailExaminerManager.Subscribe_ICS;
 using MailXaminerCommonUtility;
-using SysMessagingItems;
 using PrinoVex.ISearch;
-using PrinoVex.SearchUI;
-using SysWriterCommon;
 using eIS = PrinoVex.ISearch.ISearch;
-using eSC = PrinoVex.SearchUI.SearchUIConstants;
 using f_Filter = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Filter;
 using f_Operator = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Operator;
 using f_Logical_Operator = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Logical_Operator;
 using f_TableColumn = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using f_TableType = TORTEZA.PrinoVex.MailExaminer.StorageFramework.TableType;
-using PrinoVex.SearchUI.Classes;
 
 #endregion
 namespace MailExaminer.Classes

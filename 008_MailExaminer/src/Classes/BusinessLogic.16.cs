@@ -3,9 +3,7 @@ namespace MailExaminer.Classes
     using TORTEZA.FileSystemItems;
     using TORTEZA.MailExaminerCommon;
     using TORTEZA.MessagingHelper;
-    using TORTEZA.StorageFramework;
     using Logger;
-    using MailExaminer.E01;
     using MailExaminer.Forms;
     using MailXaminerContracts.OtherServices.MailItemService;
     using SysFramework.Tools.SysDataGridView;

@@ -5,15 +5,12 @@ using System.Linq;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using MailExaminer.Forms;
-using MailExaminer.CustomControl;
 using MailExaminer.Properties;
 using System.Windows.Forms; // Do not remove this namespace
 using System.Globalization;
-using TORTEZA.SysMVPCommon.Messages;
 using System.ServiceModel; // Do not remove this namespace
 using System.Threading; // Do not remove this namespace
 using System.Runtime.CompilerServices;
-using MailXaminerCommon;
 
 namespace MailExaminer.Classes
 {

@@ -7,25 +7,12 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
-using TORTEZA.MailExaminer.StorageFramework;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
-using CommonFunctionality;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.Controls.DataGridViewX;
-using DevComponents.DotNetBar.SuperGrid;
-using DevComponents.DotNetBar.SuperGrid.Style;
-using ExceptionLogger;
-using MailExaminer.Controls;
-using MailExaminer.Workers;
-using MailExaminerCommon;
 using MailExaminerManager;
-using SupportingUI;
-using SuperGridBinding;
-using SuperGridBinding.Tree;
-using SysWriterCommon;
 
 #endregion
 

@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using Logger;
 using MailExaminer.Forms;
-using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using TORTEZA.SysMessagingItems;
 using System.IO;

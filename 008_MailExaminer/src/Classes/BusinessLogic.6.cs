@@ -11,7 +11,6 @@ using TORTEZA.FileSystemItems;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using CpuUsageCs;
-using MailXaminerContracts;
 namespace MailExaminer.Classes
 {
 	public partial class BusinessLogic

@@ -8,33 +8,16 @@ using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TORTEZA.MailExaminerCommon;
-using TORTEZA.MailXaminer.ClientUtility;
-using TORTEZA.MailXaminerCommonUtility;
-using TORTEZA.SYSLocalLibrary;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
-using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Transaction;
-using TORTEZA.PrinoVex.SearchUI;
-using TORTEZA.PrinoVex.SearchUI.Classes;
-using TORTEZA.PrinoVex.SearchUI.Classes.Contracts;
-using TORTEZA.PrinoVex.SearchUI.Startup;
-using TORTEZA.SysWriterCommon;
-using MailExaminer.Configuration;
 using MailExaminer.Forms;
-using MailExaminer.MASLookUp;
-using MailExaminer.MASStartUp;
-using MailExaminerLog;
-using MailXaminerCommon;
 using MailXaminerCommonUtility;
 using MRG.Controls.UI;
 
-using MailExaminerManager.MailExaminerManager;
+using static MailExaminerManager.MailExaminerManager;
 using System.Linq;
 
-using FolderDetail = TORTEZA.MailExaminerCommon.FolderDetail;
-using TORTEZA.PrinoVex.MailExaminer.Utility;
-using TORTEZA.PrinoVexReviewUtil;
 
 namespace MailExaminer.Classes
 {

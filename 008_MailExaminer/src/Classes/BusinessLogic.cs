@@ -23,15 +23,12 @@ namespace MailExaminer.Classes
     using MailExaminer.Forms;
     using MailExaminerManager;
     using Microsoft.Win32;
-    using SharedControls;
     using SysFramework.Tools;
-    using SysFramework.Types;
 
     #endregion "using"
  
     public partial class BusinessLogic
     {
-        public delegate void OnGettingContact(ContactItem objContact);
         internal event OnGettingContact eOnGettingContact
         {
             // Synchronized accessors lock the instance, so adding and removing handlers from
@@ -42,7 +39,6 @@ namespace MailExaminer.Classes
             remove { cp -= value; }
         }
        
-        public delegate void OnGettingJournal(JournalItem objJournal);
         internal event OnGettingJournal eOnGettingJournal
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -51,7 +47,6 @@ namespace MailExaminer.Classes
             remove { cq -= value; }
         }
 
-        public delegate void OnEvidenceDelete();        
         internal event OnEvidenceDelete eOnDeleteEvidence
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -60,7 +55,6 @@ namespace MailExaminer.Classes
             remove { cr -= value; }
         }
 
-        public delegate void OnAddEvidence(IGenericItem[] p_arrObjArtifacts, MessageClass.EvidenceType p_objEvidenceType);
         internal event OnAddEvidence eOnAddEvidence
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -69,7 +63,6 @@ namespace MailExaminer.Classes
             remove { cs -= value; }
         }
 
-        public delegate void ExportCheckedItems(MessageClass.ReviewType p_objReviewType);
         internal event ExportCheckedItems e_ExportCheckedItems
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -78,7 +71,6 @@ namespace MailExaminer.Classes
             remove { ct -= value; }
         }
 
-        public delegate void ExportSingleItem(MessageClass.ReviewType p_objReviewType, DataRow SelectedRow, DataTable dataTableExportItems);
         internal event ExportSingleItem eExportSingleitem
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -87,7 +79,6 @@ namespace MailExaminer.Classes
             remove { cu -= value; }
         }
 
-        public delegate void OnSendForReview(MessageClass.ReviewType p_objReviewType, DataRow SelectedRow, DataTable dataTableForm);
         internal event OnSendForReview eOnSendForReview
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -96,7 +87,6 @@ namespace MailExaminer.Classes
             remove { cv -= value; }
         }
 
-        public delegate void OnPrivilege_UpdateEvidence_Search(List<string> CompleteMailIDs, bool IsMarkPrivilege);
         internal event OnPrivilege_UpdateEvidence_Search eUpdateEvidence_Search
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -205,7 +195,6 @@ namespace MailExaminer.Classes
             return objContact;
         }
 
-        public delegate Image GetImageDelegate(ContextMenuClass.RequiredImage objImageRequired);
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal Image f_objMenuClass_GetImageEvent(ContextMenuClass.RequiredImage objImageRequired)

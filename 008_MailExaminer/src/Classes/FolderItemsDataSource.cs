@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using Store;
 using log4net;
 namespace MailExaminer.Classes
 {

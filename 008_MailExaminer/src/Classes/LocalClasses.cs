@@ -9,9 +9,7 @@ using TORTEZA;
 using System.Xml.Serialization;
 using System.Collections.Generic;
 using Microsoft.Win32;
-using SysWriter;
 using System.Data.OleDb;
-using MESharedClasses;
 using System.Runtime.CompilerServices;
 
 namespace MailExaminer.Classes

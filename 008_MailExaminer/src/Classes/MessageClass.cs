@@ -10,13 +10,10 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using TORTEZA.MailExaminer.Dialogues;
 using Logger;
 using System.ServiceModel;
-using SysFrameworkUtils;
 using System.Security.Cryptography;
 using TORTEZA.MailExaminerCommon;
-using TORTEZA.MailExaminerReader;
 using System.ServiceProcess;
 using System.ComponentModel;
 

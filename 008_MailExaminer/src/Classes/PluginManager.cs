@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Xml;
-using SysFramework.Utility;
 using Logger;
 
 namespace MailExaminer.Classes

@@ -1,12 +1,8 @@
 using System;
 using System.IO;
-using MailExaminer.Util;
 using System.Security;
 using System.Security.AccessControl;
 using System.Security.Principal;
-using PrinoVex.MailX.Common;
-using PrinoVex.MailX.Contracts;
-using PrinoVex.MailX.ContractFactory;
 using MailXaminerCommonUtility;
 
 namespace MailExaminer.Classes

@@ -7,7 +7,6 @@ using System.IO;
 using System.Windows.Forms;
 using log4net;
 using MailExaminer.Classes;
-using MessagingHelper.Common;
 using PresentationControls;
 using SysFramework.Tools.SysForm;
 

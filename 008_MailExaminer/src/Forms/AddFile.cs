@@ -1,7 +1,7 @@
 namespace MailExaminer.Forms
 {
     using MailExaminer.Classes;
-    using MailExaminer.Classes.MessageClass;
+    using static MailExaminer.Classes.MessageClass;
     using PresentationControls;
     using System;
     using System.Collections;

@@ -12,7 +12,6 @@ using MailExaminer.Classes;
 using MailExaminer.Forms;
 using MailExaminer.Properties;
 using log4net;
-using MessagingHelper.Common;
 using System.Diagnostics;
 using SysFramework.Tools;
 using SysFramework.Tools.SysDataGridView;

@@ -12,11 +12,7 @@ using System.Data;
 using System.Linq;
 
 using TORTEZA = SelriVel;
-using CG = CoreGuiControls;
 using CommonUtility;
-using SelriVel.SysMessagingItems;
-using SelriVel.PrinoVex.MailExaminer.StorageFramework;
-using MailXaminerContracts;
 
 namespace MailExaminer.Forms
 {

@@ -1,7 +1,4 @@
 using System;
-using TORTEZA.SysFramework.Util;
-using TORTEZA.Tools.SearchUI;
-using SelriVel.Tools.TreeView;
 using CG.Controls.NavigationBar;
 using System.Windows.Forms;
 using System.IO;
@@ -14,20 +11,13 @@ using System.Collections.Generic;
 using System.Security.Principal;
 
 using SysFramework.Tools.SysForm;
-using SysException = TORTEZA.Logger.SysException;
 using SysFramework.Tools.SysTreeView;
 using SysFramework.Tools;
-using SysFramework.Services;
-using PrinoVex = SysFramework.Util;
 
 using MailXaminerCommonUtility;
 
 using TORTEZA.Logger;
 using MailExaminer.Classes;
-using MailXaminerManager;
-using MailExaminerCommon.CloseCaseBackUp;
-using MailExaminerCommon.LoadCaseBackUp;
-using MailExaminer.Forms.MessagingModule.MainFunctions.OpenCase;
 
 using SysLocalLibrary = SYSLocalLibrary;
 

@@ -15,10 +15,8 @@ using CG.Controls.NavigationBar;
 using SelriVel.Tools.SearchUI;
 using MailExaminer.UserControls;
 using MailExaminer.Classes;
-using SYSLocal;
 
 
-using MailExaminer.MailXaminer_ExportModule_Nsoftware;
 
 using MRG.Controls.UI;
 
@@ -29,29 +27,13 @@ using SysFramework.Tools.SysForm;
 using SysFramework.Tools.SysTreeView;
 using SysFramework.Widgets.SysMessagingPreviewList;
 using SysFramework.Widgets.SysMessagingPreviewList.Journals;
-using CheckedListBoxControl;
 
-using PrinoVex.PlugInPreview.Controller;
-using PrinoVex.PlugInPreview.Model;
-using PrinoVex.STGlobal.Model;
 
-using PrinoVex.DataPerformance.Controller.CRU;
-using PrinoVex.DataPerformance.Controller.Interface;
-using PrinoVex.DataPerformance.Model;
-using PrinoVex.DataPerformance.Model.CRU;
 
-using PrinoVex.Validation_RecordComaprison.Controller;
-using PrinoVex.Validation_RecordComaprison.Controller.Utilities;
-using PrinoVex.Validation_RecordComaprison.Model.CRU;
 
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
-using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Fields;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 
-using SysFramework.Widgets.SysMessagingPreviewList.Grids;
-using MailXaminerContracts;
-using MailExaminer.MailXaminerLiveIndexClient;
-using MailExaminer.BusinessCallerClasses;
 
 namespace MailExaminer.Forms
 {

@@ -610,7 +610,6 @@ namespace MailExaminer.Forms
         }
 
         // Delegate Method for Toolstrip Items visiblity
-        delegate void ToolStripVisibleUI(MessageClass.ToolStrip_VisibleItems p_objItems);
 
         /// <summary>
         /// Delegate Method: Toolstrip visible options

@@ -1,10 +1,8 @@
-using DevComponents.AdvTree;
 using MailExaminer.Classes;
-using MailExaminer.Classes.Column_Display;
-using MailExaminer.Classes.Mail_DataStore;
+using static MailExaminer.Classes.Column_Display;
+using static MailExaminer.Classes.Mail_DataStore;
 using MailExaminer.UserControls;
 using Microsoft.Win32;
-using SysFramework.Tools.SysTreeDate;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,31 +24,15 @@ namespace MailExaminer.Forms
 	using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 	using CommonUtility;
 	using SelriVel.Tools.SearchUI;
-	using CT.SysFramework.ControlsLib.ComboCheckBoxControl;
 	using DevComponents.DotNetBar;
-	using DevComponents.DotNetBar.SuperGrid;
-	using GridUtil;
 	using MailXaminerCommonUtility;
-	using MailXaminerCommonUtility.Config;
-	using MailXaminerCommonUtility.Search;
 	using Properties;
-	using ScanEngine.MessagingHelper;
 	using SysFramework.Tools;
 	using SysFramework.Tools.SysForm;
-	using SysFramework.Tools.SysGrid;
-	using SysFramework.Tools.SysProgressBar;
-	using SysFramework.Tools.SysTimer;
-	using SysFramework.Tools.SysTRV;
-	using SysFramework.Tools.SysTSTrip;
-	using SysFramework.Tools.SysTSTStrip;
-	using SysFramework.Tools.SysTXTbox;
 	using SysFramework.Tools.SysTreeView;
-	using SysFramework.Tools.SysWindowsClipboard;
 	using PrinoVexReviewUtil;
 	using Logger;
 	using MailExaminerManager;
-	using MessagingHelper;
-	using Reader2;
 
 	public partial class OutlookView : SysFramework.Tools.SysForm.SysForm
 	{

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using CG.Controls.NavigationBar;
 using TORTEZA.MailExaminerCommon;
 using MailExaminer.Classes;
-using MailExaminer.Classes.BusinessLogic;
+using static MailExaminer.Classes.BusinessLogic;
 using SysFramework.Tools.SysTreeView;
 
 namespace MailExaminer.Forms

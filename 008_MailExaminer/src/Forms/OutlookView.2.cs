@@ -15,16 +15,10 @@ namespace MailExaminer.Forms
     using System.Xml.Serialization;
 
     using TORTEZA.MailExaminerCommon;
-    using TORTEZA.SysBusinessLogicInterface;
-    using TORTEZA.SysCRU;
     using TORTEZA.SysMessagingItems;
     using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
     using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
-    using TORTEZA.SysWriterCommon;
-    using TORTEZA.SysWriterInterface;
 
-    using CG.Controls.Grid;
-    using CG.Controls.Grid.DataSource;
     using CG.Controls.NavigationBar;
 
     using DevComponents.DotNetBar;
@@ -39,12 +33,10 @@ namespace MailExaminer.Forms
     using SYSLocalLibrary;
     using System.Runtime.Serialization.Formatters.Binary;
     using Logger;
-    using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Reporting;
     using SysFramework.Tools.SysForm;
     using SysFramework.Tools;
     using SysFramework.Tools.SysTreeView;
     using TORTEZA;
-    using PrinoVex.MailExaminer.StorageFramework;
 
     #endregion Namespaces
 

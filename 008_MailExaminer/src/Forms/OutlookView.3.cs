@@ -3,30 +3,17 @@ namespace MailExaminer.Forms
     #region Namespace
 
     using TORTEZA.MailExaminerCommon;
-    using TORTEZA.MailPreview;
     using CG.Controls.NavigationBar;
-    using CG.Controls.Tabs;
     using CommonUtility;//BootLog
     using DevComponents.DotNetBar;
-    using DevComponents.DotNetBar.SuperGrid;
     using log4net;//Log4Net Logging Mechanism
     using Logger;
     using MailExaminer.Classes;
-    using MailExaminer.Forms.Evidence;
-    using MailExaminer.MailConvert;
-    using MailExaminer.Outlook;
     using MailPreview;//Headline Grid
     using MailXaminerAmazonReviewerClient;
-    using MessagingHelper;
-    using MessagingHelper.MessagingUtilities;
     using MRG.Controls.UI;
-    using SYSCRU; //Cruncher
     using SysFramework.Tools.SysForm;
-    using SysMessagingItems;//Messaging
-    using SysMessagingPreviewList;//Email Preview
-    using SysMVPCommon;
     using PrinoVexReviewUtil;
-    using SysWriterCommon;
     using System;
     using System.Diagnostics.CodeAnalysis;
     using System.Drawing;

@@ -8,49 +8,29 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 
-using Scaling;
 using Logger;
-using DBase;
-using NetInfo = TORTEZA.NetworkInfo.DataContract;
 
-using DevComponents.AdvTree;
 
 using TORTEZA.SysMessagingItems;
 
-using SysWriter.Common;
-using SysFramework.Common;
-using SysFramework.Devices;
+using static SysFramework.Common;
 using SysFramework.Tools;
-using SysFramework.Tools.SysAlert;
 using SysFramework.Tools.SysForm;
-using SysFramework.Tools.SysGrids;
-using SysFramework.Tools.SysToolTip;
 using SysFramework.Tools.SysTreeView;
-using SysFramework.Resources.Reader;
-using SysFramework.Resources.Common;
-using TORTEZA.CloseableTabControlDemo;
-using SysFramework.Widgets.SysTreeview;
 using SysFramework.Widgets.SysMessagingPreviewList.TabControls;
-using TORTEZA.MailExaminerContracts;
 using MailExaminer;
 using MailExaminer.UserControls;
 using MailExaminer.Forms;
 using MailExaminer.Classes;
 using CG.Controls.NavigationBar;
-using SysMailPreview;
 
 using EvidenceListConstants = MailExaminer.Classes.MessageClass.constants.EvidenceListConstants;
 
-using TargetConfiguration;
-using SysWriterCommon.Preview;
-using MessagingHelper;
 using DevComponents.DotNetBar;
 
 using System.Linq.Expressions;
 using AppDomain = System.AppDomain;
 using System.Runtime.CompilerServices;
-using MailExaminer.UserControls.PagerPanelNamespace;
-using MailPreview.ConfigHelper;
 
 namespace MailExaminer.Forms
 {

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 using TORTEZA.SysMessagingItems;
 using MailExaminer.Classes;
-using MailExaminer.Classes.BusinessLogic;
+using static MailExaminer.Classes.BusinessLogic;
 using MailExaminer.UserControls;
 using SysFramework.Tools;
 using SysFramework.Tools.SysForm;
@@ -198,7 +198,6 @@ namespace MailExaminer.Forms
                 m_objLogFile.LogError(CLASS_NAME, "ExpandNode", e);
             }
         }
-        private delegate void AddNode(TreeNode parentNode, TreeNode childNode);
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void AddNodeToTreeView(TreeNode parentNode, TreeNode childNode)
         {

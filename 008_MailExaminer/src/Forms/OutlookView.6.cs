@@ -17,36 +17,17 @@ using System.Windows.Forms.DataVisualization.Charting;
 using MailExaminer.Classes;
 
 using SelriVel.UI.MailPreview;
-using SelriVel.UI.MailPreview.Smooth;
-using SelriVel.UI.MailPreview.ListView;
 
 using SysFramework.Tools;
-using SysFramework.Tools.Viewer;
-using SysFramework.Tools.PrinoVex;
 
-using SysMessagingPreviewList.SysButtons;
 
-using SysProjectsCommonUtility;
-using static SysProjectsCommonUtility.IOUtil.Helper;
-using static SysProjectsCommonUtility.IOUtil.FileTypeCheck;
 
-using MailXaminerCommon;
-using MailExaminerCommon;
 
-using MailExaminerManager.WCFServices;
 
 using Microsoft.Win32;
-using SearchUI = SysMessagingPreviewList.Search;
-using DevComponents.DotNetBar.SuperGrid;
-
-using MailExaminer.UserControls.Search;
-using SysWriterCommon.FileWriter;
-using MessagingHelper;
-using MailExaminer.UserControls.Navigation;
 
 
-using SysMVPCommon;
-using MailExaminer.UserControls.ConversationView;
+
 
 #endregion
 
@@ -478,7 +459,6 @@ namespace MailExaminer.Forms
             }
         }
 
-        private bool IsTreeNodeCheckUncheckManuallyCalled = false;
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_objMailsList_HeaderCheckBoxCheckedEvent()
         {

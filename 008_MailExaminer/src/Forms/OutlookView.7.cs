@@ -531,7 +531,6 @@ namespace MailExaminer.Forms
             }
             return caseCreated;
         }
-        private delegate void EnableOrDiableToolStripMenuItem(System.Windows.Forms.ToolStripMenuItem p_toolStripMenuItem, bool Enabled);
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void EnableOrDisableToolStripMenuItem(System.Windows.Forms.ToolStripMenuItem p_toolStripMenuItem, bool Enabled)
         {

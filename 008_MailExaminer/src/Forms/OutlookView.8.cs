@@ -9,24 +9,14 @@ using System.Xml.Serialization;
 using System.Threading;
 using System.Runtime.CompilerServices;
 using SysLicensGeneration;
-using SysLocalClient;
-using SysWriterUIHandler;
 using SysFramework.Tools.SysForm;
 using DevComponents.DotNetBar;
 using Microsoft.Win32;
 using System.Data.SqlClient;
-using SYSWebUpdateClient;
-using DevComponents.DotNetBar.SuperGrid;
-using SysCommonTypes;
-using Interop.DSOFramer;
-using TORTEZA.SYSCRU.Client;
-using MailPreview.Enums;
 using System.Linq;
-using MailExaminer.Controls;
 using MailExaminer.Classes;
 using System.Diagnostics.Contracts;
 using SysFramework.Tools.SysTreeView;
-using TORTEZA.MailExaminerCommonTypes;
 using TORTEZA.MailExaminerCommon;
 
 namespace MailExaminer.Forms

@@ -14,18 +14,11 @@ using MailExaminer;
 using MailExaminer.Classes;
 using SysFramework.Tools.SysForm;
 using MailXaminerCommonUtility;
-using SysMessagingItems;
 using SysFramework.Tools.SysSplashScreen;
 using CSysSplashScreen = SysFramework.Tools.SysSplashScreen.SysSplashScreen;
-using MailXaminerBusinessLogic;
-using MailExaminerDLL;
 using SysFramework.Tools.SysTreeView;
-using TORTEZA.Reader2;
 using TORTEZA.SysMessagingItems;
-using PrinoVex.ReviewUtil;
 using PrinoVex.ISearch;
-using PrinoVex.SearchUI;
-using MessagingHelper;
 
 #endregion
 

@@ -6,30 +6,11 @@ using System.IO;
 using System.Security.Principal;
 using System.Threading;
 using System.Windows.Forms;
-using localConn = SysLocalLibrary.LocalConnection;
 using System.Globalization;
 
-using SysWriter.Writer;
-using SysMessagingPreviewList.ControlsLib;
-using SysMessagingPreviewList.CoreLib;
-using PrinoVex.Search.SearchUILib;
-using SysMail.AccountLib;
-using PrinoVexReviewUtility;
-using PrinoVex.MailRestoreGlobal.AccountsLib;
 
 using MailPreview;
-using SysMail.MessageLib;
-using SysMessagingItems;
-using MailExaminer.Forms.Dialogs;
-using MailExaminer.Forms.Wizard;
-using MailExaminer.Classes.CaseCreation;
-using SysMessaging.ViewMessage;
-using MailExaminer.CommonClasses;
-using MailExaminerContracts;
-using MailExaminer.CommonClasses.Guide;
-using MessagingHelper.Helper;
 using System.Windows.Forms.DataVisualization.Charting;
-using PrinoVex.SysTreeView;
 
 
 

@@ -1,7 +1,7 @@
 namespace MailExaminer.Forms
 {
     using MailExaminer.Classes;
-    using MailExaminer.Classes.BusinessLogic;
+    using static MailExaminer.Classes.BusinessLogic;
     using MailExaminer.UserControls;
     using MailXaminerCommonUtility;
     using System;
@@ -14,8 +14,6 @@ namespace MailExaminer.Forms
     using SysFramework.Tools;
     using SysFramework.Tools.SysForm;
     using SeltaLio;
-    using PrinoVex.SearchUI;
-    using PrinoVex.SearchUtilityCls;
 
     public partial class OutlookView : SysForm
     {

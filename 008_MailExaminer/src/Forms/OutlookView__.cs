@@ -15,57 +15,26 @@ using Microsoft.Win32;
 
 
 #region References
-using TORTEZA.MailXaminerCommonUtility;
-using TORTEZA.SysLocalLibrary;
-using TORTEZA.PrinoVex.MailExaminer.StorageFramework.MasterTable;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.FileSystemItems;
-using TORTEZA.SysController.Utility;
-using TORTEZA.SysFramework.Tools;
-using TORTEZA.SysLibrary;
 using MailExaminer.Classes;
 using MailExaminer.Forms;
-using TORTEZA.SysFramework.Tools.SysTreeView;
 
 using Logger;
-using TORTEZA.PrinoVex.ISearch.ReaderAdapters;
-using TORTEZA.PrinoVex.ISearch.DataModel;
-using TORTEZA.PrinoVex.ISearch;
 using SelriVel.Tools.SearchUI;
-using TORTEZA.SysFramework.Tools.SysForm;
-using MailExaminer.Forms.ExportOptions;
+using static MailExaminer.Forms.ExportOptions;
 
 using DevComponents.DotNetBar;
 
-using TORTEZA.PrinoVex.ISearch.SearchSamples;
-using MailExaminer.PreviewList;
-using TORTEZA.PrinoVex.MailExaminer.Reader;
-using TORTEZA.PrinoVex.MailExaminer.MailXaminerContracts;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.Metro;
-using DevComponents.DotNetBar.PowerTaskDialog.Controls;
 using System.Resources;
 using System.Security;
-using TORTEZA.PrinoVexReviewUtil.BatchExport;
-using DevComponents.DotNetBar.SuperGrid;
-using DevComponents.DotNetBar.SuperGrid.Style;
-using DevComponents.DotNetBar.Command;
-using TORTEZA.FrameWorkExceptions;
-using TORTEZA.Core.CommonUtility;
 
 
 #region phase2
 
 
-using MVPControllerInterface;
-using TORTEZA.MVPResultBuilder;
-using CallBackContracts;
-using DMTFoundationControl;
-using TORTEZA.MVPCommon.ViewResult;
-using TORTEZA.MVPCOmmon.ViewResult;
-using TORTEZA.MVPCommon.ControllerResult;
-using MVPCommon;
 
 
 #endregion

@@ -9,19 +9,16 @@ using Logger;
 
 using SysFramework.Tools;
 using SysFramework.Tools.SysPanel;
-using SysFramework.Tools.SysTableLayout;
 using SysFramework.Tools.SysLabel;
 using SysFramework.Tools.SysDataGridView;
 
-using CG.Controls.Grid;
 
 using MailExaminer.Classes;
 using System.IO;
 
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
-using MailExaminer.Forms.MVP_Stuff;
 
-using MailExaminer.Classes.Column_Display;
+using static MailExaminer.Classes.Column_Display;
 
 namespace MailExaminer.Forms
 {

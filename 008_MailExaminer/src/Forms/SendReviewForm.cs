@@ -1,4 +1,3 @@
-using TORTEZA.HBR.Presentation.Components;
 using MailExaminer.Classes;
 using Logger;
 using MailXaminerCommonUtility;

@@ -1,7 +1,6 @@
 using System.Windows.Forms;
-using MailExaminerContracts;
 using MailExaminer.Classes;
-using SysFramework.Common;
+using static SysFramework.Common;
 
 namespace MailExaminer.Forms
 {

@@ -5,19 +5,11 @@ using System.Drawing;
 using System.Linq;
 using System.IO;
 using System.Runtime.CompilerServices;
-using SysMessageManager;
-using SysMessageManager.Utilities;
-using SysMessageManager.Exporter;
-using MessagingHelper;
-using SysFramework.Tools.ProgressBarButton;
 using DevComponents.DotNetBar;
 using Logger;
 using System.ServiceProcess;
 using System.Windows.Forms;
-using SysMailManager.Libraries.LocalMailItems;
 using System.Windows.Forms.DataVisualization.Charting;
-using MailXaminerCommonUtility.MemoryStreamer;
-using MailXaminerCommonUtility.Encryption;
 
 namespace MailExaminer.UserControls
 {

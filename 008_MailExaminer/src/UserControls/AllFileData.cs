@@ -8,11 +8,10 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using DevComponents.DotNetBar.SuperGrid;
 using Logger;
 using MailExaminer.Classes;
 using MailExaminer.Forms;
-using MailExaminerManager.MailExaminerManager;
+using static MailExaminerManager.MailExaminerManager;
 using SysFramework.Tools.SysDataGridView;
 using FileScanStatus = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column.SourceFilesInfo.FileScanStatus;
 
@@ -43,7 +42,6 @@ namespace MailExaminer.UserControls
 
         #region Controls
 
-        private IContainer components;
         private TableLayoutPanel tblAddFileBase;
         private Panel pblTop;
         private TextBox tbxSearchName;

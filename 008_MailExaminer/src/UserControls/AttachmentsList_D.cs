@@ -11,7 +11,7 @@ using TORTEZA.MailExaminerCommon;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using MailExaminer.Classes;
-using MailExaminer.Classes.Column_Display;
+using static MailExaminer.Classes.Column_Display;
 using static MailExaminer.Classes.Mail_DataStore;
 using MailExaminer.Forms;
 using MailExaminer.Properties;

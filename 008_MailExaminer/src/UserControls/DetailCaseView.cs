@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using MailExaminer.Classes;
-using MailExaminer.Commons;
 using SYSLocalLibrary;
 using CG.Controls;
 namespace MailExaminer.UserControls

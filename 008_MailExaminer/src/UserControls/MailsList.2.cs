@@ -8,14 +8,10 @@ using MailExaminer.Classes;
 
 using Logger;
 using TORTEZA.SysMessagingItems;
-using MailExaminer.Manager.UtilityClass;
 using SysFramework.Tools;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.SuperGrid;
-using MailExaminer.Classes.QueryBuilder;
-using SysFramework.Templates.Classes;
 
 namespace MailExaminer.UserControls
 {

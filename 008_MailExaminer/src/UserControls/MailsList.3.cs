@@ -5,28 +5,15 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
-using DevComponents.DotNetBar.SuperGrid;
 using MailExaminer.Classes;
 using MailExaminer.Forms;
 
-using TORTEZA.AttachmentHandling;
-using TORTEZA.MVP.CommonUtility;
-using TORTEZA.SysFramework.Tools;
-using TORTEZA.MailXaminer.CommonUtilities;
-using TORTEZA.SysFramework.Tools.SysMultiStateCheckBox;
 using TORTEZA.SysMessagingItems;
-using TORTEZA.MailExaminer.CommonUtilities;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
-using TORTEZA.SysFramework.Widgets.MailXaminerPreviewList;
-using TORTEZA.SysFramework.Widgets.SysMessagingPreviewList.TabControls;
 using SysFramework.Tools;
 
 
-using SYSMVPCommon;
-using SYSCRU;
-using SYSFrameworkUtils;
-using SYSWriterCommon;
 
 namespace MailExaminer.UserControls
 {

@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 
-using DevComponents.DotNetBar.SuperGrid;
 
 using Logger;
 
@@ -14,19 +13,12 @@ using SysFramework.Tools.SysDataGridView;
 using SysFramework.Tools;
 using SysFramework.Widgets.SysMessagingPreviewList;
 
-using PrinoVex.SearchUI;
-using StorageFramework;
 
 using MailExaminer.Classes;
-using MailExaminer.Controls.SYSDataGridViewControls;
-using MailExaminer.Controls;
-using MailExaminer.ControlItems;
 
-using SdlDialogs;
 
 
 using PrinoVex;
-using ReaderFactory;
 using CommonUtility;
 
 namespace MailExaminer.UserControls

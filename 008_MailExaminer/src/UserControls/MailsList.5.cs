@@ -12,7 +12,6 @@ using System.Runtime.CompilerServices;
 using TORTEZA;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.MessagingHelper;
-using TORTEZA.SysMVPCommon;
 
 using Logger;
 

@@ -13,12 +13,10 @@ using System.Windows.Forms;
 //MailExaminerClasses
 using MailExaminer.Classes;
 using MailExaminer.Forms;
-using MailExaminer.RelationShipsTreeView;
 
 //PrinoVex 
 using SysFramework.Tools;
 using PrinoVex.ISearch;
-using SysFramework.Widgets.SysFileGrid;
 using SysFramework.Widgets.SysMessagingPreviewList.TabControls;
 
 //TORTEZA
@@ -32,7 +30,6 @@ using SYSLocalLibrary;
 using System.ServiceModel;
 using MailXaminerCommonUtility;
 using System.Windows.Forms.DataVisualization.Charting;
-using TORTEZA.StorageFramework;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace MailExaminer.UserControls

@@ -12,13 +12,8 @@ using Logger;
 using MailExaminer;
 using MailExaminer.Classes;
 using MailExaminer.Forms;
-using MailExaminer.ProgressPosition;
-using MailExaminer.Forms.ExportToPst;
-using MailExaminer.Writer;
 using MailXaminerCommonUtility;
-using MarkAsPrivilege;
 using MRG.Controls.UI;
-using Email = TORTEZA.Globals.Email;
 using File = System.IO.File;
 
 namespace MailExaminer.UserControls

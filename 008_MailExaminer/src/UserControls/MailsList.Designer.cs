@@ -11,26 +11,11 @@ using System.Windows.Forms;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.MessagingHelper;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.SuperGrid;
 using MailExaminer.Classes;
 using MailExaminer.Forms;
-using MailExaminer.GeneralUtility;
 using SysFramework.Tools.SysDataGridView;
 using SysFramework.Widgets.SysMessagingPreviewList;
-using SysFramework.Widgets.SysMessagingPreviewList.MessageHandler;
-using SysFramework.Widgets.SysMessagingPreviewList.SearchBox;
-using SysFramework.Tools.SearchControlsHelper;
-using SysFramework.Widgets.SysMessagingPreviewList.Sorting;
 using SysFramework.Widgets.SysMessagingPreviewList.TabControls;
-using SysFramework.Widgets.SysMessagingPreviewList.TabControls.ChatTabControl;
-using SysConfig = PrinoVexConfigManager.SysConfig;
-using SysCommon = MailExaminer.Classes.SysCommon;
-using MailXaminerManager = SysFramework.Widgets.SysMessagingPreviewList.MessageHandler.MailXaminerManager;
-using MailSorter = SysFramework.Widgets.SysMessagingPreviewList.Sorting.MailSorter;
-using SortColumns = SysFramework.Widgets.SysMessagingPreviewList.Sorting.SortColumns;
-using SortOrder = SysFramework.Widgets.SysMessagingPreviewList.Sorting.SortOrder;
-using SearchHelper = SysFramework.Tools.SearchControlsHelper.SearchHelper;
-using SYSCOMMON = SYSLocalLibrary.GeneralClasses.SYSCOMMON;
 
 namespace MailExaminer.UserControls
 {

@@ -8,44 +8,17 @@ using System.IO;
 using System.Windows.Forms;
 
 using MailExaminer.Classes;
-using MailExaminer.Controls;
-using MailExaminer.Customization;
 using MailExaminer.Forms;
 using MailExaminer.Properties;
 
-using SysFramework.Codec;
-using SysFramework.Logger;
-using SysFramework.SystemResources;
 using SysFramework.Tools;
 using SysFramework.Tools.SysDataGridView;
-using SysFramework.Tools.SysMVPCommon.Utilities;
-using SysFramework.Widgets.SysMessagingItemList;
-using SysFramework.Widgets.SysMessagingItemList.Data;
 using SysFramework.Widgets.SysMessagingPreviewList.TabControls;
-using SysFramework.Widgets.SysMessagingPreviewList.TabPages;
-using SysFramework.Widgets.SysMessagingPreviewList.TabPages.MailPreview;
 
-using SYSCRU;
-using SysMessagingException;
 using SYSLocalLibrary;
-using SysFramework.Misc.SyncMouseScroll;
-using MailExaminer.Manager;
-using SysMessageWriter;
-using SysBookLib;
-using PrinoVex.DM.MailClient;
-using PrinoVex.DM;
-using PrinoVex.DM.Util;
-using PrinoVex.DM.SM.Data;
 
-using PrinoVex.Global.Data;
-using PrinoVex.Global.Util;
-using SysFramework.Widgets.SysMessagingPreviewList.TabPages.SysViewHeader;
 using System.Linq;
-using PrinoVex.DM.Index;
 using System.Runtime.InteropServices;
-using PrinoVex.DM.Interifaces;
-using PrinoVex.GLOBAL.Data;
-using PrinoVex.DM.SM.Index;
 using System.Threading;
 
 
@@ -254,7 +227,6 @@ namespace MailExaminer.UserControls
         /// delegate to remove the evidence from the list
         /// </summary>
         /// <param name="blDelete">delete status</param>
-        internal delegate void RemoveEvidence(bool blDelete);
         /// <summary>
         /// An event generated to remove the evidence from the list
         /// </summary>
@@ -264,7 +236,6 @@ namespace MailExaminer.UserControls
         /// delegate to get the image from the evidence tree
         /// </summary>
         /// <returns>image object</returns>
-        internal delegate Image GetImageDelegate();
         /// <summary>
         /// An event generated to get the image from evidence tree
         /// </summary>
@@ -274,7 +245,6 @@ namespace MailExaminer.UserControls
         /// delegate to add selected items to evidence list 
         /// </summary>
         /// <returns>evidence object</returns>
-        internal delegate Evidence AddSelectedItemsToEvidenceListDelegate(string strEvidencePath, string strGuid, string strTreeViewTag, string strXmlOutputFilePath);
         /// <summary>
         /// An event generated to add selected items to evidence list
         /// </summary>
@@ -284,7 +254,6 @@ namespace MailExaminer.UserControls
         /// delegate to add current item to evidence list 
         /// </summary>
         /// <returns>evidence object</returns>
-        internal delegate Evidence AddCurrentItemToEvidenceListDelegate();
         /// <summary>
         /// An event generated to add current item to evidence list
         /// </summary>
@@ -294,7 +263,6 @@ namespace MailExaminer.UserControls
         /// delegate to enable disable add to evidence list
         /// </summary>
         /// <param name="blEnable">enable status</param>
-        internal delegate void EnableAddToEvidenceListDelegate(bool blEnable);
         /// <summary>
         /// An event generated to enable disable add to evidence list
         /// </summary>
@@ -304,7 +272,6 @@ namespace MailExaminer.UserControls
         /// <summary>
         /// delegate to enable or disable the tree
         /// </summary>
-        internal delegate void EnableDisableEvidenceTreeView();
         /// <summary>
         /// An event generated to enable or disable the tree
         /// </summary>
@@ -314,7 +281,6 @@ namespace MailExaminer.UserControls
         /// <summary>
         /// delegate to enable or disable add file to evidence
         /// </summary>
-        internal delegate void EnableDisableAddFileNExportButton();
         /// <summary>
         /// An event generated to enable or disable add file to evidence
         /// </summary>
@@ -324,7 +290,6 @@ namespace MailExaminer.UserControls
         /// <summary>
         /// delegate to enable or disable export tool strip button
         /// </summary>
-        internal delegate void EnableDisable_ExportButton();
         /// <summary>
         /// An event generated to enable or disable export tool strip button
         /// </summary>
@@ -335,7 +300,6 @@ namespace MailExaminer.UserControls
         /// delegate to export checked items
         /// </summary>
         /// <param name="bExportCategFromTreeView">export status</param>
-        internal delegate void ExportCheckedItems(bool bExportCategFromTreeView);
         /// <summary>
         /// An event generated to export checked items
         /// </summary>
@@ -345,7 +309,6 @@ namespace MailExaminer.UserControls
         /// delegate to get selected nodes from treeview
         /// </summary>
         /// <returns>selected nodes</returns>
-        internal delegate String GetSelectedNodesDT();
         /// <summary>
         /// An event generated to get selected nodes from treeview
         /// </summary>
@@ -355,7 +318,6 @@ namespace MailExaminer.UserControls
         /// get columns to hide delegate
         /// </summary>
         /// <returns>columns needed to hide</returns>
-        public delegate DataTable GetColumnsToHideDelegate();
 
         /// <summary>
         /// An event generated to get columns to hide

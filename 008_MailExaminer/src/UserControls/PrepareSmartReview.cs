@@ -13,7 +13,6 @@ using PrinoVexReviewUtil;
 using DevComponents.DotNetBar;
 using SysFramework.Tools.SysPanel;
 using SysFramework.Tools.SysDataGridView;
-using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.Controls;
 
 namespace MailExaminer.UserControls

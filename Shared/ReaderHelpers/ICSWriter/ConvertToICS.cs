@@ -84,7 +84,10 @@ namespace TORTEZA.ICSWriter
             {
                 Line(sb, "CLASS:" + (objItem.Sensitivity == 3 ? "CONFIDENTIAL" : "PRIVATE"));
             }
-            Line(sb, "PRIORITY:" + (objItem.Importance == 2 ? "1" : (objItem.Importance == 0 ? "9" : "5")));
+            if (objItem.Importance == 2)
+            {
+                Line(sb, "PRIORITY:1");
+            }
             string strRule = RecurrenceRule(objItem.RecurrenceObject);
             if (objItem.IsRecurring && strRule != null)
             {

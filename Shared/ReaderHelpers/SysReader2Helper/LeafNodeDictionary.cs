@@ -12,11 +12,10 @@ namespace TORTEZA.SysReader2Helper
     public class LeafNodeDictionary<TKey, TValue>
     {
         private readonly Dictionary<TKey, TValue> m_objDict = new Dictionary<TKey, TValue>();
-        private readonly object m_objLock = new object();
 
         public int Count
         {
-            get { lock (m_objLock) { return m_objDict.Count; } }
+            get { lock (m_objDict) { return m_objDict.Count; } }
         }
 
         /// <summary>The value under the key, or the type's default when there is none.</summary>
@@ -30,39 +29,39 @@ namespace TORTEZA.SysReader2Helper
             }
             set
             {
-                lock (m_objLock) { m_objDict[key] = value; }
+                lock (m_objDict) { m_objDict[key] = value; }
             }
         }
 
         public void Add(TKey key, TValue value)
         {
-            lock (m_objLock) { m_objDict.Add(key, value); }
+            lock (m_objDict) { m_objDict.Add(key, value); }
         }
 
         public bool ContainsKey(TKey key)
         {
-            lock (m_objLock) { return m_objDict.ContainsKey(key); }
+            lock (m_objDict) { return m_objDict.ContainsKey(key); }
         }
 
         public bool TryGetValue(TKey key, out TValue value)
         {
-            lock (m_objLock) { return m_objDict.TryGetValue(key, out value); }
+            lock (m_objDict) { return m_objDict.TryGetValue(key, out value); }
         }
 
         public bool Remove(TKey key)
         {
-            lock (m_objLock) { return m_objDict.Remove(key); }
+            lock (m_objDict) { return m_objDict.Remove(key); }
         }
 
         public void Clear()
         {
-            lock (m_objLock) { m_objDict.Clear(); }
+            lock (m_objDict) { m_objDict.Clear(); }
         }
 
         /// <summary>An enumerator over a snapshot of the entries, positioned before the first.</summary>
         public PrinoVexDictEnum<TKey, TValue> GetEnumerator()
         {
-            lock (m_objLock) { return new PrinoVexDictEnum<TKey, TValue>(new List<KeyValuePair<TKey, TValue>>(m_objDict)); }
+            lock (m_objDict) { return new PrinoVexDictEnum<TKey, TValue>(new List<KeyValuePair<TKey, TValue>>(m_objDict)); }
         }
     }
 

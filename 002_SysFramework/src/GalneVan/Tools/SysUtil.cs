@@ -5,12 +5,12 @@ using System.Text;
 using System.IO;
 
 using System.Diagnostics;
-using GalneVan.Tools.SysAlertMessage;
-using GalneVan.Tools.SysAboutUs;
-using GalneVan.Tools.SysPrerequesite;
+using SysFramework.Tools.SysAlertMessage;
+using SysFramework.Tools.SysAboutUs;
+using SysFramework.Tools.SysPrerequesite;
 using System.Runtime.CompilerServices;
 
-namespace GalneVan.Tools
+namespace SysFramework.Tools
 {
     public class SysUtil
     {

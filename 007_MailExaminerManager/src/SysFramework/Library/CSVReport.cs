@@ -218,6 +218,12 @@ namespace SysFramework.Library
                 ChkFileOrFolderExist(OriginalFileStoragePath, ref FileName, Extension, OriginalFileName, ref SequenceNumber);
             }
         }
+        /// <summary>
+        /// Each CreateCSVfile call opens and closes its own writer, so no file stays open here.
+        /// </summary>
+        internal void Close()
+        {
+        }
         #endregion
     }
 }

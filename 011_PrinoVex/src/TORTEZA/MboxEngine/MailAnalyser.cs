@@ -2052,6 +2052,7 @@ namespace TORTEZA.MboxEngine
             ThreadParams objThreadParam = new ThreadParams();
             objThreadParam.m_doneEvent = new ManualResetEvent(false);
             objGetMailListParams.m_objThreadParam = objThreadParam;
+            objGetMailListParams.m_objMailIds = new MailID[p_objMailIds.Length];
             p_objMailIds.CopyTo(objGetMailListParams.m_objMailIds, 0);
             Thread objThreadProcGetMailList = new Thread(new ParameterizedThreadStart(ThreadProcGetMailList));
             objThreadProcGetMailList.Start(objGetMailListParams);
@@ -2098,6 +2099,7 @@ namespace TORTEZA.MboxEngine
             ThreadParams objThreadParam = new ThreadParams();
             objThreadParam.m_doneEvent = new ManualResetEvent(false);
             objGetAttachmentsFromAttachmentsIdsParams.m_objThreadParam = objThreadParam;
+            objGetAttachmentsFromAttachmentsIdsParams.m_objAttachmentIds = new AttachmentID[p_objAttachmentIds.Length];
             p_objAttachmentIds.CopyTo(objGetAttachmentsFromAttachmentsIdsParams.m_objAttachmentIds, 0);
             Thread objThreadProcGetAttachmentsFromAttachmentIds = new Thread(new ParameterizedThreadStart(ThreadProcGetAttachmentsFromAttachmentIds));
             objThreadProcGetAttachmentsFromAttachmentIds.Start(objGetAttachmentsFromAttachmentsIdsParams);

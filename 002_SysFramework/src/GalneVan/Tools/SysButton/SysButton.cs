@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
-namespace GalneVan.Tools.SysButton
+namespace SysFramework.Tools.SysButton
 {
     public class SysButton : Button
     {

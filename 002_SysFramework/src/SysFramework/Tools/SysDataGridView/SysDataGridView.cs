@@ -20,6 +20,17 @@ namespace SysFramework.Tools.SysDataGridView
         public DataTable m_dtCacheSource;
         private int m_PagingSize;
         
+        private bool m_AllowSort = true;
+
+        /// <summary>
+        /// Whether a click on a column header sorts the rows by that column.
+        /// </summary>
+        public bool AllowSort
+        {
+            get { return m_AllowSort; }
+            set { m_AllowSort = value; }
+        }
+
         public int PagingSize
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
@@ -63,6 +74,7 @@ namespace SysFramework.Tools.SysDataGridView
         		// The table is held by reference, so later changes to it by the caller show after
         		// the next update.
         		m_dtCacheSource = p_objDataTable;
+        		m_CurrentPage = 0;
         		UpdateSysGridView();
         	}
         	catch
@@ -74,7 +86,12 @@ namespace SysFramework.Tools.SysDataGridView
         {
         	try
         	{
-        		if (m_dtCacheSource != null && m_dtCacheSource.Rows != null)
+        		if (m_dtCacheSource != null && m_dtCacheSource.Rows != null && m_PagingSize > 0)
+        		{
+        			// With a page size, only the pages scrolled to so far are shown.
+        			initGrid();
+        		}
+        		else if (m_dtCacheSource != null && m_dtCacheSource.Rows != null)
         		{
         			// An empty or missing cached table gives zero rows, which stops any
         			// CellValueNeeded calls.
@@ -101,6 +118,9 @@ namespace SysFramework.Tools.SysDataGridView
         {
             try
             {
+                m_dtCacheSource = p_objRecordTable;
+                m_PagingSize = p_intPagingSize;
+                m_CurrentPage = 0;
                 initGrid();
                 if (m_TotalPage > 1)
                 {
@@ -141,6 +161,8 @@ namespace SysFramework.Tools.SysDataGridView
                 this.CellClick += new DataGridViewCellEventHandler(this.SysDataGridView_CellClick);
                 this.ColumnHeaderMouseClick += new DataGridViewCellMouseEventHandler(this.SysDataGridView_ColumnHeaderMouseClick);
                 this.CellValueNeeded += new DataGridViewCellValueEventHandler(this.SysDataGridView_CellValueNeeded);
+                this.MouseWheel += new MouseEventHandler(this.SysDataGridView_MouseWheel);
+                this.Scroll += new ScrollEventHandler(this.SysDataGridView_Scroll);
             }catch(Exception f)
             {}
         }
@@ -150,6 +172,7 @@ namespace SysFramework.Tools.SysDataGridView
         {
         	try
         	{
+        		if (!m_AllowSort) return;
 	        		string colname = Columns[e.ColumnIndex].HeaderText;
 	                if (string.IsNullOrEmpty(colname))
 	                {
@@ -207,8 +230,8 @@ namespace SysFramework.Tools.SysDataGridView
             try
             {
                 int whellscroll = e.Delta;
-                if (DataSource == null) return;
-                DataTable dt = (DataTable)DataSource;
+                if (m_dtCacheSource == null) return;
+                DataTable dt = m_dtCacheSource;
                 if (whellscroll < 0)
                 {
                     m_RecordCount = dt.Rows.Count;
@@ -238,9 +261,9 @@ namespace SysFramework.Tools.SysDataGridView
         {
             try
             {
-                if ((e.Type == ScrollEventType.SmallIncrement) && DataSource != null)
+                if ((e.Type == ScrollEventType.SmallIncrement) && m_dtCacheSource != null)
                 {
-                    DataTable dt = (DataTable)DataSource;
+                    DataTable dt = m_dtCacheSource;
                     m_CurrentPage++;
                     m_RecordCount = dt.Rows.Count;
                     // Same rounding as the wheel handler: 20 rows at size 10 gives exactly 2
@@ -266,6 +289,10 @@ namespace SysFramework.Tools.SysDataGridView
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void initGrid()
         {
+            // Shows the rows of the pages up to the current one; the next page comes with the
+            // next scroll down.
+            if (m_dtCacheSource == null || m_PagingSize <= 0) return;
+            RowCount = Math.Min(m_dtCacheSource.Rows.Count, (m_CurrentPage + 1) * m_PagingSize);
         }
         
         [MethodImpl(MethodImplOptions.NoInlining)]

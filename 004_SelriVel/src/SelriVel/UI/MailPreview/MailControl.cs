@@ -23,9 +23,9 @@ namespace SelriVel.UI.MailPreview
 
         public enum BodyType { NORMAL, HTML, RTF };
         public enum AttributeName { TO, FROM, CC, BCC, SUBJECT, SENT_DATE };
-        public enum AttachmentUITheme { ListView };
-        public enum PreviewAttachmentInControl { WebBrowser, ActivexControl };
-        public enum PreviewAttachment { yes, no };
+        public enum AttachmentUITheme { ListView, Classic };
+        public enum PreviewAttachmentInControl { WebBrowser, InternetExplorer = WebBrowser, ActivexControl };
+        public enum PreviewAttachment { yes, Yes = yes, no };
 
         #endregion
 

@@ -307,6 +307,7 @@ namespace SelriVel.UI.MailPreview
         StartsWith,
         EndsWith,
         Contains,
+        Nothing = None,
     }
 
     public enum SearchMode
@@ -316,6 +317,7 @@ namespace SelriVel.UI.MailPreview
         WildcardSearch,
         FuzzySearch,
         StemSearch,
-        ProximitySearch
+        ProximitySearch,
+        StandardSearch = GeneralSearch
     }
 }

@@ -5,11 +5,7 @@ using System.Data.SqlClient;
 using log4net;
 using System.Security.Cryptography;
 using System.Runtime.Serialization.Formatters.Binary;
-using SysReader2Helper;
-using SysMessagingItems.BaseClasses;
 using PrinoVex.Recovery.Email.Properties;
-using SysMessagingItems.SysMessaging;
-using SysMessagingItems.SysException;
 using System.Runtime.CompilerServices;
 
 namespace PrinoVex.Recovery.Email

@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 
 using PrinoVex.Recovery.Email;
 using PrinoVex;
-using PrinoVex.EdbReader;
 
 namespace PrinoVex.Recovery.Email
 {

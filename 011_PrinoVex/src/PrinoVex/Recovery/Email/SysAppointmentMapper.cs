@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
-using PrinoVex.Recovery.PST;
-using PrinoVex.Recovery.MBOX;
 using System.Data;
 using System.Security.Cryptography;
 using log4net;
@@ -12,12 +10,7 @@ using System.Runtime.CompilerServices;
 using log4net.Config;
 
 using TORTEZA.SysReader2Helper;
-using TORTEZA.SysMessagingHelper;
 using TORTEZA.SysMessagingItems;
-using TORTEZA.SysExceptionHolder;
-using TORTEZA.SysFileSystemHelper;
-using TORTEZA.SysMessageFilters;
-using TORTEZA.SysLogger;
 using System.IO.MemoryMappedFiles;
 #pragma warning disable 1591
 
@@ -39,7 +32,7 @@ namespace PrinoVex.Recovery.Email
          // from a known default. Recipients are read before the row because the "Sent To Address"
          // column looks up the organizer in the Recipients list. Recurrence and time zone are
          // applied after the row has set RecurrenceState and TimeZone.
-         p_oSysParams.m_objCalendar=new AppointmentItem();
+         p_oSysParams.m_objCalendar=new TORTEZA.SysMessagingItems.AppointmentItem();
          initialize(p_oSysParams.m_objCalendar);
          readRecipients(p_oSysParams.m_objCalendar,p_oSysParams.m_Recipients);
          readAppointmentProperties(p_oSysParams.m_objCalendar,p_oSysParams.m_objDataRow);
@@ -60,7 +53,7 @@ namespace PrinoVex.Recovery.Email
        /// defaults.
        /// </summary>
        [MethodImpl(MethodImplOptions.NoInlining)]
-       private void initialize(AppointmentItem p_oCalendar)
+       private void initialize(TORTEZA.SysMessagingItems.AppointmentItem p_oCalendar)
        {
            p_oCalendar._Reserved4 = 0;
            p_oCalendar._Reserved5 = 0;
@@ -206,7 +199,7 @@ namespace PrinoVex.Recovery.Email
        /// exactly and case-sensitively by the switch, so any other column is ignored.
        /// </summary>
        [MethodImpl(MethodImplOptions.NoInlining)]
-       private bool readAppointmentProperties(AppointmentItem p_oCalendar, DataRow p_objDataRow)
+       private bool readAppointmentProperties(TORTEZA.SysMessagingItems.AppointmentItem p_oCalendar, DataRow p_objDataRow)
        {
            if(p_objDataRow==null)
            {

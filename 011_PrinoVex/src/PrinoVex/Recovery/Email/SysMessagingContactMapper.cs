@@ -25,7 +25,7 @@ namespace PrinoVex.Recovery.Email
         {
             // The contact is created and stored on the params object before any reading, so the
             // caller gets a ContactItem back even if row parsing stops early.
-            p_objSysItemParams.m_objContact = new ContactItem();
+            p_objSysItemParams.m_objContact = new TORTEZA.SysMessagingItems.ContactItem();
             // Defaults must be applied before the row is read. Any column that is absent or empty
             // is skipped later and keeps the value set here.
             initialize(p_objSysItemParams.m_objContact);
@@ -43,7 +43,7 @@ namespace PrinoVex.Recovery.Email
         /// IPMClass = "IPM.Contact".
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void initialize(ContactItem p_oContact)
+        private void initialize(TORTEZA.SysMessagingItems.ContactItem p_oContact)
         {
             p_oContact._Reserved4 = 0;
             p_oContact._Reserved5 = 0;
@@ -303,7 +303,7 @@ namespace PrinoVex.Recovery.Email
         /// <param name="p_oContact">Contact item</param>
         /// <param name="p_objDataRow">Data Row of record in table</param>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool readContactProperties(ContactItem p_oContact, System.Data.DataRow p_objDataRow)
+        private bool readContactProperties(TORTEZA.SysMessagingItems.ContactItem p_oContact, System.Data.DataRow p_objDataRow)
         {
             if (p_objDataRow == null)
                 return false;

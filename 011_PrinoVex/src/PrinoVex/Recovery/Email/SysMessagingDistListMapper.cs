@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using TORTEZA.SysMessagingItems;
-using PrinoVex.MessagingHelper;
 using System.Data;
 
 namespace PrinoVex.Recovery.Email
@@ -21,7 +20,7 @@ namespace PrinoVex.Recovery.Email
             // The order matters. initialize must run before readDistListProperties, because the
             // reader only writes fields whose column is present and non-empty. Every other field
             // keeps the default set in initialize.
-            p_objSysItemParams.m_objDistList = new DistListItem();
+            p_objSysItemParams.m_objDistList = new TORTEZA.SysMessagingItems.DistListItem();
 
             initialize(p_objSysItemParams.m_objDistList);
             readDistListProperties(p_objSysItemParams.m_objDistList, p_objSysItemParams.m_objDataRow);
@@ -33,7 +32,7 @@ namespace PrinoVex.Recovery.Email
         /// </summary>
         /// <param name="p_oDistList">DistList object reference.</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        void initialize(DistListItem p_oDistList)
+        void initialize(TORTEZA.SysMessagingItems.DistListItem p_oDistList)
         {
             p_oDistList._Reserved4 = 0;
             p_oDistList._Reserved5 = 0;
@@ -173,7 +172,7 @@ namespace PrinoVex.Recovery.Email
         /// <param name="p_objDataRow">DataRow containing individual properties.</param>
         /// <returns>bool indicating success or failure.</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        bool readDistListProperties(DistListItem p_oDistList, DataRow p_objDataRow)
+        bool readDistListProperties(TORTEZA.SysMessagingItems.DistListItem p_oDistList, DataRow p_objDataRow)
         {
             // With no row the item keeps only the defaults from initialize, and false is returned.
             if (p_objDataRow == null)
@@ -541,7 +540,7 @@ namespace PrinoVex.Recovery.Email
         }//ParseHexString()
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        void readMembers(string p_data, ref DistListItem p_oDistList)
+        void readMembers(string p_data, ref TORTEZA.SysMessagingItems.DistListItem p_oDistList)
         {
             // The member list is cleared on every call. Both "DistList Members" and "DistList
             // OneOffMembers" route here, so whichever column comes later in the table's column

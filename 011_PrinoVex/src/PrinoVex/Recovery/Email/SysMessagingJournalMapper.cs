@@ -18,7 +18,7 @@ namespace PrinoVex.Recovery.Email
 		{
 			// The new item is stored on the shared params before it is filled, so the caller reads
 			// the result from p_oSysParams.m_objJournal.
-			p_oSysParams.m_objJournal = new JournalItem();
+			p_oSysParams.m_objJournal = new TORTEZA.SysMessagingItems.JournalItem();
 			// Defaults must come before the row is read. Reversing the order would wipe the values
 			// copied from the columns.
 			initialize(p_oSysParams.m_objJournal);
@@ -28,7 +28,7 @@ namespace PrinoVex.Recovery.Email
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void initialize(JournalItem p_oJournal)
+		private void initialize(TORTEZA.SysMessagingItems.JournalItem p_oJournal)
 		{
 			p_oJournal._Reserved4 = 0;
 			p_oJournal._Reserved5 = 0;
@@ -122,7 +122,7 @@ namespace PrinoVex.Recovery.Email
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private bool readJrnlProperties(JournalItem p_oJournal, DataRow p_objDataRow)
+		private bool readJrnlProperties(TORTEZA.SysMessagingItems.JournalItem p_oJournal, DataRow p_objDataRow)
 		{
 			string empty2 = string.Empty;
 			// With no row, the item keeps the defaults from initialize and the caller gets false.

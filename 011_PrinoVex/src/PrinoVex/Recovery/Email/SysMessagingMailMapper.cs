@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using PrinoVex.Recovery.Reader;
 
 namespace PrinoVex.Recovery.Email
 {

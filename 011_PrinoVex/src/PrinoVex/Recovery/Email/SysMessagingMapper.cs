@@ -166,12 +166,12 @@ namespace PrinoVex.Recovery.Email
     internal class SysItemMapperParams
     {
         internal Mail m_objMail;
-        internal ContactItem m_objContact;
-        internal AppointmentItem m_objCalendar;
-        internal TaskItem m_objTask;
-        internal NoteItem m_objNote;
-        internal JournalItem m_objJournal;
-        internal DistListItem m_objDistList;
+        internal TORTEZA.SysMessagingItems.ContactItem m_objContact;
+        internal TORTEZA.SysMessagingItems.AppointmentItem m_objCalendar;
+        internal TORTEZA.SysMessagingItems.TaskItem m_objTask;
+        internal TORTEZA.SysMessagingItems.NoteItem m_objNote;
+        internal TORTEZA.SysMessagingItems.JournalItem m_objJournal;
+        internal TORTEZA.SysMessagingItems.DistListItem m_objDistList;
         internal DataRow m_objDataRow;
         internal System.Data.DataTable m_Attachments;
         internal System.Data.DataTable m_Recipients;
@@ -197,7 +197,7 @@ namespace PrinoVex.Recovery.Email
         /// recipient rows. Otherwise it replaces any existing list with one entry per row, and a
         /// missing or DBNull column leaves that field unset.
         /// </summary>
-        protected bool readRecipients(GenericMessageItem p_objGenericMsgItem, System.Data.DataTable p_Recipients)
+        protected bool readRecipients(TORTEZA.SysMessagingItems.GenericMessageItem p_objGenericMsgItem, System.Data.DataTable p_Recipients)
         {
             if (((p_objGenericMsgItem == null) || (p_Recipients == null)) || (p_Recipients.Rows.Count == 0))
             {
@@ -242,7 +242,7 @@ namespace PrinoVex.Recovery.Email
         /// Returns true once any rows exist, even when every row was skipped. Each row is handled
         /// on its own, and any failure only drops that row.
         /// </summary>
-        protected bool readAttachments(GenericMessageItem p_objGenericMsgItem, System.Data.DataTable p_Attachments)
+        protected bool readAttachments(TORTEZA.SysMessagingItems.GenericMessageItem p_objGenericMsgItem, System.Data.DataTable p_Attachments)
         {
             if ((p_Attachments == null) || (p_Attachments.Rows.Count == 0))
             {
@@ -250,7 +250,7 @@ namespace PrinoVex.Recovery.Email
             }
             foreach (DataRow attachRow in p_Attachments.Rows)
             {
-                Attachment attachment = null;
+                TORTEZA.SysMessagingItems.Attachment attachment = null;
                 SysMessagingAttachmentMapper attachMapper = new SysMessagingAttachmentMapper(ref attachment, attachRow);
                 try
                 {
@@ -272,31 +272,31 @@ namespace PrinoVex.Recovery.Email
                                         {
                                             case ("torteza.sysmessagingitems.contactitem"):
                                                 {
-                                                ContactItem msgItem = (ContactItem)(attachment.EmbeddedMessage);
+                                                TORTEZA.SysMessagingItems.ContactItem msgItem = (TORTEZA.SysMessagingItems.ContactItem)(attachment.EmbeddedMessage);
                                                 attachment.FileSize = msgItem.Size;
                                                 }
                                             break;
                                             case ("torteza.sysmessagingitems.appointmentitem"):
                                                 {
-                                                AppointmentItem msgItem = (AppointmentItem)(attachment.EmbeddedMessage);
+                                                TORTEZA.SysMessagingItems.AppointmentItem msgItem = (TORTEZA.SysMessagingItems.AppointmentItem)(attachment.EmbeddedMessage);
                                                 attachment.FileSize = msgItem.Size;
                                                 }
                                             break;
                                             case ("torteza.sysmessagingitems.noteitem"):
                                                 {
-                                                NoteItem msgItem = (NoteItem)(attachment.EmbeddedMessage);
+                                                TORTEZA.SysMessagingItems.NoteItem msgItem = (TORTEZA.SysMessagingItems.NoteItem)(attachment.EmbeddedMessage);
                                                 attachment.FileSize = msgItem.Size;
                                                 }
                                             break;
                                             case ("torteza.sysmessagingitems.journalitem"):
                                                 {
-                                                JournalItem msgItem = (JournalItem)(attachment.EmbeddedMessage);
+                                                TORTEZA.SysMessagingItems.JournalItem msgItem = (TORTEZA.SysMessagingItems.JournalItem)(attachment.EmbeddedMessage);
                                                 attachment.FileSize = msgItem.Size;
                                                 }
                                             break;
                                             case ("torteza.sysmessagingitems.taskitem"):
                                                 {
-                                                TaskItem msgItem = (TaskItem)(attachment.EmbeddedMessage);
+                                                TORTEZA.SysMessagingItems.TaskItem msgItem = (TORTEZA.SysMessagingItems.TaskItem)(attachment.EmbeddedMessage);
                                                 attachment.FileSize = msgItem.Size;
                                                 }
                                             break;
@@ -361,7 +361,7 @@ namespace PrinoVex.Recovery.Email
         /// trimming and whose EmailID contains '@'. For example, "Ann" becomes "Ann &lt;a@x&gt;;".
         /// A name that already contains '@' gets only the separator.
         /// </summary>
-        protected string getEmailAddrFrmRecipientNames(GenericMessageItem p_objGeneric, string p_strToUpdate)
+        protected string getEmailAddrFrmRecipientNames(TORTEZA.SysMessagingItems.GenericMessageItem p_objGeneric, string p_strToUpdate)
         {
             string toNames = p_strToUpdate;
             string[] arrTo = toNames.Split(new char[] { ';' });
@@ -547,9 +547,9 @@ namespace PrinoVex.Recovery.Email
         /// row. Each column name has the form "id,basetype"; a name without a comma throws inside
         /// the per-column try and that column is skipped.
         /// </summary>
-        internal SysMessagingAttachmentMapper(ref Attachment p_objAttach, DataRow p_attach)
+        internal SysMessagingAttachmentMapper(ref TORTEZA.SysMessagingItems.Attachment p_objAttach, DataRow p_attach)
         {
-            p_objAttach = new Attachment();
+            p_objAttach = new TORTEZA.SysMessagingItems.Attachment();
             initialize(p_objAttach);
             foreach (DataColumn currColumn in p_attach.Table.Columns)
             {
@@ -726,7 +726,7 @@ namespace PrinoVex.Recovery.Email
                         p_objAttach.Extension = ".msg";
                         break;
                     case 1:
-                        ContactItem msgContact = (ContactItem)p_attach[strText];
+                        TORTEZA.SysMessagingItems.ContactItem msgContact = (TORTEZA.SysMessagingItems.ContactItem)p_attach[strText];
                         if (p_attach.Table.Columns.Contains(strText))
                         {
                             if (!string.IsNullOrEmpty(msgContact.Subject))
@@ -736,7 +736,7 @@ namespace PrinoVex.Recovery.Email
                         }
                         break;
                     case 2:
-                        AppointmentItem msgAppointment = (AppointmentItem)p_attach[strText];
+                        TORTEZA.SysMessagingItems.AppointmentItem msgAppointment = (TORTEZA.SysMessagingItems.AppointmentItem)p_attach[strText];
                         if (p_attach.Table.Columns.Contains(strText))
                         {
                             if (!string.IsNullOrEmpty(msgAppointment.Subject))
@@ -746,7 +746,7 @@ namespace PrinoVex.Recovery.Email
                         }
                         break;
                     case 5:
-                        NoteItem msgNote = (NoteItem)p_attach[strText];
+                        TORTEZA.SysMessagingItems.NoteItem msgNote = (TORTEZA.SysMessagingItems.NoteItem)p_attach[strText];
                         if (p_attach.Table.Columns.Contains(strText))
                         {
                             if (!string.IsNullOrEmpty(msgNote.Subject))
@@ -756,7 +756,7 @@ namespace PrinoVex.Recovery.Email
                         }
                         break;
                     case 6:
-                        TaskItem msgTask = (TaskItem)p_attach[strText];
+                        TORTEZA.SysMessagingItems.TaskItem msgTask = (TORTEZA.SysMessagingItems.TaskItem)p_attach[strText];
                         if (p_attach.Table.Columns.Contains(strText))
                         {
                             if (!string.IsNullOrEmpty(msgTask.Subject))
@@ -766,7 +766,7 @@ namespace PrinoVex.Recovery.Email
                         }
                         break;
                     case 13:
-                        JournalItem msgJournal = (JournalItem)p_attach[strText];
+                        TORTEZA.SysMessagingItems.JournalItem msgJournal = (TORTEZA.SysMessagingItems.JournalItem)p_attach[strText];
                         if (p_attach.Table.Columns.Contains(strText))
                         {
                             if (!string.IsNullOrEmpty(msgJournal.Subject))
@@ -803,7 +803,7 @@ namespace PrinoVex.Recovery.Email
         /// Puts every field into a known default so that columns missing from the row leave
         /// predictable values: zero, false, null or DateTime.MinValue.
         /// </summary>
-        private void initialize(Attachment p_objAttach)
+        private void initialize(TORTEZA.SysMessagingItems.Attachment p_objAttach)
         {
             p_objAttach.IsEmbeded = false;
             p_objAttach.EmbeddedMessage = null;

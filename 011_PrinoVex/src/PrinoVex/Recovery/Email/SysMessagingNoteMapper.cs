@@ -6,11 +6,6 @@ using System.Text;
 
 using TORTEZA.SysMessagingItems;
 using log4net;
-using PersonalStorageLibrary;
-using SysStructs;
-using PSTRecords;
-using SysExceptionHolder;
-using SysReader2Helper;
 
 namespace PrinoVex.Recovery.Email
 {
@@ -21,7 +16,7 @@ namespace PrinoVex.Recovery.Email
     [Serializable]
     public class SysMessagingNoteMapper : SysMessagingMapper
     {
-        /* Constructor to fill a NoteItem
+        /* Constructor to fill a TORTEZA.SysMessagingItems.NoteItem
         *======================================================*/
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal SysMessagingNoteMapper(SysItemMapperParams p_oSysParams)
@@ -30,7 +25,7 @@ namespace PrinoVex.Recovery.Email
             // it even if reading fails part way. initialize runs first so that any column that is
             // missing, empty or fails to convert leaves a known default rather than an unset
             // value. Attachments are read last, after the row's columns have been copied.
-            p_oSysParams.m_objNote = new NoteItem();
+            p_oSysParams.m_objNote = new TORTEZA.SysMessagingItems.NoteItem();
             initialize(p_oSysParams.m_objNote);
 
             // The bool result is ignored here. When the row is null, the note simply keeps every
@@ -39,10 +34,10 @@ namespace PrinoVex.Recovery.Email
             readAttachments(p_oSysParams.m_objNote, p_oSysParams.m_Attachments);
         }
 
-        /* To set the initial values of the properties of NoteItem
+        /* To set the initial values of the properties of TORTEZA.SysMessagingItems.NoteItem
          *======================================================*/
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void initialize(NoteItem p_oNote)
+        private void initialize(TORTEZA.SysMessagingItems.NoteItem p_oNote)
         {
             p_oNote._Reserved4 = 0;
             p_oNote._Reserved5 = 0;
@@ -131,7 +126,7 @@ namespace PrinoVex.Recovery.Email
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private bool readNoteProperties(NoteItem p_oNote, DataRow p_objDataRow)
+        private bool readNoteProperties(TORTEZA.SysMessagingItems.NoteItem p_oNote, DataRow p_objDataRow)
         {
             // With no row there is nothing to copy. Returning false leaves the defaults from
             // initialize in place.
@@ -400,7 +395,7 @@ namespace PrinoVex.Recovery.Email
                             // value throws and leaves the default Priority of 1.
                             p_oNote.Priority = Int32.Parse((string)p_objDataRow[l_objDataColumn]);
                             break;
-                        case "Has Attachment":
+                        case "Has TORTEZA.SysMessagingItems.Attachment":
                             p_oNote.HasAttachment = p_objDataRow[l_objDataColumn].ToString() == "1" ? true : false;
                             break;
                     }

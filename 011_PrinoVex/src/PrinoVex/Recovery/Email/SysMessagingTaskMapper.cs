@@ -2,9 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
-using PrinoVex.Recovery.SMTPMessagingItems;
 using PrinoVex.Recovery;
-using PrinoVex.Recovery.VMDKStreamReader;
 using PrinoVex.Recovery.Email;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.SysReader2Helper;
@@ -30,12 +28,12 @@ namespace PrinoVex.Recovery.Email
             SysReader2CommanMethods objReader2CommanMethods = new SysReader2CommanMethods();
             // The new task is stored on the parameter object, so the caller gets the result
             // through p_oSysParams rather than through a return value.
-            p_oSysParams.m_objTask = new TaskItem();
+            p_oSysParams.m_objTask = new TORTEZA.SysMessagingItems.TaskItem();
             initialize(p_oSysParams.m_objTask);
             readTaskProperties(p_oSysParams.m_objTask, p_oSysParams.m_objDataRow);
             // The helper receives the task as a GenericMessageItem, after all its columns are
             // filled in.
-            objReader2CommanMethods.setRecuurence(p_oSysParams.m_objTask as GenericMessageItem);
+            objReader2CommanMethods.setRecuurence(p_oSysParams.m_objTask as TORTEZA.SysMessagingItems.GenericMessageItem);
             // Attachments come from the parameter object, not from the data row.
             readAttachments(p_oSysParams.m_objTask, p_oSysParams.m_Attachments);
         }
@@ -46,7 +44,7 @@ namespace PrinoVex.Recovery.Email
         /// </summary>
         /// <param name="p_oTask">Task item object which we want to initialize to default values.</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        void initialize(TaskItem p_oTask)
+        void initialize(TORTEZA.SysMessagingItems.TaskItem p_oTask)
         {
             // Almost every field is reset, so a TaskItem starts from known values whichever
             // columns the row holds.
@@ -178,7 +176,7 @@ namespace PrinoVex.Recovery.Email
         /// <param name="p_objDataRow">System.Data.DataRow object which present in Data column of item list.</param>
         /// <returns>true : if no error occurs, otherwise false.</returns>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        bool readTaskProperties(TaskItem p_oTask, DataRow p_objDataRow)
+        bool readTaskProperties(TORTEZA.SysMessagingItems.TaskItem p_oTask, DataRow p_objDataRow)
         {
             // With no row, the task keeps every default from initialize and false is returned.
             // This is the only false result. Failing columns still lead to true.

@@ -1,0 +1,21 @@
+using System;
+using System.Windows.Forms;
+using SysLicensGeneration;
+
+namespace MailExaminer
+{
+    static class Program
+    {
+        /// <summary>
+        /// Starts the main window as the full edition only when the licence utility reports a valid licence; else as the demo edition.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            string strLicenceType = SysLicenseUtil.GetLicenseStatus() == LicenseStatus.Success ? "FULL" : "DEMO";
+            Application.Run(new Forms.OutlookView(strLicenceType, null));
+        }
+    }
+}
