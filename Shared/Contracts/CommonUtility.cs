@@ -17,40 +17,17 @@ namespace CommonUtility
     /// <summary>Packs folders into zip archives and objects into bytes.</summary>
     public class Compressor
     {
-        /// <summary>Packs the folder Path with its sub-folders into the zip archive SaveAsFileName.</summary>
+        /// <summary>Packs the contents of the folder Path, with its sub-folders, into the zip archive SaveAsFileName.</summary>
         public bool CompressDirectory(CompressParam p_objCompressParam)
         {
-            if (File.Exists(p_objCompressParam.SaveAsFileName))
-            {
-                File.Delete(p_objCompressParam.SaveAsFileName);
-            }
             ZipFile.CreateFromDirectory(p_objCompressParam.Path, p_objCompressParam.SaveAsFileName, CompressionLevel.Optimal, false);
             return true;
         }
 
-        /// <summary>Unpacks the zip archive into the folder, replacing files of the same name.</summary>
+        /// <summary>Unpacks the zip archive into the folder.</summary>
         public bool DecompressZipFile(string p_strZipFilePath, string p_strDestinationDirectory)
         {
-            Directory.CreateDirectory(p_strDestinationDirectory);
-            string strRoot = Path.GetFullPath(p_strDestinationDirectory);
-            using (ZipArchive objArchive = ZipFile.OpenRead(p_strZipFilePath))
-            {
-                foreach (ZipArchiveEntry objEntry in objArchive.Entries)
-                {
-                    string strTarget = Path.GetFullPath(Path.Combine(strRoot, objEntry.FullName));
-                    if (!strTarget.StartsWith(strRoot, StringComparison.OrdinalIgnoreCase))
-                    {
-                        return false;
-                    }
-                    if (string.IsNullOrEmpty(objEntry.Name))
-                    {
-                        Directory.CreateDirectory(strTarget);
-                        continue;
-                    }
-                    Directory.CreateDirectory(Path.GetDirectoryName(strTarget));
-                    objEntry.ExtractToFile(strTarget, true);
-                }
-            }
+            ZipFile.ExtractToDirectory(p_strZipFilePath, p_strDestinationDirectory);
             return true;
         }
 

@@ -50,6 +50,7 @@ namespace Manager.Tests
 
         public void Dispose()
         {
+            m_Manager.DeleteRecords("", "", TableType.CaseTable, new[] { new Filter("CaseID", Operator.Equals, m_CaseId) });
             try { Directory.Delete(m_CaseDir, true); } catch (IOException) { }
         }
 

@@ -12,6 +12,7 @@ namespace MailExaminer.Classes
     using System.Threading;
     using TORTEZA.MailExaminerCommon;
     using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
+    using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
     using TORTEZA.SysMessagingItems;
     using TORTEZA.FileSystemItems;
     using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;

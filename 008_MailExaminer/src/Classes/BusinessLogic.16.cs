@@ -5,7 +5,6 @@ namespace MailExaminer.Classes
     using TORTEZA.MessagingHelper;
     using Logger;
     using MailExaminer.Forms;
-    using MailXaminerContracts.OtherServices.MailItemService;
     using SysFramework.Tools.SysDataGridView;
     using SysFramework.Tools.SysTreeView;
     using System;

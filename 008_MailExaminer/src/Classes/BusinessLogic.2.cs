@@ -29,7 +29,6 @@ using TORTEZA.PrinoVex.MailExaminer;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using Filter = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Filter;
-using Value = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Value;
 using Control = System.Windows.Forms.Control;
 
 

@@ -11,6 +11,7 @@ using TORTEZA.FileSystemItems;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using CpuUsageCs;
+using MailXaminerContracts;
 namespace MailExaminer.Classes
 {
 	public partial class BusinessLogic

@@ -41,7 +41,7 @@ namespace MailExaminer.Classes
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal void initSysLocalLibObj(ref TORTEZA.SYSLocalLibrary.ClassResourceManager p_obsysLocal)
+        internal void initSysLocalLibObj(ref SYSLocalLibrary.ClassResourceManager p_obsysLocal)
         {
             m_objSYSLocal = p_obsysLocal;
         }

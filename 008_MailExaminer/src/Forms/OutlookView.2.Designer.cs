@@ -133,7 +133,7 @@ namespace MailExaminer.Forms
             this.panel_unreadMails = new System.Windows.Forms.Panel();
             this.label_UnreadMails = new System.Windows.Forms.Label();
             this.pnlBody = new System.Windows.Forms.Panel();
-            this.splitContainer1 = new MailExaminer.Classes.NonFlickerSplitContainer();
+            this.splitContainer1 = new SysFramework.Tools.NonFlickerSplitContainer();
             this.exNavigationBar = new CG.Controls.NavigationBar.ExNavigationBar();
             this.exNavigationPanel_EvidenceList = new CG.Controls.NavigationBar.ExNavigationPanel();
             this.trvEvidence = new SysFramework.Tools.SysTreeView.SysTreeView();

@@ -26,7 +26,6 @@ namespace MailExaminer.Forms
     using System.ServiceModel;
     using System.Threading;
     using System.Windows.Forms;
-    using Utility = TORTEZA.MailExaminerCommon.Utility;
 
     #endregion Namespace
 

@@ -111,7 +111,7 @@ namespace MailExaminer.Forms
         private System.Windows.Forms.Panel pnlIndexingLabel;
         private System.Windows.Forms.Panel pnlLoadingLabel;
         private System.Windows.Forms.ToolStripMenuItem changeFontToolStripMenuItem;
-        private MailExaminer.Classes.NonFlickerSplitContainer splitContainer1;
+        private SysFramework.Tools.NonFlickerSplitContainer splitContainer1;
         private CG.Controls.NavigationBar.ExNavigationPanel exNavigationPanel_Search;
         private SysFramework.Tools.SysTreeView.SysTreeView trv_Search;
         private SysFramework.Tools.SysTreeView.SysTreeView trv_Contact;

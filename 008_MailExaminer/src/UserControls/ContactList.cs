@@ -18,6 +18,7 @@ using SysFramework.Widgets.SysMessagingPreviewList;
 using SysFramework.Widgets.SysMessagingPreviewList.TabControls;
 using SysFramework.Widgets.SysMessagingPreviewList.Contacts;
 using Logger;
+using SysFramework.Tools;
 
 namespace MailExaminer.UserControls
 {

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Windows.Forms;
+using SYSLocalLibrary;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.MessagingHelper;
 using DevComponents.DotNetBar;

@@ -10,10 +10,7 @@ using System.Windows.Forms;
 
 using TORTEZA.SysMessagingItems;
 using ValvoLio.Classes;
-using ResourceManager.SYSResources;
-using VPMessageInterfaceCommon.MessageInterfaces;
 using SelriVel.UI.MailPreview;
-using SYSLocalLibrary.SharedClasses;
 using SysFramework.Tools.SysMVPCommon;
 
 #endregion

@@ -15,33 +15,27 @@ namespace ValvoLio.UserControls.Task
         private TableLayoutPanel tableLayoutPanel_Main;
         private Panel pnlStartDate;
         private Label lblStartDate;
-        private CG.Controls.Grid.DropDown.ExComboBox exComboBox_StartDate;
         private Panel pnlStartDateComboBox;
         private Panel pnlStatus;
         private Label lblStatus;
         private Panel pnlDueDate;
         private Label lblDueDate;
         private Panel pnlDueDateComboBox;
-        private CG.Controls.Grid.DropDown.ExComboBox exComboBox_DueDate;
         private Label lblPriority;
         private Panel pnlPriority;
         private Panel pnlPriorityComboBox;
-        private CG.Controls.Grid.DropDown.ExComboBox exComboBox1;
         private Panel pnlPercentCompleted;
         private Label lblPercentComplete;
         private Panel pnlPercentCompleteNumberiUpDown;
 
         private Panel pnlStatusComboBox;
-        private CG.Controls.Grid.DropDown.ExComboBox exComboBox_Status;
         private Panel pnlSubjectTextBox;
         private TextBox textBox_Subject;
 
         private NumericUpDown numericUpDown_PercentComplete;
         private Panel pnlReminder;
-        private CG.Controls.Grid.Checkbox.ExCheckBox exCheckBox_Reminder;
         private Panel pnlReminderDate;
         private DateTimePicker dateTimePicker_ReminderDate;
-        private CG.Controls.Grid.DropDown.ExComboBox exComboBox_ReminderTime;
         private Panel pnlReminderTime;
         private PictureBox pictureBox_Reminder;
         private Panel pnlOwner;
