@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing.Printing;
 using System.IO;
 using System.Reflection;
 using TORTEZA.SysMessagingItems;
@@ -230,6 +232,21 @@ namespace TORTEZA.MailExaminerCommon
         public bool btnSaveSearchResult = true;
         public bool btnLookFor = true;
         public bool btnRemoveDuplicates = true;
+    }
+
+    /// <summary>Machine helpers of the export dialogs.</summary>
+    public class Utility
+    {
+        /// <summary>The names of the printers installed on this machine.</summary>
+        public List<string> GetPrinterList()
+        {
+            List<string> lstPrinters = new List<string>();
+            foreach (string strPrinter in PrinterSettings.InstalledPrinters)
+            {
+                lstPrinters.Add(strPrinter);
+            }
+            return lstPrinters;
+        }
     }
 
     /// <summary>The program's XML data files.</summary>

@@ -31,6 +31,10 @@ namespace Tarro.Windows.Forms
         private const BindingFlags ANY = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         private static readonly bool s_blnMono = Type.GetType("Mono.Runtime") != null;
 
+        // What is painted now: Mono loses the colours when it re-wraps the lines on a resize,
+        // so there they are painted again.
+        private readonly List<SelectionIndex> m_lstPainted = new List<SelectionIndex>();
+
         /// <summary>
         /// Background colour of the selected text. Mono's RichTextBox only stores this value, so
         /// there the colour is given to the selected characters in its text document directly.
@@ -98,6 +102,7 @@ namespace Tarro.Windows.Forms
         public void Highlight(List<SelectionIndex> p_lstIndexes)
         {
             if (p_lstIndexes == null) return;
+            if (!ReferenceEquals(p_lstIndexes, m_lstPainted)) m_lstPainted.AddRange(p_lstIndexes);
             int intLength = TextLength;
             foreach (SelectionIndex objIndex in p_lstIndexes)
             {
@@ -114,9 +119,27 @@ namespace Tarro.Windows.Forms
         public void ClearBackColor(bool p_blnKeepCaretAtStart)
         {
             int intStart = SelectionStart;
+            m_lstPainted.Clear();
             SelectAll();
             SelectionBackColor = BackColor;
             Select(p_blnKeepCaretAtStart ? 0 : intStart, 0);
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            m_lstPainted.Clear();
+            base.OnTextChanged(e);
+        }
+
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            if (s_blnMono && m_lstPainted.Count > 0)
+            {
+                int intStart = SelectionStart, intLength = SelectionLength;
+                Highlight(m_lstPainted);
+                Select(intStart, intLength);
+            }
         }
 
         public void ScrollToStart()

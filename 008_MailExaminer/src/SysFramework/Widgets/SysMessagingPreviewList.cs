@@ -19,6 +19,24 @@ namespace SysFramework.Widgets.SysMessagingPreviewList.TabControls
 
         /// <summary>Set when the next image shown is the first one of a new preview.</summary>
         public static bool IsFirstImage;
+
+        /// <summary>Which tabs of the preview are shown.</summary>
+        public class TabsVisibilityDetails
+        {
+            public bool NormalMailView = true;
+            public bool HTMLView = true;
+            public bool RTFView = true;
+            public bool MIMEView = true;
+            public bool HexView = true;
+            public bool MessageHeaderView = true;
+            public bool MailPropertiesView = true;
+            public bool EmailHopView = true;
+            public bool CommentsView = true;
+            public bool AttachmentView = true;
+            public bool AttachmentPropertiesView = true;
+            public bool ContactView = true;
+            public bool ContactPropertyView = true;
+        }
     }
 
     public class SysMailPreviewTabControl : SysPreviewTabControl

@@ -11,7 +11,6 @@ using System.IO;
 using System.Threading;
 using Logger;
 using TORTEZA.SysReader2Helper;
-using Oyster.Math;
 using System.Collections.Specialized;
 
 namespace TORTEZA.DBXReader
@@ -2285,6 +2284,7 @@ namespace TORTEZA.DBXReader
                 dbxThreadParams objThreadParams = new dbxThreadParams();
                 objThreadParams.m_doneEvent = new ManualResetEvent(false);
                 objAttachmentsParams.m_objThreadParam = objThreadParams;
+                objAttachmentsParams.m_objAttachmentIds = new AttachmentID[p_objAttachmentIds.Length];
                 p_objAttachmentIds.CopyTo(objAttachmentsParams.m_objAttachmentIds, 0);
                 Thread objThreadAttachmentss = new Thread(ThreadProcGetAttachmentsFromAttachmentIds);
                 objThreadAttachmentss.Start(objAttachmentsParams);
@@ -2347,6 +2347,7 @@ namespace TORTEZA.DBXReader
                 dbxThreadParams objThreadParams = new dbxThreadParams();
                 objThreadParams.m_doneEvent = new ManualResetEvent(false);
                 objMailsListParams.m_objThreadParam = objThreadParams;
+                objMailsListParams.m_objMailIds = new MailID[p_objMailId.Length];
                 p_objMailId.CopyTo(objMailsListParams.m_objMailIds, 0);
                 Thread objThreadMailsListParams = new Thread(ThreadProcGetMailList);
                 objThreadMailsListParams.Start(objMailsListParams);
