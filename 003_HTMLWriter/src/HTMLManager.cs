@@ -405,6 +405,16 @@ namespace HTMLWriter
             // Created once in the constructor, so each HTMLManager instance has its own ID.
             return m_guid;
         }
+
+        public override bool AddFolderItems(Folder p_objFolder, GenericMessageItem[] p_objItems)
+        {
+            // Only the CreateParams[] overload saves items.
+            return false;
+        }
+
+        public override void Release()
+        {
+        }
         #endregion
 
     }

@@ -421,6 +421,12 @@ namespace MSGWriter
             return m_guid;
         }
 
+        public override bool AddFolderItems(Folder p_objFolder, GenericMessageItem[] p_objItems)
+        {
+            // Only the CreateParams[] overload saves items.
+            return false;
+        }
+
         /// <summary>
         /// This writer holds no resources to release
         /// </summary>

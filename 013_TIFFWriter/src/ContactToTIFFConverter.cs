@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using MessagingHelper;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.Writer;
 using System.Text;
 using System.IO;
-using Match_CommunicateReader;
 
 namespace TIFFWriter
 {

@@ -13,7 +13,6 @@ using Itenso.Rtf;
 using Itenso.Rtf.Converter.Html;
 using Itenso.Rtf.Interpreter;
 using Itenso.Rtf.Support;
-using TORTEZA.SysWriterCommon;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.MessagingHelper;
 using TORTEZA.MailExaminerCommon;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 
 using Chilkat;
 
-using MessagingHelper;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.Writer;
 
@@ -15,7 +14,7 @@ namespace TIFFWriter
     /// Writes mailbox items as TIFF files by handing each item to the converter for its type and
     /// reporting each outcome as an export success or failure event.
     /// </summary>
-    class TIFFManager : TIFFWriter
+    class TIFFManager : TORTEZA.Writer.TIFFWriter
     {
         #region Member Variables
 

@@ -24,7 +24,7 @@ namespace TIFFWriter
         public override IWriter CreateInstance(CreateWriterParams p_objCreateParam)
         {
             const string methodName = "CreateInstance";
-            TIFFWriter objTiffWr = null;
+            TORTEZA.Writer.TIFFWriter objTiffWr = null;
             // Any constructor failure is logged and null is returned, so callers must check for
             // null rather than expect an exception.
             try

@@ -8,6 +8,34 @@ namespace PrinoVex.ISearch
     /// <summary>The full-text search contract: the search engine's shared data types.</summary>
     public interface ISearch
     {
+        /// <summary>Asks the manager for an attachment (with its bytes) by its AttachmentID.</summary>
+        event Func<object, object> EventGetIndexAttachmentData;
+
+        /// <summary>An attachment file was written to the attachment folder (and its text indexed or not).</summary>
+        event Action<AttachmentCreatedParam> eventAttachmentCreated;
+
+        /// <summary>Opens (or creates) the index at the path for adding items.</summary>
+        WorkerCounter CreateIndex(string p_IndexPath);
+
+        /// <summary>Adds one item (and its attachments) to the index opened for p_Params.objWorkerCount.</summary>
+        void Index(IndexParams p_Params);
+
+        /// <summary>Commits and closes the index.</summary>
+        void CloseIndex(WorkerCounter p_WorkerCounter);
+
+        /// <summary>Searches every index under p_Params.IndexPath.</summary>
+        SearchReturnTypeParams Search(SearchParams p_Params);
+
+        /// <summary>The hits of the last search.</summary>
+        List<Result> GetSearchResults(GetResultsParams p_Params);
+
+        /// <summary>The text with the words of the last search of the item type marked.</summary>
+        string GetHighlightedToken(string p_Body, MessagingItemType p_ItemType);
+
+        void ResetSearch();
+
+        void StopSearch();
+
         /// <summary>Kinds of indexed items.</summary>
         public enum MessagingItemType
         {
@@ -74,6 +102,8 @@ namespace PrinoVex.ISearch
         [Serializable]
         public class Result
         {
+            /// <summary>The unique ID of the item hit (mail, contact or attachment).</summary>
+            public string ItemID;
         }
 
         /// <summary>The hits of one keyword.</summary>
@@ -134,6 +164,8 @@ namespace PrinoVex.ISearch
     /// <summary>Counts the indexing work of one folder.</summary>
     public class WorkerCounter
     {
+        /// <summary>The engine's open index.</summary>
+        public object Index;
     }
 
     /// <summary>One item to index.</summary>

@@ -55,6 +55,20 @@ namespace MailBee.Mime
                 }
             }
         }
+
+        /// <summary>The attachment's decoded data.</summary>
+        public byte[] GetData()
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                MimePart part = m_entity as MimePart;
+                if (part != null && part.Content != null)
+                    part.Content.DecodeTo(stream);
+                else if (m_entity is MessagePart && ((MessagePart)m_entity).Message != null)
+                    ((MessagePart)m_entity).Message.WriteTo(stream);
+                return stream.ToArray();
+            }
+        }
     }
 
     /// <summary>The attachments of a message.</summary>

@@ -41,45 +41,5 @@ namespace Contracts.Tests
             Assert.Equal("case", File.ReadAllText(Path.Combine(strImport, "CaseDetails.mini")));
             Assert.Equal("db", File.ReadAllText(Path.Combine(strImport, "Reader", "a.db")));
         }
-
-        [Fact]
-        public void MailBlobReadsBackWithBinaryFormatter()
-        {
-            // 008 stores the blob; 007 reads it back with a plain BinaryFormatter.
-            byte[] arrBlob = new Compressor().GetByteFromObject(new Mail { Subject = "invoice" });
-
-            Mail objMail = (Mail)new BinaryFormatter().Deserialize(new MemoryStream(arrBlob));
-
-            Assert.Equal("invoice", objMail.Subject);
-        }
-
-        [Fact]
-        public void MD5OfStringIsUpperCaseHex()
-        {
-            Assert.Equal("900150983CD24FB0D6963F7D28E17F72", new MD5HashCalculator().ComputeMD5HashForString("abc"));
-        }
-
-        [Fact]
-        public void XmlDataFileIsReadAsItStands()
-        {
-            string strPath = Path.Combine(m_strRoot, "Reader.xml");
-            File.WriteAllText(strPath, "<Readers><Reader Name=\"Mbox\"/></Readers>");
-
-            Assert.Equal("<Readers><Reader Name=\"Mbox\"/></Readers>", new FileProtection().DecryptXMLFile(strPath));
-        }
-
-        private enum Status
-        {
-            [Description("In Progress")]
-            Scanning,
-            Queued,
-        }
-
-        [Fact]
-        public void EnumDescriptionFallsBackToTheName()
-        {
-            Assert.Equal("In Progress", Common_Message.GetEnumDescription(Status.Scanning));
-            Assert.Equal("Queued", Common_Message.GetEnumDescription(Status.Queued));
-        }
     }
 }

@@ -131,8 +131,8 @@ namespace MailExaminer.Classes
                             // Raised once for every reader row whose source is in use; blnResult
                             // reports only the last row, so an earlier failure is hidden when a
                             // later row succeeds.
-                            if(dn !=null)
-                                dn(strMd5, strSrcReaderName, strScanType, blnResult);
+                            if(SingleFileDeserialized !=null)
+                                SingleFileDeserialized(strMd5, strSrcReaderName, strScanType, blnResult);
                         }
 
                     }
@@ -213,8 +213,8 @@ namespace MailExaminer.Classes
                             // The mailbox event must come before the folder events below, so the
                             // handler has a mailbox node ready to attach the placeholder folder
                             // to.
-                            if (da != null)
-                                da(objMailBoxEventParams);
+                            if (MailboxFoundAfterDeserialize != null)
+                                MailboxFoundAfterDeserialize(objMailBoxEventParams);
 
 
                             // A placeholder folder named "Dummy" of type MAILBOX, whose parent id
@@ -233,13 +233,13 @@ namespace MailExaminer.Classes
                             objFolder.m_objFolderID.m_objMailboxId = new TORTEZA.SysMessagingItems.MailboxID();
                             objFolder.m_objFolderID.m_objMailboxId.m_strMailboxID = objMailbox.m_objMailboxID.m_strMailboxID;
                             objFolder.m_objFolderID.m_objMailboxId.m_strReaderID = strReaderId;
-                            if (db != null)
+                            if (FolderFound != null)
                             {
                                 objFolderEventParams.FolderObj = objFolder;
-                                db(objFolderEventParams);
+                                FolderFound(objFolderEventParams);
                             }
-                            if (dc != null)
-                                dc(objFolder);
+                            if (eSearchFolderFound != null)
+                                eSearchFolderFound(objFolder);
 
                             // Set per row; one good mailbox makes the method return true even when
                             // other rows failed and were only logged.
@@ -315,15 +315,15 @@ namespace MailExaminer.Classes
                             // together with their item count.
                             if (p_IsSearchFolder)
                             {
-                                if (dc != null)
-                                    dc(objFolder);
+                                if (eSearchFolderFound != null)
+                                    eSearchFolderFound(objFolder);
                             }
                             else
                             {
                                 objFolderEventParams.FolderObj = objFolder;
                                 objFolderEventParams.FolderItemCount = iFolderItemCount;
-                                if (db != null)
-                                    db(objFolderEventParams);
+                                if (FolderFound != null)
+                                    FolderFound(objFolderEventParams);
                             }                            
                         }
                         catch (Exception objException)

@@ -574,9 +574,9 @@ namespace MailExaminer.Classes
                         foreach (DataRow dr in objTable.Rows)
                         {
                             strPath = Convert.ToString(dr["SearchResultsFilePath"]);
-                            if (!string.IsNullOrEmpty(strPath) && dm != null)
+                            if (!string.IsNullOrEmpty(strPath) && eInitialiseSearchUserControlAfterDeserialization != null)
                             {
-                                dm(strPath);
+                                eInitialiseSearchUserControlAfterDeserialization(strPath);
                             }
                         }
                     }

@@ -12,7 +12,6 @@ namespace MailExaminer.Classes
     using System.Threading;
     using TORTEZA.MailExaminerCommon;
     using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
-    using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
     using TORTEZA.SysMessagingItems;
     using TORTEZA.FileSystemItems;
     using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
@@ -265,7 +264,7 @@ namespace MailExaminer.Classes
         {
             string MethodName = "Save";
             int status = 0;
-            MailExaminerManager.MailExaminerManager SearchObjManager = null;
+            global::MailExaminerManager.MailExaminerManager SearchObjManager = null;
             #region  try
             try
             {
@@ -276,7 +275,7 @@ namespace MailExaminer.Classes
                 // connected save, and the returned status is that of the second save.
                 if (p_objTableType == TableType.ManageKeywords && m_objManager.IsConnected())
                 {
-                    SearchObjManager = new MailExaminerManager.MailExaminerManager();
+                    SearchObjManager = new global::MailExaminerManager.MailExaminerManager();
                     SearchObjManager.InitialiseApp_Startup();
 
                     status = SearchObjManager.Save(p_ReaderMD5, p_iCaseId, p_objTableType, p_obj, false);
@@ -455,7 +454,7 @@ namespace MailExaminer.Classes
         /// <returns>Returns</returns>
         internal bool CheckIfCaseAlreadyExists(string p_CaseName)
         {
-            MailExaminerManager.MailExaminerManager ObjMExManager = null;
+            global::MailExaminerManager.MailExaminerManager ObjMExManager = null;
             bool caseExist = false;
             Filter[] filter = null;
             DataSet NewDataSet = null;
@@ -464,7 +463,7 @@ namespace MailExaminer.Classes
             {
                 // A separate manager built with true is used for the lookup, so the check does not
                 // depend on the state of m_objManager.
-                ObjMExManager = new MailExaminerManager.MailExaminerManager(true);
+                ObjMExManager = new global::MailExaminerManager.MailExaminerManager(true);
                 ObjMExManager.InitialiseApp_Startup();
                 filter = new Filter[1];
                 // Matches only an exact case name; any exception leaves the result false, so a
@@ -1008,7 +1007,7 @@ namespace MailExaminer.Classes
                 {
                     objSrcFilesValues.MailCount = " 0 ";
                 }
-                objSrcFilesValues.ReaderType = MessageClass.GetEnumDescription(MailExaminerManager.MailExaminerManager.ReaderType.FileSystemReader);
+                objSrcFilesValues.ReaderType = MessageClass.GetEnumDescription(global::MailExaminerManager.MailExaminerManager.ReaderType.FileSystemReader);
                 try
                 {
                     // Rows[0] throws on an empty table; the empty catch then leaves MD5Value unset
@@ -1256,7 +1255,7 @@ namespace MailExaminer.Classes
                 HideToolStripProgressOnStatucStrip();
                 // Runs even after a failure, so the status strip is always restored when this
                 // method returns.
-                cy(true);
+                EnableOrDisableKeywordTreeviewEvent(true);
             }
         }
 

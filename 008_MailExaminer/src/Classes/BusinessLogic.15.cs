@@ -61,10 +61,10 @@ namespace MailExaminer.Classes
 
             try
             {
-                if (cy != null)
-                    cy(false);
-                if (dk != null)
-                    dk();
+                if (EnableOrDisableKeywordTreeviewEvent != null)
+                    EnableOrDisableKeywordTreeviewEvent(false);
+                if (EnableLoadingToolStrip != null)
+                    EnableLoadingToolStrip();
                 bool resultStatus = false;
                 param_pTmp = (SearchThreadParam)param;// SearchThreadParam
                 f_MailResults = new List<eIS.Result>();
@@ -247,9 +247,9 @@ namespace MailExaminer.Classes
             f_objReturn.Keyword = param_pTmp.keyword;
             f_objReturn.TotalCount = f_KeywordSearchResults != null ? f_KeywordSearchResults.TotalMailHits + f_KeywordSearchResults.TotalAttachmentHits : 0;
             f_objReturn.Path = f_Path;
-            if (param_pTmp.AddKeyword && dj != null)
+            if (param_pTmp.AddKeyword && eKeywordCompletion != null)
             {
-                dj(f_objReturn);
+                eKeywordCompletion(f_objReturn);
             }
 
             return f_objReturn;
@@ -822,10 +822,10 @@ namespace MailExaminer.Classes
                 if (p_objParam == null)
                     return;
 
-                if (dk != null)
-                    dk();
-                if (eb != null)
-                    eb(false);
+                if (EnableLoadingToolStrip != null)
+                    EnableLoadingToolStrip();
+                if (eEnblDsblAddKeyword != null)
+                    eEnblDsblAddKeyword(false);
 
                 f_objKeywordSearchParams = (KeywordSearchParams)p_objParam;
 
@@ -851,8 +851,8 @@ namespace MailExaminer.Classes
                             || f_objArrarlist.Count != f_objKeywordSearchResult.SearchedReaderId.Count)
                         {
                             f_iHitCount = CheckNUpdateKeyword(f_strKeyword, f_objArrarlist, out DeserialisePath);
-                            if (de != null)
-                                de(f_objKeywordSearchParams.f_objTreeView, f_strKeyword, f_iHitCount);
+                            if (eUpdateNodeCount != null)
+                                eUpdateNodeCount(f_objKeywordSearchParams.f_objTreeView, f_strKeyword, f_iHitCount);
                         }
                     }
                 }
@@ -863,14 +863,14 @@ namespace MailExaminer.Classes
             }
             finally
 			{
-            if( dl != null )
-                 dl( ) ;
+            if( DisableLoadingToolStrip != null )
+                 DisableLoadingToolStrip( ) ;
 
-                if (eb != null)
-                    eb(true);
+                if (eEnblDsblAddKeyword != null)
+                    eEnblDsblAddKeyword(true);
 
-                 if( cy != null )
-                     cy( true ) ;
+                 if( EnableOrDisableKeywordTreeviewEvent != null )
+                     EnableOrDisableKeywordTreeviewEvent( true ) ;
             }
         }
 

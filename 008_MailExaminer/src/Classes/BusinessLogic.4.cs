@@ -10,7 +10,6 @@ using System.Xml;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
-using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using MailExaminerManager;

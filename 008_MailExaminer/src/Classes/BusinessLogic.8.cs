@@ -608,8 +608,8 @@ namespace MailExaminer.Classes
                                 objLogEvidenceTag.Add(TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column.EventLabel.Added);
                                 // du receives the 1-based count of rows processed, for progress
                                 // display.
-                                if (du != null)
-                                    du(i + 1);
+                                if (EntryAddedToEvidenceListEvent != null)
+                                    EntryAddedToEvidenceListEvent(i + 1);
                             }
                             catch (Exception eHandle)
                             {
@@ -650,8 +650,8 @@ namespace MailExaminer.Classes
                             
                             objLogEvidenceDesc.Add("Bookmark attachment :" + strFileName + " Subject :" + strSubject + " Attachment file name :" + strAttachmentName);
                             objLogEvidenceTag.Add(TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column.EventLabel.Added);
-                            if (du != null)
-                                du(i + 1);
+                            if (EntryAddedToEvidenceListEvent != null)
+                                EntryAddedToEvidenceListEvent(i + 1);
                         }
                         catch (Exception eHandle)
                         {
@@ -753,12 +753,12 @@ namespace MailExaminer.Classes
                                         objReader_MailBookmarks_DicList[strCCMd5].Add(strCompMailID);
                                     }
                                     
-                                    if (dz != null)
-                                        strCompMailSubject = System.Convert.ToString(dz(MailID.GetMailIDObject(strCompMailID), Mail_DataStore.MailsDTCols.SUBJECT));
+                                    if (eGetSearchCellValue != null)
+                                        strCompMailSubject = System.Convert.ToString(eGetSearchCellValue(MailID.GetMailIDObject(strCompMailID), Mail_DataStore.MailsDTCols.SUBJECT));
                                     objLogEvidenceDesc.Add("Bookmark mail :" + strFileName + " Subject :" + strCompMailSubject);
                                     objLogEvidenceTag.Add(TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column.EventLabel.Added);
-                                    if (du != null)
-                                        du(i + 1);
+                                    if (EntryAddedToEvidenceListEvent != null)
+                                        EntryAddedToEvidenceListEvent(i + 1);
                                     strFileName = null;
                                     objMailID = null;
                                 }
@@ -773,8 +773,8 @@ namespace MailExaminer.Classes
                                     // The below function retrieves the Mail subject, attachment belongs to (it may be parent and child mails also)
                                     strCompMailSubject = getParentSubjectByParentType(objAttachmentID, out strFileName);
 
-                                    if (dz != null)
-                                        strAttachmentName = System.Convert.ToString(dz(AttachmentID.GetAttachmentIDObject(strCompAttachmentID), Mail_DataStore.AttachmentsDTCols.ATTACHMENT_NAME));
+                                    if (eGetSearchCellValue != null)
+                                        strAttachmentName = System.Convert.ToString(eGetSearchCellValue(AttachmentID.GetAttachmentIDObject(strCompAttachmentID), Mail_DataStore.AttachmentsDTCols.ATTACHMENT_NAME));
 
                                     if (objReader_AttachmentBookmark_DicList.ContainsKey(strCCMd5))
                                     {

@@ -169,9 +169,9 @@ namespace MailExaminer.Classes
                         }
                         //Insert into attached DB as usual
                         res = m_objManager.UpdateRecordINClause(strsourcefilemd5, MessageClass.i_CurrentCaseID, tableType, strFieldsToUpdate, strSetFieldValInBackUp, p_objBookmarkDic[strsourcefilemd5], strIDName);
-                        if (ea != null)
+                        if (eRefreshEvidenceCount != null)
                         {
-                            ea(strsourcefilemd5);
+                            eRefreshEvidenceCount(strsourcefilemd5);
                         }
                     }
                     catch (Exception ex)

@@ -204,9 +204,9 @@ namespace MailExaminer.Classes
             try
             {
                 // Returns null when no image provider is attached.
-                if (dq != null)
+                if (GetImageEvent != null)
                 {
-                    objImage = dq(objImageRequired);
+                    objImage = GetImageEvent(objImageRequired);
                 }
             }
             catch (Exception objException)
@@ -463,7 +463,7 @@ namespace MailExaminer.Classes
                     // result replaces blResult, so the return value reflects the second call only.
                     if (ISConnected())
                     {
-                        MailExaminerManager.MailExaminerManager objManager = new MailExaminerManager.MailExaminerManager();
+                        global::MailExaminerManager.MailExaminerManager objManager = new global::MailExaminerManager.MailExaminerManager();
                         objManager.InitialiseApp_Startup();
                         blResult = objManager.MarkAsPrivilege_GivenMails(p_ReaderMd5, MessageClass.i_CurrentCaseID, CompleteMailIDs, IsMarkPrivilege,bl);
                     }

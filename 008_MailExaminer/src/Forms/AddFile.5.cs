@@ -488,9 +488,9 @@ namespace MailExaminer.Forms
                 // The Type drop-down lists every reader that is not of the Lib type, except EML
                 // and MSG. A file whose detected type is one of those excluded names therefore
                 // gets no type preselected in AddFileToDT.
-                foreach (MailExaminerManager.MailExaminerManager.ReaderDetails oDetails in AllSupportedSourceTypes)
+                foreach (global::MailExaminerManager.MailExaminerManager.ReaderDetails oDetails in AllSupportedSourceTypes)
                 {
-                    if (oDetails.readerType != MailExaminerManager.MailExaminerManager.ReaderType.Lib)
+                    if (oDetails.readerType != global::MailExaminerManager.MailExaminerManager.ReaderType.Lib)
                     {
 
                         if (oDetails.Name.ToLower() != "EML".ToLower() && oDetails.Name.ToLower() != "MSG".ToLower())

@@ -566,10 +566,10 @@ namespace MailExaminer.Forms
                             // Each queued entry is keyed by the image path and the path inside it
                             // joined with a comma, so the same inner file from two images gets two
                             // entries.
-                            m_objAllFilePresenter.AddXmlFieldValues(ref m_dxmlFileValues, guid, m_objBusinessLogic.GetReaderNameFromExtension(strExtension), MessageClass.GetEnumDescription(Table_Column.SourceFilesInfo.FileScanStatus.Queued), ScanType.User_Scan.ToString(), item.Value.FileSize, MailExaminerManager.MailExaminerManager.ReaderType.FILE);
+                            m_objAllFilePresenter.AddXmlFieldValues(ref m_dxmlFileValues, guid, m_objBusinessLogic.GetReaderNameFromExtension(strExtension), MessageClass.GetEnumDescription(Table_Column.SourceFilesInfo.FileScanStatus.Queued), ScanType.User_Scan.ToString(), item.Value.FileSize, global::MailExaminerManager.MailExaminerManager.ReaderType.FILE);
                             // A second dictionary is filled with the same values but is not used
                             // after this loop in this method.
-                            m_objAllFilePresenter.AddXmlFieldValues(ref m_dxmlOtherFileValues, guid, m_objBusinessLogic.GetReaderNameFromExtension(strExtension), MessageClass.GetEnumDescription(Table_Column.SourceFilesInfo.FileScanStatus.Queued), ScanType.User_Scan.ToString(), item.Value.FileSize, MailExaminerManager.MailExaminerManager.ReaderType.FILE);
+                            m_objAllFilePresenter.AddXmlFieldValues(ref m_dxmlOtherFileValues, guid, m_objBusinessLogic.GetReaderNameFromExtension(strExtension), MessageClass.GetEnumDescription(Table_Column.SourceFilesInfo.FileScanStatus.Queued), ScanType.User_Scan.ToString(), item.Value.FileSize, global::MailExaminerManager.MailExaminerManager.ReaderType.FILE);
                         }
                     }
 

@@ -12,6 +12,7 @@ namespace MailExaminer.Forms
     using MailPreview;//Headline Grid
     using MailXaminerAmazonReviewerClient;
     using MRG.Controls.UI;
+    using SysFramework.Tools;
     using SysFramework.Tools.SysForm;
     using PrinoVexReviewUtil;
     using System;

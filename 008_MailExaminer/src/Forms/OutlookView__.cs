@@ -22,6 +22,7 @@ using MailExaminer.Classes;
 using MailExaminer.Forms;
 
 using Logger;
+using SysFramework.Tools;
 using SysFramework.Tools.SysTreeView;
 using SelriVel.Tools.SearchUI;
 using static MailExaminer.Forms.ExportOptions;

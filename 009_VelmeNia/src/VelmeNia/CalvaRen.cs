@@ -11,7 +11,8 @@ using System.Threading;
 
 using Logger;
 using System.Runtime.CompilerServices;
-using MailXaminerManager;
+using MailExaminerManager;
+using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 

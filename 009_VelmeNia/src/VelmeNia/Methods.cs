@@ -11,6 +11,7 @@ using System.Reflection;
 using Logger;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using SQLITE_OPERATOR = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Operator;
+using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 
 
 using System.Security.Cryptography;

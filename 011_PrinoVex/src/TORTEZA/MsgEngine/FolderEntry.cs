@@ -12,7 +12,7 @@ namespace TORTEZA.MsgEngine
     [Serializable]
     internal class FolderEntry
     {
-        public Folder folder;
+        public TORTEZA.SysMessagingItems.Folder folder;
         public string FolderPath;
         public string folderEntryPath;
         public Dictionary<string, string> MailList;

@@ -556,7 +556,7 @@ namespace TORTEZA.MsgEngine
             m_objMSGAnalyserReaderLogger.LogInformation("In GetAllFolders method.");
             DirectoryInfo dirInfoFolderPath = null;
             DirectoryInfo[] dirFolderInfoArr = null;
-            Folder p_objFolder = null;
+            TORTEZA.SysMessagingItems.Folder p_objFolder = null;
             FolderID currentFolderID = null;
             FolderItems FolderItem = null;
             string folderIdUnique = null;
@@ -573,11 +573,11 @@ namespace TORTEZA.MsgEngine
                 if (p_objFolderID == null)
                 {
                     // This is the root folder
-                    p_objFolder = new Folder(currentFolderID, m_Mailbox.m_strMailboxName, m_Mailbox.m_objMailboxID.m_strMailboxID, dirInfoFolderPath.Name);
+                    p_objFolder = new TORTEZA.SysMessagingItems.Folder(currentFolderID, m_Mailbox.m_strMailboxName, m_Mailbox.m_objMailboxID.m_strMailboxID, dirInfoFolderPath.Name);
                 }
                 else
                 {
-                    p_objFolder = new Folder(currentFolderID, m_Mailbox.m_strMailboxName, p_objFolderID.m_strFolderID, dirInfoFolderPath.Name);
+                    p_objFolder = new TORTEZA.SysMessagingItems.Folder(currentFolderID, m_Mailbox.m_strMailboxName, p_objFolderID.m_strFolderID, dirInfoFolderPath.Name);
                 }
                 p_objFolder.m_FolderType = FolderType.MESSAGE;
                 folderEntryPath = _pParentFolderPath + "\\" + dirInfoFolderPath.Name;
@@ -2145,7 +2145,7 @@ namespace TORTEZA.MsgEngine
         {
             m_objMSGAnalyserReaderLogger.LogInformation("In GetAllFolders Method.");
             uint iFolderCount = 0;
-            Folder dummyFolder = null;
+            TORTEZA.SysMessagingItems.Folder dummyFolder = null;
             if (p_objMailBoxId == null) return 0;
             if (string.IsNullOrEmpty(p_objMailBoxId.m_strMailboxID)) return 0;
             if (string.IsNullOrEmpty(p_objMailBoxId.m_strReaderID)) return 0;
@@ -2278,6 +2278,96 @@ namespace TORTEZA.MsgEngine
                         eGetMail(oMail);
             }
             return iMailsCount;
+        }
+        /// <summary>
+        /// Gets the specified list of messages from the given MailIds; each one found is raised through eGetMail.
+        /// </summary>
+        /// <param name="p_objMailIds">MailID[]</param>
+        /// <returns>uint</returns>
+        public uint GetMailList(MailID[] p_objMailIds)
+        {
+            uint iMailsCount = 0;
+            Mail oMail;
+            foreach (MailID p_objMailID in p_objMailIds)
+            {
+                oMail = this.GetMail(p_objMailID);
+                if (oMail != null)
+                {
+                    iMailsCount++;
+                    if (eGetMail != null)
+                        eGetMail(oMail);
+                }
+            }
+            return iMailsCount;
+        }
+        /// <summary>
+        /// Gets the attachments of the given AttachmentIds; each one found is raised through eGetAttachment.
+        /// </summary>
+        /// <param name="p_objAttachmentIds">AttachmentID[]</param>
+        /// <returns>uint</returns>
+        public uint GetAttachmentsFromAttachmentIds(AttachmentID[] p_objAttachmentIds)
+        {
+            uint iAttachmentsCount = 0;
+            Attachment oAttachment;
+            foreach (AttachmentID p_objAttachmentID in p_objAttachmentIds)
+            {
+                oAttachment = this.GetAttachment(p_objAttachmentID);
+                if (oAttachment != null)
+                {
+                    iAttachmentsCount++;
+                    if (eGetAttachment != null)
+                        eGetAttachment(oAttachment);
+                }
+            }
+            return iAttachmentsCount;
+        }
+        public uint GetContactList(GetParams p_objGetParams, ContactID[] p_objContactIDs)
+        {
+            throw new NotSupportedException();
+        }
+        public uint GetDistributionItemsList(GetParams p_objGetParams, DistributionListID[] p_objMailId)
+        {
+            throw new NotSupportedException();
+        }
+        public uint GetCalendarList(GetParams p_objGetParams, AppointmentID[] p_objCalendarIDs)
+        {
+            throw new NotSupportedException();
+        }
+        public uint GetNoteList(GetParams p_objGetParams, NoteID[] p_objNotesIDs)
+        {
+            throw new NotSupportedException();
+        }
+        public uint GetTaskList(GetParams p_objGetParams, TaskID[] p_objTaskIDs)
+        {
+            throw new NotSupportedException();
+        }
+        public uint GetJournalList(GetParams p_objGetParams, JournalID[] p_objJournalIDs)
+        {
+            throw new NotSupportedException();
+        }
+        public JournalItem GetJournal(GetParams p_objGetParams, JournalID p_objJournalID)
+        {
+            throw new NotSupportedException();
+        }
+        public NoteItem GetNote(GetParams p_objGetParams, NoteID p_objNoteID)
+        {
+            throw new NotSupportedException();
+        }
+        public TaskItem GetTask(GetParams p_objGetParams, TaskID p_objTaskID)
+        {
+            throw new NotSupportedException();
+        }
+        public ContactItem GetContact(GetParams p_objGetParams, ContactID p_objContactID)
+        {
+            throw new NotSupportedException();
+        }
+        public AppointmentItem GetCalendar(GetParams p_objGetParams, AppointmentID p_objCalendarID)
+        {
+            throw new NotSupportedException();
+        }
+        public DistListItem GetDistributionList(GetParams p_objGetParams, DistributionListID p_objDistributionListID)
+        {
+            throw new NotSupportedException();
         }
         /// <summary>
         /// Gets all the mails of the given folder.

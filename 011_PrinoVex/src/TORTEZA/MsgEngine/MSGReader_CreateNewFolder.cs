@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using TORTEZA.MailExaminerCommon;
-using TORTEZA.MboxEngine.MBoxHelper;
 namespace TORTEZA.MsgEngine
 {
     internal class MSGLogPath

@@ -1,10 +1,8 @@
 using TORTEZA.Reader;
-using TORTEZA.MB.Logging;
 using TORTEZA.FileSystemItems;
 using log4net;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.Reader.Reader2;
-using TORTEZA.MboxEngine.MBoxHelper;
 using TORTEZA.SysReader2Helper;
 
 namespace TORTEZA.MsgEngine
@@ -13,7 +11,7 @@ namespace TORTEZA.MsgEngine
     /// One path is shared process-wide; setting it changes the value every reader sees, and it
     /// stays null until first set.
     /// </summary>
-    internal class TempMailPathHolder
+    internal class ReaderSettings
     {
         private static string tempMailPath;
 
@@ -22,8 +20,8 @@ namespace TORTEZA.MsgEngine
         /// </summary>
         public static string TempMailPath
         {
-            get { return TempMailPathHolder.tempMailPath; }
-            set { TempMailPathHolder.tempMailPath = value; }
+            get { return ReaderSettings.tempMailPath; }
+            set { ReaderSettings.tempMailPath = value; }
         }
     }
 }

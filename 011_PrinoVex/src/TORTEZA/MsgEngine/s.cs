@@ -10,13 +10,13 @@ namespace TORTEZA.MsgEngine
     /// Serializable so instances can be persisted; MailList starts empty rather than null.
     /// </summary>
     [Serializable]
-    class s
+    class FolderItems
     {
-        public Folder folder;
+        public TORTEZA.SysMessagingItems.Folder folder;
         public string FolderPath;
         public string folderEntryPath;
         public Dictionary<string, string> MailList;
-        public s()
+        public FolderItems()
         {
             MailList = new Dictionary<string, string>();
         }

@@ -1,7 +1,5 @@
 using System;
 using TORTEZA.SysMessagingItems;
-using MessagingHelper;
-using MessagingHelper.AttachmentManagement;
 using TIFFWriter;
 using CDO2TIFF.Common;
 
