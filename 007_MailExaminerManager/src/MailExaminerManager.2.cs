@@ -462,9 +462,11 @@ namespace MailExaminerManager
                 else
                 {
                     // For a known folder, the index path is grouped by reader ID, as
-                    // root\ReaderId\FolderId.
+                    // root\ReaderId\FolderId, its media files in Media\1 beneath it.
                     string ReaderId = l_folder_id.m_objMailboxId.m_strReaderID;
                     l_str_Indexpath = m_IndexFolderPath + @"\" + ReaderId + @"\" + objFolder_Dequeue.m_FolderID;
+                    l_emailIndexPath = Path.Combine(Path.Combine(l_str_Indexpath, "Media"), "1");
+                    Directory.CreateDirectory(l_emailIndexPath);
                 }
                 l_folderuniqueId = objFolder_Dequeue.m_FolderID;
 

@@ -22,7 +22,7 @@ namespace Readers.Dbx.Tests
         private readonly List<Mailbox> m_lstMailboxes = new List<Mailbox>();
         private readonly List<Folder> m_lstFolders = new List<Folder>();
         private readonly List<Mail> m_lstMails = new List<Mail>();
-        private readonly List<Attachment> m_lstAttachments = new List<Attachment>();
+        private readonly List<byte[]> m_lstAttachments = new List<byte[]>();
         private readonly List<ClsFolderCompletion> m_lstCompletions = new List<ClsFolderCompletion>();
 
         public DbxReaderTests()
@@ -68,7 +68,8 @@ namespace Readers.Dbx.Tests
             p_objReader.eGetMailbox += o => { lock (this) m_lstMailboxes.Add((Mailbox)o); };
             p_objReader.eGetFolder += o => { lock (this) m_lstFolders.Add((Folder)o); };
             p_objReader.eGetMail += o => { lock (this) m_lstMails.Add((Mail)o); };
-            p_objReader.eGetAttachment += o => { lock (this) m_lstAttachments.Add((Attachment)o); };
+            // The reader disposes an attachment once raised: keep its bytes.
+            p_objReader.eGetAttachment += o => { lock (this) m_lstAttachments.Add(((Attachment)o).AsArray); };
             p_objReader.eFolderItemsCompletion += o => { lock (this) m_lstCompletions.Add(o); };
             return p_objReader;
         }
@@ -95,9 +96,10 @@ namespace Readers.Dbx.Tests
             return Listen((IReader2)objReader);
         }
 
+        /// <summary>The scan the case scan (part 009) starts: one thread, Mode.FullStop (the reader keeps the exported EML files).</summary>
         private static ScanParams Quick()
         {
-            return new ScanParams { m_objMode = Mode.NORMAL, m_iNumOfThreadsInPool = 1 };
+            return new ScanParams { m_objMode = Mode.FullStop, m_iNumOfThreadsInPool = 1 };
         }
 
         [Fact]
@@ -199,7 +201,7 @@ namespace Readers.Dbx.Tests
             Assert.Equal(1u, objReader.GetMailList(new[] { objSecond.m_objMailID }));
             Assert.Equal("Grüße aus Köln", Assert.Single(m_lstMails).Subject);
             Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { ((Attachment)objFirst.Attachments[0]).Attachment_ID }));
-            Assert.Equal(ATTACHED, Assert.Single(m_lstAttachments).AsArray);
+            Assert.Equal(ATTACHED, Assert.Single(m_lstAttachments));
         }
     }
 }

@@ -79,13 +79,13 @@ namespace MailExaminer.Classes
                         }
                         catch (Exception ex)
                         {
-                            m_objLogFile.LogError(BusinessLogic.CLASS_NAME, "UploadSerializedReviewFile:: foreach ::", ex);
+                            m_objLogFile.LogError(CLASS_NAME, "UploadSerializedReviewFile:: foreach ::", ex);
                         }
                     }
                 }
                 catch (Exception ex)
                 {
-                    m_objLogFile.LogError(BusinessLogic.CLASS_NAME, "UploadSerializedReviewFile", ex);
+                    m_objLogFile.LogError(CLASS_NAME, "UploadSerializedReviewFile", ex);
                 }
                 #endregion
 
@@ -101,7 +101,7 @@ namespace MailExaminer.Classes
                 }
                 catch (Exception ex)
                 {
-                    m_objLogFile.LogError(BusinessLogic.CLASS_NAME, "UploadSerializedReviewFile", ex);
+                    m_objLogFile.LogError(CLASS_NAME, "UploadSerializedReviewFile", ex);
                 }
                 #endregion
 
@@ -666,7 +666,7 @@ namespace MailExaminer.Classes
             }
             catch (Exception ex)
             {
-                m_objLogFile.LogError(BusinessLogic.CLASS_NAME, "GetAttachment", ex);
+                m_objLogFile.LogError(CLASS_NAME, "GetAttachment", ex);
             }
             return p_objMessagingItem;
         }
@@ -684,7 +684,7 @@ namespace MailExaminer.Classes
             }
             catch (Exception ex)
             {
-                m_objLogFile.LogError(BusinessLogic.CLASS_NAME, "GetAttachment_DB", ex);
+                m_objLogFile.LogError(CLASS_NAME, "GetAttachment_DB", ex);
             }
             return p_objMessagingItem;
         }

@@ -1,3 +1,4 @@
+using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 namespace MailExaminer.Classes
 {
     #region Using Directives
@@ -798,7 +799,7 @@ namespace MailExaminer.Classes
         /// DeleteFiles
         /// </summary>
         /// <param name="FilesPaths">FilesPaths</param>
-        static void DeleteFiles(string[] FilesPaths)
+        void DeleteFiles(string[] FilesPaths)
         {
             #region  try
             try

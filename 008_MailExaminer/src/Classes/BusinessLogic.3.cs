@@ -1,4 +1,5 @@
 using System;
+using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using System.Data;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,7 @@
 #region NameSpaces
 
 using System;
+using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;

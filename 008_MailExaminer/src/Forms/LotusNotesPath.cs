@@ -335,7 +335,7 @@ namespace MailExaminer.Forms
                 btn_Save.Text = Classes.MessageClass.LocaleManager.GetString("LOTUSNOTESPATH_BTNSAVE", Classes.MessageClass.str_SelectedLanguage);
             }
             catch (System.Exception objException)
-            { m_objLogFile.LogError(CLASS_NAME, methodName, objException); }
+            { m_objLogFile.LogError(Class_Name, methodName, objException); }
         }
         #endregion
     }

@@ -1,3 +1,4 @@
+using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 namespace MailExaminer.Forms
 {
     #region Namespaces

@@ -18,6 +18,7 @@ namespace MailExaminer.Forms
     internal class SmartReviewSendFrm : SysForm
     {   
         #region Member Variables
+        private const string CLASS_NAME = "SmartReviewSendFrm";
         private System.ComponentModel.IContainer components = null;
         private SysPanel sysPanelHeader;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanelMain;

@@ -148,8 +148,8 @@ namespace MailExaminer.UserControls
                 Dictionary<string, string> columnDisplayNames = null;
                 // gq may be unset; the conversation view is then passed null for the column
                 // captions.
-                if (gq != null)
-                    columnDisplayNames = gq();
+                if (GetColumnNamesAndDisplayNamesEvent != null)
+                    columnDisplayNames = GetColumnNamesAndDisplayNamesEvent();
 
                 m_objConversationView.ChangeLanguage(columnDisplayNames);
                 columnDisplayNames = null;
@@ -357,14 +357,14 @@ namespace MailExaminer.UserControls
             {
                 // gm is called before either branch, so it runs on every switch, including a
                 // switch to the view already shown.
-                if (gm != null)
-                    gm();
+                if (UnCheckTreeNodeEvent != null)
+                    UnCheckTreeNodeEvent();
 
                 if (p_View == View.ConversationView)
                 {
-                    if (go != null)
+                    if (EnableOrDisablePrevilegeOptionEvent != null)
                     {
-                        go(false);
+                        EnableOrDisablePrevilegeOptionEvent(false);
                     }
 
                     EnableOrDisableConversationOption(false);
@@ -382,13 +382,13 @@ namespace MailExaminer.UserControls
                     // reloaded, so an item from the old view is not left on display.
                     SetNullObjectToSysMailPreviewTabControl();
 
-                    if (ga != null)
+                    if (GetSelectedNodesDT_Event != null)
                     {
                         // ViewSwitched is raised again around ga so the table is fetched for the
                         // current context as part of a switch. It is reset before the view is
                         // cleared and loaded.
                         BusinessLogic.ViewSwitched = true;
-                        DataTable dt = ga(MessageClass.m_strCurrentContext);
+                        DataTable dt = GetSelectedNodesDT_Event(MessageClass.m_strCurrentContext);
                         BusinessLogic.ViewSwitched = false;
                         // Old conversation data and the stored comments are dropped before the new
                         // table is loaded, so rows are not added on top of the previous folder's.
@@ -397,9 +397,9 @@ namespace MailExaminer.UserControls
                         // Column captions are applied again after loading, because the load can
                         // rebuild columns that the earlier ChangeLanguage call in
                         // SetPropertiesOfConversationView had already captioned.
-                        if (gq != null)
+                        if (GetColumnNamesAndDisplayNamesEvent != null)
                         {
-                            Dictionary<string, string> columnDisplayNames = gq();
+                            Dictionary<string, string> columnDisplayNames = GetColumnNamesAndDisplayNamesEvent();
                             m_objConversationView.ChangeLanguage(columnDisplayNames);
                             columnDisplayNames = null;
                         }
@@ -407,14 +407,14 @@ namespace MailExaminer.UserControls
                         // loaded data.
                         CallTreeListViewRowClickOfrConversationView();
                     }
-                    if (gj != null)
-                        gj(View.ConversationView);
+                    if (ViewSwitchedEvent != null)
+                        ViewSwitchedEvent(View.ConversationView);
                 }
                 else
                 {
-                    if (go != null)
+                    if (EnableOrDisablePrevilegeOptionEvent != null)
                     {
-                        go(true);
+                        EnableOrDisablePrevilegeOptionEvent(true);
                     }
 
                     EnableOrDisableNormalOption(false);
@@ -426,9 +426,9 @@ namespace MailExaminer.UserControls
                     ShowOrHideDataGridView(true);
                     ShowOrHideConversationView(false);
 
-                    if (gj != null)
+                    if (ViewSwitchedEvent != null)
                     {
-                        gj(View.NormalView);
+                        ViewSwitchedEvent(View.NormalView);
 
                         // The grid is refreshed only when gj is set and the context is not the
                         // evidence list panel.
@@ -531,18 +531,18 @@ namespace MailExaminer.UserControls
         {
             try
             {
-                if (gb != null)
-                    m_objConversationView.HideColumns = gb();
-                if (ge != null)
-                    m_objConversationView.HeaderColumnImages = ge();
-                if (gf != null)
-                    m_objConversationView.TagColName = gf();
-                if (gc != null)
-                    m_objConversationView.GroupByColumns = gc();
-                if (gd != null)
-                    m_objConversationView.SortByColNames = gd();
-                if (gg != null)
-                    m_objConversationView.SelectColumnName = gg();
+                if (GetColumnsToHideEvent != null)
+                    m_objConversationView.HideColumns = GetColumnsToHideEvent();
+                if (GetHeaderColumnImagesEvent != null)
+                    m_objConversationView.HeaderColumnImages = GetHeaderColumnImagesEvent();
+                if (GetTagColumnNameEvent != null)
+                    m_objConversationView.TagColName = GetTagColumnNameEvent();
+                if (GetGroupByColumnsEvent != null)
+                    m_objConversationView.GroupByColumns = GetGroupByColumnsEvent();
+                if (GetSortByColumnEvent != null)
+                    m_objConversationView.SortByColNames = GetSortByColumnEvent();
+                if (GetSelectColumnNameEvent != null)
+                    m_objConversationView.SelectColumnName = GetSelectColumnNameEvent();
 
                 m_objConversationView.Font = m_font;
                 // Mails are sorted newest-first by the sort columns, while groups are sorted
@@ -551,12 +551,12 @@ namespace MailExaminer.UserControls
                 // The grid is refreshed after every 50 rows added, rather than once per row.
                 m_objConversationView.RefreshGridViewAfterNRows = 50;
 
-                if (gh != null)
-                    m_objConversationView.HeaderChkBoxDetails = gh();
+                if (GetHeaderCheckBoxDetails != null)
+                    m_objConversationView.HeaderChkBoxDetails = GetHeaderCheckBoxDetails();
 
-                if (gq != null)
+                if (GetColumnNamesAndDisplayNamesEvent != null)
                 {
-                    Dictionary<string, string> columnDisplayNames = gq();
+                    Dictionary<string, string> columnDisplayNames = GetColumnNamesAndDisplayNamesEvent();
                     m_objConversationView.ChangeLanguage(columnDisplayNames);
                     columnDisplayNames = null;
                 }

@@ -90,7 +90,7 @@ namespace MailExaminer.UserControls
                             this.RegisterContextMenuEvents(ref contextMenu);
 
                             //set the image
-                            if (fs != null)
+                            if (GetImageEvent != null)
                             {
                                 contextMenu.SetContextMenuImage(objContextMenuOptions);
                             }
@@ -109,7 +109,7 @@ namespace MailExaminer.UserControls
                             this.RegisterContextMenuEvents(ref contextMenu);
 
                             //set the image
-                            if (fs != null)
+                            if (GetImageEvent != null)
                             {
                                 contextMenu.SetContextMenuImage(objContextMenuOptions);
                             }
@@ -141,7 +141,7 @@ namespace MailExaminer.UserControls
                         this.RegisterContextMenuEvents(ref contextMenu);
 
                         //set the image
-                        if (fs != null)
+                        if (GetImageEvent != null)
                         {
                             contextMenu.SetContextMenuImage(objContextMenuOptions);
                         }                       
@@ -201,9 +201,9 @@ namespace MailExaminer.UserControls
 
             try
             {
-                if (ft != null)
+                if (AddCurrentItemToEvidenceListEvent != null)
                 {
-                    ft();
+                    AddCurrentItemToEvidenceListEvent();
                 }
             }
             catch (Exception ex)
@@ -226,7 +226,7 @@ namespace MailExaminer.UserControls
                 contextMenu.m_objContextMenu.Close();
                 contextMenu = null;
 
-                fz();
+                e_ExportCheckedItems();
             }
             catch (Exception objException)
             {
@@ -317,9 +317,9 @@ namespace MailExaminer.UserControls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void m_markAsPrivilegeSelectedItem_Click(object sender, EventArgs e)
         {
-            if (gr != null)
+            if (MarkAsPrivilageEvent != null)
             {
-                gr();
+                MarkAsPrivilageEvent();
             }
         }
 
@@ -392,9 +392,9 @@ namespace MailExaminer.UserControls
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         void m_UnMarkAsPrivilegeSelectedItem_Click(object sender, EventArgs e)
         {
-            if (gs != null)
+            if (RemoveMarkAsPrivilageEvent != null)
             {
-                gs();
+                RemoveMarkAsPrivilageEvent();
             }
         }
 
@@ -406,11 +406,11 @@ namespace MailExaminer.UserControls
             try
             {
 
-                if (fs != null)
+                if (GetImageEvent != null)
                 {
                     // The image comes from the form's provider; when none is set, or it throws,
                     // the menu gets null and the error is logged.
-                    imageToApply = fs(objImageRequired);
+                    imageToApply = GetImageEvent(objImageRequired);
                 }
 
             }
@@ -431,14 +431,14 @@ namespace MailExaminer.UserControls
                 //and for this special case we need to wait (disbale any operation pertaining to evidence list).                
                 MessageClass.IsAddToEvidenceisGoingOn = true;
 
-                if (fw != null)
+                if (eDisableEvidenceTreeView != null)
                 {
-                    fw(null, false);
+                    eDisableEvidenceTreeView(null, false);
                 }
 
-                if (fx != null)
+                if (eDisableToolStripButtons != null)
                 {
-                    fx(false);
+                    eDisableToolStripButtons(false);
                 }
 
                 // The sub-item is told apart only by its display text, so these comparisons must
@@ -463,19 +463,19 @@ namespace MailExaminer.UserControls
                 // These calls run in finally so they happen even when the delete throws or the
                 // user answers No; each mirrors a call made before the delete, with false there
                 // and true here.
-                if (fw != null)
+                if (eDisableEvidenceTreeView != null)
                 {
-                    fw(null, true);
+                    eDisableEvidenceTreeView(null, true);
                 }
 
-                if (fv != null)
+                if (EnableAddToEvidenceListEvent != null)
                 {
-                    fv();
+                    EnableAddToEvidenceListEvent();
                 }
 
-                if (fx != null)
+                if (eDisableToolStripButtons != null)
                 {
-                    fx(true);
+                    eDisableToolStripButtons(true);
                 }
             }
         }
@@ -691,9 +691,9 @@ namespace MailExaminer.UserControls
                                 // not the loop index, so skipped or failed rows do not raise it.
                                 Forms.Progress.ProgressDetails objProgress = GetProgressDetailsObjectForDeletion(deletedItems);
                                 m_objDeleteProgress.AssignValues(objProgress);
-                                if (gp != null)
+                                if (DecrementEvidenceTreeNodeCountEvent != null)
                                 {
-                                    gp(strReaderMD5, MailExaminer.Classes.MessageClass.EvidenceType.Mails);
+                                    DecrementEvidenceTreeNodeCountEvent(strReaderMD5, MailExaminer.Classes.MessageClass.EvidenceType.Mails);
                                 }
 
                             }
@@ -786,9 +786,9 @@ namespace MailExaminer.UserControls
                                 Forms.Progress.ProgressDetails objProgress = GetProgressDetailsObjectForDeletion(icount + 1);
                                 m_objDeleteProgress.AssignValues(objProgress);
 
-                                if (gp != null)
+                                if (DecrementEvidenceTreeNodeCountEvent != null)
                                 {
-                                    gp(strReaderMD5, MailExaminer.Classes.MessageClass.EvidenceType.Mails);
+                                    DecrementEvidenceTreeNodeCountEvent(strReaderMD5, MailExaminer.Classes.MessageClass.EvidenceType.Mails);
                                 }
                             }
                             catch (Exception ex)

@@ -300,9 +300,9 @@ namespace MailExaminer.UserControls
 
                 // To disable export and delete button while mail preview is in 
                 // progress in back thread
-                if (fy != null)
+                if (eEnableDisable_ToolStripBtn != null)
                 {
-                    fy(false);
+                    eEnableDisable_ToolStripBtn(false);
                 }
 
                 // A new worker is created on every click, so IsBusy is always false here and a
@@ -837,9 +837,9 @@ namespace MailExaminer.UserControls
             {
                 // Calling for the two tabs(Conversation view and Mail view) 
                 // Re-enable export button once the preview is done
-                if (fy != null)
+                if (eEnableDisable_ToolStripBtn != null)
                 {
-                    fy(true);
+                    eEnableDisable_ToolStripBtn(true);
                 }
             }
         }

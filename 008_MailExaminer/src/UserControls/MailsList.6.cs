@@ -1,4 +1,5 @@
 using System;
+using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -780,9 +781,9 @@ namespace MailExaminer.UserControls
                         UpdateSysDataGridView();
                         // The gp callback is optional and receives the evidence id so its mail
                         // count can be refreshed.
-                        if (gp != null)
+                        if (DecrementEvidenceTreeNodeCountEvent != null)
                         {
-                            gp(strEvidenceId, MessageClass.EvidenceType.Mails);
+                            DecrementEvidenceTreeNodeCountEvent(strEvidenceId, MessageClass.EvidenceType.Mails);
                         }
                         // Progress reports one item, because exactly one mail is deleted per call.
                         p_Progress = GetProgressDetailsObjectForDeletion(1);
@@ -820,9 +821,9 @@ namespace MailExaminer.UserControls
                     m_objBusinessLogic.AddOrDeleteSelectedItemFromEvidenceDict(TORTEZA.SysMessagingItems.MailID.GetMailIDObject(strMailId), false);
                     UpdateSysDataGridView();
                     RemoveRowFromConversationView(TagValue);
-                    if (gp != null)
+                    if (DecrementEvidenceTreeNodeCountEvent != null)
                     {
-                        gp(strEvidenceId, MessageClass.EvidenceType.Mails);
+                        DecrementEvidenceTreeNodeCountEvent(strEvidenceId, MessageClass.EvidenceType.Mails);
                     }
                     p_Progress = GetProgressDetailsObjectForDeletion(1);
                     m_objDeleteProgress.AssignValues(p_Progress);

@@ -1977,6 +1977,7 @@ namespace TORTEZA.BATMailEngine
             m_objThreadParams.m_doneEvent = new ManualResetEvent(false);
             m_objGetMailListParams.m_objThreadParam = m_objThreadParams;
             //map references
+            m_objGetMailListParams.m_objMailIds = new MailID[p_objMailIds.Length];
             p_objMailIds.CopyTo(m_objGetMailListParams.m_objMailIds, 0);
             //create a single thread (not from thread pool - so that user interaction will not crash)
             Thread m_objNewThread = new Thread(new ParameterizedThreadStart(this.ThreadProcGetMailList));
@@ -2050,6 +2051,7 @@ namespace TORTEZA.BATMailEngine
             m_objThreadParams.m_doneEvent = new ManualResetEvent(false);
             m_objGetAttachmentsFromIdsParams.m_objThreadParam = m_objThreadParams;
             //map references
+            m_objGetAttachmentsFromIdsParams.m_objAttachmentIds = new AttachmentID[p_objAttachmentIds.Length];
             p_objAttachmentIds.CopyTo(m_objGetAttachmentsFromIdsParams.m_objAttachmentIds, 0);
             //create a single thread (not from thread pool - so that user interaction will not crash)
             Thread m_objNewThread = new Thread(new ParameterizedThreadStart(this.ThreadProcGetAttachmentsFromAttachmentIds));

@@ -932,7 +932,7 @@ namespace TORTEZA.DBXReader
                             break;
                         }
                         int iLocal = typeBeginItems[i];
-                        for (; iLocal >= 0 && iLocal < m_allNormalObjectsInFolder.Count && m_allNormalObjectsInFolder[iLocal].child != -1 && Loop != iLocal; iLocal = m_allNormalObjectsInFolder[iLocal].child, Loop = iLocal)
+                        for (Loop = -1; iLocal >= 0 && iLocal < m_allNormalObjectsInFolder.Count && m_allNormalObjectsInFolder[iLocal].child != -1 && Loop != iLocal; Loop = iLocal, iLocal = m_allNormalObjectsInFolder[iLocal].child)
                         {
                         }
 
@@ -1230,7 +1230,7 @@ namespace TORTEZA.DBXReader
                         break;
                     }
 
-                    if (null != objMailInfo)
+                    if (null != objMailInfo && objMailInfo.m_mailId.m_objFolderID.m_strFolderID == objGetMailListParams.folderId.m_strFolderID)
                     {
                         Mail objMailNew = getMailFromMailInfo(objMailInfo, new AttachFilterOptions());
                         if (null == objMailNew)
@@ -2507,7 +2507,9 @@ namespace TORTEZA.DBXReader
                         threadArrParam[iCtr].folderId = objFolderTemp.m_objFolderID;
                         threadArrParam[iCtr].m_doneEvent = new ManualResetEvent(false);
                         ValidateFile(threadArrParam[iCtr].m_strSrcFilePath);
+                        ManualResetEvent objFileDone = threadArrParam[iCtr].m_doneEvent;
                         startThreadFileScan(threadArrParam[iCtr]);
+                        objFileDone.WaitOne();
                         objFileTemp = null;
                         objFolderTemp = null;
                     }
@@ -2530,7 +2532,10 @@ namespace TORTEZA.DBXReader
                 LogInfo(CLASS_NAME, strMethodName, "Before Wait For Completion of FileScan Threads");
                 foreach (dbxScanThreadParams objTemp in threadArrParam)
                 {
-                    objTemp.m_doneEvent.WaitOne();
+                    if (null != objTemp && null != objTemp.m_doneEvent)
+                    {
+                        objTemp.m_doneEvent.WaitOne();
+                    }
                 }
                 LogInfo(CLASS_NAME, strMethodName, "After Wait For Completion of FileScan Threads");
                 #endregion

@@ -844,10 +844,14 @@ namespace TORTEZA.MsgEngine
                 foreach (string strMailID in m_ScannedFolders[p_strUniqueFolderId].MailList.Keys)
                 {
                     objMailID = MailID.GetMailIDObject(strMailID);
-                    // The replay raises eGetMail for each mail (flag true) and does not apply the
-                    // attachment filter.
-                    getMailObj(objMailID, m_ScannedFolders[p_strUniqueFolderId].folderEntryPath,
+                    // The replay does not apply the attachment filter. getMailObj raises no event
+                    // for a mail read by id, so each mail is raised here, as the scan does.
+                    TORTEZA.SysMessagingItems.Mail objMail = getMailObj(objMailID, m_ScannedFolders[p_strUniqueFolderId].folderEntryPath,
                         m_ScannedFolders[p_strUniqueFolderId].MailList[strMailID], true, false, false, 0);
+                    if (eGetMail != null)
+                    {
+                        eGetMail(objMail);
+                    }
                     iCount++;
                 }
             }

@@ -868,7 +868,9 @@ namespace TORTEZA.MsgEngine
                 foreach (string key in m_ScannedFolders[folderId].MailList.Keys)
                 {
                     mailId = MailID.GetMailIDObject(key);
-                    getMailObj(mailId, m_ScannedFolders[folderId].folderEntryPath, m_ScannedFolders[folderId].MailList[key], true,false, false, 0);
+                    Mail oMail = getMailObj(mailId, m_ScannedFolders[folderId].folderEntryPath, m_ScannedFolders[folderId].MailList[key], true,false, false, 0);
+                    if (eGetMail != null)
+                        eGetMail(oMail);
                     iMailCount++;
                 }
             }

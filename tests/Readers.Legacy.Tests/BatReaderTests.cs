@@ -1,0 +1,168 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using TORTEZA.BATMailEngine;
+using TORTEZA.MailExaminerCommon;
+using TORTEZA.Reader.Reader2;
+using TORTEZA.SysMessagingItems;
+using Xunit;
+using Attachment = TORTEZA.SysMessagingItems.Attachment;
+
+namespace Readers.Legacy.Tests
+{
+    public class BatReaderTests : IDisposable
+    {
+        private readonly LegacyFixture f = new LegacyFixture();
+
+        public void Dispose()
+        {
+            f.Dispose();
+        }
+
+        /// <summary>
+        /// A .tbb file: a file header, then per message a 48-byte record header opening with the
+        /// record marker 21 09 70 19 30 00 00 00, and the message text.
+        /// </summary>
+        private static byte[] Tbb(params string[] p_arrMessages)
+        {
+            using (MemoryStream objOut = new MemoryStream())
+            {
+                objOut.Write(Encoding.ASCII.GetBytes("TBB-TEST-HEADER\0"), 0, 16);
+                foreach (string strMessage in p_arrMessages)
+                {
+                    byte[] bytRecord = new byte[48];
+                    new byte[] { 0x21, 0x09, 0x70, 0x19, 0x30, 0, 0, 0 }.CopyTo(bytRecord, 0);
+                    byte[] bytText = Encoding.UTF8.GetBytes(strMessage);
+                    BitConverter.GetBytes(bytText.Length).CopyTo(bytRecord, 12);
+                    objOut.Write(bytRecord, 0, bytRecord.Length);
+                    objOut.Write(bytText, 0, bytText.Length);
+                }
+                return objOut.ToArray();
+            }
+        }
+
+        private IReader2 Create(string p_strSource)
+        {
+            return f.Listen(new BATFactoryClass().CreateInstance(f.Params(p_strSource), LegacyFixture.KEY));
+        }
+
+        [Fact]
+        public void Scan_raises_mailbox_folder_and_mails_then_serves_and_resumes()
+        {
+            string strSource = f.Write("Inbox.tbb", Tbb(LegacyFixture.Figures(), LegacyFixture.Greeting()));
+            IReader2 objReader = f.Listen((IReader2)f.CreateThroughManager("BAT", strSource));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Assert.Equal("Inbox", Assert.Single(f.Mailboxes).m_strMailboxName);
+            Folder objFolder = Assert.Single(f.Folders);
+            Assert.Equal("Inbox", objFolder.m_strFolderName);
+            Assert.Equal(2, f.Mails.Count);
+            Mail objFirst = f.Mails.Find(m => m.Subject == "Quarterly figures");
+            Mail objSecond = f.Mails.Find(m => m.Subject == "Grüße aus Köln");
+            Assert.NotNull(objFirst);
+            Assert.NotNull(objSecond);
+            Assert.Equal("alice@example.com", objFirst.SenderEmailAddress);
+            Assert.Equal("Alice Smith", objFirst.SenderName);
+            Assert.Equal(new DateTime(2020, 3, 3, 10, 0, 0, DateTimeKind.Utc), objFirst.SentOn.ToUniversalTime());
+            Assert.Contains("Hello Bob, figures attached.", objFirst.Body);
+            Attachment objAttachment = (Attachment)Assert.Single(objFirst.Attachments);
+            Assert.Equal("data.bin", objAttachment.FileName);
+            Assert.Equal(LegacyFixture.ATTACHED, objAttachment.AsArray);
+            Assert.Empty(objSecond.Attachments);
+            Assert.Equal("No attachment here.", objSecond.Body.Trim());
+
+            // On demand: one mail, the folder's items again, one attachment.
+            Assert.Equal("Quarterly figures", objReader.GetMail(objFirst.m_objMailID).Subject);
+            f.Mails.Clear();
+            Assert.Equal(2u, objReader.GetFolderItems(objFolder.m_objFolderID));
+            Assert.Equal(2, f.Mails.Count);
+            Assert.Equal(2u, Assert.Single(f.Completions).m_uiFolderItemsCnt);
+            Assert.Equal(LegacyFixture.ATTACHED, objReader.GetAttachment(objAttachment.Attachment_ID).AsArray);
+
+            // Saved state resumes in a new reader.
+            string strState = Path.Combine(f.m_strDir, "state.bin");
+            Assert.True(objReader.Serialize(strState));
+            CreateParam objResume = f.Params(strSource);
+            objResume.m_strDeSerialiseFilePath = strState;
+            IReader2 objResumed = new BATFactoryClass().CreateInstance(objResume, LegacyFixture.KEY);
+            Assert.Equal(objReader.GetReaderGuid(), objResumed.GetReaderGuid());
+            Assert.Equal("Grüße aus Köln", objResumed.GetMail(objSecond.m_objMailID).Subject);
+        }
+
+        [Fact]
+        public void A_truncated_last_mail_is_raised_with_what_the_file_holds_and_the_file_header_is_no_mail()
+        {
+            string strCut = LegacyFixture.Crlf("From: c@x.org\nSubject: cut off\nMIME-Version: 1.0\nContent-Type: multipart/mixed; boundary=\"QQ\"\n\n" +
+                "--QQ\nContent-Type: text/plain\n\npart one\n--QQ\nContent-Type: application/pdf; name=\"a.pdf\"\nContent-Transfer-Encoding: base64\n\nJVBERi0xLjQK");
+            byte[] bytFile = Tbb(LegacyFixture.Figures(), LegacyFixture.Greeting(), strCut);
+            // The file ends inside the last attachment: no closing boundary.
+            Array.Resize(ref bytFile, bytFile.Length - 5);
+            IReader2 objReader = Create(f.Write("Cut.tbb", bytFile));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Assert.Equal(3, f.Mails.Count);
+            Mail objCut = f.Mails.Find(m => m.Subject == "cut off");
+            Assert.Equal("part one", objCut.Body.Trim());
+            Assert.Equal("a.pdf", ((Attachment)Assert.Single(objCut.Attachments)).FileName);
+            Assert.Contains("No attachment here.", f.Mails.Find(m => m.Subject == "Grüße aus Köln").Body);
+        }
+
+        [Fact]
+        public void A_file_without_message_records_raises_its_folder_but_no_mail()
+        {
+            IReader2 objReader = Create(f.Write("Damaged.tbb", Encoding.UTF8.GetBytes(LegacyFixture.Figures())));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Assert.Equal("Damaged", Assert.Single(f.Folders).m_strFolderName);
+            Assert.Empty(f.Mails);
+        }
+
+        [Fact]
+        public void An_empty_file_does_not_scan()
+        {
+            IReader2 objReader = Create(f.Write("Empty.tbb", new byte[0]));
+            Assert.False(objReader.Scan(LegacyFixture.Quick()));
+            Assert.Empty(f.Mails);
+        }
+
+        [Fact]
+        public void GetMailList_and_GetAttachmentsFromAttachmentIds_raise_what_is_asked_for()
+        {
+            IReader2 objReader = Create(f.Write("Inbox.tbb", Tbb(LegacyFixture.Figures(), LegacyFixture.Greeting())));
+            objReader.Scan(LegacyFixture.Quick());
+            Mail objFirst = f.Mails.Find(m => m.Subject == "Quarterly figures");
+            Mail objSecond = f.Mails.Find(m => m.Subject == "Grüße aus Köln");
+            f.Mails.Clear();
+
+            Assert.Equal(1u, objReader.GetMailList(new[] { objSecond.m_objMailID }));
+            Assert.Equal("Grüße aus Köln", Assert.Single(f.Mails).Subject);
+            Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { ((Attachment)objFirst.Attachments[0]).Attachment_ID }));
+            Assert.Equal(LegacyFixture.ATTACHED, Assert.Single(f.Attachments).AsArray);
+        }
+
+        [Fact]
+        public void CreateNewEmlFile_turns_an_attached_mail_into_a_file_attachment()
+        {
+            string strEml = f.Write("out/forward.eml", LegacyFixture.Crlf("From: Carol <carol@example.com>\nTo: Dan <dan@example.com>, Eve <eve@example.com>\n" +
+                "Subject: Fwd: figures\nDate: Thu, 5 Mar 2020 08:00:00 +0000\nMIME-Version: 1.0\nContent-Type: multipart/mixed; boundary=\"FF\"\n\n" +
+                "--FF\nContent-Type: text/plain\n\nSee below.\n--FF\nContent-Type: message/rfc822\nContent-Disposition: attachment; filename=\"inner.eml\"\n\n" +
+                LegacyFixture.Greeting() + "\n--FF--\n"));
+            BATMailAnalyser objReader = new BATMailAnalyser(f.Write("Inbox.tbb", Tbb()), f.m_strDest, LegacyFixture.KEY);
+            Assert.True(objReader.CreateNewEmlFile(strEml));
+
+            MimeKit.MimeMessage objSaved = MimeKit.MimeMessage.Load(strEml);
+            Assert.Equal("Fwd: figures", objSaved.Subject);
+            Assert.Equal(2, objSaved.To.Count);
+            Assert.Equal("See below.", objSaved.TextBody.Trim());
+            MimeKit.MimePart objPart = Assert.IsAssignableFrom<MimeKit.MimePart>(Assert.Single(objSaved.Attachments));
+            Assert.Equal("inner.eml", objPart.FileName);
+            MemoryStream objInner = new MemoryStream();
+            objPart.Content.DecodeTo(objInner);
+            objInner.Position = 0;
+            Assert.Equal("Grüße aus Köln", MimeKit.MimeMessage.Load(objInner).Subject);
+            // The copy written beside it on the way is left empty.
+            Assert.Equal(0, new FileInfo(Path.Combine(f.m_strDest, "inner.eml")).Length);
+        }
+    }
+}
