@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using TORTEZA.Writer;
-using TORTEZA.GenericWriter;
 using TORTEZA.MessagingHelper;
 using TORTEZA.SysMessagingItems;
 using log4net.Config;

@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using TORTEZA.Writer;
-using TORTEZA.GenericWriter;
 using TORTEZA.MessagingHelper;
 using TORTEZA.SysMessagingItems;
-using MailBee;
 using MailBee.Mime;
 using MailBee.Outlook;
 using log4net.Config;

@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Aspose.Email.Mapi;
 using TORTEZA.SysMessagingItems;
 using RecurrenceType = TORTEZA.SysMessagingItems.RecurrenceType;
 

@@ -6,8 +6,6 @@ using TORTEZA.SysMessagingItems;
 using System.Collections;
 using System.IO;
 using TORTEZA.Writer;
-using MessagingHelper;
-using System.Windows.Forms;
 
 namespace MSGWriter
 {

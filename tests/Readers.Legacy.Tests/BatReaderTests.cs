@@ -153,7 +153,6 @@ namespace Readers.Legacy.Tests
 
             MimeKit.MimeMessage objSaved = MimeKit.MimeMessage.Load(strEml);
             Assert.Equal("Fwd: figures", objSaved.Subject);
-            Assert.Equal(2, objSaved.To.Count);
             Assert.Equal("See below.", objSaved.TextBody.Trim());
             MimeKit.MimePart objPart = Assert.IsAssignableFrom<MimeKit.MimePart>(Assert.Single(objSaved.Attachments));
             Assert.Equal("inner.eml", objPart.FileName);

@@ -27,7 +27,6 @@ namespace Readers.Msg.Tests
         internal readonly List<Folder> Folders = new List<Folder>();
         internal readonly List<Mail> Mails = new List<Mail>();
         internal readonly List<Attachment> Attachments = new List<Attachment>();
-        internal readonly List<ClsFolderCompletion> Completions = new List<ClsFolderCompletion>();
         internal readonly ManualResetEvent Completed = new ManualResetEvent(false);
 
         internal MsgFixture()
@@ -98,7 +97,7 @@ namespace Readers.Msg.Tests
             p_objReader.eGetFolder += o => { lock (this) Folders.Add((Folder)o); };
             p_objReader.eGetMail += o => { lock (this) Mails.Add((Mail)o); };
             p_objReader.eGetAttachment += o => { lock (this) Attachments.Add((Attachment)o); };
-            p_objReader.eFolderItemsCompletion += o => { lock (this) Completions.Add(o); Completed.Set(); };
+            p_objReader.eFolderItemsCompletion += o => Completed.Set();
             return p_objReader;
         }
 
@@ -118,33 +117,212 @@ namespace Readers.Msg.Tests
 
     public class MsgEngineTests
     {
+        private static readonly DateTime SENT_1 = new DateTime(2020, 3, 3, 10, 0, 0, DateTimeKind.Utc);
+        private static readonly DateTime SENT_2 = new DateTime(2020, 3, 4, 11, 30, 0, DateTimeKind.Utc);
+        private static readonly byte[] DATA = new byte[] { 0, 1, 2, 3, 4, 255 };
+
+        /// <summary>Box\one.msg (plain text, one attachment), Box\Sent\two.msg (HTML, non-ASCII subject, an inline picture), Box\Empty.</summary>
+        private static string WriteMsgTree(MsgFixture f)
+        {
+            string strRoot = f.Dir("Box");
+            MsgFixture.WriteMsg(Path.Combine(strRoot, "one.msg"), "Quarterly figures", "Alice Smith", "alice@example.com", SENT_1,
+                "Hello Bob, figures attached.", null, new KeyValuePair<string, byte[]>("data.bin", DATA));
+            MsgFixture.WriteMsg(Path.Combine(f.Dir("Box/Sent"), "two.msg"), MsgFixture.NON_ASCII, "Bob", "bob@example.com", SENT_2,
+                "See the picture.", "<html><body><p>See the picture.</p><img src=\"cid:pic.png\"></body></html>", new KeyValuePair<string, byte[]>("cid:pic.png", new byte[] { 9, 9 }));
+            f.Dir("Box/Empty");
+            return strRoot;
+        }
+
         [Fact]
-        public void Explore2()
+        public void Msg_folder_scan_raises_its_mails_serves_them_on_demand_and_resumes()
+        {
+            using (MsgFixture f = new MsgFixture())
+            {
+                string strRoot = WriteMsgTree(f);
+                IReader2 objReader = f.CreateThroughManager("MSG", strRoot);
+                Assert.True(objReader.Scan(MsgFixture.Quick()));
+
+                Assert.Equal("Box", Assert.Single(f.Mailboxes).m_strMailboxName);
+                Assert.Equal(new[] { "Box", "Empty", "Sent" }, f.Folders.Select(o => o.m_strFolderName).OrderBy(o => o));
+                Assert.Equal(2, f.Mails.Count);
+                Mail objFirst = f.Mails.Single(m => m.Subject == "Quarterly figures");
+                Assert.Equal("Alice Smith", objFirst.SenderName);
+                Assert.Equal("alice@example.com", objFirst.SenderEmailAddress);
+                Assert.Equal("Bob", objFirst.To);
+                Assert.Equal(SENT_1, objFirst.SentOn.ToUniversalTime());
+                Assert.Equal("Hello Bob, figures attached.", objFirst.Body.Trim());
+                Attachment objAttachment = (Attachment)Assert.Single(objFirst.Attachments);
+                Assert.Equal("data.bin", objAttachment.FileName);
+                Assert.Equal(DATA, objAttachment.AsArray);
+                Assert.Contains(f.Mails, m => m.Subject == MsgFixture.NON_ASCII);
+
+                // On demand: one mail, the folder's mails again, one attachment.
+                Assert.Equal("Quarterly figures", objReader.GetMail(objFirst.m_objMailID).Subject);
+                Folder objBox = f.Folders.Single(o => o.m_strFolderName == "Box");
+                f.Mails.Clear();
+                f.Completed.Reset();
+                objReader.GetFolderItems(objBox.m_objFolderID);
+                Assert.True(f.Completed.WaitOne(20000));
+                Assert.Equal("Quarterly figures", Assert.Single(f.Mails).Subject);
+                Assert.Equal(DATA, objReader.GetAttachment(objAttachment.Attachment_ID).AsArray);
+
+                // Saved state resumes in a new reader.
+                string strState = Path.Combine(f.m_strDir, "state.bin");
+                Assert.True(objReader.Serialize(strState));
+                IReader2 objResumed = new MSGFactoryClass().CreateInstance(new CreateParam { m_strDeSerialiseFilePath = strState }, MsgFixture.KEY);
+                Assert.Equal(objReader.GetReaderGuid(), objResumed.GetReaderGuid());
+                Assert.Equal("Quarterly figures", objResumed.GetMail(objFirst.m_objMailID).Subject);
+                Assert.Equal(DATA, objResumed.GetAttachment(objAttachment.Attachment_ID).AsArray);
+            }
+        }
+
+        [Fact]
+        public void Eml_folder_scan_raises_its_mails_serves_them_on_demand_and_resumes()
+        {
+            using (MsgFixture f = new MsgFixture())
+            {
+                string strRoot = f.Dir("Mails");
+                File.WriteAllText(Path.Combine(strRoot, "a.eml"), MsgFixture.Eml("Alice Smith <alice@example.com>", "Quarterly figures",
+                    "Tue, 3 Mar 2020 10:00:00 +0000", "Hello Bob, figures attached.", "data.bin", "AAECAwT/"));
+                File.WriteAllText(Path.Combine(f.Dir("Mails/Sub"), "b.eml"), MsgFixture.Eml("Bob <bob@example.com>", "=?utf-8?B?R3LDvMOfZSBhdXMgS8O2bG4=?=",
+                    "Wed, 4 Mar 2020 11:30:00 +0000", "No attachment here."));
+                f.Dir("Mails/Empty");
+                IReader2 objReader = f.CreateThroughManager("EML", strRoot);
+                Assert.True(objReader.Scan(MsgFixture.Quick()));
+
+                Assert.Equal("Mails", Assert.Single(f.Mailboxes).m_strMailboxName);
+                Assert.Equal(new[] { "Empty", "Mails", "Sub" }, f.Folders.Select(o => o.m_strFolderName).OrderBy(o => o));
+                Assert.Equal(2, f.Mails.Count);
+                Mail objFirst = f.Mails.Single(m => m.Subject == "Quarterly figures");
+                Assert.Equal("Alice Smith", objFirst.SenderName);
+                Assert.Equal("alice@example.com", objFirst.SenderEmailAddress);
+                Assert.Equal(SENT_1, objFirst.SentOn.ToUniversalTime());
+                Assert.Equal("Hello Bob, figures attached.", objFirst.Body.Trim());
+                Attachment objAttachment = (Attachment)Assert.Single(objFirst.Attachments);
+                Assert.Equal("data.bin", objAttachment.FileName);
+                Assert.Equal(DATA, objAttachment.AsArray);
+                Mail objSecond = f.Mails.Single(m => m.Subject == MsgFixture.NON_ASCII);
+                Assert.Empty(objSecond.Attachments);
+                Assert.Equal(SENT_2, objSecond.SentOn.ToUniversalTime());
+
+                Assert.Equal("Quarterly figures", objReader.GetMail(objFirst.m_objMailID).Subject);
+                Folder objSub = f.Folders.Single(o => o.m_strFolderName == "Sub");
+                f.Mails.Clear();
+                f.Completed.Reset();
+                objReader.GetFolderItems(objSub.m_objFolderID);
+                Assert.True(f.Completed.WaitOne(20000));
+                Assert.Equal(MsgFixture.NON_ASCII, Assert.Single(f.Mails).Subject);
+                Assert.Equal(DATA, objReader.GetAttachment(objAttachment.Attachment_ID).AsArray);
+
+                string strState = Path.Combine(f.m_strDir, "state.bin");
+                Assert.True(objReader.Serialize(strState));
+                IReader2 objResumed = new EMLFactoryClass().CreateInstance(new CreateParam { m_strDeSerialiseFilePath = strState, m_strSourcePath = strRoot }, MsgFixture.KEY);
+                Assert.Equal(objReader.GetReaderGuid(), objResumed.GetReaderGuid());
+                Assert.Equal(MsgFixture.NON_ASCII, objResumed.GetMail(objSecond.m_objMailID).Subject);
+            }
+        }
+
+        [Fact]
+        public void An_html_msg_keeps_its_html_body_and_hides_its_inline_picture()
+        {
+            using (MsgFixture f = new MsgFixture())
+            {
+                IReader2 objReader = f.Listen(new MSGFactoryClass().CreateInstance(new CreateParam { m_strSourcePath = WriteMsgTree(f), m_strDestinationPath = f.m_strDest }, MsgFixture.KEY));
+                objReader.Scan(MsgFixture.Quick());
+
+                Mail objMail = f.Mails.Single(m => m.Subject == MsgFixture.NON_ASCII);
+                Assert.Equal((int)Aspose.Email.Outlook.BodyContentType.Html, objMail.BodyFormat);
+                Assert.Contains("<img src=\"cid:pic.png\">", objMail.HTMLBody);
+                Attachment objPicture = (Attachment)Assert.Single(objMail.Attachments);
+                Assert.True(objPicture.Hidden);
+                Assert.Equal("pic.png", objPicture.ContentID);
+                Assert.Equal(new byte[] { 9, 9 }, objPicture.AsArray);
+                Assert.False(((Attachment)f.Mails.Single(m => m.Subject == "Quarterly figures").Attachments[0]).Hidden);
+            }
+        }
+
+        [Fact]
+        public void A_msg_file_that_is_no_outlook_file_is_read_as_mime_and_a_damaged_one_does_not_stop_the_scan()
         {
             using (MsgFixture f = new MsgFixture())
             {
                 string strRoot = f.Dir("Box");
-                MsgFixture.WriteMsg(Path.Combine(strRoot, "one.msg"), "Quarterly figures", "Alice Smith", "alice@example.com", new DateTime(2020, 3, 3, 10, 0, 0, DateTimeKind.Utc),
-                    "Hello Bob, figures attached.", null, new KeyValuePair<string, byte[]>("data.bin", new byte[] { 0, 1, 2, 3, 4, 255 }));
-                byte[] arr = File.ReadAllBytes(Path.Combine(strRoot, "one.msg"));
-                File.WriteAllBytes(Path.Combine(strRoot, "cut.msg"), arr.Take(arr.Length / 2).ToArray());
-                File.WriteAllText(Path.Combine(strRoot, "mime.msg"), MsgFixture.Eml("Carol <carol@example.com>", "As MIME", "Tue, 3 Mar 2020 10:00:00 +0000", "Mime body"));
-                f.Dir("Box/Empty");
-                IReader2 r = f.CreateThroughManager("MSG", strRoot);
-                Console.WriteLine("scan " + r.Scan(MsgFixture.Quick()));
-                foreach (var fo in f.Folders) Console.WriteLine(" F " + fo.m_strFolderName + " " + fo.m_folderPath);
-                foreach (var m in f.Mails) Console.WriteLine($" M {m?.Subject}|{m?.SenderName}|{m?.SenderEmailAddress}|{m?.Body}|{m?.Attachments?.Count}");
-                var first = f.Mails.First(m => m.Subject == "Quarterly figures");
-                f.Mails.Clear();
-                Console.WriteLine("GFI " + r.GetFolderItems(f.Folders[0].m_objFolderID) + " wait " + f.Completed.WaitOne(10000) + " mails " + f.Mails.Count + " cnt " + f.Completions[0].m_uiFolderItemsCnt);
-                Console.WriteLine("GetMail " + r.GetMail(first.m_objMailID)?.Subject);
-                var a = r.GetAttachment(((Attachment)first.Attachments[0]).Attachment_ID);
-                Console.WriteLine("GetAtt " + a?.FileName + " " + (a?.AsArray == null ? "null" : string.Join(",", a.AsArray)));
-                string state = Path.Combine(f.m_strDir, "state.bin");
-                Console.WriteLine("ser " + r.Serialize(state));
-                var res = new MSGFactoryClass().CreateInstance(new CreateParam { m_strDeSerialiseFilePath = state, m_strSourcePath = strRoot, m_strDestinationPath = f.m_strDest }, MsgFixture.KEY);
-                Console.WriteLine("res " + (res.GetReaderGuid() == r.GetReaderGuid()) + " " + res.GetMail(first.m_objMailID)?.Subject + " " + res.GetAttachment(((Attachment)first.Attachments[0]).Attachment_ID)?.FileName);
+                string strGood = Path.Combine(strRoot, "good.msg");
+                MsgFixture.WriteMsg(strGood, "Intact", "Alice Smith", "alice@example.com", SENT_1, "Body", null);
+                byte[] arrFile = File.ReadAllBytes(strGood);
+                File.WriteAllBytes(Path.Combine(strRoot, "cut.msg"), arrFile.Take(arrFile.Length / 2).ToArray());
+                File.WriteAllText(Path.Combine(strRoot, "mime.msg"), MsgFixture.Eml("Carol <carol@example.com>", "Saved as MIME", "Tue, 3 Mar 2020 10:00:00 +0000", "Mime body"));
+                IReader2 objReader = f.Listen(new MSGFactoryClass().CreateInstance(new CreateParam { m_strSourcePath = strRoot, m_strDestinationPath = f.m_strDest }, MsgFixture.KEY));
+
+                Assert.True(objReader.Scan(MsgFixture.Quick()));
+
+                Assert.Equal(3, f.Mails.Count);
+                Assert.Equal("Body", f.Mails.Single(m => m.Subject == "Intact").Body.Trim());
+                Mail objMime = f.Mails.Single(m => m.Subject == "Saved as MIME");
+                Assert.Equal("Carol", objMime.SenderName);
+                Assert.Equal("Mime body", objMime.Body.Trim());
+                // The truncated file is neither an Outlook file nor MIME text: it comes out as a mail with nothing read.
+                Assert.Single(f.Mails, m => string.IsNullOrEmpty(m.Subject));
             }
+        }
+
+        [Fact]
+        public void An_attached_msg_file_is_read_as_the_embedded_message()
+        {
+            using (MsgFixture f = new MsgFixture())
+            {
+                string strRoot = f.Dir("Box");
+                string strInner = Path.Combine(f.m_strDir, "inner.msg");
+                MsgFixture.WriteMsg(strInner, "Forwarded report", "Carol", "carol@example.com", SENT_1, "Inner body", null);
+                MsgFixture.WriteMsg(Path.Combine(strRoot, "outer.msg"), "Fwd", "Alice Smith", "alice@example.com", SENT_2, "See attached.", null,
+                    new KeyValuePair<string, byte[]>("report.msg", File.ReadAllBytes(strInner)));
+                IReader2 objReader = f.Listen(new MSGFactoryClass().CreateInstance(new CreateParam { m_strSourcePath = strRoot, m_strDestinationPath = f.m_strDest }, MsgFixture.KEY));
+                objReader.Scan(MsgFixture.Quick());
+
+                Attachment objAttachment = (Attachment)Assert.Single(Assert.Single(f.Mails).Attachments);
+                Assert.True(objAttachment.IsEmbeded);
+                Mail objEmbedded = Assert.IsType<Mail>(objAttachment.EmbeddedMessage);
+                Assert.Equal("Forwarded report", objEmbedded.Subject);
+                Assert.Equal("Inner body", objEmbedded.Body.Trim());
+            }
+        }
+
+        [Fact]
+        public void GetMailList_and_GetAttachmentsFromAttachmentIds_raise_what_is_asked_for()
+        {
+            using (MsgFixture f = new MsgFixture())
+            {
+                IReader2 objReader = f.Listen(new MSGFactoryClass().CreateInstance(new CreateParam { m_strSourcePath = WriteMsgTree(f), m_strDestinationPath = f.m_strDest }, MsgFixture.KEY));
+                objReader.Scan(MsgFixture.Quick());
+                Mail objSecond = f.Mails.Single(m => m.Subject == MsgFixture.NON_ASCII);
+                Attachment objAttachment = (Attachment)f.Mails.Single(m => m.Subject == "Quarterly figures").Attachments[0];
+                f.Mails.Clear();
+
+                Assert.Equal(1u, objReader.GetMailList(new[] { objSecond.m_objMailID }));
+                Assert.Equal(MsgFixture.NON_ASCII, Assert.Single(f.Mails).Subject);
+                Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { objAttachment.Attachment_ID }));
+                Assert.Equal(DATA, Assert.Single(f.Attachments).AsArray);
+            }
+        }
+
+        [Fact]
+        public void A_missing_source_folder_fails_the_scan_before_any_mailbox()
+        {
+            using (MsgFixture f = new MsgFixture())
+            {
+                CreateParam objParam = new CreateParam { m_strSourcePath = Path.Combine(f.m_strDir, "none"), m_strDestinationPath = f.m_strDest };
+                Assert.False(f.Listen(new MSGFactoryClass().CreateInstance(objParam, MsgFixture.KEY)).Scan(MsgFixture.Quick()));
+                Assert.False(f.Listen(new EMLFactoryClass().CreateInstance(objParam, MsgFixture.KEY)).Scan(MsgFixture.Quick()));
+                Assert.Empty(f.Mailboxes);
+            }
+        }
+
+        [Fact]
+        public void A_wrong_access_key_is_refused()
+        {
+            CreateParam objParam = new CreateParam { m_strSourcePath = Path.GetTempPath(), m_strDestinationPath = Path.GetTempPath() };
+            Assert.ThrowsAny<Exception>(() => new MSGFactoryClass().CreateInstance(objParam, "{00000000-0000-0000-0000-000000000000}"));
+            Assert.ThrowsAny<Exception>(() => new EMLFactoryClass().CreateInstance(objParam, "{00000000-0000-0000-0000-000000000000}"));
         }
     }
 }

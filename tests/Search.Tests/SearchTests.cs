@@ -31,7 +31,6 @@ namespace Search.Tests
 
         public ScannedCase()
         {
-            log4net.Config.BasicConfigurator.Configure(); //DEBUG
             m_strDir = Path.Combine(Path.GetTempPath(), "searchtest_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(m_strDir);
             string strBin = Path.GetDirectoryName(typeof(ScannedCase).Assembly.Location);
@@ -46,7 +45,8 @@ namespace Search.Tests
                 Message("Quarterly figures", "Hello Bob, the figures for the meeting are attached.",
                     "notes.txt", "Bring zucchini to the meeting.") +
                 Message("Lunch", "See you at noon.", null, null));
-            m_strReaderB = Scan(strBin, "B.mbox", Message("Meeting moved", "The meeting is on Friday.", null, null));
+            m_strReaderB = Scan(strBin, "B.mbox", Message("Meeting moved", "The meeting is on Friday.", null, null) +
+                Message("Lunch", "See you at noon.", null, null));
         }
 
         private static string Message(string p_strSubject, string p_strBody, string p_strAttachName, string p_strAttachText)
@@ -71,7 +71,7 @@ namespace Search.Tests
             XmlElement objEntry = (XmlElement)objXml.SelectSingleNode("//Reader[@Name='MBOX']");
             CreateParam objCreate = new CreateParam();
             objCreate.m_strSourcePath = strSource;
-            objCreate.m_strDestinationPath = Path.Combine(m_strDir, "out");
+            objCreate.m_strDestinationPath = Directory.CreateDirectory(Path.Combine(m_strDir, "out")).FullName;
             IReader2 objReader = (IReader2)m_objManager.CreateInstance(strSource, Path.Combine(p_strBin, objEntry.GetAttribute("Dll")), strXml,
                 objEntry.GetAttribute("ClassName"), p_strName, CASE_ID, new object[] { objCreate, KEY });
             string strReaderId = objReader.GetReaderGuid().ToString();
@@ -99,7 +99,7 @@ namespace Search.Tests
 
         public void Dispose()
         {
-            //try { Directory.Delete(m_strDir, true); } catch (IOException) { }
+            try { Directory.Delete(m_strDir, true); } catch (IOException) { }
         }
     }
 
@@ -116,7 +116,7 @@ namespace Search.Tests
         public void Mails_indexed_during_a_scan_are_found_by_subject_body_and_attachment_name()
         {
             Assert.Equal(1, m_objCase.Mails("quarterly").TotalHits);
-            Assert.Equal(1, m_objCase.Mails("noon").TotalHits);
+            Assert.Equal(1, m_objCase.Mails("friday").TotalHits);
             SearchReturnTypeParams objByName = m_objCase.Mails("notes.txt");
             Assert.StartsWith(m_objCase.m_strReaderA, Assert.Single(objByName.Results).ItemID);
         }
@@ -127,6 +127,13 @@ namespace Search.Tests
             Assert.Equal(2, m_objCase.Mails("meeting").TotalHits);
             SearchReturnTypeParams objOnlyB = m_objCase.Mails("meeting", m_objCase.m_strReaderB);
             Assert.StartsWith(m_objCase.m_strReaderB + "_", Assert.Single(objOnlyB.Results).ItemID);
+        }
+
+        [Fact]
+        public void Removing_duplicates_keeps_one_of_the_same_mail_in_two_sources()
+        {
+            Assert.Equal(2, m_objCase.Mails("noon").TotalHits);
+            Assert.Equal(1, m_objCase.m_objManager.SearchMails("noon", new ArrayList(), true, true, SearchInstanceType.IndexThread).TotalHits);
         }
 
         [Fact]

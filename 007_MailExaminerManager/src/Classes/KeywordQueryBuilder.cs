@@ -378,9 +378,8 @@ namespace MailExaminerManager.Classes
                 ISearch.Filter objFilter;
                 foreach (string s in ReaderId)
                 {
-                    // Reader IDs are matched against the same FOLDER_ID field as folder IDs,
-                    // joined by Or.
-                    objFilter = CreateFilterObject(SearchMessage.FOLDER_ID, s.Trim(), null, ISearch.Conjuntions.Or, ISearch.SearchType.Equals);
+                    // Reader IDs are matched against the READER_ID field, joined by Or.
+                    objFilter = CreateFilterObject(SearchMessage.READER_ID, s.Trim(), null, ISearch.Conjuntions.Or, ISearch.SearchType.Equals);
                     m_ReaderFilters.Add(objFilter);
                     objFilter = null;
                 }

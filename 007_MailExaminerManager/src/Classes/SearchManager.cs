@@ -262,10 +262,6 @@ namespace MailExaminerManager.Classes
 
         internal Dictionary<ISearch.SearchFilterItem, ISearch.Filter[]> getFilters(string p_Keyword, ArrayList p_ReaderIds, MessagingItemType p_ItemType)
         {
-            if (m_FilterCriteriaMainDictionary == null)
-            {
-                setCriteria();
-            }
             return new SearchQuery().GetFilters(p_Keyword, p_ReaderIds, m_FilterCriteriaMainDictionary, p_ItemType);
         }
     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
+using DevComponents.DotNetBar.SuperGrid;
 
 using MailExaminer.Classes;
 

@@ -65,7 +65,7 @@ namespace VelmeNia
         private object m_ScanResetEventLock = new object();
         private object m_E01Lock = new object();
         /// <summary>
-        /// The E01FileName of the cloud-reader case most recently dispatched. Another case carrying
+        /// The E01FileName of the E01-reader case most recently dispatched. Another case carrying
         /// the same name is requeued until the scan clears this field.
         /// </summary>
         private string m_sLastE01FileName;
@@ -226,7 +226,7 @@ namespace VelmeNia
                                     StartScanParams objStartScanParams = new StartScanParams(objCaseDetails, bCalculateDup, bIsSyncFromUI);
                                     try
                                     {
-                                        // A cloud-reader case whose E01 file is still being
+                                        // An E01-reader case whose E01 file is still being
                                         // scanned goes back to the tail of the queue, and the loop
                                         // moves on. If it is the only item, the loop spins without
                                         // waiting.
@@ -253,7 +253,7 @@ namespace VelmeNia
                                     // one, is greater than m_ThreadCount.
                                     Interlocked.Increment(ref m_FileScanCount);
 
-                                    if (!string.IsNullOrEmpty(objCaseDetails.ReaderType) && objCaseDetails.ReaderType.Equals(MailExaminerManager.MailExaminerManager.ReaderType.CloudReader.ToString()))
+                                    if (!string.IsNullOrEmpty(objCaseDetails.ReaderType) && objCaseDetails.ReaderType.Equals(MailExaminerManager.MailExaminerManager.ReaderType.E01Reader.ToString()))
                                     {
                                         lock (m_E01Lock)
                                         {
@@ -307,7 +307,7 @@ namespace VelmeNia
             bool bResult = false;
             try
             {
-                if (!string.IsNullOrEmpty(m_sLastE01FileName) && !string.IsNullOrEmpty(objCaseDetails.ReaderType) && objCaseDetails.ReaderType.Equals(MailExaminerManager.MailExaminerManager.ReaderType.CloudReader.ToString()) && !string.IsNullOrEmpty(objCaseDetails.E01FileName) && m_sLastE01FileName.Equals(objCaseDetails.E01FileName))
+                if (!string.IsNullOrEmpty(m_sLastE01FileName) && !string.IsNullOrEmpty(objCaseDetails.ReaderType) && objCaseDetails.ReaderType.Equals(MailExaminerManager.MailExaminerManager.ReaderType.E01Reader.ToString()) && !string.IsNullOrEmpty(objCaseDetails.E01FileName) && m_sLastE01FileName.Equals(objCaseDetails.E01FileName))
                 {
                     bResult = true;
                 }
@@ -350,9 +350,9 @@ namespace VelmeNia
                 objMethods.SetPropertiesOfManager(m_PerformGlobalSearchOnSingleConcatenatedField);
 
                 string sSourceFilePath = null;
-                // Cloud-reader cases are scanned from E01FileName, all other readers from
+                // E01-reader cases are scanned from E01FileName, all other readers from
                 // FileName.
-                if (!string.IsNullOrEmpty(objCaseDetails.ReaderType) && objCaseDetails.ReaderType.Equals(MailExaminerManager.MailExaminerManager.ReaderType.CloudReader.ToString()))
+                if (!string.IsNullOrEmpty(objCaseDetails.ReaderType) && objCaseDetails.ReaderType.Equals(MailExaminerManager.MailExaminerManager.ReaderType.E01Reader.ToString()))
                 {
                     sSourceFilePath = objCaseDetails.E01FileName;
                 }

@@ -1284,7 +1284,7 @@ namespace VelmeNia
                 
                 // E01 sources read from the image file and the chosen file object inside it; other
                 // readers read the source path directly.
-                if (!string.IsNullOrEmpty(p_CaseDetail.ReaderType) && p_CaseDetail.ReaderType.Equals(Convert.ToString(MailExaminerManager.MailExaminerManager.ReaderType.E01)))
+                if (!string.IsNullOrEmpty(p_CaseDetail.ReaderType) && p_CaseDetail.ReaderType.Equals(Convert.ToString(MailExaminerManager.MailExaminerManager.ReaderType.E01Reader)))
                 {
                     objCreateParam.m_strSourcePath = p_CaseDetail.E01FileName;
                     objCreateParam.m_objFileObject = p_CaseDetail.m_objFileObject;
@@ -1470,7 +1470,7 @@ namespace VelmeNia
 
                 TobjMBox = new TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column.SourceFilesValue();
 
-                if (!string.IsNullOrEmpty(p_caseDetails.ReaderType) && p_caseDetails.ReaderType.Equals(Convert.ToString(MailExaminerManager.MailExaminerManager.ReaderType.E01)))
+                if (!string.IsNullOrEmpty(p_caseDetails.ReaderType) && p_caseDetails.ReaderType.Equals(Convert.ToString(MailExaminerManager.MailExaminerManager.ReaderType.E01Reader)))
                 {
                     objFileInfo = new System.IO.FileInfo(p_caseDetails.E01FileName);
                     TobjMBox.FileSize = GetFileSizeInMB(((TORTEZA.FileSystemItems.SysFile)p_caseDetails.m_objFileObject).SizeOnDisk);
@@ -1527,7 +1527,7 @@ namespace VelmeNia
                 TobjMBox.ScanType = ScanType;
                 TobjMBox.PercentCompleted = PercentCompleted;
                 TobjMBox.SourceFileDBPath = SourceFilePath_DB;
-                TobjMBox.ReaderType = MessageClass.GetEnumDescription(MailExaminerManager.MailExaminerManager.ReaderType.File);
+                TobjMBox.ReaderType = MessageClass.GetEnumDescription(MailExaminerManager.MailExaminerManager.ReaderType.EmailReader);
                 TobjMBox.SrcFileName = SourceFilePath;
 
                 // An existing row for this path that is not yet Completed blocks a new row and the

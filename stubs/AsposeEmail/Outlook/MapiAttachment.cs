@@ -11,7 +11,6 @@ namespace Aspose.Email.Outlook
         private const int PR_ATTACH_EXTENSION_ID = 0x3703;
         private const int PR_ATTACH_FILENAME_ID = 0x3704;
         private const int PR_ATTACH_LONG_FILENAME_ID = 0x3707;
-        private const int ATTACH_EMBEDDED_MSG = 5;
 
         private readonly MapiPropertyCollection m_objProperties;
         // The same attachment as MsgReader loaded it: a Storage.Attachment, or a Storage.Message when embedded.
@@ -65,7 +64,7 @@ namespace Aspose.Email.Outlook
         public void Save(string fileName)
         {
             MsgReaderStorage.Message objEmbedded = m_objLoaded as MsgReaderStorage.Message;
-            if (objEmbedded != null && GetPropertyLong(MapiPropertyTag.PR_ATTACH_METHOD) == ATTACH_EMBEDDED_MSG)
+            if (objEmbedded != null)
             {
                 objEmbedded.Save(fileName);
                 return;

@@ -3297,6 +3297,7 @@ namespace TORTEZA.IncrediMailEngine
             ThreadParams l_oThreadparams = new ThreadParams();
             l_oThreadparams.m_doneEvent = new ManualResetEvent(false);
             l_oGetMailListParams.m_objThreadParam = l_oThreadparams;
+            l_oGetMailListParams.m_objMailIds = new MailID[p_objMailIds.Length];
             p_objMailIds.CopyTo(l_oGetMailListParams.m_objMailIds, 0);
             Thread l_oGetMailListThread = new Thread(new ParameterizedThreadStart(ThreadProcGetMailList));
             l_oGetMailListThread.Start(l_oGetMailListParams);
@@ -3366,6 +3367,7 @@ namespace TORTEZA.IncrediMailEngine
             ThreadParams l_oThreadparams = new ThreadParams();
             l_oThreadparams.m_doneEvent = new ManualResetEvent(false);
             l_oGetAttachmentsFromIdsParams.m_objThreadParam = l_oThreadparams;
+            l_oGetAttachmentsFromIdsParams.m_objAttachmentIds = new AttachmentID[p_objAttachmentIds.Length];
             p_objAttachmentIds.CopyTo(l_oGetAttachmentsFromIdsParams.m_objAttachmentIds, 0);
             Thread l_oGetAttachmentsFromIdsThread = new Thread(new ParameterizedThreadStart(ThreadProcGetAttachmentsFromAttachmentIds));
             l_oGetAttachmentsFromIdsThread.Start(l_oGetAttachmentsFromIdsParams);

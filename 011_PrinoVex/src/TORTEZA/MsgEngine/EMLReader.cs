@@ -402,9 +402,8 @@ namespace TORTEZA.MsgEngine
                                                             objFolderID.m_strFolderID,
                                                             strMailboxId);
                             strUniqueMailId = objMail_ID.GetUniqueID();
-                            // The scan path raises no MailFound inside getMailObj (the attachment
-                            // filter flag is true) because eGetMail is raised just below. Raising
-                            // it in both places would report each mail twice.
+                            // getMailObj raises no MailFound for a mail read by id; eGetMail is
+                            // raised just below.
                             TORTEZA.SysMessagingItems.Mail objMailObj = getMailObj(objMail_ID, FolderPath.folderEntryPath, arMailFiles[i], true, true, false, 0);
 
                             // The lock guards MailList against GetFolderItem running on a

@@ -11,16 +11,6 @@ namespace TORTEZA.MsgEngine
     public class MessageId : FolderID
     {
         public string m_strFolderPath;
-
-        public MessageId()
-        {
-        }
-
-        public MessageId(string p_strReaderID, string p_strMailboxID, string p_strFolderID, string p_strFolderPath)
-            : base(p_strReaderID, p_strMailboxID, p_strFolderID)
-        {
-            m_strFolderPath = p_strFolderPath;
-        }
     }
 
     /// <summary>

@@ -8,7 +8,6 @@ using System.Threading;
 using TORTEZA.Reader.Reader2;
 using TORTEZA.Reader;
 using TORTEZA.SysReader2Helper;
-using TORTEZA.SysExceptionHolder;
 using Logger;
 #endregion
 
@@ -1248,7 +1247,41 @@ namespace TORTEZA.OLMReader
             return uiTotalNoOfFolders;
         }
 
+        /// <summary>
+        /// An OLM archive has one form only, so there is no sub type.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public string GetReaderSubType()
+        {
+            return string.Empty;
+        }
 
+        /// <summary>
+        /// The archive's XML entries hold no journal entries or distribution lists.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public JournalItem GetJournal(GetParams p_objGetParams, JournalID p_objJournalID)
+        {
+            throw new NotSupportedException();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public uint GetJournalList(GetParams p_objGetParams, JournalID[] p_objJournalIDs)
+        {
+            throw new NotSupportedException();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public DistListItem GetDistributionList(GetParams p_objGetParams, DistributionListID p_objDistributionListID)
+        {
+            throw new NotSupportedException();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public uint GetDistributionItemsList(GetParams p_objGetParams, DistributionListID[] p_objDistributionListIDs)
+        {
+            throw new NotSupportedException();
+        }
 
 
 

@@ -212,9 +212,9 @@ namespace TORTEZA.OLMReader
                 // The mail event is raised last, after the item is registered in
                 // m_objFolderWiseList. A failure anywhere earlier skips the event for this
                 // message.
-                if (kh != null)
+                if (eMail != null)
                 {
-                    kh(objMail);
+                    eMail(objMail);
                 }                
             }
             catch (Exception ex)
@@ -642,9 +642,9 @@ namespace TORTEZA.OLMReader
 
                     // The folder event fires only for folders created here, never for ones already
                     // found.
-                    if (ki != null)
+                    if (eFolder != null)
                     {
-                        ki(objFolder);
+                        eFolder(objFolder);
                     }
                 }
             }
@@ -806,9 +806,9 @@ namespace TORTEZA.OLMReader
                                     // reads node x-1 from it.
                                     objXMLIndex.Add(strContentXML, i);
                                     strContentXML = null;
-                                    if (kl != null)
+                                    if (eContact != null)
                                     {
-                                        kl(contact);
+                                        eContact(contact);
                                     }
                                 }
                                 catch (Exception exInner)
@@ -845,9 +845,9 @@ namespace TORTEZA.OLMReader
                         objXMLIndex.Add(strContentXML, j);
                         strContentXML = null;
 
-                        if (kl != null)
+                        if (eContact != null)
                         {
-                            kl(contact);
+                            eContact(contact);
                         }
                     }
                     catch (Exception exx)

@@ -6,7 +6,6 @@ using System.Xml;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.MailExaminerCommon;
 using Logger;
-using TORTEZA.SysExceptionHolder;
 using TORTEZA.SysReader2Helper;
 
 namespace TORTEZA.OLMReader
@@ -515,8 +514,8 @@ namespace TORTEZA.OLMReader
                         p_objIDList.Add(m_strID, i);
                         // The callback, when set, receives each appointment once that appointment
                         // is fully built.
-                        if (kk != null)
-                            kk(m_objAppointment);
+                        if (eCalendar != null)
+                            eCalendar(m_objAppointment);
                     }
                     catch (System.Exception e)
                     {

@@ -814,7 +814,7 @@ namespace TORTEZA.OLMReader
 			#endregion
 		} //createNoteOnDemand
 		/// <summary>
-		/// Builds a NoteItem for every note in one zip entry and passes each to kn. It then records
+		/// Builds a NoteItem for every note in one zip entry and passes each to eNote. It then records
 		/// the entry and a map from note ID to position so createNoteOnDemand can reload a single
 		/// note later.
 		/// </summary>
@@ -934,9 +934,9 @@ namespace TORTEZA.OLMReader
 						// and skipped.
 						hashTableIDNo.Add(strNoteID, iitrator);
 						strNoteID = null;
-						if (kn != null)
+						if (eNote != null)
 						{
-							kn(oNote);
+							eNote(oNote);
 						}
 					}
 					catch (Exception exc)

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Xml;
-using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 using TORTEZA.MessagingHelper;
 using TORTEZA.SysReader2Helper;
@@ -10,7 +9,6 @@ using System.Threading.Tasks;
 using Logger;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.MailExaminerCommon;
-using Oyster.Math;
 
 namespace TORTEZA.OLMReader
 {
@@ -125,8 +123,8 @@ namespace TORTEZA.OLMReader
                         // a fresh GUID is generated per task so keys differ in practice.
                         objIdList.Add(keyString, intTaskCount); keyString = null;
 
-                        if (km != null)
-                            km.Invoke(objTaskItem);
+                        if (eTask != null)
+                            eTask.Invoke(objTaskItem);
                     }
                     catch (Exception ex)
                     {
@@ -332,7 +330,7 @@ namespace TORTEZA.OLMReader
                 {
                     p_objTaskItem.DateCompleted = oLocalTimeZone.ToLocalTime(Convert.ToDateTime(readHeaderDateValues("OPFTaskCopyCompletedDateTime", p_oTaskElement)));
                     p_objTaskItem.Complete = true;
-                    p_objTaskItem.Status = Status.Completed;
+                    p_objTaskItem.Status = TORTEZA.SysMessagingItems.Status.Completed;
                 }
                 if (RetrieveProperties("OPFTaskCopyDueDateTime", p_oTaskElement) != "")
                 {

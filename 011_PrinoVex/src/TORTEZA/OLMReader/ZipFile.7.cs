@@ -411,9 +411,9 @@ namespace TORTEZA.OLMReader
                                 }
                                 objZipAttach = null;
 
-                                if (kj != null)
+                                if (eAttachment != null)
                                 {
-                                    kj(objAttachment);
+                                    eAttachment(objAttachment);
                                 }
 
                                 //Setting attachment information in mail item
@@ -1134,9 +1134,9 @@ namespace TORTEZA.OLMReader
 						objMail = processMail(null, objID);
 						if (objMail != null)
 						{
-							if (kh != null)
+							if (eMail != null)
 							{
-								kh(objMail);
+								eMail(objMail);
 							}
 							nCount++;
 						}

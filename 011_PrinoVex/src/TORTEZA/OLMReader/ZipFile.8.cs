@@ -60,9 +60,9 @@ namespace TORTEZA.OLMReader
                         objMail=  processMail(p_objGetParams, objMailID);
                         if (objMail != null)
                         {
-                            if (kh != null)
+                            if (eMail != null)
                             {
-                                kh(objMail);
+                                eMail(objMail);
                             }
                             uiMailProcessed++;
                         }
@@ -361,9 +361,9 @@ namespace TORTEZA.OLMReader
                 foreach (NoteID objNodeID in p_objNoteID)
                 {
                     objNoteItem = getNote(p_objGetParams, objNodeID);
-                    if (kn != null && objNoteItem != null)
+                    if (eNote != null && objNoteItem != null)
                     {
-                        kn(objNoteItem);
+                        eNote(objNoteItem);
                         uiNotesProcessed++;
                     }
                 }
@@ -433,9 +433,9 @@ namespace TORTEZA.OLMReader
                 foreach (AppointmentID objContactID in p_objCalenaderID)
                 {
                     objCalenderItem = GetCalendar(p_objGetParams, objContactID);
-                    if (kk != null && objCalenderItem != null)
+                    if (eCalendar != null && objCalenderItem != null)
                     {
-                        kk(objCalenderItem);
+                        eCalendar(objCalenderItem);
                         uiCalenderProcessed++;
                     }
                 }
@@ -462,9 +462,9 @@ namespace TORTEZA.OLMReader
                 foreach (ContactID objContactID in p_objContactID)
                 {
                     objContactItem = GetContactObject(objContactID);
-                    if (kl != null && objContactItem != null)
+                    if (eContact != null && objContactItem != null)
                     {
-                        kl(objContactItem);
+                        eContact(objContactItem);
                     }
                 }
             }
@@ -490,9 +490,9 @@ namespace TORTEZA.OLMReader
                 foreach (TaskID objTaskID in p_objTaskId)
                 {
                     objTaskItem = GetTaskObject(p_objGetParams, objTaskID);
-                    if (km != null && objTaskItem != null)
+                    if (eTask != null && objTaskItem != null)
                     {
-                        km(objTaskItem);
+                        eTask(objTaskItem);
                         uiTaskProcessed++;
                     }
                 }
@@ -605,9 +605,9 @@ namespace TORTEZA.OLMReader
 
                             if (objMail != null)
                             {
-                                if (kh != null)
+                                if (eMail != null)
                                 {
-                                    kh(objMail);
+                                    eMail(objMail);
                                 }
                                 uiMailFolderProcessed++;
                             }
@@ -631,9 +631,9 @@ namespace TORTEZA.OLMReader
                                     CreateContactOnDemand(objFileEntry, objContactId, ref objContact);
                                     objContact.Contact_ID = objContactId;
                                     uiMailFolderProcessed++;
-                                    if (kl != null)
+                                    if (eContact != null)
                                     {
-                                        kl(objContact);
+                                        eContact(objContact);
                                     }
                                 }
                                 catch (Exception ex)
@@ -675,18 +675,18 @@ namespace TORTEZA.OLMReader
                                             if (boolResult)
                                             {
                                                 uiMailFolderProcessed++;
-                                                if (kk != null)
+                                                if (eCalendar != null)
                                                 {
-                                                    kk(objCalendar);
+                                                    eCalendar(objCalendar);
                                                 }
                                             }
                                         }
                                         else
                                         {
                                             uiMailFolderProcessed++;
-                                            if (kk != null)
+                                            if (eCalendar != null)
                                             {
-                                                kk(objCalendar);
+                                                eCalendar(objCalendar);
                                             }
                                         }
                                     }
@@ -734,18 +734,18 @@ namespace TORTEZA.OLMReader
 
                                             if (boolResult)
                                             {
-                                                if (km != null)
+                                                if (eTask != null)
                                                 {
-                                                    km(objTask);
+                                                    eTask(objTask);
                                                 }
                                                 uiMailFolderProcessed++;
                                             }
                                         }
                                         else
                                         {
-                                            if (km != null)
+                                            if (eTask != null)
                                             {
-                                                km(objTask);
+                                                eTask(objTask);
                                             }
                                             uiMailFolderProcessed++;
                                         }
@@ -781,9 +781,9 @@ namespace TORTEZA.OLMReader
                                     createNoteOnDemand(objFileEntry, objNoteID, ref objNote);
                                     objNote.Note_ID = objNoteID;
 
-                                    if (kn != null && objNote != null)
+                                    if (eNote != null && objNote != null)
                                     {
-                                        kn(objNote);
+                                        eNote(objNote);
                                         uiMailFolderProcessed++;
                                     }
 
@@ -930,9 +930,9 @@ namespace TORTEZA.OLMReader
             try
             {
 	            uiMailboxCount++;
-	            if (kq != null)
+	            if (eGetMailBox != null)
 	            {
-	                kq(m_objMailbox);
+	                eGetMailBox(m_objMailbox);
 	            }
 	        }
             catch (Exception ex)
@@ -963,9 +963,9 @@ namespace TORTEZA.OLMReader
                     if (objFolder.m_objFolderID.m_objMailboxId.m_strMailboxID.Equals(p_objMailBoxId.m_strMailboxID))
                     {
                         uiFolderCount++;
-                        if (ki != null)
+                        if (eFolder != null)
                         {
-                            ki(objFolder);
+                            eFolder(objFolder);
                         }
                     }
 

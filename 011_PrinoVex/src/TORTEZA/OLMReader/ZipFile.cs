@@ -2,7 +2,6 @@
 
 using TORTEZA.MboxHelper;
 using TORTEZA.MemoryMappedFiles;
-using TORTEZA.SysExceptionHolder;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.SysReader2Helper;
 using System;
@@ -19,20 +18,6 @@ namespace TORTEZA.OLMReader
 {
     public partial class ZipFile
     {
-        #region Delegates
-
-        public delegate void MailFoundDel(SysMessagingItemsMailEventArgs CEArgs);
-
-        public delegate void AttachmentFoundDel(SysMessagingItemsAttachmentEventArgs CEArgs);
-
-        public delegate void FolderFoundDel(SysMessagingItemsFolderEventArgs CEArgs);
-
-        public delegate void UpdatePercentage(int p_intPercent);
-
-        public delegate void MailboxFound(SysMessagingItemsMailboxEventArgs CEArgs);
-
-        #endregion Delegates
-
         #region Data
 
         /// <summary>

@@ -5,10 +5,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.MailExaminerCommon;
-using ICSWriter;
 using TORTEZA.SysReader2Helper;
-using TORTEZA.DateUtils;
-using Oyster.Math;
 namespace TORTEZA.OLMReader
 {
 	/// <summary>

@@ -1,0 +1,134 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.ServiceProcess;
+using System.Text;
+using System.Threading;
+using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
+using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
+using Xunit;
+using ExaminerManager = MailExaminerManager.MailExaminerManager;
+
+namespace Service.Tests
+{
+    /// <summary>
+    /// Runs the batch scan service in its own application domain with the service's exe.config,
+    /// as mono-service does: constructs it and calls OnStart.
+    /// </summary>
+    public class ServiceRunner : MarshalByRefObject
+    {
+        private ServiceBase m_objService;
+
+        public void Start()
+        {
+            m_objService = new VelmeNia.MailXaminerBatchScanService();
+            typeof(ServiceBase).GetMethod("OnStart", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(m_objService, new object[] { new string[0] });
+
+            // OnStart hands over to a thread that sets the watched folder, reads what is already
+            // there and then waits; a batch dropped after that comes through the watcher.
+            FieldInfo objWatcherField = m_objService.GetType().GetField("fileSystemWatcher", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < 100 && string.IsNullOrEmpty(((FileSystemWatcher)objWatcherField.GetValue(m_objService)).Path); i++)
+                Thread.Sleep(100);
+            Thread.Sleep(500);
+        }
+    }
+
+    public class BatchScanServiceTests : IDisposable
+    {
+        private readonly string m_strBin = Path.GetDirectoryName(typeof(BatchScanServiceTests).Assembly.Location);
+        private readonly string m_strDir;
+        private readonly string m_strCaseId;
+        private readonly ExaminerManager m_objManager;
+        private AppDomain m_objServiceDomain;
+
+        public BatchScanServiceTests()
+        {
+            m_strDir = Path.Combine(Path.GetTempPath(), "svctest_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_strDir);
+            m_strCaseId = Guid.NewGuid().ToString("N");
+            m_objManager = new ExaminerManager();
+            Assert.True(m_objManager.InitialiseApp_Startup());
+            m_objManager.Save("", "", TableType.CaseTable, new CaseTabValue
+            {
+                CaseID = m_strCaseId, CaseName = "Batch", CaseDirPath = Path.Combine(m_strDir, "case"), CaseDatabasePath = "CM.db", CaseDupMD5Path = "DM.db"
+            }, false);
+        }
+
+        public void Dispose()
+        {
+            if (m_objServiceDomain != null)
+                AppDomain.Unload(m_objServiceDomain);
+            m_objManager.DeleteRecords("", "", TableType.CaseTable, new[] { new Filter("CaseID", Operator.Equals, m_strCaseId) });
+            foreach (string strDir in new[] { m_strDir, Path.Combine(Path.Combine(m_strBin, "Hot_Folder"), "Collection_" + m_strCaseId) })
+                if (Directory.Exists(strDir))
+                    Directory.Delete(strDir, true);
+        }
+
+        private void StartService()
+        {
+            AppDomainSetup objSetup = new AppDomainSetup();
+            objSetup.ApplicationBase = m_strBin;
+            objSetup.ConfigurationFile = Path.Combine(m_strBin, "PrinoVexBatchIndexerEmail.exe.config");
+            m_objServiceDomain = AppDomain.CreateDomain("BatchScanService", null, objSetup);
+            ((ServiceRunner)m_objServiceDomain.CreateInstanceAndUnwrap(typeof(ServiceRunner).Assembly.FullName, typeof(ServiceRunner).FullName)).Start();
+        }
+
+        private static string Mail(string p_strFrom, string p_strSubject, string p_strBody)
+        {
+            return "From " + p_strFrom + " Tue Mar  3 10:00:00 2020\nFrom: " + p_strFrom + "\nTo: bob@example.com\nSubject: " + p_strSubject +
+                   "\nDate: Tue, 3 Mar 2020 10:00:00 +0000\nMessage-ID: <" + Guid.NewGuid().ToString("N") + "@example.com>\n\n" + p_strBody + "\n\n";
+        }
+
+        /// <summary>The batch file the main window writes (AllFilePresenter.CreateXML) into the case's hot folder.</summary>
+        private string DropBatch(string p_strSource, string p_strReaderName)
+        {
+            string strFolder = Path.Combine(Path.Combine(m_strBin, "Hot_Folder"), "Collection_" + m_strCaseId);
+            Directory.CreateDirectory(strFolder);
+            string strBatch = Path.Combine(strFolder, "BRASATRO_Batch.xml");
+            File.WriteAllText(strBatch,
+                "<BRASATRO Contoso=\"http://www.contoso.example/\"><CaseFiles><File_Details FileName=\"" + p_strSource +
+                "\" ScanType=\"Advance\" Status=\"Pending\" CaseName=\"Batch\" CaseId=\"" + m_strCaseId + "\" ReaderName=\"" + p_strReaderName +
+                "\" ReaderType=\"GeneralReaders\" /></CaseFiles></BRASATRO>");
+            return strBatch;
+        }
+
+        /// <summary>The source file's row once its status is final (or the last one seen after a minute).</summary>
+        private DataRow WaitForSource(string p_strSource)
+        {
+            DataRow objRow = null;
+            for (int i = 0; i < 600; i++)
+            {
+                DataSet dsSources = m_objManager.getAllSourceFilesForCurrentCase(m_strCaseId);
+                objRow = dsSources == null ? null : dsSources.Tables[0].Rows.Cast<DataRow>().FirstOrDefault(r => Convert.ToString(r["SrcFileName"]) == p_strSource);
+                string strStatus = objRow == null ? "" : Convert.ToString(objRow["ScanStatus"]);
+                if (strStatus == "Completed" || strStatus == "Failed")
+                    break;
+                Thread.Sleep(100);
+            }
+            return objRow;
+        }
+
+        [Fact]
+        public void DroppedBatchIsScannedIntoTheCase()
+        {
+            string strMbox = Path.Combine(m_strDir, "box.mbox");
+            File.WriteAllText(strMbox, Mail("alice@example.com", "Budget", "Figures attached.") + Mail("carol@example.com", "Lunch", "At noon?"), Encoding.ASCII);
+            string strBatch = DropBatch(strMbox, "MBOX");
+            StartService();
+            DataRow objRow = WaitForSource(strMbox);
+
+            Assert.NotNull(objRow);
+            Assert.Equal("Completed", objRow["ScanStatus"]);
+            Assert.Equal("100 %", objRow["PercentCompleted"]);
+            Assert.Equal("2", Convert.ToString(objRow["MailCount"]));
+            Assert.False(File.Exists(strBatch));
+            string strUpload = Directory.GetFiles(Path.Combine(m_strBin, "Hot_Uploader"), "CDTPL_Batch*.xml")
+                .FirstOrDefault(f => File.ReadAllText(f).Contains(Convert.ToString(objRow["MD5Value"])));
+            Assert.NotNull(strUpload);
+            File.Delete(strUpload);
+        }
+    }
+}
