@@ -220,7 +220,12 @@ namespace MailExaminerManager
             Import = 17,
             DBArchieve = 18,
             Advance = 19,
-            OutlookProfileLookUpEDBReader = 20
+            OutlookProfileLookUpEDBReader = 20,
+            // Kinds the main window (008) records: a file picked by type, a disk image, a standard PST, an mbox.
+            FileType = 21,
+            ImageFile = 22,
+            StandardPST = 23,
+            UniversalNix = 24
         }
 
         private enum Position

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using TORTEZA.IncrediMailEngine;
 using TORTEZA.MailExaminerCommon;
@@ -22,7 +23,7 @@ namespace Readers.Legacy.Tests
 
         /// <summary>
         /// A mail as a message container holds it: Return-Path first, and in place of its attachment part the
-        /// line "----------[%ImFilePath%]----------{GUID}name" naming the file kept in the Attachments folder.
+        /// line "----------[%ImFilePath%]----------{GUID}\name" naming the file kept in the Attachments folder.
         /// </summary>
         private static string Stored(string p_strFrom, string p_strMessageId, string p_strSubject, string p_strBody, string p_strAttachment)
         {
@@ -31,7 +32,8 @@ namespace Readers.Legacy.Tests
                 "Content-Type: multipart/mixed; boundary=\"XX\"\n\n--XX\nContent-Type: text/plain; charset=utf-8\n\n" + p_strBody + "\n";
             if (p_strAttachment != null)
             {
-                strText += "--XX\n----------[%ImFilePath%]----------{" + GUID + "}" + p_strAttachment + "\n";
+                strText += "--XX\nContent-Type: application/octet-stream; name=\"" + p_strAttachment + "\"\nContent-Transfer-Encoding: base64\n" +
+                    "Content-Disposition: attachment; filename=\"" + p_strAttachment + "\"\n\n----------[%ImFilePath%]----------{" + GUID + "}\\" + p_strAttachment + "\n";
             }
             return LegacyFixture.Crlf(strText + "--XX--\n");
         }
@@ -83,6 +85,64 @@ namespace Readers.Legacy.Tests
             IReader2 objResumed = new IcredimailFactoryClass().CreateInstance(objResume, LegacyFixture.KEY);
             Assert.Equal(objReader.GetReaderGuid(), objResumed.GetReaderGuid());
             Assert.Equal("Grüße aus Köln", objResumed.GetMail(objSecond.m_objMailID).Subject);
+        }
+
+        [Fact]
+        public void An_attachment_is_taken_from_its_GUID_folder_and_a_missing_one_is_left_out()
+        {
+            f.Write("Attachments/" + GUID + "/notes.txt", "kept apart");
+            string strMail = Stored("alice@example.com", "m1@example.com", "Two files", "See both.", "notes.txt").Replace("--XX--\r\n", "")
+                + LegacyFixture.Crlf("--XX\nContent-Type: application/octet-stream\n\n----------[%ImFilePath%]----------{" + GUID + "}\\gone.bin\n--XX--\n");
+            IReader2 objReader = Create(f.Write("Inbox.imm", strMail + Stored("bob@example.com", "m2@example.com", "Next", "Second.", null)));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Mail objMail = f.Mails.Find(m => m.Subject == "Two files");
+            Attachment objAttachment = (Attachment)Assert.Single(objMail.Attachments);
+            Assert.Equal("notes.txt", objAttachment.FileName);
+            Assert.Equal(Encoding.UTF8.GetBytes("kept apart"), objAttachment.AsArray);
+            Assert.Equal("See both.", objMail.Body.Trim());
+        }
+
+        [Fact]
+        public void A_truncated_last_mail_is_raised_with_what_the_file_holds()
+        {
+            string strText = Stored("alice@example.com", "m1@example.com", "one", "First.", null)
+                + Stored("bob@example.com", "m2@example.com", "two", "Second.", null)
+                + LegacyFixture.Crlf("Return-Path: <c@x.org>\nFrom: c@x.org\nSubject: cut off\nMessage-ID: <m3@x.org>\nMIME-Version: 1.0\n" +
+                    "Content-Type: multipart/mixed; boundary=\"QQ\"\n\n--QQ\nContent-Type: text/plain\n\npart one\n--QQ\nContent-Type: application/pdf; name=\"a.pdf\"\n" +
+                    "Content-Transfer-Encoding: base64\n\nJVBERi0xLjQK");
+            IReader2 objReader = Create(f.Write("Cut.imm", strText.Substring(0, strText.Length - 5)));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Assert.Equal(new[] { "cut off", "one", "two" }, f.Mails.ConvertAll(m => m.Subject).OrderBy(x => x).ToArray());
+            Mail objCut = f.Mails.Find(m => m.Subject == "cut off");
+            Assert.Equal("part one", objCut.Body.Trim());
+            Assert.Equal("a.pdf", ((Attachment)Assert.Single(objCut.Attachments)).FileName);
+        }
+
+        [Fact]
+        public void An_empty_file_does_not_scan()
+        {
+            IReader2 objReader = Create(f.Write("Empty.imm", new byte[0]));
+            Assert.False(objReader.Scan(LegacyFixture.Quick()));
+            Assert.Empty(f.Mails);
+        }
+
+        [Fact]
+        public void GetMailList_and_GetAttachmentsFromAttachmentIds_raise_what_is_asked_for()
+        {
+            f.Write("Attachments/data.bin", LegacyFixture.ATTACHED);
+            IReader2 objReader = Create(f.Write("Inbox.imm", Stored("alice@example.com", "m1@example.com", "one", "First.", "data.bin")
+                + Stored("bob@example.com", "m2@example.com", "two", "Second.", null)));
+            objReader.Scan(LegacyFixture.Quick());
+            Mail objFirst = f.Mails.Find(m => m.Subject == "one");
+            Mail objSecond = f.Mails.Find(m => m.Subject == "two");
+            f.Mails.Clear();
+
+            Assert.Equal(1u, objReader.GetMailList(new[] { objSecond.m_objMailID }));
+            Assert.Equal("two", Assert.Single(f.Mails).Subject);
+            Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { ((Attachment)objFirst.Attachments[0]).Attachment_ID }));
+            Assert.Equal(LegacyFixture.ATTACHED, Assert.Single(f.Attachments).AsArray);
         }
     }
 }

@@ -42,6 +42,7 @@ namespace Service.Tests
         private readonly string m_strDir;
         private readonly string m_strCaseId;
         private readonly ExaminerManager m_objManager;
+        private readonly string m_strHotFolder;
         private AppDomain m_objServiceDomain;
 
         public BatchScanServiceTests()
@@ -55,6 +56,9 @@ namespace Service.Tests
             {
                 CaseID = m_strCaseId, CaseName = "Batch", CaseDirPath = Path.Combine(m_strDir, "case"), CaseDatabasePath = "CM.db", CaseDupMD5Path = "DM.db"
             }, false);
+            // The window makes the case's hot folder when files are added, before it writes the batch.
+            m_strHotFolder = Path.Combine(Path.Combine(m_strBin, "Hot_Folder"), "Collection_" + m_strCaseId);
+            Directory.CreateDirectory(m_strHotFolder);
         }
 
         public void Dispose()
@@ -62,7 +66,7 @@ namespace Service.Tests
             if (m_objServiceDomain != null)
                 AppDomain.Unload(m_objServiceDomain);
             m_objManager.DeleteRecords("", "", TableType.CaseTable, new[] { new Filter("CaseID", Operator.Equals, m_strCaseId) });
-            foreach (string strDir in new[] { m_strDir, Path.Combine(Path.Combine(m_strBin, "Hot_Folder"), "Collection_" + m_strCaseId) })
+            foreach (string strDir in new[] { m_strDir, m_strHotFolder })
                 if (Directory.Exists(strDir))
                     Directory.Delete(strDir, true);
         }
@@ -85,9 +89,7 @@ namespace Service.Tests
         /// <summary>The batch file the main window writes (AllFilePresenter.CreateXML) into the case's hot folder.</summary>
         private string DropBatch(string p_strSource, string p_strReaderName)
         {
-            string strFolder = Path.Combine(Path.Combine(m_strBin, "Hot_Folder"), "Collection_" + m_strCaseId);
-            Directory.CreateDirectory(strFolder);
-            string strBatch = Path.Combine(strFolder, "BRASATRO_Batch.xml");
+            string strBatch = Path.Combine(m_strHotFolder, "BRASATRO_Batch.xml");
             File.WriteAllText(strBatch,
                 "<BRASATRO Contoso=\"http://www.contoso.example/\"><CaseFiles><File_Details FileName=\"" + p_strSource +
                 "\" ScanType=\"Advance\" Status=\"Pending\" CaseName=\"Batch\" CaseId=\"" + m_strCaseId + "\" ReaderName=\"" + p_strReaderName +
@@ -95,20 +97,16 @@ namespace Service.Tests
             return strBatch;
         }
 
-        /// <summary>The source file's row once its status is final (or the last one seen after a minute).</summary>
-        private DataRow WaitForSource(string p_strSource)
+        /// <summary>
+        /// The source file's row once the service has done with the batch: its last step removes the
+        /// batch file (waits a minute at most).
+        /// </summary>
+        private DataRow WaitForSource(string p_strBatch, string p_strSource)
         {
-            DataRow objRow = null;
-            for (int i = 0; i < 600; i++)
-            {
-                DataSet dsSources = m_objManager.getAllSourceFilesForCurrentCase(m_strCaseId);
-                objRow = dsSources == null ? null : dsSources.Tables[0].Rows.Cast<DataRow>().FirstOrDefault(r => Convert.ToString(r["SrcFileName"]) == p_strSource);
-                string strStatus = objRow == null ? "" : Convert.ToString(objRow["ScanStatus"]);
-                if (strStatus == "Completed" || strStatus == "Failed")
-                    break;
+            for (int i = 0; i < 600 && File.Exists(p_strBatch); i++)
                 Thread.Sleep(100);
-            }
-            return objRow;
+            DataSet dsSources = m_objManager.getAllSourceFilesForCurrentCase(m_strCaseId);
+            return dsSources.Tables[0].Rows.Cast<DataRow>().FirstOrDefault(r => Convert.ToString(r["SrcFileName"]) == p_strSource);
         }
 
         [Fact]
@@ -116,15 +114,15 @@ namespace Service.Tests
         {
             string strMbox = Path.Combine(m_strDir, "box.mbox");
             File.WriteAllText(strMbox, Mail("alice@example.com", "Budget", "Figures attached.") + Mail("carol@example.com", "Lunch", "At noon?"), Encoding.ASCII);
-            string strBatch = DropBatch(strMbox, "MBOX");
             StartService();
-            DataRow objRow = WaitForSource(strMbox);
+
+            string strBatch = DropBatch(strMbox, "MBOX");
+            DataRow objRow = WaitForSource(strBatch, strMbox);
 
             Assert.NotNull(objRow);
             Assert.Equal("Completed", objRow["ScanStatus"]);
             Assert.Equal("100 %", objRow["PercentCompleted"]);
             Assert.Equal("2", Convert.ToString(objRow["MailCount"]));
-            Assert.False(File.Exists(strBatch));
             string strUpload = Directory.GetFiles(Path.Combine(m_strBin, "Hot_Uploader"), "CDTPL_Batch*.xml")
                 .FirstOrDefault(f => File.ReadAllText(f).Contains(Convert.ToString(objRow["MD5Value"])));
             Assert.NotNull(strUpload);

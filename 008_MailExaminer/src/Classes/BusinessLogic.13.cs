@@ -512,9 +512,9 @@ namespace MailExaminer.Classes
                 objEvidenceCountDetails.AttachmentsCount = iAttachmentCount;
                 #endregion
 
-                if (ds != null)
+                if (UpdateEvidenceNodeCountEvent != null)
                 {
-                    ds(objEvidenceCountDetails);
+                    UpdateEvidenceNodeCountEvent(objEvidenceCountDetails);
                 }
             }
             catch (Exception ex)

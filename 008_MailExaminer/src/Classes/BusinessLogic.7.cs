@@ -30,7 +30,7 @@ namespace MailExaminer.Classes
             // nothing.
             if (!(m_objManager == null))
             {
-                m_objManager.m_TempStoragePath = TORTEZA.MailExaminerCommon.MessageClass.str_AppDestPathWithoutCase;
+                m_objManager.m_TempStoragePath = MessageClass.str_AppDestPathWithoutCase;
             }
         }
 
@@ -64,10 +64,10 @@ namespace MailExaminer.Classes
                 {
                     // "Other" has no entry in the map. It always maps to a single-item list of
                     // itself, compared case-insensitively.
-                    if (ParentCategory.ToLower() == TORTEZA.MailExaminerCommon.MessageClass.Category_Other.ToLower())
+                    if (ParentCategory.ToLower() == MessageClass.Category_Other.ToLower())
                     {
                         SubCategories = new List<string>();
-                        SubCategories.Add(TORTEZA.MailExaminerCommon.MessageClass.Category_Other);
+                        SubCategories.Add(MessageClass.Category_Other);
                     }
                     else if (m_ParentCategoryAndItsSubCategories != null && m_ParentCategoryAndItsSubCategories.Count > 0)
                     {
@@ -111,10 +111,10 @@ namespace MailExaminer.Classes
                 {
                     // As in the overload above, "Other" is matched without regard to case and
                     // never looked up in the dictionary.
-                    if (ParentCategory.ToLower() == TORTEZA.MailExaminerCommon.MessageClass.Category_Other.ToLower())
+                    if (ParentCategory.ToLower() == MessageClass.Category_Other.ToLower())
                     {
                         SubCategories = new List<string>();
-                        SubCategories.Add(TORTEZA.MailExaminerCommon.MessageClass.Category_Other);
+                        SubCategories.Add(MessageClass.Category_Other);
                     }
                     else if (ParentCategoryAndItsSubCategory != null && ParentCategoryAndItsSubCategory.Count > 0)
                     {

@@ -496,8 +496,8 @@ namespace MailExaminer.Classes
                     objTag2.FolderType = objTag.FolderType;
                     // The text and tag are only applied through dd. When no handler is attached,
                     // the computed text is discarded and the node does not change.
-                    if (dd != null)
-                        dd.Invoke(p_treeNode, newNodeText, objTag2);
+                    if (UpdateNode != null)
+                        UpdateNode.Invoke(p_treeNode, newNodeText, objTag2);
                 }
             }
             catch (Exception excep)
@@ -688,8 +688,8 @@ namespace MailExaminer.Classes
             try
             {
                 int i_Param = 0;
-                if (dv != null)
-                    dv(i_Param);
+                if (AllEntriesAddedToEvidenceListEvent != null)
+                    AllEntriesAddedToEvidenceListEvent(i_Param);
             }
             catch (Exception updateEx)
             {

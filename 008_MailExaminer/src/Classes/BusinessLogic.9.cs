@@ -147,7 +147,7 @@ namespace MailExaminer.Classes
                             strIDName = "CompAttachId";
                             strFieldsToUpdate = new string[] { "IsBookmark", "IsCommit" };
                         }
-                        else if (p_EvedType == MessageClass.EvidenceType.Mail)
+                        else if (p_EvedType == MessageClass.EvidenceType.Mails)
                         {
                             tableType = TableType.BackupMailTable;
                             strIDName = "CompMailId";

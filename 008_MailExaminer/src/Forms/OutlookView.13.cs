@@ -826,7 +826,7 @@ namespace MailExaminer.Forms
                                     folder = (Folder)nodeDetails.Tag;
 
                                     // Only folders of type ePersonality filter by their unique ID.
-                                    if ((folder != null) && folder.m_objFolderID.m_FolderType == (int)MessageClass.FolderType.ePersonality)
+                                    if ((folder != null) && folder.m_objFolderID.m_FolderType == (int)TORTEZA.SysMessagingItems.FolderType.ePersonality)
                                     {
                                         id = folder.m_objFolderID.GetUniqueFolderID();
                                         m_objContactList.SetContactOfSelectedFolder(id);

@@ -172,7 +172,7 @@ namespace MailExaminer.Forms
 
                     // Child 0 of an evidence node holds mails and child 1 holds attachments; other
                     // evidence types change only the totals.
-                    if (p_EvidenceType == Classes.MessageClass.EvidenceType.Mail)
+                    if (p_EvidenceType == Classes.MessageClass.EvidenceType.Mails)
                     {
                         m_objBusinessLogic.UpdateTreeNodeMailsCount(p_Node.Nodes[0], p_incrementCount);
                         m_objBusinessLogic.UpdateTreeNodeMailsCount(m_objEvidenceAll.Nodes[0], p_incrementCount);

@@ -105,7 +105,8 @@ namespace MailExaminer.UserControls
     {
         RightClick,
         ViewAll,
-        View
+        View,
+        Preview
     }
 
 }

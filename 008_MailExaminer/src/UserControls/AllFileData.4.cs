@@ -504,8 +504,8 @@ namespace MailExaminer.UserControls
             try
             {
                 // The call is made only when a handler is attached.
-                if (ez != null)
-                    ez();
+                if (eOnLinkClick != null)
+                    eOnLinkClick();
             }
             catch (Exception exp)
             {

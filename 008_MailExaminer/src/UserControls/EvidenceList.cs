@@ -458,7 +458,7 @@ namespace MailExaminer.UserControls
     {
         // Only a switch back to the default view reloads the evidence. Both the tree-node and the
         // refresh handlers must be attached for the reload to run.
-        if (p_View == MailsList.View.Default)
+        if (p_View == MailsList.View.NormalView)
         {
             //Reload the grid if the new view is a default view.
             if (GetSelectedTreeNodeEvent != null && RefreshEvidencesEvent != null)
@@ -573,7 +573,7 @@ namespace MailExaminer.UserControls
                 // A writer is only looked up when the export is not a CSV export of the mail type
                 // or when a DLL name was found. Otherwise the else branch logs the problem and
                 // returns.
-                if (objExportOptions.m_ExportOptionSelected != ExportOptions.ExportOption.MailsType || !objExportOptions.m_strSelectedExportType.ToUpper().Contains("CSV") || !string.IsNullOrEmpty(destDllName))
+                if (objExportOptions.m_ExportOptionSelected != ExportOptions.ExportOption.Message || !objExportOptions.m_strSelectedExportType.ToUpper().Contains("CSV") || !string.IsNullOrEmpty(destDllName))
                 {
                     // Writer names taken from the XML file may come without an extension. The
                     // check ignores case, so both "Name" and "Name.DLL" end up as a file name
@@ -592,7 +592,7 @@ namespace MailExaminer.UserControls
                     // && binds tighter than ||, so this reads as (MailsType and not CSV) or (type
                     // is not EML). Any type other than EML therefore always creates a writer
                     // instance here.
-                    if (objExportOptions.m_ExportOptionSelected == ExportOptions.ExportOption.MailsType && !objExportOptions.m_strSelectedExportType.ToUpper().Contains("CSV") || strSelExportType != "EML")
+                    if (objExportOptions.m_ExportOptionSelected == ExportOptions.ExportOption.Message && !objExportOptions.m_strSelectedExportType.ToUpper().Contains("CSV") || strSelExportType != "EML")
                     {
                         object[] objParam = new object[1];
                         // For PST, the PST file name is appended to the destination folder and the
@@ -1266,7 +1266,7 @@ namespace MailExaminer.UserControls
     {
         try
         {
-            if (p_EvidenceType == MessageClass.EvidenceType.Mail)
+            if (p_EvidenceType == MessageClass.EvidenceType.Mails)
             {
                 if (ObjMailList != null)
                 {

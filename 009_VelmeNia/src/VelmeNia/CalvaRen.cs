@@ -186,7 +186,7 @@ namespace VelmeNia
                 {
                     // The folder is taken as relative to the service executable's directory. For
                     // example, "Inbox" becomes "<exe dir>\Inbox".
-                    sMonitorFolder = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + @"\" + sMonitorFolder;
+                    sMonitorFolder = Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), sMonitorFolder);
 
                     if (!Directory.Exists(sMonitorFolder))
                     {
