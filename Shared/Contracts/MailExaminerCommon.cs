@@ -203,7 +203,7 @@ namespace TORTEZA.MailExaminerCommon
         public string m_strDestinationPath;
         public string m_strDeSerialiseFilePath;
         public string m_strFileType;
-        public string m_ExtraFilesPath;
+        public System.Collections.ArrayList m_ExtraFilesPath;
         public object m_objSession;
         public object m_objFileObject;
     }

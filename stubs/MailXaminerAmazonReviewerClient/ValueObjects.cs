@@ -44,7 +44,7 @@ namespace PrinoVexReviewUtil
     public class SubjectDetailsReviewVO
     {
         public ulong ReviewerID;
-        public int Importance;
+        public bool Importance;
     }
 
     public class SubjectReviewVO

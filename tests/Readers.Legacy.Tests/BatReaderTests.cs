@@ -34,7 +34,6 @@ namespace Readers.Legacy.Tests
                     byte[] bytRecord = new byte[48];
                     new byte[] { 0x21, 0x09, 0x70, 0x19, 0x30, 0, 0, 0 }.CopyTo(bytRecord, 0);
                     byte[] bytText = Encoding.UTF8.GetBytes(strMessage);
-                    BitConverter.GetBytes(bytText.Length).CopyTo(bytRecord, 12);
                     objOut.Write(bytRecord, 0, bytRecord.Length);
                     objOut.Write(bytText, 0, bytText.Length);
                 }

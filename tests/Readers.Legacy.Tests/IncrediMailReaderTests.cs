@@ -144,5 +144,45 @@ namespace Readers.Legacy.Tests
             Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { ((Attachment)objFirst.Attachments[0]).Attachment_ID }));
             Assert.Equal(LegacyFixture.ATTACHED, Assert.Single(f.Attachments).AsArray);
         }
+
+        [Fact]
+        public void A_file_of_Eudora_mails_is_split_at_its_From_lines_and_takes_the_converted_attachments()
+        {
+            // The same mailbox file layout the Eudora reader reads (.mbx): each mail after a "From ???@??? date"
+            // line, its attachments saved apart and named on "Attachment Converted:" lines.
+            string strAttached = f.Write("Attach/data.bin", LegacyFixture.ATTACHED);
+            string strText = LegacyFixture.Crlf("From ???@??? Tue Mar 03 10:00:00 2020\nFrom: Alice Smith <alice@example.com>\nTo: Bob <bob@example.com>\n" +
+                "Subject: Quarterly figures\nDate: Tue, 3 Mar 2020 10:00:00 +0000\nMessage-Id: <m1@example.com>\n\nHello Bob, figures attached.\n" +
+                "Attachment Converted: \"" + strAttached + "\"\n\n" +
+                "From ???@??? Wed Mar 04 11:30:00 2020\nFrom: Bob <bob@example.com>\nTo: Alice Smith <alice@example.com>\n" +
+                "Subject: =?utf-8?B?R3LDvMOfZSBhdXMgS8O2bG4=?=\nDate: Wed, 4 Mar 2020 11:30:00 +0000\nMessage-Id: <m2@example.com>\n\nNo attachment here.\n");
+            IReader2 objReader = Create(f.Write("In.mbx", strText));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Assert.Equal(2, f.Mails.Count);
+            Mail objFirst = f.Mails.Find(m => m.Subject == "Quarterly figures");
+            Assert.Equal("alice@example.com", objFirst.SenderEmailAddress);
+            Assert.Contains("Hello Bob, figures attached.", objFirst.HTMLBody);
+            Attachment objAttachment = (Attachment)Assert.Single(objFirst.Attachments);
+            Assert.Equal("data.bin", objAttachment.FileName);
+            Assert.Equal(LegacyFixture.ATTACHED, objAttachment.AsArray);
+            Assert.Empty(f.Mails.Find(m => m.Subject == "Grüße aus Köln").Attachments);
+        }
+
+        [Fact]
+        public void A_file_of_mails_opening_with_From_headers_is_split_at_them()
+        {
+            string strPad = new string('x', 300);
+            string strText = LegacyFixture.Crlf("From: Alice Smith <alice@example.com>\nTo: Bob <bob@example.com>\nSubject: one\n" +
+                "Message-ID: <m1@example.com>\nMIME-Version: 1.0\nContent-Type: text/plain\n\nFirst " + strPad + "\n" +
+                "From: Bob <bob@example.com>\nTo: Alice Smith <alice@example.com>\nSubject: two\n" +
+                "Message-ID: <m2@example.com>\nMIME-Version: 1.0\nContent-Type: text/plain\n\nSecond " + strPad + "\n");
+            IReader2 objReader = Create(f.Write("Outbox.imm", strText));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Assert.Equal(new[] { "one", "two" }, f.Mails.ConvertAll(m => m.Subject).OrderBy(x => x).ToArray());
+            Assert.StartsWith("Second", f.Mails.Find(m => m.Subject == "two").Body);
+            Assert.DoesNotContain("Second", f.Mails.Find(m => m.Subject == "one").Body);
+        }
     }
 }

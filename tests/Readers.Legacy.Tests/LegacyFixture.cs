@@ -30,12 +30,11 @@ namespace Readers.Legacy.Tests
             m_strDir = Path.Combine(Path.GetTempPath(), "legacytest_" + Guid.NewGuid().ToString("N"));
             m_strDest = Path.Combine(m_strDir, "out");
             Directory.CreateDirectory(m_strDest);
-            log4net.Config.BasicConfigurator.Configure(); //TMP
         }
 
         public void Dispose()
         {
-            if (Environment.GetEnvironmentVariable("KEEPTMP") == null) try { Directory.Delete(m_strDir, true); } catch (IOException) { }
+            try { Directory.Delete(m_strDir, true); } catch (IOException) { }
         }
 
         /// <summary>A mail with a plain body and a binary attachment (CRLF lines).</summary>

@@ -114,6 +114,8 @@ namespace Service.Tests
         {
             string strMbox = Path.Combine(m_strDir, "box.mbox");
             File.WriteAllText(strMbox, Mail("alice@example.com", "Budget", "Figures attached.") + Mail("carol@example.com", "Lunch", "At noon?"), Encoding.ASCII);
+            Assert.True(m_objManager.InitialiseCase(Path.Combine(m_strDir, "case")));
+            m_objManager.Save("", m_strCaseId, TableType.KEYWORD_INFO, new KeywordValue { KeywordId = "K1", Keyword = "figures", CaseID = m_strCaseId }, false);
             StartService();
 
             string strBatch = DropBatch(strMbox, "MBOX");
@@ -127,6 +129,22 @@ namespace Service.Tests
                 .FirstOrDefault(f => File.ReadAllText(f).Contains(Convert.ToString(objRow["MD5Value"])));
             Assert.NotNull(strUpload);
             File.Delete(strUpload);
+            DataTable dtKeyword = m_objManager.GetFilteredDS("", m_strCaseId, TableType.KEYWORD_INFO, new[] { new Filter("KeywordId", Operator.Equals, "K1") }).Tables[0];
+            Assert.Equal("1", Convert.ToString(dtKeyword.Rows[0]["Client_HitCount"]));
+        }
+
+        [Fact]
+        public void SourceItsReaderCannotReadEndsFailed()
+        {
+            string strNotPst = Path.Combine(m_strDir, "box.pst");
+            File.WriteAllText(strNotPst, Mail("alice@example.com", "Budget", "Not a PST store."), Encoding.ASCII);
+            StartService();
+
+            DataRow objRow = WaitForSource(DropBatch(strNotPst, "PST"), strNotPst);
+
+            Assert.NotNull(objRow);
+            Assert.Equal("Failed", objRow["ScanStatus"]);
+            Assert.Equal("0 %", objRow["PercentCompleted"]);
         }
     }
 }

@@ -465,6 +465,7 @@ namespace MailExaminer.Classes
                   {
                       switch (p_inputFiles[strdemofilepath].ReaderType)
                       {
+                          case MailExaminerManager.MailExaminerManager.ReaderType.GeneralReaders: case MailExaminerManager.MailExaminerManager.ReaderType.EmailReader: case MailExaminerManager.MailExaminerManager.ReaderType.E01Reader:
                           case MailExaminerManager.MailExaminerManager.ReaderType.DBArchieve:
                               objXML = objDocument.CreateElement(MessageClass.XMLElementNames.Elements1);
                               objWsuccess.AppendChild(objXML);

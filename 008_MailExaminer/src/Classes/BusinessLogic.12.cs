@@ -710,7 +710,7 @@ namespace MailExaminer.Classes
         /// Add Attach and its Mail to the selected Dic
         /// </summary>
         internal void AddAttachmentIdToSelectedList(String p_strCompAttachId, String p_strSubject,
-          Dictionary<String, ExportValue> pExprtAttachmentAsMAilDic)
+          Dictionary<String, ExportValue> pExprtAttachmentAsMAilDic = null)
         {
             // Records the attachment in the attachment selection and its parent mail in the
             // matching mail dictionary, so the mail is exported along with it.
@@ -818,7 +818,7 @@ namespace MailExaminer.Classes
         /// To remove Attach from Attach Dic
         /// </summary>
         internal void RemoveAttachmentIdFromSelectedList(String p_strCompAttachId,
-          Dictionary<String, ExportValue> pExprtAttachmentAsMAilDic)
+          Dictionary<String, ExportValue> pExprtAttachmentAsMAilDic = null)
         {
             // Mirror of AddAttachmentIdToSelectedList. It removes the attachment and one copy of
             // its parent mail from the same context's dictionaries.

@@ -106,6 +106,7 @@ namespace MailExaminer.Classes
         internal int m_CaseNodeImageIndex;
         internal string CaseNode = "CaseNode";
         internal string FileNameNode = "FileNameNode";
+        internal string Attachments = "Attachments";
         internal static bool ViewSwitched;
 
         // Locks, counters and wait handles.

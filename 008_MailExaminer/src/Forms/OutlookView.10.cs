@@ -13,6 +13,7 @@ using System.Data;
 using System.Linq;
 
 using TORTEZA = SelriVel;
+using TORTEZA.SysMessagingItems;
 using CommonUtility;
 
 namespace MailExaminer.Forms

@@ -442,7 +442,7 @@ namespace MailExaminer.Forms
 
                 p_strFolderPath = exportOpt.m_strDestPath;
 
-                if (exportOpt.m_ExportOptionSelected == ExportOptions.TreeNodeExportOption.Message)
+                if (exportOpt.m_ExportOptionSelected == ExportOptions.ExportOption.Message)
                 {
                     //Get the selected file extension
                     if (!exportOpt.m_strSelectedExportType.ToUpper().Contains("CSV"))
@@ -566,7 +566,7 @@ namespace MailExaminer.Forms
 
                 // Folder hierarchy and the top folder option apply only to non-CSV message
                 // exports. Otherwise they keep their defaults.
-                if (!objArgs.ExportType.ToUpper().Contains("CSV") && exportOpt.m_ExportOptionSelected == ExportOptions.TreeNodeExportOption.Message)
+                if (!objArgs.ExportType.ToUpper().Contains("CSV") && exportOpt.m_ExportOptionSelected == ExportOptions.ExportOption.Message)
                 {
                     objArgs.MaintainFolderHierarchy = exportOpt.MaintainFolderHirarchy;
                     objArgs.CreatePrinoVexFolder = exportOpt.CreatePrinoVexFolder;

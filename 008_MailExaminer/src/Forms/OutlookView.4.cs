@@ -69,7 +69,7 @@ namespace MailExaminer.Forms
 
                     AddNodeToTreeView(m_objEvidenceCaseNode, m_objEvidenceRootNode);
 
-                    assignEvidenceTreeNodeTag(m_objEvidenceRootNode, p_ReaderMd5);
+                    assignEvidenceTreeNodeTag(m_objEvidenceRootNode, p_ReaderMd5, null);
 
                     TreeNode m_objEvidenceMailNode = new TreeNode(EvidenceListConstants.MailTabName);
                     m_objEvidenceMailNode.ImageIndex =  18;

@@ -565,7 +565,7 @@ namespace MailExaminer.Forms
         {
             // Builds the bookmark dialog details with localised strings in the selected language.
             // The count is shown as plain text.
-            Progress.ProgressDetails progressObject = new global::Progress.ProgressDetails
+            Progress.ProgressDetails progressObject = new Progress.ProgressDetails
             {
                 FormTitle = m_objSYSLocal.GetString("BOOKMARK_TITLE", MessageClass.str_SelectedLanguage),
                 objFont = m_font,

@@ -19,6 +19,9 @@ namespace MailExaminer.UserControls
         internal delegate DataTable GetE01FilesDTDelegate(List<string> E01FilePaths);
         internal delegate void ScanFilesDelegate(Dictionary<string, E01FileDetails.E01FileInfo> SelectedFilesFromE01);
         private delegate void SetActiveTabDelegate(Tabs p_tab);
+        private delegate void UpdateUI();
+        private delegate void UpdateChartUI(object p_obj);
+        private delegate void NoParamDelegate();
 
         /// <summary>The tabs of the dashboard control.</summary>
         internal enum Tabs

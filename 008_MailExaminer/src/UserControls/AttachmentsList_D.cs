@@ -1771,8 +1771,7 @@ namespace MailExaminer.UserControls
                 // The returned ID object is not kept. Only the call itself is made here.
                 AttachmentID.GetAttachmentIDObject(strAttachID);
 
-                // The case ID is cast to double, because GetAttachment_DB takes it as a double.
-                objResult = this.m_objBusinessLogic.GetAttachment_DB(strReaderID, (double)MessageClass.i_CurrentCaseID, strAttachID);
+                objResult = this.m_objBusinessLogic.GetAttachment_DB(strReaderID, MessageClass.i_CurrentCaseID, strAttachID);
                 if (objResult != null) {
                     objAttachmt = (Attachment)objResult;
                     //To remove last \0 character from attachmentname

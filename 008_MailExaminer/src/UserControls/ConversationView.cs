@@ -105,10 +105,12 @@ namespace MailExaminer.UserControls
             return true;
         }
 
-        internal void RemoveRow(object p_TagValue)
+        internal bool RemoveRow(object p_TagValue)
         {
             DataRow row = FindRow(p_TagValue);
-            if (row != null) m_dtSource.Rows.Remove(row);
+            if (row == null) return false;
+            m_dtSource.Rows.Remove(row);
+            return true;
         }
 
         internal void ClearData()

@@ -38,7 +38,7 @@ namespace MailExaminer.UserControls
                 }
                 else
                 {
-                    if (MessageClass.m_strCurrentContext == MessageClass.ContextType.WorkSpace)
+                    if (MessageClass.m_strCurrentContext == "exNavigationPanel_Mails")
                     {
                         // While an add to evidence or a delete is running no workspace menu is
                         // built and the caller is told to stop through Terminate.

@@ -349,13 +349,13 @@ namespace MailExaminer.UserControls
                     // Constants.ReviewStatus.REVIEWED. After the merge above, the cell reflects
                     // the last review.
                     IEnumerable<DataGridViewRow> objs = dataGridView_MailItems.Rows.Cast<DataGridViewRow>()
-                                        .Where(p => Convert.ToString(p.Cells[Mail_DataStore.MailsDTCols.REVIEW_STATUS].Value) == Constants.ReviewStatus.REVIEWED);
+                                        .Where(p => Convert.ToString(p.Cells[Mail_DataStore.MailsDTCols.REVIEW_STATUS].Value) == MessageClass.ReviewStatus.ReviewClose);
 
                     int count = objs.Count();
                     if (count > 0)
                     {
                         IEnumerable<DataGridViewRow> dgvRowsOfDistinctMailsOnly = dataGridView_MailItems.Rows.Cast<DataGridViewRow>()
-                                                    .Where(p => Convert.ToString(p.Cells[Mail_DataStore.MailsDTCols.REVIEW_STATUS].Value) == Constants.ReviewStatus.REVIEWED);
+                                                    .Where(p => Convert.ToString(p.Cells[Mail_DataStore.MailsDTCols.REVIEW_STATUS].Value) == MessageClass.ReviewStatus.ReviewClose);
 
                         // Reviewed mails are drawn in red with a strikeout font built from this
                         // control's font. Rows not marked as reviewed keep whatever style they

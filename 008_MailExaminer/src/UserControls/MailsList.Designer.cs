@@ -62,7 +62,7 @@ namespace MailExaminer.UserControls
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MailsList(BusinessLogic p_objBusibessLogic, Font f_objFont, ClassResourceManager p_objLocalLibrary, bool CalledFromEvidenceList)
         {
-            SelectAllColumnWidth = 28.00f;
+            SelectAllColumnWidth = 28;
             m_blUnchkFlg = true;
             m_blChkFlg = true;
             m_blUnChkTreeNode = true;
@@ -520,9 +520,9 @@ namespace MailExaminer.UserControls
         private DataTable m_objConversationView_GetSelectedFolderDT_Event()
         {
             DataTable objDT = null;
-            if (GetSelectedFolderEvent != null)
+            if (GetSelectedNodesDT_Event != null)
             {
-                objDT = GetSelectedFolderEvent(MessageClass.m_strCurrentContext);
+                objDT = GetSelectedNodesDT_Event(MessageClass.m_strCurrentContext);
             }
             return objDT;
         }

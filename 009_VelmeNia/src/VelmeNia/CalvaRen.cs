@@ -116,8 +116,10 @@ namespace VelmeNia
         {
             m_objLogFile.LogError(@"*********************Service started********************", "", "");
             // Runs the blocking dispatch loop on its own thread so OnStart can return quickly and
-            // the service control manager doesn't time out.
+            // the service control manager doesn't time out; in the background, so it ends with the
+            // process once the service has stopped.
             Thread startIndexThread = new Thread(new ThreadStart(StartIndexing));
+            startIndexThread.IsBackground = true;
             startIndexThread.Start();
         }
 

@@ -4,25 +4,30 @@ namespace EdbEngine
     /// These are the format version numbers read from the database header, with 12 = 0xC and 20 =
     /// 0x14.
     /// </summary>
-    enum FormatVersion
+    static class FormatVersion
     {
-        EXCHANGE2003 = 11,
-        EXCHANGE2007 = 12,//0xc
-        EXCHANGE2010 = 17,
-        EXCHANGE2013 = 20//14h
+        internal const int EXCHANGE2003 = 11;
+        internal const int EXCHANGE2007 = 12;//0xc
+        internal const int EXCHANGE2010 = 17;
+        internal const int EXCHANGE2013 = 20;//14h
+        internal const int Ex15 = EXCHANGE2013;
     }
 
     /// <summary>
     /// EXCHANGE2010_32K and EXCHANGE2013 share the value 32768, so converting that value back to a
     /// name can give either one.
     /// </summary>
-    enum PageSize
+    static class PageSize
 	{
-        EXCHANGE2003 = 4 * 1024,
-        EXCHANGE2007 = 8 * 1024,
-        EXCHANGE2010_16K = 16 * 1024,
-        EXCHANGE2010_32K = 32 * 1024,
-        EXCHANGE2013 = 32 * 1024
+        internal const int EXCHANGE2003 = 4 * 1024;
+        internal const int EXCHANGE2007 = 8 * 1024;
+        internal const int EXCHANGE2010_16K = 16 * 1024;
+        internal const int EXCHANGE2010_32K = 32 * 1024;
+        internal const int EXCHANGE2013 = 32 * 1024;
+        internal const int INTPAGESIZE_4K = 4 * 1024;
+        internal const int INTPAGESIZE_8K = 8 * 1024;
+        internal const int INTPAGESIZE_16K = 16 * 1024;
+        internal const int INTPAGESIZE_32K = 32 * 1024;
     }
 
     /// <summary>

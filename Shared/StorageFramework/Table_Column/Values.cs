@@ -174,8 +174,8 @@ namespace TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column
         public string CaseID;
         public string Client_SerializePath;
         public string Server_SerializePath;
-        public string ClientHitCount;
-        public string ServerHitCount;
+        public int ClientHitCount;
+        public int ServerHitCount;
     }
 
     /// <summary>The reader mapping of a source (CM.db).</summary>

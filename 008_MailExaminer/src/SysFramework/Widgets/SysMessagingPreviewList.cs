@@ -400,3 +400,37 @@ namespace SysFramework.Widgets.SysMessagingPreviewList.Journals
         }
     }
 }
+
+namespace SysFramework.Widgets.SysMessagingPreviewList.Contacts
+{
+    /// <summary>Fills a contact row (the contact evidence table's columns) from a contact item.</summary>
+    public class ContactPresenter
+    {
+        public void GetContactRow(TORTEZA.SysMessagingItems.ContactItem p_objContact, ref DataRow p_Row, ImageList p_objImageList)
+        {
+            if (p_objContact == null || p_Row == null) return;
+            Set(p_Row, "CheckBox", false);
+            Set(p_Row, "HasAttachment", false);
+            Set(p_Row, "FullName", p_objContact.FullName);
+            Set(p_Row, "Company", p_objContact.CompanyName);
+            Set(p_Row, "Designation", p_objContact.JobTitle);
+            Set(p_Row, "EmailAddress1", p_objContact.Email1Address);
+            Set(p_Row, "EmailAddress2", p_objContact.Email2Address);
+            Set(p_Row, "EmailAddress3", p_objContact.Email3Address);
+            Set(p_Row, "BusinessPhone1", p_objContact.BusinessTelephoneNumber);
+            if (p_objContact.Contact_ID != null)
+            {
+                Set(p_Row, "UniqueContactID", p_objContact.Contact_ID.GetUniqueID());
+                Set(p_Row, "ContactID", p_objContact.Contact_ID);
+            }
+        }
+
+        private static void Set(DataRow p_Row, string p_strColumn, object p_objValue)
+        {
+            if (p_Row.Table.Columns.Contains(p_strColumn))
+            {
+                p_Row[p_strColumn] = p_objValue ?? DBNull.Value;
+            }
+        }
+    }
+}

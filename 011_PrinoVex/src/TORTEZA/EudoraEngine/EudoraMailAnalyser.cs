@@ -21,7 +21,7 @@ using TORTEZA.SysReader2Helper;
 
 namespace TORTEZA.EudoraEngine
 {
-    public class EudoraMailAnalyser : IReader2, IReader
+    public partial class EudoraMailAnalyser : IReader2, IReader
     {
         #region Variables
 
@@ -2376,6 +2376,7 @@ namespace TORTEZA.EudoraEngine
             ThreadParams oThreadPara1 = new ThreadParams();
             oThreadPara1.m_doneEvent = new ManualResetEvent(false);
             oGetMailListParams.m_objThreadParam = oThreadPara1;
+            oGetMailListParams.m_objMailIds = new MailID[p_objMailIds.Length];
             p_objMailIds.CopyTo(oGetMailListParams.m_objMailIds, 0);
             Thread th1 = new Thread(new ParameterizedThreadStart(ThreadProcGetMailList));
             th1.Start(oGetMailListParams);
@@ -2876,6 +2877,7 @@ namespace TORTEZA.EudoraEngine
             ThreadParams oThreadPara1 = new ThreadParams();
             oThreadPara1.m_doneEvent = new ManualResetEvent(false);
             oGetAttachmentsFromIdsParams.m_objThreadParam = oThreadPara1;
+            oGetAttachmentsFromIdsParams.m_objAttachmentIds = new AttachmentID[p_objAttachmentIds.Length];
             p_objAttachmentIds.CopyTo(oGetAttachmentsFromIdsParams.m_objAttachmentIds, 0);
             Thread th1 = new Thread(new ParameterizedThreadStart(ThreadProcGetAttachmentsFromAttachmentIds));
             th1.Start(oGetAttachmentsFromIdsParams);

@@ -1,5 +1,6 @@
 using System;
 using Domino;
+using TORTEZA.Reader;
 using TORTEZA.Reader.Reader2;
 using TORTEZA.MailExaminerCommon;
 using Logger;

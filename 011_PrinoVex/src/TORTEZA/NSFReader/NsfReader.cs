@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using Microsoft.Win32;
-using TORTEZA.EWFReader;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.MemoryMappedFiles;
 using TORTEZA.SysMessagingItems;
@@ -12,7 +11,7 @@ using Logger;
 using System.Configuration;
 using PrinoVexInternalLib;
 using CHILKATMAILLib2;
-using SysReader2Helper;
+using TORTEZA.SysReader2Helper;
 using System.Reflection;
 using Domino;
 

@@ -4,13 +4,12 @@ using Logger;
 using TORTEZA.Reader;
 using System.IO;
 using TORTEZA.SysMessagingItems;
-using log4net.Appenders;
 using TORTEZA.Reader.Reader2;
 using System.Reflection;
 using System.Windows.Forms;
 using TORTEZA.MailExaminerCommon;
 using System.Runtime.Serialization.Formatters.Binary;
-using SysReader2Helper;
+using TORTEZA.SysReader2Helper;
 
 
 namespace TORTEZA.NSFReader
@@ -262,9 +261,9 @@ namespace TORTEZA.NSFReader
             try
             {
                 JournalItem Journalc = (JournalItem)p_obj;
-                if (this.eJournalFound != null)
+                if (this.eventJournalFound != null)
                 {
-                    this.eJournalFound(Journalc);
+                    this.eventJournalFound(Journalc);
                 }
             }
             catch (Exception ex)
@@ -282,9 +281,9 @@ namespace TORTEZA.NSFReader
             try
             {
                 ContactItem contactc = (ContactItem)p_obj;
-                if (this.eContactFound != null)
+                if (this.eventContactFound != null)
                 {
-                    this.eContactFound(contactc);
+                    this.eventContactFound(contactc);
                 }
             }
             catch (Exception ex)
@@ -302,9 +301,9 @@ namespace TORTEZA.NSFReader
             try
             {
                 TaskItem taskc = (TaskItem)p_obj;
-                if (this.eTaskFound != null)
+                if (this.eventTaskFound != null)
                 {
-                    this.eTaskFound(taskc);
+                    this.eventTaskFound(taskc);
                 }
             }
             catch (Exception ex)
@@ -323,9 +322,9 @@ namespace TORTEZA.NSFReader
             try
             {
                 AppointmentItem calender = (AppointmentItem)p_obj;
-                if (this.eCalendarFound != null)
+                if (this.eventCalendarFound != null)
                 {
-                    this.eCalendarFound(calender);
+                    this.eventCalendarFound(calender);
                 }
             }
             catch (Exception ex)

@@ -84,7 +84,7 @@ namespace TORTEZA.OLMReader
 
         public string CLASS_NAME = "ZipFile Class";
 
-        public static Logger.ExceptionLogger m_objLogFile;
+        public static Logger.ExceptionLogger m_objLogFile = new Logger.ExceptionLogger("TORTEZA.OLMReader");
 
         /// <summary>
         /// Set by producers after enqueuing and at exit; waited on and reset by the consumer when

@@ -204,6 +204,12 @@ namespace SelriVel.Tools.SearchUI
             if (OnResetSearch != null) OnResetSearch();
         }
 
+        /// <summary>The file the saved search results are kept in (under the save path).</summary>
+        public string GetSavedSearchResultStoreName()
+        {
+            return System.IO.Path.Combine(SaveSearchResultsStoragePath ?? AppStoragePath ?? string.Empty, "SearchResults.dat");
+        }
+
         public void EnableAddKeyword(bool p_bVal)
         {
         }

@@ -1,11 +1,8 @@
 using System.IO;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using PrinoVex.SSREC.Reader;
-using PrinoVex.Exceptions;
 using System.Threading;
 using TORTEZA.SysReader2Helper;
-using TORTEZA.SysFileSystemHelper;
 
 namespace PrinoVex.Recovery.Edb
 {

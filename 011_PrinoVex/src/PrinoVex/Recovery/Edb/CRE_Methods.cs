@@ -14,7 +14,7 @@ using System.Runtime.ConstrainedExecution;
 
 namespace PrinoVex.Recovery.Edb
 {
-  internal class CRE_Methods
+  internal class Edb2007Object
   {
     /// <summary>
     /// This function extracts Recepients from Non-MAILITEM message

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 
 using TORTEZA.SysMessagingItems;
-using TORTEZA.SysMessagingHelper;
 using EdbEngine;
 
 namespace PrinoVex.Recovery.Edb

@@ -13,7 +13,6 @@ using System.Threading;
 using Oyster.Math;
 using System.Runtime.CompilerServices;
 using VMDKStreamReader;
-using mbox;
 using log4net;
 using System.Collections.ObjectModel;
 using NPS.Libewfcs;

@@ -741,7 +741,7 @@ namespace PrinoVex.Recovery.Edb
                                                                 if (!boolCheckAttach)
                                                                 {
                                                                     objAttachment.Attachment_ID = new TORTEZA.SysMessagingItems.AttachmentID("", "", "", "", strArrAttachmentIds[iArrAttachCounter]);
-                                                                    ((SysMessagingItems.GenericMessageItem)m_oJournal).Attachments.Add(objAttachment);
+                                                                    ((TORTEZA.SysMessagingItems.GenericMessageItem)m_oJournal).Attachments.Add(objAttachment);
 
                                                                     //Set the attachment offset for the Message
                                                                     EdbEngine.AttachmentOffset objAttachOffset = new EdbEngine.AttachmentOffset(p_strTableName, strArrAttachmentIds[iArrAttachCounter], m_messageID, objAttachment.FileName);
@@ -1126,9 +1126,9 @@ namespace PrinoVex.Recovery.Edb
                                         //http://msdn.microsoft.com/en-us/library/ee142236(v=exchg.80).aspx
                                         try
                                         {
-                                            EdbRecipient[] objToRec = null;
-                                            EdbRecipient[] objCcRec = null;
-                                            EdbRecipient[] objBccRec = null;
+                                            string objToRec = null;
+                                            string objCcRec = null;
+                                            string objBccRec = null;
                                             string strRecipientIDS = objColVals[0].ToString();
 
                                             // Recipient lists that start with "0000", and empty
@@ -1564,7 +1564,7 @@ namespace PrinoVex.Recovery.Edb
                                                                 if (!boolCheckAttach)
                                                                 {
                                                                     objAttachment.Attachment_ID = new TORTEZA.SysMessagingItems.AttachmentID("", "", "", "", strArrAttachmentIds[iArrAttachCounter]);
-                                                                    ((SysMessagingItems.GenericMessageItem)m_oJournal).Attachments.Add(objAttachment);
+                                                                    ((TORTEZA.SysMessagingItems.GenericMessageItem)m_oJournal).Attachments.Add(objAttachment);
 
                                                                     //Set the attachment offset for the Message
                                                                     EdbEngine.AttachmentOffset objAttachOffset = new EdbEngine.AttachmentOffset(p_strTableName, strArrAttachmentIds[iArrAttachCounter], m_messageID, objAttachment.FileName);
@@ -1791,9 +1791,9 @@ namespace PrinoVex.Recovery.Edb
                                         //http://msdn.microsoft.com/en-us/library/ee142236(v=exchg.80).aspx
                                         try
                                         {
-                                            EdbRecipient[] objToRec = null;
-                                            EdbRecipient[] objCcRec = null;
-                                            EdbRecipient[] objBccRec = null;
+                                            string objToRec = null;
+                                            string objCcRec = null;
+                                            string objBccRec = null;
                                             string strRecipientIDS = objColVals[0].ToString();
 
                                             // The recipient arrays are always copied onto the
@@ -2264,7 +2264,7 @@ namespace PrinoVex.Recovery.Edb
                                                         if (!boolCheckAttach)
                                                         {
                                                             objAttachment.Attachment_ID = new TORTEZA.SysMessagingItems.AttachmentID("", "", "", "", strArrAttachmentIds[iArrAttachCounter]);
-                                                            ((SysMessagingItems.GenericMessageItem)m_oJournal).Attachments.Add(objAttachment);
+                                                            ((TORTEZA.SysMessagingItems.GenericMessageItem)m_oJournal).Attachments.Add(objAttachment);
 
                                                             //Set the attachment offset for the Message
                                                             EdbEngine.AttachmentOffset objAttachOffset = new EdbEngine.AttachmentOffset(strAttachmentTable, strArrAttachmentIds[iArrAttachCounter], m_messageID, objAttachment.FileName);
@@ -2303,9 +2303,9 @@ namespace PrinoVex.Recovery.Edb
                                     //http://msdn.microsoft.com/en-us/library/ee142236(v=exchg.80).aspx
                                     try
                                     {
-                                        EdbRecipient[] objToRec = null;
-                                        EdbRecipient[] objCcRec = null;
-                                        EdbRecipient[] objBccRec = null;
+                                        string objToRec = null;
+                                        string objCcRec = null;
+                                        string objBccRec = null;
                                         string strRecipientIDS = objColVals[0].ToString();
 
                                         EdbRecipient.GetRecepients(strRecipientIDS, ref objToRec, ref objCcRec, ref objBccRec, m_appVariables);

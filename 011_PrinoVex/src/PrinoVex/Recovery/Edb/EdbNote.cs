@@ -233,8 +233,8 @@ internal bool SetMessageTableFields(ref System.Collections.Generic.Dictionary<st
 bool	bRetVal	=	false;
 try
 {
-m_oNoteItem = new PrinoVex.Recovery.Edb.TORTEZA.SysMessagingItems.NoteItem();
-m_oNoteItem.m_objIPMClassType = PrinoVex.Recovery.Edb.TORTEZA.SysMessagingItems.IPMClassType.IPM_STICKYNOTE;
+m_oNoteItem = new TORTEZA.SysMessagingItems.NoteItem();
+m_oNoteItem.m_objIPMClassType = TORTEZA.SysMessagingItems.IPMClassType.IPM_STICKYNOTE;
 
 //updating notes table
 foreach (string strKey in p_dictColVal.Keys)
@@ -315,8 +315,8 @@ m_oNoteItem.HTMLBody					=	strBody;
 }
 catch (Exception ex)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(ex.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(ex.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Info(ex.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Info(ex.StackTrace);
 }
 
 break;
@@ -360,8 +360,8 @@ m_oNoteItem.CreationTime	=	dttime;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
 }
 break;
 
@@ -396,8 +396,8 @@ strNoteBCC		=	null;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
 }
 
 break;
@@ -439,7 +439,7 @@ bCheck = true;
 }
 if (!bCheck)
 {
-oAttachment.Attachment_ID = new PrinoVex.Recovery.Edb.TORTEZA.SysMessagingItems.AttachmentID("", "", "", "", AttachId[iCount]);
+oAttachment.Attachment_ID = new TORTEZA.SysMessagingItems.AttachmentID("", "", "", "", AttachId[iCount]);
 m_oNoteItem.Attachments.Add(oAttachment);
 // The offset records the table, attachment ID and m_messageID, so m_messageID must be set before
 // this call.
@@ -449,7 +449,7 @@ m_attachOffsetList.Add(oAttachOffset);
 }
 else
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info("Attachment object null");
+EdbEngine.ObjectHolder.m_objLogFile.Info("Attachment object null");
 }
 }
 }
@@ -467,8 +467,8 @@ default: break;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
 }
 }
 
@@ -519,8 +519,8 @@ bRetVal	=	true;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
 }
 
 return bRetVal;
@@ -535,8 +535,8 @@ internal bool SetMessageTableFields_2010(ref System.Collections.Generic.Dictiona
 bool	bRetVal	=	false;
 try
 {
-m_oNoteItem = new PrinoVex.Recovery.Edb.TORTEZA.SysMessagingItems.NoteItem();
-m_oNoteItem.m_objIPMClassType = PrinoVex.Recovery.Edb.TORTEZA.SysMessagingItems.IPMClassType.IPM_STICKYNOTE;
+m_oNoteItem = new TORTEZA.SysMessagingItems.NoteItem();
+m_oNoteItem.m_objIPMClassType = TORTEZA.SysMessagingItems.IPMClassType.IPM_STICKYNOTE;
 
 //updating note table
 foreach (string strKey in p_dictColVal.Keys)
@@ -606,8 +606,8 @@ m_oNoteItem.HTMLBody					=	strBody;
 }
 catch (Exception ex)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(ex.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(ex.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Info(ex.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Info(ex.StackTrace);
 }		
 finally
 {
@@ -644,8 +644,8 @@ m_oNoteItem.CreationTime	=	dttime;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
 }
 break;
 
@@ -676,8 +676,8 @@ strNoteBCC		=	null;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
 }
 
 break;
@@ -717,7 +717,7 @@ bCheck = true;
 }
 if (!bCheck)
 {
-oAttachment.Attachment_ID = new PrinoVex.Recovery.Edb.TORTEZA.SysMessagingItems.AttachmentID("", "", "", "", AttachId[iCount]);
+oAttachment.Attachment_ID = new TORTEZA.SysMessagingItems.AttachmentID("", "", "", "", AttachId[iCount]);
 m_oNoteItem.Attachments.Add(oAttachment);
 EdbEngine.AttachmentOffset oAttachOffset = new EdbEngine.AttachmentOffset(p_strTableName, AttachId[iCount], m_messageID, oAttachment.FileName);
 m_attachOffsetList.Add(oAttachOffset);
@@ -725,7 +725,7 @@ m_attachOffsetList.Add(oAttachOffset);
 }
 else
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info("Attachment object null");
+EdbEngine.ObjectHolder.m_objLogFile.Info("Attachment object null");
 }
 }
 }
@@ -743,8 +743,8 @@ default: break;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
 }
 }
 
@@ -791,8 +791,8 @@ bRetVal	=	true;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
 }
 
 return bRetVal;	
@@ -805,8 +805,8 @@ return bRetVal;
 internal bool SetMessageTableFields_2013(ref System.Collections.Generic.Dictionary<string, System.Collections.ArrayList> p_dictColVal, ref string p_strTableName, string p_strMailBoxID)
 {
 bool bRetVal = false;
-PrinoVex.Recovery.Edb.TORTEZA.SysMessagingItems.NoteID oNoteId = new PrinoVex.Recovery.Edb.TORTEZA.SysMessagingItems.NoteID();
-PrinoVex.Recovery.Edb.TORTEZA.SysMessagingItems.FolderID oFolderID = new PrinoVex.Recovery.Edb.TORTEZA.SysMessagingItems.FolderID();
+TORTEZA.SysMessagingItems.NoteID oNoteId = new TORTEZA.SysMessagingItems.NoteID();
+TORTEZA.SysMessagingItems.FolderID oFolderID = new TORTEZA.SysMessagingItems.FolderID();
 
 int iCodepageID = 1252;
 int iCodepageIDEx = 1252;
@@ -814,8 +814,8 @@ int iBodyType = 3;
 byte[] btBlob = null;
 try
 {
-m_oNoteItem = new PrinoVex.Recovery.Edb.TORTEZA.SysMessagingItems.NoteItem();
-m_oNoteItem.m_objIPMClassType = PrinoVex.Recovery.Edb.TORTEZA.SysMessagingItems.IPMClassType.IPM_STICKYNOTE;
+m_oNoteItem = new TORTEZA.SysMessagingItems.NoteItem();
+m_oNoteItem.m_objIPMClassType = TORTEZA.SysMessagingItems.IPMClassType.IPM_STICKYNOTE;
 
 System.Collections.ArrayList objVal = null;
 // The indexer throws KeyNotFoundException if "CodePage" or "BodyType" is absent; the outer catch
@@ -939,8 +939,8 @@ m_oNoteItem.Importance = int.Parse(objVal[0].ToString());
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
 }
 }
 break;
@@ -953,8 +953,8 @@ m_oNoteItem.Sensitivity = int.Parse(objVal[0].ToString());
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
 }
 }
 break;
@@ -1047,8 +1047,8 @@ strNoteBCC = null;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Info(e.StackTrace);
 }
 break;
 
@@ -1059,8 +1059,8 @@ default: break;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
 }
 }
 
@@ -1068,8 +1068,8 @@ bRetVal = true;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
 }
 return bRetVal;
 }
@@ -1257,8 +1257,8 @@ usCount--;
 }
 catch (Exception ex)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(ex.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(ex.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Error(ex.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Error(ex.StackTrace);
 }
 return bRetVal;
 }
@@ -1280,8 +1280,8 @@ bRetVal		=	true;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
 }
 return bRetVal;
 }
@@ -1307,8 +1307,8 @@ bRetVal = true;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
 }
 return bRetVal;
 }
@@ -1358,8 +1358,8 @@ m_appVariables.hshFidDatatableMap[strFolderId] = dtabFolderItems;
 }
 catch (Exception e)
 {
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
-PrinoVex.Recovery.Edb.EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace.ToString());
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.Message);
+EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace.ToString());
 }
 return bRetVal;
 }

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using log4net;
-using Wrap;
 using System.ComponentModel;
 
 namespace PrinoVex.Recovery.Edb

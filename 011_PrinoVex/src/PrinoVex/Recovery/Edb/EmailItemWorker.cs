@@ -856,7 +856,7 @@ namespace PrinoVex.Recovery.Edb
                                 {
                                     p_emailItem.InternetCodepage = Int32.Parse(arrayListCodePage[0].ToString());
                                 }
-                                if (N67b6.GetFromValueWithCodePage(frombytes, out objRCP, p_emailItem.InternetCodepage))
+                                if (MapiHelper.GetFromValueWithCodePage(frombytes, out objRCP, p_emailItem.InternetCodepage))
                                 {
                                     if (objRCP.strEmail != "")
                                     {

@@ -20,7 +20,7 @@ namespace PrinoVex.Recovery.Edb
     [Serializable]
     public class Edb2010 : EdbEngine.IEDBEngine, TORTEZA.Reader.Reader2.IReader2, TORTEZA.Reader.IReader
     {
-        private EdbEngine.ApplicationVariables m_appVariables = new EdbEngine.ApplicationVariables(); // Variable will hold all application related variables. It will hold the path of database or the offset of database
+        internal EdbEngine.ApplicationVariables m_appVariables = new EdbEngine.ApplicationVariables(); // Variable will hold all application related variables. It will hold the path of database or the offset of database
         public event TORTEZA.Reader.MailboxFound eGetMailbox;
         public event TORTEZA.Reader.FolderFound eGetFolder;
         public event TORTEZA.Reader.MailFound eGetMail;
