@@ -65,7 +65,7 @@ namespace Readers.Olm.Tests
             Add(objEntries, "Local/Calendar/Calendar.xml", "<appointments><appointment><OPFCalendarEventCopySummary>Budget review</OPFCalendarEventCopySummary>"
                 + "<OPFCalendarEventCopyTimeZone>(UTC) Coordinated Universal Time</OPFCalendarEventCopyTimeZone>"
                 + "<OPFCalendarEventCopyStartTime>2020-03-05T09:00:00</OPFCalendarEventCopyStartTime><OPFCalendarEventCopyEndTime>2020-03-05T10:00:00</OPFCalendarEventCopyEndTime>"
-                + "<OPFCalendarEventCopyLocation>Room 4</OPFCalendarEventCopyLocation><OPFCalendarEventGetIsPrivate>0</OPFCalendarEventGetIsPrivate></appointment></appointments>");
+                + "<OPFCalendarEventCopyLocation>Room 4</OPFCalendarEventCopyLocation><OPFCalendarEventGetIsPrivate>0</OPFCalendarEventGetIsPrivate><OPFCalendarEventCopyFreeBusyStatus>2</OPFCalendarEventCopyFreeBusyStatus></appointment></appointments>");
             Add(objEntries, "Local/Tasks/Tasks.xml", "<tasks><task><OPFTaskCopyName>File the report</OPFTaskCopyName><OPFTaskGetPriority>1</OPFTaskGetPriority>"
                 + "<OPFTaskCopyCompletedDateTime>2020-03-06T12:00:00</OPFTaskCopyCompletedDateTime></task></tasks>");
             Add(objEntries, "Local/Notes/Notes.xml", "<notes><note><OPFNoteCopyTitle>Shopping</OPFNoteCopyTitle><OPFNoteCopyNonHTMLText>Milk and bread</OPFNoteCopyNonHTMLText></note></notes>");
@@ -267,6 +267,128 @@ namespace Readers.Olm.Tests
                 IReader2 objResumed = new OLMReaderFactory().CreateInstance(objResume, OlmFixture.KEY);
                 Assert.Equal(objReader.GetReaderGuid(), objResumed.GetReaderGuid());
                 Assert.Equal("Grüße aus Köln", objResumed.GetMail(objSecond.m_objMailID).Subject);
+            }
+        }
+
+        [Fact]
+        public void Contacts_calendar_tasks_and_notes_are_read_again_by_their_ids()
+        {
+            using (OlmFixture f = new OlmFixture())
+            {
+                IReader2 objReader = f.Create(f.Write("Archive.olm", OlmFixture.Zip(OlmFixture.Archive())));
+                Assert.True(objReader.Scan(OlmFixture.Quick()));
+                GetParams objGet = new GetParams();
+
+                Assert.Equal("Jones", objReader.GetContact(objGet, f.Item<ContactItem>().Contact_ID).LastName);
+                AppointmentItem objAppointment = objReader.GetCalendar(objGet, f.Item<AppointmentItem>().Appointment_ID);
+                Assert.Equal("Budget review", objAppointment.Subject);
+                Assert.Equal(TimeSpan.FromHours(1), objAppointment.End - objAppointment.Start);
+                // A completion date marks the task complete.
+                TaskItem objTask = objReader.GetTask(objGet, f.Item<TaskItem>().Task_ID);
+                Assert.Equal("File the report", objTask.Subject);
+                Assert.True(objTask.Complete);
+                Assert.Equal(TORTEZA.SysMessagingItems.Status.Completed, objTask.Status);
+                Assert.Equal("Shopping", objReader.GetNote(objGet, f.Item<NoteItem>().Note_ID).Subject);
+            }
+        }
+
+        [Fact]
+        public void GetAttachmentsFromAttachmentIds_raises_the_attachments_asked_for()
+        {
+            using (OlmFixture f = new OlmFixture())
+            {
+                IReader2 objReader = f.Create(f.Write("Archive.olm", OlmFixture.Zip(OlmFixture.Archive())));
+                objReader.Scan(OlmFixture.Quick());
+                AttachmentID objID = Assert.Single(f.Attachments).Attachment_ID;
+                f.Attachments.Clear();
+
+                Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { objID }));
+                Assert.Equal(OlmFixture.DATA, Assert.Single(f.Attachments).AsArray);
+            }
+        }
+
+        [Fact]
+        public void A_truncated_archive_keeps_the_entries_before_the_cut()
+        {
+            using (OlmFixture f = new OlmFixture())
+            {
+                byte[] bytZip = OlmFixture.Zip(OlmFixture.Archive());
+                // Cut inside the second mail's XML: that mail no longer parses, the first one stays.
+                int iCut = Encoding.UTF8.GetString(bytZip).IndexOf("No attachment here.");
+                Array.Resize(ref bytZip, iCut);
+                IReader2 objReader = f.Create(f.Write("Cut.olm", bytZip));
+                Assert.True(objReader.Scan(OlmFixture.Quick()));
+
+                Assert.Equal("Quarterly figures", Assert.Single(f.Mails).Subject);
+                Assert.Equal(OlmFixture.DATA, Assert.Single(f.Attachments).AsArray);
+                Assert.Empty(f.Items);
+            }
+        }
+
+        [Fact]
+        public void An_empty_file_is_not_scanned()
+        {
+            using (OlmFixture f = new OlmFixture())
+            {
+                IReader2 objReader = f.Create(f.Write("Empty.olm", new byte[0]));
+                Assert.False(objReader.Scan(OlmFixture.Quick()));
+                Assert.Single(f.Mailboxes);
+                Assert.Empty(f.Folders);
+            }
+        }
+
+        [Fact]
+        public void An_attachment_filter_excluding_all_keeps_the_attachment_without_its_bytes()
+        {
+            using (OlmFixture f = new OlmFixture())
+            {
+                IReader2 objReader = f.Create(f.Write("Archive.olm", OlmFixture.Zip(OlmFixture.Archive())));
+                ScanParams objParams = OlmFixture.Quick();
+                objParams.m_objGetParams = new GetParams();
+                objParams.m_objGetParams.AttachFilter = new AttachFilterOptions();
+                objParams.m_objGetParams.AttachFilter.ExcludeAll = true;
+                Assert.True(objReader.Scan(objParams));
+
+                TORTEZA.SysMessagingItems.Attachment objAttachment = Assert.Single(f.Attachments);
+                Assert.Equal("data.bin", objAttachment.FileName);
+                Assert.Null(objAttachment.AsArray);
+            }
+        }
+
+        [Fact]
+        public void Only_the_selected_item_kinds_are_read()
+        {
+            using (OlmFixture f = new OlmFixture())
+            {
+                IReader2 objReader = f.Create(f.Write("Archive.olm", OlmFixture.Zip(OlmFixture.Archive())));
+                ScanParams objParams = OlmFixture.Quick();
+                objParams.m_ObjScanObjectList = new CheckItemType();
+                objParams.m_ObjScanObjectList.bCkhContact = true;
+                Assert.True(objReader.Scan(objParams));
+
+                Assert.Empty(f.Mails);
+                Assert.Empty(f.Attachments);
+                Assert.IsType<ContactItem>(Assert.Single(f.Items));
+                Assert.Equal("address book", Assert.Single(f.Folders).m_strFolderName);
+            }
+        }
+
+        [Fact]
+        public void Deep_scan_writes_each_mail_as_eml_and_each_appointment_as_ics()
+        {
+            using (OlmFixture f = new OlmFixture())
+            {
+                IReader2 objReader = f.Create(f.Write("Archive.olm", OlmFixture.Zip(OlmFixture.Archive())));
+                ScanParams objParams = OlmFixture.Quick();
+                objParams.m_objMode = Mode.Deepscan;
+                Assert.True(objReader.Scan(objParams));
+
+                string strEml = File.ReadAllText(f.Mails.Find(m => m.Subject == "Quarterly figures").m_strEMLFilePath);
+                Assert.Contains("Subject: Quarterly figures", strEml);
+                Assert.Contains("filename=data.bin", strEml);
+                string strIcs = f.Item<AppointmentItem>().ICSPath;
+                Assert.StartsWith(f.m_strDest, strIcs);
+                Assert.Contains("SUMMARY:Budget review", File.ReadAllText(strIcs));
             }
         }
     }

@@ -6,10 +6,9 @@ using System.IO;
 using System.Xml;
 using System.ServiceProcess;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
-using TORTEZA.MailExaminerManager;
 using TORTEZA.MailExaminerCommon;
 using Logger;
-using TORTEZA.PrinoVex.MailExaminer.Reader;
+using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 namespace BridaRix
 {
     /// <summary>

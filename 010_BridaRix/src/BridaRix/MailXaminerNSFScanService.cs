@@ -8,7 +8,7 @@ using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using TORTEZA.MailExaminerCommon;
 using Logger;
 using System.Configuration.Install;
-using MailExaminerManager.ContractAndObject;
+using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 
 
 namespace BridaRix

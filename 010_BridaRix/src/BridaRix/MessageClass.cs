@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using Logger;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
-using TORTEZA.MailExaminerManager;
 using TORTEZA.MailExaminerCommon;
 using System.Reflection;
 

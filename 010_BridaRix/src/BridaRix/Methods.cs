@@ -21,6 +21,7 @@ using MailXaminerUploaderClient;
 using System.Diagnostics;
 using Microsoft.Win32;
 using System.Threading;
+using Table_Column = TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using Result = PrinoVex.ISearch.ISearch.Result;
 using KeywordSearchResult = PrinoVex.ISearch.ISearch.KeywordSearchResult;
 

@@ -152,7 +152,15 @@ namespace TORTEZA.OLMReader
                     {
                         break;
                     }
-                    GetAttachment(objAttachmentId);
+                    Attachment objAttachment = GetAttachment(objAttachmentId);
+                    if (objAttachment != null)
+                    {
+                        if (eAttachment != null)
+                        {
+                            eAttachment(objAttachment);
+                        }
+                        uiAttachmentsExtracted++;
+                    }
                 }
             }
             catch (Exception ex)
