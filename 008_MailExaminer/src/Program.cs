@@ -14,8 +14,13 @@ namespace MailExaminer
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            string strLicenceType = SysLicenseUtil.GetLicenseStatus() == LicenseStatus.Success ? "FULL" : "DEMO";
-            Application.Run(new Forms.OutlookView(strLicenceType, null));
+            Application.Run(new Forms.OutlookView(GetLicenceType(), null));
+        }
+
+        /// <summary>"FULL" when the licence utility reports a valid licence, else "DEMO".</summary>
+        internal static string GetLicenceType()
+        {
+            return SysLicenseUtil.GetLicenseStatus() == LicenseStatus.Success ? "FULL" : "DEMO";
         }
     }
 }

@@ -88,10 +88,13 @@ namespace NsfService.Tests
                 + "<item name='Body'><richtext><par>" + p_strBody + "</par></richtext></item></document>";
         }
 
-        /// <summary>The batch file the main window writes (AllFilePresenter.CreateXML) into the case's hot folder.</summary>
+        /// <summary>
+        /// A batch file as the main window writes it (AllFilePresenter.CreateXML) into the case's hot folder. This
+        /// service takes every XML file there; the name keeps a running batch service (009) off it.
+        /// </summary>
         private string DropBatch(string p_strSource)
         {
-            string strBatch = Path.Combine(m_strHotFolder, "BRASATRO_Batch.xml");
+            string strBatch = Path.Combine(m_strHotFolder, "NSF_Batch.xml");
             File.WriteAllText(strBatch,
                 "<BRASATRO><CaseFiles><File_Details FileName=\"" + p_strSource + "\" ScanType=\"Advance\" Status=\"Pending\" CaseName=\"Notes\" CaseId=\"" +
                 m_strCaseId + "\" ReaderName=\"NSF\" ReaderType=\"NSFReader\" /></CaseFiles></BRASATRO>");
@@ -115,9 +118,9 @@ namespace NsfService.Tests
                 + "<folder name='($Inbox)'><noteinfo noteid='1f2' unid='F1'/></folder>"
                 + Mail("8f6", "alice@example.com", "Budget", "Figures attached.") + Mail("8fa", "carol@example.com", "Lunch", "At noon?")
                 + "</database>", Encoding.UTF8);
-            string strBatch = DropBatch(strNsf);
             StartService();
 
+            string strBatch = DropBatch(strNsf);
             DataRow objRow = WaitForSource(strBatch, strNsf);
 
             Assert.NotNull(objRow);
@@ -129,5 +132,19 @@ namespace NsfService.Tests
             Assert.NotNull(strUpload);
             File.Delete(strUpload);
         }
-    }
+    
+        [Fact]
+        public void DatabaseTheClientCannotOpenEndsFailed()
+        {
+            string strNsf = Path.Combine(m_strDir, "broken.nsf");
+            File.WriteAllText(strNsf, "<?xml version='1.0' encoding='utf-8'?><database xmlns='http://www.lotus.com/dxl'><folder name='($Inbox)'>", Encoding.UTF8);
+            StartService();
+
+            DataRow objRow = WaitForSource(DropBatch(strNsf), strNsf);
+
+            Assert.NotNull(objRow);
+            Assert.Equal("Failed", objRow["ScanStatus"]);
+            Assert.Equal("0 %", objRow["PercentCompleted"]);
+        }
+}
 }

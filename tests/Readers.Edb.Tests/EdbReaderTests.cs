@@ -23,6 +23,7 @@ namespace Readers.Edb.Tests
         internal readonly List<Mailbox> Mailboxes = new List<Mailbox>();
         internal readonly List<Folder> Folders = new List<Folder>();
         internal readonly List<Mail> Mails = new List<Mail>();
+        internal readonly List<Attachment> Attachments = new List<Attachment>();
 
         internal EdbFixture()
         {
@@ -53,20 +54,59 @@ namespace Readers.Edb.Tests
                 W.CatalogRow(6, 11, 2, 2, W.COL_BINARY, 8, "ParentFolderId"),
                 W.CatalogRow(7, 11, 2, 3, W.COL_BINARY, 8, "Q6764"),
                 W.CatalogRow(8, 11, 2, 128, W.COL_TEXT, 0, "DisplayName"),
+                W.CatalogRow(9, 12, 1, 12, 10, 0, "MsgHeader-1-7"),
+                W.CatalogRow(10, 12, 2, 1, W.COL_BINARY, 8, "Q6748"),
+                W.CatalogRow(11, 12, 2, 2, W.COL_BINARY, 8, "N67b0"),
+                W.CatalogRow(12, 12, 2, 128, W.COL_TEXT, 0, "S1a"),
+                W.CatalogRow(13, 13, 1, 13, 11, 0, "Body-1-7"),
+                W.CatalogRow(14, 13, 2, 1, W.COL_BINARY, 8, "N67b0"),
+                W.CatalogRow(15, 13, 2, 2, W.COL_LONG, 4, "L3fde"),
+                W.CatalogRow(16, 13, 2, 3, W.COL_LONGLONG, 8, "T836e"),
+                W.CatalogRow(17, 13, 2, 128, W.COL_TEXT, 0, "S70"),
+                W.CatalogRow(18, 13, 2, 129, W.COL_BINARY, 0, "N827b"),
+                W.CatalogRow(19, 13, 2, 130, W.COL_BINARY, 0, "N67b6"),
+                W.CatalogRow(20, 13, 2, 4, W.COL_LONG, 4, "L3705"),
+                W.CatalogRow(21, 13, 2, 5, W.COL_BINARY, 8, "Q674a"),
+                W.CatalogRow(22, 13, 2, 131, W.COL_BINARY, 0, "N67b3"),
+                W.CatalogRow(23, 13, 2, 132, W.COL_TEXT, 0, "S3001"),
+                W.CatalogRow(24, 13, 2, 133, W.COL_BINARY, 0, "N3701"),
             }, 5, 0);
             objWriter.Page(6, W.ROOT | W.LEAF, new[]
             {
                 W.Leaf(new byte[] { 1 }, W.Data(1, Hex(MAILBOX_NUMBER), new[] { Encoding.Unicode.GetBytes(p_strMailboxName) })),
-            });
+            }, p_iObjId: 10);
             objWriter.Page(7, W.ROOT | W.LEAF, new[]
             {
                 FolderRow(1, TOP_FOLDER, MAILBOX_NUMBER, p_strTop),
                 FolderRow(2, SUB_FOLDER, TOP_FOLDER, p_strSub),
-            });
+            }, p_iObjId: 11);
+            // The sub-folder's one mail: its row in the folder's view table, and the message
+            // record keyed 7F + message index.
+            objWriter.Page(10, W.ROOT | W.LEAF, new[]
+            {
+                W.Leaf(new byte[] { 1 }, W.Data(2, W.Concat(Hex(SUB_FOLDER), Hex(MAIL_INDEX)), new[] { Encoding.Unicode.GetBytes("IPM.Note") })),
+            }, p_iObjId: 12);
+            byte[] arrFrom = W.Concat(new byte[4], new byte[] { (byte)(SENDER_NAME.Length + 1) }, Encoding.ASCII.GetBytes(SENDER_NAME), new byte[1],
+                new byte[] { (byte)SENDER.Length }, Encoding.ASCII.GetBytes(SENDER));
+            objWriter.Page(11, W.ROOT | W.LEAF, new[]
+            {
+                W.Leaf(W.Concat(new byte[] { 0x7F }, Hex(MAIL_INDEX)), W.Data(3,
+                    W.Concat(Hex(MAIL_INDEX), BitConverter.GetBytes(65001), BitConverter.GetBytes(SENT.ToFileTime())),
+                    new[] { Encoding.Unicode.GetBytes(SUBJECT), Encoding.ASCII.GetBytes(BODY), arrFrom, W.Concat(Hex(ATTACH_ID), new byte[4]) })),
+                // The attachment: a record of the same table with attach method 1 (L3705), keyed by its id.
+                W.Leaf(W.Concat(new byte[] { 0x7F }, Hex(ATTACH_ID)), W.Data(5,
+                    W.Concat(new byte[8], BitConverter.GetBytes(65001), new byte[8], BitConverter.GetBytes(1), Hex(ATTACH_ID)),
+                    new[] { new byte[0], new byte[0], new byte[0], new byte[0], Encoding.Unicode.GetBytes(ATTACH_NAME), ATTACH_DATA })),
+            }, p_iObjId: 13);
             return objWriter;
         }
 
         internal const string TOP_FOLDER = "0100000000000011", SUB_FOLDER = "0100000000000012";
+        internal const string MAIL_INDEX = "0100000000000101", SUBJECT = "Quartalszahlen für März", BODY = "Hello Alice, figures attached.";
+        internal const string SENDER_NAME = "Bob Jones", SENDER = "bob@example.com";
+        internal const string ATTACH_ID = "0100000000000201", ATTACH_NAME = "data.bin";
+        internal static readonly byte[] ATTACH_DATA = { 0, 1, 2, 3, 4, 0xFF };
+        internal static readonly DateTime SENT = new DateTime(2020, 3, 3, 10, 0, 0, DateTimeKind.Utc);
 
         private static byte[] FolderRow(byte p_bKey, string p_strId, string p_strParent, string p_strName)
         {
@@ -113,6 +153,7 @@ namespace Readers.Edb.Tests
             p_objReader.eGetMailbox += o => { lock (this) Mailboxes.Add((Mailbox)o); };
             p_objReader.eGetFolder += o => { lock (this) Folders.Add((Folder)o); };
             p_objReader.eGetMail += o => { lock (this) Mails.Add((Mail)o); };
+            p_objReader.eGetAttachment += o => { lock (this) Attachments.Add((Attachment)o); };
             return p_objReader;
         }
 
@@ -149,6 +190,18 @@ namespace Readers.Edb.Tests
                 Assert.Equal(@"\\Alice Smith\Top of Information Store\Grüße", f.Folders[1].m_folderPath);
                 Assert.Equal(EdbFixture.TOP_FOLDER, f.Folders[1].m_parentFolderID);
 
+                Assert.Empty(f.Mails);
+
+                // Items come on demand: none in the empty top folder; the sub-folder's mail with its
+                // attachment, then each again by id.
+                Assert.Equal(0u, objReader.GetFolderItems(f.Folders[0].m_objFolderID));
+                Assert.Equal(1u, objReader.GetFolderItems(f.Folders[1].m_objFolderID));
+                AssertTheMail(Assert.Single(f.Mails));
+                Attachment objAttachment = Assert.Single(f.Attachments);
+                Assert.Equal(EdbFixture.ATTACH_DATA, objAttachment.AsArray);
+                AssertTheMail(objReader.GetMail(f.Mails[0].m_objMailID));
+                Assert.Equal(EdbFixture.ATTACH_DATA, objReader.GetAttachment(objAttachment.Attachment_ID).AsArray);
+
                 // The saved state names its reader type; the factory resumes that reader from it.
                 string strState = Path.Combine(f.m_strDir, "state.dat");
                 Assert.True(objReader.Serialize(strState));
@@ -163,7 +216,103 @@ namespace Readers.Edb.Tests
                 Assert.Equal("Alice Smith", Assert.Single(g.Mailboxes).m_strMailboxName);
                 objResumed.GetAllFolders(g.Mailboxes[0].m_objMailboxID);
                 Assert.Equal(new[] { "Top of Information Store", "Grüße" }, g.Folders.Select(x => x.m_strFolderName));
+                objResumed.GetFolderItems(g.Folders[1].m_objFolderID);
+                AssertTheMail(Assert.Single(g.Mails));
                 g.Dispose();
+            }
+        }
+
+        private static void AssertTheMail(Mail p_objMail)
+        {
+            Assert.Equal(EdbFixture.SUBJECT, p_objMail.Subject);
+            Assert.Equal(EdbFixture.SENDER, p_objMail.SenderEmailAddress);
+            Assert.Equal(EdbFixture.BODY, p_objMail.Body);
+            Assert.Equal(EdbFixture.SENT.ToLocalTime(), p_objMail.SentOn);
+            Attachment objAttachment = (Attachment)Assert.Single(p_objMail.Attachments);
+            Assert.Equal(EdbFixture.ATTACH_NAME, objAttachment.FileName);
+            Assert.Equal(EdbFixture.ATTACH_DATA, objAttachment.AsArray);
+        }
+
+        [Fact]
+        public void Advance_scan_indexes_the_leaf_pages_and_raises_mailbox_folders_and_mail()
+        {
+            using (EdbFixture f = new EdbFixture())
+            {
+                string strSource = f.Write("adv.edb", EdbFixture.Database(17, "Alice Smith", "Top of Information Store", "Grüße").Bytes());
+                IReader2 objReader = f.Listen(new EdbEngine.EDBFactory().CreateInstance(
+                    new CreateParam { m_strSourcePath = strSource, m_strDestinationPath = f.m_strDest }, EdbFixture.KEY));
+                ScanParams objParams = EdbFixture.Quick();
+                objParams.m_objScanType = ScanType.Advance;
+
+                Assert.True(objReader.Scan(objParams));
+                Assert.Equal("Alice Smith", Assert.Single(f.Mailboxes).m_strMailboxName);
+                Assert.Equal(new[] { "Top of Information Store", "Grüße" }, f.Folders.Select(x => x.m_strFolderName));
+                AssertTheMail(Assert.Single(f.Mails));
+            }
+        }
+
+        [Fact]
+        public void A_tagged_column_held_in_the_long_value_tree_is_read_back()
+        {
+            using (EdbFixture f = new EdbFixture())
+            {
+                // The mailbox name is a tagged long-text column (flag 4: the value is a long-value
+                // id); its bytes are the record keyed (id, offset 0) in the table's long-value tree.
+                W objWriter = new W(17);
+                objWriter.Page(4, W.ROOT | W.LEAF, new[]
+                {
+                    W.CatalogRow(1, 10, 1, 10, 6, 0, "Mailbox"),
+                    W.CatalogRow(2, 10, 2, 1, W.COL_BINARY, 8, "MailboxNumber"),
+                    W.CatalogRow(3, 10, 2, 256, W.COL_LONGTEXT, 0, "DisplayName"),
+                    W.CatalogRow(4, 10, 4, 10, 9, 0, "LV"),
+                });
+                objWriter.Page(6, W.ROOT | W.LEAF, new[]
+                {
+                    W.Leaf(new byte[] { 1 }, W.Data(1, EdbFixture.Hex(EdbFixture.MAILBOX_NUMBER), new byte[0][],
+                        new[] { new KeyValuePair<int, byte[]>(256, W.Tagged(4, BitConverter.GetBytes(0x1A))) })),
+                });
+                objWriter.Page(9, W.ROOT | W.LEAF, new[]
+                {
+                    W.Leaf(new byte[] { 0, 0, 0, 0x1A, 0, 0, 0, 0 }, Encoding.Unicode.GetBytes("Zoë Müller")),
+                });
+                IReader2 objReader = f.Listen(new EdbEngine.EDBFactory().CreateInstance(
+                    new CreateParam { m_strSourcePath = f.Write("priv1.edb", objWriter.Bytes()), m_strDestinationPath = f.m_strDest }, EdbFixture.KEY));
+
+                Assert.True(objReader.Scan(EdbFixture.Quick()));
+                Assert.Equal("Zoë Müller", Assert.Single(f.Mailboxes).m_strMailboxName);
+            }
+        }
+
+        [Fact]
+        public void The_header_version_picks_the_reader_and_an_unknown_one_gives_none()
+        {
+            using (EdbFixture f = new EdbFixture())
+            {
+                Func<int, IReader2> create = iRevision => new EdbEngine.EDBFactory().CreateInstance(new CreateParam
+                {
+                    m_strSourcePath = f.Write("v" + iRevision + ".edb", new W(iRevision).Bytes()),
+                    m_strDestinationPath = f.m_strDest
+                }, EdbFixture.KEY);
+
+                Assert.Equal("2007", create(12).GetReaderSubType());
+                Assert.Equal("2010", create(13).GetReaderSubType());
+                Assert.Null(create(99));
+            }
+        }
+
+        [Fact]
+        public void Scan_fails_on_a_truncated_database_without_its_catalog_pages()
+        {
+            using (EdbFixture f = new EdbFixture())
+            {
+                byte[] arrFile = EdbFixture.Database(17, "Alice Smith", "Inbox", "Sub").Bytes();
+                Array.Resize(ref arrFile, 3 * W.PAGE);
+                IReader2 objReader = f.Listen(new EdbEngine.EDBFactory().CreateInstance(
+                    new CreateParam { m_strSourcePath = f.Write("truncated.edb", arrFile), m_strDestinationPath = f.m_strDest }, EdbFixture.KEY));
+
+                Assert.Equal("2010", objReader.GetReaderSubType());
+                Assert.False(objReader.Scan(EdbFixture.Quick()));
+                Assert.Empty(f.Mailboxes);
             }
         }
     }

@@ -13,8 +13,8 @@ namespace Readers.Edb.Tests
     internal class EdbTestWriter
     {
         internal const int PAGE = 32768, HEAD = 80, BODY = PAGE - HEAD;
-        internal const int ROOT = 1, LEAF = 2, BRANCH = 4;
-        internal const int COL_LONG = 4, COL_DATETIME = 8, COL_BINARY = 9, COL_TEXT = 10, COL_LONGBINARY = 11, COL_LONGTEXT = 12;
+        internal const int ROOT = 1, LEAF = 2, BRANCH = 4, NEW_RECORD_FORMAT = 0x800;
+        internal const int COL_LONG = 4, COL_DATETIME = 8, COL_BINARY = 9, COL_TEXT = 10, COL_LONGBINARY = 11, COL_LONGTEXT = 12, COL_LONGLONG = 15;
 
         private readonly SortedDictionary<int, byte[]> m_pages = new SortedDictionary<int, byte[]>();
         private readonly int m_iRevision;
@@ -24,16 +24,16 @@ namespace Readers.Edb.Tests
             m_iRevision = p_iRevision;
         }
 
-        /// <summary>A page holding the given records as tags 1..n.</summary>
-        internal void Page(int p_iPage, int p_iFlags, IList<byte[]> p_lstRecords, int p_iPrev = 0, int p_iNext = 0)
+        /// <summary>A page of the tree of object p_iObjId (2: the catalog) holding the given records as tags 1..n.</summary>
+        internal void Page(int p_iPage, int p_iFlags, IList<byte[]> p_lstRecords, int p_iPrev = 0, int p_iNext = 0, int p_iObjId = 2)
         {
             byte[] arrPage = new byte[PAGE];
             Put32(arrPage, 4, p_iPage);
             Put32(arrPage, 16, p_iPrev);
             Put32(arrPage, 20, p_iNext);
-            Put32(arrPage, 24, p_iPage);
+            Put32(arrPage, 24, p_iObjId);
             Put16(arrPage, 34, p_lstRecords.Count + 1);
-            Put32(arrPage, 36, p_iFlags);
+            Put32(arrPage, 36, p_iFlags | NEW_RECORD_FORMAT);
             // Tag 0 holds the page's (empty) external header, so records start after it.
             Put16(arrPage, HEAD + BODY - 4, 4);
             int iOffset = 4;

@@ -198,6 +198,8 @@ namespace Readers.Nsf.Tests
                 Assert.Equal(new byte[] { 0, 1, 2, 3, 4, 255 }, objAttachment.AsArray);
                 // The notes reader's temporary EML is removed once read; the kept EML is the one written for the mail.
                 Assert.Equal(2, Directory.GetFiles(f.m_strDest, "*.eml").Length);
+                // With DXLAttachment on (App.config), the attached file is also saved from the document's DXL export.
+                Assert.Equal(new byte[] { 0, 1, 2, 3, 4, 255 }, File.ReadAllBytes(Path.Combine(Path.Combine(f.m_strDest, "AttachFolder"), "data.bin")));
             }
         }
 

@@ -502,12 +502,12 @@ namespace MailExaminer.Classes
 
                 #region newly added on May 21 2015
                 objFilter = new Filter[1];
-                objFilter[0] = new Filter("IsBookmark", Operator.EqualTo, MessageClass.GetEnumDescription(TORTEZA.PrinoVex.MailExaminer.StorageFramework.SQLite_Bool_Status.False));
+                objFilter[0] = new Filter("IsBookmark", Operator.EqualTo, MessageClass.GetEnumDescription(TORTEZA.PrinoVex.MailExaminer.StorageFramework.SQLite_Bool_Status.True));
                 iMailCount = m_objManager.ReadCount(strReaderMd5, MessageClass.i_CurrentCaseID, TableType.Master, objFilter, Logical_Operator.None);
                 objEvidenceCountDetails.MailsCount = iMailCount;
 
                 objFilter = new Filter[1];
-                objFilter[0] = new Filter("IsBookmark", Operator.EqualTo, MessageClass.GetEnumDescription(TORTEZA.PrinoVex.MailExaminer.StorageFramework.SQLite_Bool_Status.False));
+                objFilter[0] = new Filter("IsBookmark", Operator.EqualTo, MessageClass.GetEnumDescription(TORTEZA.PrinoVex.MailExaminer.StorageFramework.SQLite_Bool_Status.True));
                 iAttachmentCount = m_objManager.ReadCount(strReaderMd5, MessageClass.i_CurrentCaseID, TableType.Attachment, objFilter, Logical_Operator.None);
                 objEvidenceCountDetails.AttachmentsCount = iAttachmentCount;
                 #endregion

@@ -81,6 +81,7 @@ namespace MailExaminer.Classes
                     path = null;
 
                     DeSerializeKeyword(f_Path);
+                    m_objManager.SetXmlFilePath(SearchInstanceType.KeywordSearch);
                     SearchReturnTypeParams searchReturnMail = null;
                     searchReturnMail = m_objManager.SearchMails(param_pTmp.keyword, param_pTmp.ReaderGUID, MessageClass.ShowRemoveDuplicatesButton, param_pTmp.ThreadSafe, SearchInstanceType.KeywordSearch);
 

@@ -296,10 +296,9 @@ namespace MailExaminer.Classes
                                     "CompMailId", "IsUnread", "IsDeleted", "Conv_Subject",
                                     "FilePath", "FolderPath", "ReaderMD5", "Sent",
                                     "Received"};
-                // Rows are selected where IsBookmark equals the False description.
                 arrFilter = new Filter[]
                 {
-                    new Filter("IsBookmark",Operator.Equal,MessageClass.GetEnumDescription(SQLite_Bool_Status.False))
+                    new Filter("IsBookmark",Operator.Equal,MessageClass.GetEnumDescription(SQLite_Bool_Status.True))
                 };
                 
                 if (IsSingleFile)
@@ -364,7 +363,7 @@ namespace MailExaminer.Classes
                                     "EmbeddedAttach", "ReaderMD5", "Category"};
                 arrFilter = new Filter[]
                 {
-                    new Filter("IsBookmark",Operator.Equal,MessageClass.GetEnumDescription(SQLite_Bool_Status.False))
+                    new Filter("IsBookmark",Operator.Equal,MessageClass.GetEnumDescription(SQLite_Bool_Status.True))
                 };
 
                 if (!IsSingleFile)

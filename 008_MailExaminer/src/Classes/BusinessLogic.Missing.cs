@@ -47,7 +47,7 @@ namespace MailExaminer.Classes
             string strPath = MessageClass.str_AppDestinationPath;
             try
             {
-                DataSet dsCase = GetFilteredDS(string.Empty, p_strCaseID, TableType.CaseTable, new Filter[] { new Filter("CaseID", Operator.EqualTo, p_strCaseID) });
+                DataSet dsCase = GetFilteredDS(string.Empty, string.Empty, TableType.CaseInfo, new Filter[] { new Filter("CaseID", Operator.EqualTo, p_strCaseID) });
                 if (dsCase != null && dsCase.Tables.Count > 0 && dsCase.Tables[0].Rows.Count > 0 && dsCase.Tables[0].Columns.Contains("CaseDirectoryPath"))
                 {
                     string strCasePath = Convert.ToString(dsCase.Tables[0].Rows[0]["CaseDirectoryPath"]);

@@ -374,7 +374,7 @@ namespace MailExaminer.Forms
                     // stays false and the dialog is cancelled.
                     switch (readerDetails.readerType)
                     {
-                        case ReaderType.FileType:
+                        case ReaderType.GeneralReaders: case ReaderType.FileType:
                             ValidateAndAddSingleFile(out dictXMLFieldValues, out Valid);
                             break;
                         case ReaderType.Online:

@@ -5,20 +5,23 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using DevComponents.DotNetBar.SuperGrid;
+using ValvoLio.Classes;
 
 namespace MailExaminer.UserControls
 {
     /// <summary>
-    /// The conversation view of the mail list: the mails of the folder grouped by the group-by columns (a
-    /// conversation's mails together), sorted, with a check-box column; rows are keyed by the tag column's value.
+    /// The conversation view of the mail list: a SuperGrid whose rows (one per mail, tagged with the tag column's value)
+    /// are grouped by the group-by columns; its logic is in ConversationViewPresenter.
     /// </summary>
     internal class ConversationView : UserControl
     {
         internal enum ColumnType
         {
-            Text,
+            String,
             CheckBox,
-            Image
+            Image,
+            DateTime,
+            Double
         }
 
         internal class HeaderCheckBoxDetails
@@ -39,273 +42,165 @@ namespace MailExaminer.UserControls
         internal event HeaderCheckBoxDelegate HeaderCheckBoxCheckedEvent;
         internal event HeaderCheckBoxDelegate HeaderCheckBoxUnCheckedEvent;
 
-        internal List<string> HideColumns;
-        internal Dictionary<string, Image> HeaderColumnImages;
-        internal string TagColName;
-        internal List<string> GroupByColumns;
-        internal List<string> SortByColNames;
-        internal string SelectColumnName;
-        internal HeaderCheckBoxDetails HeaderChkBoxDetails;
-        internal SortDirection SortColumnDirection = SortDirection.Descending;
-        internal SortDirection GroupsSortColumnDirection = SortDirection.Ascending;
-        internal int RefreshGridViewAfterNRows = 50;
-
-        private readonly DataGridView m_dgv;
-        private readonly CheckBox m_chkHeader;
-        private DataTable m_dtSource;
-        private bool m_blHeaderChanging;
+        internal SuperGridControl superGrid_ConversationView;
+        private readonly ConversationViewPresenter m_objPresenter;
+        private Dictionary<string, string> m_dictColumnDisplayNames;
 
         public ConversationView()
         {
-            m_dgv = new DataGridView
-            {
-                Dock = DockStyle.Fill,
-                AllowUserToAddRows = false,
-                AllowUserToDeleteRows = false,
-                RowHeadersVisible = false,
-                SelectionMode = DataGridViewSelectionMode.FullRowSelect,
-                AutoGenerateColumns = true
-            };
-            m_chkHeader = new CheckBox { Dock = DockStyle.Top, Height = 20, Text = string.Empty };
-            m_dgv.CellMouseClick += m_dgv_CellMouseClick;
-            m_dgv.CurrentCellDirtyStateChanged += (s, e) => { if (m_dgv.IsCurrentCellDirty) m_dgv.CommitEdit(DataGridViewDataErrorContexts.Commit); };
-            m_dgv.CellValueChanged += m_dgv_CellValueChanged;
-            m_chkHeader.CheckedChanged += m_chkHeader_CheckedChanged;
-            Controls.Add(m_dgv);
-            Controls.Add(m_chkHeader);
+            superGrid_ConversationView = new SuperGridControl { Dock = DockStyle.Fill };
+            superGrid_ConversationView.RowClick += superGrid_ConversationView_RowClick;
+            superGrid_ConversationView.AfterCheck += superGrid_ConversationView_AfterCheck;
+            superGrid_ConversationView.ColumnHeaderClick += superGrid_ConversationView_ColumnHeaderClick;
+            Controls.Add(superGrid_ConversationView);
+            m_objPresenter = new ConversationViewPresenter(this);
         }
 
-        /// <summary>Shows the mails of the table, grouped and sorted; the table's rows stay the view's rows.</summary>
+        #region Properties (kept by the presenter)
+
+        internal List<string> HideColumns { get { return m_objPresenter.m_ColumnsNamesToHide; } set { m_objPresenter.m_ColumnsNamesToHide = value; } }
+        internal Dictionary<string, Image> HeaderColumnImages { get { return m_objPresenter.m_HeaderColumnImages; } set { m_objPresenter.m_HeaderColumnImages = value; } }
+        internal string TagColName { get { return m_objPresenter.m_TagColumnName; } set { m_objPresenter.m_TagColumnName = value; } }
+        internal List<string> GroupByColumns { get { return m_objPresenter.m_GroupByCols; } set { m_objPresenter.m_GroupByCols = value; } }
+        internal List<string> SortByColNames { get { return m_objPresenter.m_SortByCols; } set { m_objPresenter.m_SortByCols = value; } }
+        internal string SelectColumnName { get { return m_objPresenter.m_SelectColumnName; } set { m_objPresenter.m_SelectColumnName = value; } }
+        internal HeaderCheckBoxDetails HeaderChkBoxDetails { get { return m_objPresenter.m_HeaderCheckBoxDetails; } set { m_objPresenter.m_HeaderCheckBoxDetails = value; } }
+        internal SortDirection SortColumnDirection { get { return m_objPresenter.m_SortColSortType; } set { m_objPresenter.m_SortColSortType = value; } }
+        internal SortDirection GroupsSortColumnDirection { get { return m_objPresenter.m_GroupsSortType; } set { m_objPresenter.m_GroupsSortType = value; } }
+        internal int RefreshGridViewAfterNRows { get { return m_objPresenter.m_RefreshGridViewAfterRows; } set { m_objPresenter.m_RefreshGridViewAfterRows = value; } }
+
+        #endregion
+
+        /// <summary>Shows the folder's mails; the columns are made from the first table shown.</summary>
         internal void LoadConversationMails(DataTable p_dtMails)
         {
-            m_dtSource = p_dtMails;
-            if (m_dtSource == null)
+            if (InvokeRequired)
             {
-                m_dgv.DataSource = null;
+                Invoke(new Action<DataTable>(LoadConversationMails), p_dtMails);
                 return;
             }
-            DataView view = new DataView(m_dtSource);
-            view.Sort = BuildSort(view.Table);
-            m_dgv.DataSource = view;
-            ApplyColumns();
+            if (p_dtMails == null)
+            {
+                ClearData();
+                return;
+            }
+            if (superGrid_ConversationView.PrimaryGrid.Columns.Count == 0)
+            {
+                m_objPresenter.AddColumns(p_dtMails);
+                m_objPresenter.ShowOrHideCheckBox();
+                m_objPresenter.ChangeLanguage(m_dictColumnDisplayNames);
+            }
+            m_objPresenter.LoadConversationMails(p_dtMails);
         }
 
         internal bool AddRow(DataRow p_Row)
         {
-            if (p_Row == null) return false;
-            if (m_dtSource == null)
-            {
-                LoadConversationMails(p_Row.Table);
-                return true;
-            }
-            if (p_Row.Table != m_dtSource)
-            {
-                m_dtSource.ImportRow(p_Row);
-            }
-            return true;
+            int iAdded = 0;
+            return m_objPresenter.AddRow(p_Row, true, true, ref iAdded);
         }
 
-        internal bool RemoveRow(object p_TagValue)
-        {
-            DataRow row = FindRow(p_TagValue);
-            if (row == null) return false;
-            m_dtSource.Rows.Remove(row);
-            return true;
-        }
+        internal bool RemoveRow(object p_TagValue) { return m_objPresenter.RemoveRow(p_TagValue); }
+        internal void ClearData() { m_objPresenter.ClearData(); }
+        internal void RefreshConversationView() { m_objPresenter.RefreshConversationView(); }
+        internal int GetTotalRowsCount() { return m_objPresenter.GetTotalRowsCount(); }
+        internal object GetCellValue(object p_TagValue, string p_ColumnName) { return m_objPresenter.GetCellValue(p_TagValue, p_ColumnName); }
+        internal void SetCellValue(object p_TagValue, string p_ColumnName, object p_Value) { m_objPresenter.SetCellValue(p_TagValue, p_ColumnName, p_Value); }
+        internal ArrayList GetAllSelectedItems() { return m_objPresenter.GetAllSelectedItems(); }
+        internal object GetCurrentlySelectedItem() { return m_objPresenter.GetCurrentSelectedItem(); }
+        internal void SetFont(Font p_Font) { m_objPresenter.SetFont(p_Font); }
+        internal void EnableOrDisableGridView(bool p_Enable) { m_objPresenter.EnableOrDisableGridView(p_Enable); }
+        internal void EnableOrDisableHeaderCheckBox(bool p_Enable) { m_objPresenter.EnableOrDisableHeaderCheckBox(p_Enable); }
 
-        internal void ClearData()
-        {
-            m_dgv.DataSource = null;
-            m_dtSource = null;
-        }
-
-        internal void RefreshConversationView()
-        {
-            if (GetDataTableEvent != null)
-            {
-                LoadConversationMails(GetDataTableEvent());
-            }
-            else
-            {
-                m_dgv.Refresh();
-            }
-        }
-
-        internal int GetTotalRowsCount()
-        {
-            return m_dtSource == null ? 0 : m_dtSource.Rows.Count;
-        }
-
-        /// <summary>The value of a column of the row with this tag, or of the row at this index when an int is given.</summary>
-        internal object GetCellValue(object p_TagOrIndex, string p_ColumnName)
-        {
-            if (m_dtSource == null || !m_dtSource.Columns.Contains(p_ColumnName)) return null;
-            DataRow row = null;
-            if (p_TagOrIndex is int)
-            {
-                int index = (int)p_TagOrIndex;
-                DataView view = m_dgv.DataSource as DataView;
-                if (view != null && index >= 0 && index < view.Count) row = view[index].Row;
-            }
-            else
-            {
-                row = FindRow(p_TagOrIndex);
-            }
-            return row == null ? null : row[p_ColumnName];
-        }
-
-        internal void SetCellValue(object p_TagValue, string p_ColumnName, object p_Value)
-        {
-            DataRow row = FindRow(p_TagValue);
-            if (row != null && m_dtSource.Columns.Contains(p_ColumnName)) row[p_ColumnName] = p_Value ?? DBNull.Value;
-        }
-
-        /// <summary>The tags of the rows whose check box is ticked.</summary>
-        internal ArrayList GetAllSelectedItems()
-        {
-            ArrayList arrTags = new ArrayList();
-            if (m_dtSource == null || string.IsNullOrEmpty(SelectColumnName) || !m_dtSource.Columns.Contains(SelectColumnName)) return arrTags;
-            foreach (DataRow row in m_dtSource.Rows)
-            {
-                if (row.RowState != DataRowState.Deleted && row[SelectColumnName] is bool && (bool)row[SelectColumnName])
-                {
-                    arrTags.Add(TagOf(row));
-                }
-            }
-            return arrTags;
-        }
-
-        internal object GetCurrentlySelectedItem()
-        {
-            DataRowView rowView = m_dgv.CurrentRow == null ? null : m_dgv.CurrentRow.DataBoundItem as DataRowView;
-            return rowView == null ? null : TagOf(rowView.Row);
-        }
-
-        /// <summary>Raises the row click for the current row, as a left click.</summary>
-        internal void CallGridViewRowClick()
-        {
-            object tag = GetCurrentlySelectedItem();
-            if (tag == null && m_dgv.Rows.Count > 0)
-            {
-                m_dgv.CurrentCell = m_dgv.Rows[0].Cells[FirstVisibleColumn()];
-                tag = GetCurrentlySelectedItem();
-            }
-            if (tag != null && RowClickedEvent != null) RowClickedEvent(tag, MouseButtons.Left);
-        }
-
+        /// <summary>Column headers in the language chosen; kept for the columns made later.</summary>
         internal void ChangeLanguage(Dictionary<string, string> p_ColumnNamesAndDisplayNames)
         {
-            if (p_ColumnNamesAndDisplayNames == null) return;
-            foreach (DataGridViewColumn column in m_dgv.Columns)
+            m_dictColumnDisplayNames = p_ColumnNamesAndDisplayNames;
+            m_objPresenter.ChangeLanguage(p_ColumnNamesAndDisplayNames);
+        }
+
+        /// <summary>Clicks the selected row, or the first row when none is selected.</summary>
+        internal void CallGridViewRowClick()
+        {
+            GridRow objRow = superGrid_ConversationView.ActiveRow;
+            if (objRow == null)
             {
-                string strText;
-                if (p_ColumnNamesAndDisplayNames.TryGetValue(column.DataPropertyName, out strText)) column.HeaderText = strText;
+                foreach (GridElement objElement in superGrid_ConversationView.PrimaryGrid.Rows)
+                {
+                    GridGroup objGroup = objElement as GridGroup;
+                    if (objGroup != null && objGroup.Visible && objGroup.Rows.Count > 0)
+                    {
+                        objRow = (GridRow)objGroup.Rows[0];
+                        break;
+                    }
+                }
             }
+            if (objRow != null) superGrid_ConversationView.ClickRow(objRow);
         }
 
-        internal void SetFont(Font p_Font)
-        {
-            if (p_Font != null) m_dgv.Font = p_Font;
-        }
+        internal void CheckHeaderCheckBox() { CheckAllRows(true); }
+        internal void UnCheckHeaderCheckBox() { CheckAllRows(false); }
+        internal void CheckHeaderCheckBoxOnly() { m_objPresenter.SetHeaderCheckBoxImage(true); }
+        internal void UnCheckHeaderCheckBoxOnly() { m_objPresenter.SetHeaderCheckBoxImage(false); }
 
-        internal void EnableOrDisableGridView(bool p_Enable) { m_dgv.Enabled = p_Enable; }
-        internal void EnableOrDisableHeaderCheckBox(bool p_Enable) { m_chkHeader.Enabled = p_Enable; }
-        internal void CheckHeaderCheckBox() { SetAllChecks(true); SetHeader(true); }
-        internal void UnCheckHeaderCheckBox() { SetAllChecks(false); SetHeader(false); }
-        internal void CheckHeaderCheckBoxOnly() { SetHeader(true); }
-        internal void UnCheckHeaderCheckBoxOnly() { SetHeader(false); }
-
-        private void SetHeader(bool p_Value)
+        /// <summary>Ticks or clears every row shown and the header, and tells the host.</summary>
+        private void CheckAllRows(bool p_Checked)
         {
-            m_blHeaderChanging = true;
-            m_chkHeader.Checked = p_Value;
-            m_blHeaderChanging = false;
-        }
-
-        private void SetAllChecks(bool p_Value)
-        {
-            if (m_dtSource == null || string.IsNullOrEmpty(SelectColumnName) || !m_dtSource.Columns.Contains(SelectColumnName)) return;
-            foreach (DataRow row in m_dtSource.Rows)
+            foreach (GridElement objElement in superGrid_ConversationView.PrimaryGrid.Rows)
             {
-                if (row.RowState != DataRowState.Deleted) row[SelectColumnName] = p_Value;
+                GridGroup objGroup = objElement as GridGroup;
+                if (objGroup == null) continue;
+                foreach (GridElement objRow in objGroup.Rows)
+                {
+                    ((GridRow)objRow).Checked = p_Checked;
+                    m_objPresenter.AddOrRemoveCheckedItemsEntry(objRow.Tag, p_Checked);
+                }
             }
+            m_objPresenter.SetHeaderCheckBoxImage(p_Checked);
+            if (p_Checked && HeaderCheckBoxCheckedEvent != null) HeaderCheckBoxCheckedEvent();
+            if (!p_Checked && HeaderCheckBoxUnCheckedEvent != null) HeaderCheckBoxUnCheckedEvent();
         }
 
-        private void m_chkHeader_CheckedChanged(object sender, EventArgs e)
+        private void superGrid_ConversationView_RowClick(object sender, GridRowClickEventArgs e)
         {
-            if (m_blHeaderChanging) return;
-            SetAllChecks(m_chkHeader.Checked);
-            if (m_chkHeader.Checked && HeaderCheckBoxCheckedEvent != null) HeaderCheckBoxCheckedEvent();
-            if (!m_chkHeader.Checked && HeaderCheckBoxUnCheckedEvent != null) HeaderCheckBoxUnCheckedEvent();
+            m_objPresenter.PreviousEventArgs = e.MouseEventArgs;
+            m_objPresenter.SaveCurrentlySelectedItem(e.GridRow.Tag);
+            if (RowClickedEvent != null) RowClickedEvent(e.GridRow.Tag, e.MouseEventArgs.Button);
+            LoadNextPageAtEdge(e.GridRow);
         }
 
-        private void m_dgv_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        /// <summary>A click on the last (first) row shown brings in the next (previous) page of the folder's mails.</summary>
+        private void LoadNextPageAtEdge(GridRow p_objRow)
         {
-            if (e.RowIndex < 0) return;
-            DataRowView rowView = m_dgv.Rows[e.RowIndex].DataBoundItem as DataRowView;
-            if (rowView != null && RowClickedEvent != null) RowClickedEvent(TagOf(rowView.Row), e.Button);
-        }
-
-        private void m_dgv_CellValueChanged(object sender, DataGridViewCellEventArgs e)
-        {
-            if (e.RowIndex < 0 || m_dgv.Columns[e.ColumnIndex].DataPropertyName != SelectColumnName) return;
-            DataRowView rowView = m_dgv.Rows[e.RowIndex].DataBoundItem as DataRowView;
-            if (rowView != null && RowCheckBoxValueChangedEvent != null)
+            GridItemsCollection objGroups = superGrid_ConversationView.PrimaryGrid.Rows;
+            GridGroup objFirst = null, objLast = null;
+            foreach (GridElement objElement in objGroups)
             {
-                RowCheckBoxValueChangedEvent(TagOf(rowView.Row), rowView.Row[SelectColumnName] is bool && (bool)rowView.Row[SelectColumnName]);
+                GridGroup objGroup = objElement as GridGroup;
+                if (objGroup == null || !objGroup.Visible || objGroup.Rows.Count == 0) continue;
+                if (objFirst == null) objFirst = objGroup;
+                objLast = objGroup;
             }
+            if (objLast != null && objLast.Rows[objLast.Rows.Count - 1] == p_objRow)
+                m_objPresenter.LoadConversationMails(ConversationViewPresenter.ScrollType.Down);
+            else if (objFirst != null && objFirst.Rows[0] == p_objRow)
+                m_objPresenter.LoadConversationMails(ConversationViewPresenter.ScrollType.Up);
         }
 
-        private string BuildSort(DataTable p_dt)
+        private void superGrid_ConversationView_AfterCheck(object sender, GridAfterCheckEventArgs e)
         {
-            List<string> lstSort = new List<string>();
-            if (GroupByColumns != null)
+            m_objPresenter.AddOrRemoveCheckedItemsEntry(e.Item.Tag, e.Item.Checked);
+            if (RowCheckBoxValueChangedEvent != null) RowCheckBoxValueChangedEvent(e.Item.Tag, e.Item.Checked);
+        }
+
+        /// <summary>A click on the check-box column's header ticks or clears every row, when the header box is enabled.</summary>
+        private void superGrid_ConversationView_ColumnHeaderClick(object sender, GridColumnHeaderClickEventArgs e)
+        {
+            if (!m_objPresenter.m_HeaderCheckBoxEnabled || m_objPresenter.m_HeaderCheckBoxColIndex < 0
+                || superGrid_ConversationView.PrimaryGrid.Columns.IndexOf(e.GridColumn) != m_objPresenter.m_HeaderCheckBoxColIndex)
             {
-                foreach (string col in GroupByColumns)
-                    if (p_dt.Columns.Contains(col)) lstSort.Add("[" + col + "]" + (GroupsSortColumnDirection == SortDirection.Descending ? " DESC" : " ASC"));
+                return;
             }
-            if (SortByColNames != null)
-            {
-                foreach (string col in SortByColNames)
-                    if (p_dt.Columns.Contains(col)) lstSort.Add("[" + col + "]" + (SortColumnDirection == SortDirection.Ascending ? " ASC" : " DESC"));
-            }
-            return string.Join(", ", lstSort.ToArray());
-        }
-
-        private void ApplyColumns()
-        {
-            foreach (DataGridViewColumn column in m_dgv.Columns)
-            {
-                string name = column.DataPropertyName;
-                column.ReadOnly = name != SelectColumnName;
-                if ((HideColumns != null && HideColumns.Contains(name)) || name == TagColName) column.Visible = false;
-                Image image;
-                if (HeaderColumnImages != null && HeaderColumnImages.TryGetValue(name, out image) && image != null) column.HeaderText = string.Empty;
-            }
-            m_chkHeader.Visible = HeaderChkBoxDetails != null && HeaderChkBoxDetails.AddHeaderCheckBox;
-        }
-
-        private int FirstVisibleColumn()
-        {
-            foreach (DataGridViewColumn column in m_dgv.Columns) if (column.Visible) return column.Index;
-            return 0;
-        }
-
-        private object TagOf(DataRow p_Row)
-        {
-            return (!string.IsNullOrEmpty(TagColName) && p_Row.Table.Columns.Contains(TagColName)) ? p_Row[TagColName] : null;
-        }
-
-        private DataRow FindRow(object p_TagValue)
-        {
-            if (m_dtSource == null || p_TagValue == null || string.IsNullOrEmpty(TagColName) || !m_dtSource.Columns.Contains(TagColName)) return null;
-            foreach (DataRow row in m_dtSource.Rows)
-            {
-                if (row.RowState == DataRowState.Deleted) continue;
-                object tag = row[TagColName];
-                if (p_TagValue.Equals(tag) || Convert.ToString(p_TagValue) == Convert.ToString(tag)) return row;
-            }
-            return null;
+            CheckAllRows(!(e.GridColumn.Tag is bool && (bool)e.GridColumn.Tag));
         }
     }
 }

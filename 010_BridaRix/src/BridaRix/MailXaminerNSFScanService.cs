@@ -36,13 +36,14 @@ namespace BridaRix
             m_methods.CreateAppDirectory();
         }
         /// <summary>
-        /// Indexing runs on a separate foreground thread so OnStart returns to the Service Control
-        /// Manager promptly; that thread keeps running until the process ends.
+        /// Indexing runs on a separate thread so OnStart returns to the Service Control Manager
+        /// promptly; it runs in the background, so it ends with the process once the service stops.
         /// </summary>
         protected override void OnStart(string[] args)
         {
             m_objLogFile.LogError("*********************Service started********************", "", "");
             Thread StartUp = new Thread(new ThreadStart(this.StartIndexing));
+            StartUp.IsBackground = true;
             StartUp.Start();
         }
 
@@ -102,7 +103,7 @@ namespace BridaRix
                 // logs the error and returns without watching anything.
                 if (!string.IsNullOrEmpty(Path))
                 {
-                    strMonitorFilePath = System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\" + Path;
+                    strMonitorFilePath = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), Path);
 
                     if (!Directory.Exists(strMonitorFilePath))
                     {

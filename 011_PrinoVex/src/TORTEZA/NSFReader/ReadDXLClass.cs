@@ -89,6 +89,8 @@ namespace TORTEZA.NSFReader
 
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.LoadXml(sDXLData);
+                // The folder may not exist yet for the first document with attachments.
+                Directory.CreateDirectory(p_AttachmentPath);
                 XmlNodeList itemNodes = xmlDoc.GetElementsByTagName("file");
                 foreach (XmlNode item in itemNodes)
                 {

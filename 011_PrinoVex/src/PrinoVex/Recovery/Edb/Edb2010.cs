@@ -323,6 +323,7 @@ namespace PrinoVex.Recovery.Edb
             {
                 EdbEngine.ApplicationVariables objTempVariable = new EdbEngine.ApplicationVariables();
                 objTempVariable.m_oleDbObjects = new EdbEngine.OleDbObjects(m_appVariables.m_oleDbObjects);
+                objTempVariable.m_objStream = m_appVariables.m_objStream;
 
                 BinaryFormatter objBinaryFormatter = new BinaryFormatter();
                 if (string.IsNullOrEmpty(f_filePath))
@@ -351,6 +352,7 @@ namespace PrinoVex.Recovery.Edb
                 }
                 m_appVariables.m_objHelper = new EdbHelper(m_appVariables);
                 m_appVariables.m_oleDbObjects = objTempVariable.m_oleDbObjects;
+                m_appVariables.m_objStream = objTempVariable.m_objStream;
                 #endregion
                 return true;
             }
@@ -399,6 +401,7 @@ namespace PrinoVex.Recovery.Edb
                 m_appVariables = (EdbEngine.ApplicationVariables)objBinaryFormatter.Deserialize(objFileStream);
                 raiseStopEvent(false);
                 m_appVariables.m_objHelper = new EdbHelper(m_appVariables);
+                m_appVariables.m_objStream = new EdbEngine.StreamObject();
 
                 if (this.m_appVariables.m_bIsAdvanceScan == true && m_appVariables.m_hshLeafPages.Count > 0 && File.Exists(m_appVariables.DBPath))
                 {

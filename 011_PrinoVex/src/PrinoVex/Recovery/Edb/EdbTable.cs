@@ -318,7 +318,7 @@ namespace PrinoVex.Recovery.Edb
                     {
                         EdbEngine.ObjectHolder.m_objLogFile.Info("L3705 present");
                         ArrayList arlTemp = p_dictColVal["L3705"];
-                        EdbEngine.ObjectHolder.m_objLogFile.Info("L3705 Value " + arlTemp[0].ToString());
+                        EdbEngine.ObjectHolder.m_objLogFile.Info("L3705 Value " + arlTemp[0]);
                         // L3705 "1" selects the 2010 attachment path only on 32K pages. "5" marks
                         // an embedded message. Any other value is handled as a message.
                         if (arlTemp[0] != null && arlTemp[0].ToString() == "1" && m_appVariables.m_intPageSize == 32768)
