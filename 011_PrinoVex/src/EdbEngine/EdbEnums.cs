@@ -14,8 +14,8 @@ namespace EdbEngine
     }
 
     /// <summary>
-    /// EXCHANGE2010_32K and EXCHANGE2013 share the value 32768, so converting that value back to a
-    /// name can give either one.
+    /// EXCHANGE2010_32K and EXCHANGE2013 share the value 32768. The INTPAGESIZE constants are the
+    /// page sizes in bytes that the table and tree code compare with.
     /// </summary>
     static class PageSize
 	{
