@@ -9,3 +9,4 @@ using System.Runtime.CompilerServices;
 [assembly: InternalsVisibleTo("Hidden.Tests")]
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Browse.Tests")]
 [assembly: InternalsVisibleTo("SearchPanel.Tests")]
+[assembly: InternalsVisibleTo("Export.Tests")]

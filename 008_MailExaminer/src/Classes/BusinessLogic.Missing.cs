@@ -414,10 +414,10 @@ namespace MailExaminer.Classes
 
         #region Review by mail
 
-        /// <summary>True when the mail settings (SMTP server and sender) have been entered.</summary>
+        /// <summary>True when the mail settings (SMTP server and sender) have been entered (read at start, set by Mail Settings).</summary>
         internal bool MailSettingsEntered()
         {
-            return !string.IsNullOrEmpty(ConfigurationManager.AppSettings["SMTPServer"]) && !string.IsNullOrEmpty(ConfigurationManager.AppSettings["SendersEmailAddress"]);
+            return !string.IsNullOrEmpty(MessageClass.MailSetting.SMTPServer) && !string.IsNullOrEmpty(MessageClass.MailSetting.SenderEmailAddress);
         }
 
         /// <summary>Mails the review file through the configured SMTP server.</summary>
@@ -426,18 +426,18 @@ namespace MailExaminer.Classes
             try
             {
                 int iPort;
-                int.TryParse(ConfigurationManager.AppSettings["Port"], out iPort);
-                using (MailMessage objMail = new MailMessage(ConfigurationManager.AppSettings["SendersEmailAddress"], p_strTo, p_strSubject, p_strMessage))
-                using (SmtpClient objClient = new SmtpClient(ConfigurationManager.AppSettings["SMTPServer"], iPort > 0 ? iPort : 25))
+                int.TryParse(MessageClass.MailSetting.Port, out iPort);
+                using (MailMessage objMail = new MailMessage(MessageClass.MailSetting.SenderEmailAddress, p_strTo, p_strSubject, p_strMessage))
+                using (SmtpClient objClient = new SmtpClient(MessageClass.MailSetting.SMTPServer, iPort > 0 ? iPort : 25))
                 {
                     if (File.Exists(p_strFilePath))
                     {
                         objMail.Attachments.Add(new Attachment(p_strFilePath));
                     }
-                    string strPassword = ConfigurationManager.AppSettings["Password"];
+                    string strPassword = MessageClass.MailSetting.Password;
                     if (!string.IsNullOrEmpty(strPassword))
                     {
-                        objClient.Credentials = new NetworkCredential(ConfigurationManager.AppSettings["SendersEmailAddress"], strPassword);
+                        objClient.Credentials = new NetworkCredential(MessageClass.MailSetting.SenderEmailAddress, strPassword);
                     }
                     objClient.Send(objMail);
                 }
@@ -451,11 +451,11 @@ namespace MailExaminer.Classes
             }
         }
 
-        /// <summary>True when the shared review location is set and reachable.</summary>
+        /// <summary>Mails the reviewer entered in Send For Review where the uploaded review files are.</summary>
         internal bool SendMailReviewViaSharedLocation()
         {
-            string strLocation = ConfigurationManager.AppSettings["ReviewFileSharedLocation"];
-            return !string.IsNullOrEmpty(strLocation) && Directory.Exists(strLocation);
+            return SendMailReviewViaMail(null, MessageClass.str_SendForReviewReviewerEmail, MessageClass.str_SendForReviewSubject,
+                MessageClass.str_SendForReviewMessage + Environment.NewLine + MessageClass.str_SendForReviewSharedLocation);
         }
 
         #endregion

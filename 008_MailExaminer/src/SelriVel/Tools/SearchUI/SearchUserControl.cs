@@ -194,6 +194,7 @@ namespace SelriVel.Tools.SearchUI
         private volatile bool m_bStop;
         private List<string> m_lstMailFields;
         private SearchJob m_objLastJob;
+        private object m_objPreviewed;
 
         #endregion
 
@@ -698,6 +699,7 @@ namespace SelriVel.Tools.SearchUI
         private void ClearResults()
         {
             m_dgvResults.Rows.Clear();
+            m_objPreviewed = null;
             m_objPreview.ResetMailControl();
             UpdateSelection();
         }
@@ -731,7 +733,11 @@ namespace SelriVel.Tools.SearchUI
         private void m_dgvResults_SelectionChanged(object sender, EventArgs e)
         {
             UpdateSelection();
-            ShowPreview(m_dgvResults.CurrentRow != null ? m_dgvResults.CurrentRow.Tag : null);
+            object objID = m_dgvResults.CurrentRow != null ? m_dgvResults.CurrentRow.Tag : null;
+            if (!ReferenceEquals(objID, m_objPreviewed))
+            {
+                ShowPreview(objID);
+            }
         }
 
         /// <summary>Keeps the chosen IDs: the ticked rows, else the selected ones.</summary>
@@ -755,6 +761,7 @@ namespace SelriVel.Tools.SearchUI
         /// <summary>Shows the hit with the words the search found set off in colour.</summary>
         private void ShowPreview(object p_objID)
         {
+            m_objPreviewed = p_objID;
             m_objPreview.ResetMailControl();
             if (p_objID == null)
             {
