@@ -38,42 +38,45 @@ namespace Hidden.Tests
             Font objFont = SystemFonts.DefaultFont;
             using (OutlookView objView = new OutlookView("DEMO", null))
             {
-            SYSLocalLibrary.ClassResourceManager objStrings = MessageClass.LocaleManager;
-            objLogic.initSysLocalLibObj(ref objStrings);
-            using (RecentCases objRecent = new RecentCases(objLogic, objFont, MessageClass.LocaleManager))
-            {
+                // The main window hands its string table to the logic it passes to Recent Cases.
+                SYSLocalLibrary.ClassResourceManager objStrings = MessageClass.LocaleManager;
+                objLogic.initSysLocalLibObj(ref objStrings);
+                RecentCases objRecent = new RecentCases(objLogic, objFont, objStrings);
+
                 // New Case leaves the case details beside the case's databases.
                 MessageClass.str_AppDestinationPath = strCaseDir;
-                Call(new NewCase(objLogic, objFont, MessageClass.LocaleManager), "SaveCaseDetails",
+                Call(new NewCase(objLogic, objFont, objStrings), "SaveCaseDetails",
                     new CaseTabValue { CaseName = m_objCase.m_strCaseName, CaseDescription = "hidden jobs", CaseInvestigator = "Ann" });
 
                 // Recent Cases > Export packs the case folder into "<folder>.Collection".
-                string strExportDir = Directory.CreateDirectory(Path.Combine(m_objCase.m_strDir, "export")).FullName;
-                string strCollection = Path.Combine(strExportDir, Path.GetFileName(strCaseDir) + ".Collection");
-                Assert.True((bool)Call(objRecent, "CompressCase", new CompressParam { Path = strCaseDir, SaveAsFileName = strCollection }), "export");
+                string strCollection = Path.Combine(Directory.CreateDirectory(Path.Combine(m_objCase.m_strDir, "export")).FullName,
+                    Path.GetFileName(strCaseDir) + ".Collection");
+                Assert.True((bool)Call(objRecent, "CompressCase", new CompressParam { Path = strCaseDir, SaveAsFileName = strCollection }));
 
+                // File > Import Case refuses a case that is still there.
                 OutlookView.ImportCaseParams objImport = new OutlookView.ImportCaseParams
                 {
                     CaseFilePath = strCollection, ImportToDirectoryPath = Path.Combine(m_objCase.m_strDir, "imported")
                 };
-                Assert.True(((OutlookView.ImportCaseReturnParams)Call(objView, "ImportCaseThread", objImport)).CaseExists, "exists");
+                Assert.True(((OutlookView.ImportCaseReturnParams)Call(objView, "ImportCaseThread", objImport)).CaseExists);
 
-                // Recent Cases > Delete removes the case, then File > Import Case brings it back from the file.
+                // Recent Cases > Delete removes the case; importing the file then brings it back.
                 MessageClass.str_AppDestinationPath = m_objCase.m_strDir;
-                Assert.True((bool)Call(objRecent, "DeleteCase", strCaseId, strCaseDir), "delete");
-                OutlookView.ImportCaseReturnParams objResult = (OutlookView.ImportCaseReturnParams)Call(objView, "ImportCaseThread", objImport);
-                foreach (string f in Directory.GetFileSystemEntries(Path.Combine(m_objCase.m_strDir, "imported"), "*", SearchOption.AllDirectories)) Console.WriteLine(f);
-                Console.WriteLine(objLogic.CheckIfCaseAlreadyExists(m_objCase.m_strCaseName));
-                Assert.True(objResult.Imported);
-            }
+                Assert.True((bool)Call(objRecent, "DeleteCase", strCaseId, strCaseDir));
+                objImport.ImportToDirectoryPath = Path.Combine(m_objCase.m_strDir, "imported2");
+                Assert.True(((OutlookView.ImportCaseReturnParams)Call(objView, "ImportCaseThread", objImport)).Imported);
+                objRecent.Dispose();
             }
 
             MessageClass.i_CurrentCaseID = strCaseId;
-            DataTable dtMails = new BusinessLogic().GetMailsOfGivenFolder(new List<string> { HiddenCase.SRC_MD5 }, "", true);
+            // The case opened afresh, as after a restart.
+            BusinessLogic objReopened = new BusinessLogic();
+            objReopened.InitialiseMasterDB();
+            DataTable dtMails = objReopened.GetMailsOfGivenFolder(new List<string> { HiddenCase.SRC_MD5 }, "", true);
             Assert.Equal(new[] { "Budget 2026", "Lunch" }, dtMails.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["Subject"])).OrderBy(s => s).ToArray());
-            DataTable dtCase = new BusinessLogic().GetRecordsFromDB("", "", TableType.CaseTable,
+            DataTable dtCase = objReopened.GetRecordsFromDB("", "", TableType.CaseTable,
                 new[] { new Filter("CaseID", Operator.Equals, strCaseId) }).Tables[0];
-            Assert.Equal(Path.Combine(Path.Combine(m_objCase.m_strDir, "imported"), Path.GetFileName(strCaseDir)), Convert.ToString(dtCase.Rows[0]["CaseDirectoryPath"]));
+            Assert.Equal(Path.Combine(m_objCase.m_strDir, "imported2", Path.GetFileName(strCaseDir)), Convert.ToString(dtCase.Rows[0]["CaseDirectoryPath"]));
         }
     }
 }

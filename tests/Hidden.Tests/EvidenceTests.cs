@@ -4,6 +4,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using MailExaminer.Forms;
+using SYSLocalLibrary;
 using MailExaminer.Classes;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using Xunit;
@@ -45,18 +49,46 @@ namespace Hidden.Tests
             Assert.Equal("0", Convert.ToString(m_objCase.GridRow("M2")["IsPrivilege"]));
         }
 
+        private static T Field<T>(object p_objOwner, string p_strName)
+        {
+            return (T)p_objOwner.GetType().GetField(p_strName, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p_objOwner);
+        }
+
         [Fact]
         public void The_privilege_log_is_read_and_exported_to_csv()
         {
+            // Marking a mail privileged from the mail list writes this entry.
             m_objCase.m_objLogic.AddLog(MessageClass.i_CurrentCaseID, "Privilege marked : Lunch", EventLabel.Privilege);
 
-            DataTable dtLog = m_objCase.m_objLogic.GetLogDT_Label(EventLabel.Privilege);
-            string strCsv = Path.Combine(m_objCase.m_strDir, "log.csv");
-            Assert.True(new CSVReport().CreateCSVfile(dtLog, ref strCsv, true, true, 10));
+            ClassResourceManager objStrings = new ClassResourceManager("MailExaminer.MailExaminer", typeof(BusinessLogic).Assembly);
+            using (ViewLogs objLogs = new ViewLogs(objStrings, m_objCase.m_objLogic))
+            {
+                objLogs.Show();
+                Field<TabControl>(objLogs, "tabPageLogInfo").SelectedTab = Field<TabPage>(objLogs, "tbPagePrivilege");
+                DataTable dtShown = Field<DataTable>(objLogs, "LogDT");
+                Assert.Equal(new[] { "Privilege marked : Lunch" }, dtShown.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["LogDescription"])).ToArray());
 
-            string[] arrLines = File.ReadAllLines(strCsv);
-            Assert.Equal(2, arrLines.Length);
-            Assert.StartsWith("\"Privilege\",\"Privilege marked : Lunch\"", arrLines[1]);
+                // Export to CSV writes the shown table on the form's worker step, then reports completion in an alert.
+                ViewLogs.CSVDetails objDetails = new ViewLogs.CSVDetails();
+                objDetails.dtCSV = dtShown;
+                objDetails.DestinationFilePath = Path.Combine(m_objCase.m_strDir, "log.csv");
+                objDetails.AppendData = true;
+                objDetails.CreateNewFileIfMaxFileSizeExceeds = true;
+                objDetails.MaxCSVSize = 10;
+                typeof(ViewLogs).GetField("objCsvReport", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(objLogs, new CSVReport());
+                Timer objCloser = new Timer { Interval = 50 };
+                objCloser.Tick += delegate
+                {
+                    Form objAlert = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                    if (objAlert != null) { objCloser.Stop(); objAlert.DialogResult = DialogResult.OK; }
+                };
+                objCloser.Start();
+                typeof(ViewLogs).GetMethod("CreateCSV", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(objLogs, new object[] { objDetails });
+
+                string[] arrLines = File.ReadAllLines(objDetails.DestinationFilePath);
+                Assert.Equal(2, arrLines.Length);
+                Assert.StartsWith("\"Privilege\",\"Privilege marked : Lunch\"", arrLines[1]);
+            }
         }
     }
 }
