@@ -456,7 +456,6 @@ namespace TIFFWriter
 
         public override void Release()
         {
-            throw new NotSupportedException();
         }
     }
 }

@@ -88,5 +88,35 @@ namespace Browse.Tests
                 Assert.Equal("Bring zucchini.", System.Text.Encoding.UTF8.GetString(objPreview.AttachmentData((Attachment)objAttachment.Tag)));
             }
         }
+    
+        [Fact]
+        public void TheConversationViewGroupsTheFolderByConversationAndPreviewsItsFirstMail()
+        {
+            Mailbox objMailbox;
+            DataTable dtMails = m_objLogic.GetMailsOfGivenFolder(Assert.Single(Folders(out objMailbox)).m_objFolderID);
+            using (Form objForm = new Form())
+            using (MailsList objList = new MailsList(m_objLogic, objForm.Font, null, false))
+            {
+                objList.GetGroupByColumnsEvent += () => new List<string> { Mail_DataStore.MailsDTCols.CONVERSATION_SUBJECT };
+                objList.GetSortByColumnEvent += () => new List<string> { Mail_DataStore.MailsDTCols.CONVERSATION_DATETIME };
+                objList.GetTagColumnNameEvent += () => Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID;
+                objList.GetSelectColumnNameEvent += () => Mail_DataStore.MailsDTCols.SELECT_ALL;
+                objList.GetSelectedNodesDT_Event += p => dtMails;
+                objForm.Controls.Add(objList);
+                objForm.Show();
+                objList.SwitchView(MailsList.View.ConversationView);
+
+                ConversationView objView = Field<ConversationView>(objList, "m_objConversationView");
+                Assert.Equal(new[] { "Lunch", "Quarterly figures" }, objView.superGrid_ConversationView.PrimaryGrid.Rows.Cast<DevComponents.DotNetBar.SuperGrid.GridGroup>().Select(g => g.Text));
+                Assert.Equal(2, objList.GetConversationViewRowsCount());
+                SysMailPreviewTabControl objPreview = Field<SysMailPreviewTabControl>(objList, "m_sysMailPreviewTabControl");
+                for (int i = 0; i < 100 && !objPreview.IsDisplayed; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(50);
+                }
+                Assert.Equal("Lunch", ((Mail)objPreview.CurrentItem).Subject);
+            }
+        }
     }
 }

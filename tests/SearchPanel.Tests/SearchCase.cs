@@ -78,7 +78,9 @@ namespace SearchPanel.Tests
             Assert.Equal("Completed", objRow["ScanStatus"]);
 
             // As AddSelectedFiles and CreatefirstNode_Deserialize leave it after the toolbar Search.
-            m_objLogic.OpenFilesInTreeView = new System.Collections.Generic.List<string> { Convert.ToString(objRow["MD5Value"]) };
+            string strMD5 = Convert.ToString(objRow["MD5Value"]);
+            Assert.True(m_objLogic.DeSerailizeReader(strMD5));
+            m_objLogic.OpenFilesInTreeView = new System.Collections.Generic.List<string> { strMD5 };
             m_objLogic.CreateSearchInstance(Path.Combine(m_strBin, MessageClass.str_SearchDllName), MessageClass.str_AppDestinationPath, MailXaminerCommonUtility.SearchInstanceType.EMLAndMBOX);
             MessageClass.m_strCurrentContext = "exNavigationPanel_Search";
         }

@@ -68,7 +68,7 @@ namespace SearchPanel.Tests
         [Fact]
         public void A_hit_is_previewed_with_the_searched_word_highlighted()
         {
-            using (Form objForm = new Form())
+            using (Form objForm = new Form { Size = new Size(1000, 800) })
             {
                 SearchUserControl objPanel = m_objCase.CreatePanel();
                 objPanel.Dock = DockStyle.Fill;
@@ -79,7 +79,7 @@ namespace SearchPanel.Tests
                 objGrid.CurrentCell = objGrid.Rows[0].Cells["Subject"];
                 Application.DoEvents();
 
-                RichTextBox objBody = (RichTextBox)objPanel.Controls.Find("richTextBoxBody", true).Single();
+                Tarro.Windows.Forms.RichTextBox objBody = (Tarro.Windows.Forms.RichTextBox)objPanel.Controls.Find("richTextBoxBody", true).Single();
                 Assert.Equal("Hello Bob, the figures are attached.", objBody.Text.Trim());
                 objBody.Select(objBody.Text.IndexOf("figures") + 2, 1);
                 Assert.Equal(Color.Yellow.ToArgb(), objBody.SelectionBackColor.ToArgb());

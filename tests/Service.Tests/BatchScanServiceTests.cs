@@ -6,6 +6,7 @@ using System.Reflection;
 using System.ServiceProcess;
 using System.Text;
 using System.Threading;
+using System.Xml;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using Xunit;
@@ -57,7 +58,8 @@ namespace Service.Tests
                 CaseID = m_strCaseId, CaseName = "Batch", CaseDirPath = Path.Combine(m_strDir, "case"), CaseDatabasePath = "CM.db", CaseDupMD5Path = "DM.db"
             }, false);
             // The window makes the case's hot folder when files are added, before it writes the batch.
-            m_strHotFolder = Path.Combine(Path.Combine(m_strBin, "Hot_Folder"), "Collection_" + m_strCaseId);
+            // The service here watches a folder of its own, so that no other running copy of it takes the batch.
+            m_strHotFolder = Path.Combine(Path.Combine(m_strDir, "Hot_Folder"), "Collection_" + m_strCaseId);
             Directory.CreateDirectory(m_strHotFolder);
         }
 
@@ -66,16 +68,21 @@ namespace Service.Tests
             if (m_objServiceDomain != null)
                 AppDomain.Unload(m_objServiceDomain);
             m_objManager.DeleteRecords("", "", TableType.CaseTable, new[] { new Filter("CaseID", Operator.Equals, m_strCaseId) });
-            foreach (string strDir in new[] { m_strDir, m_strHotFolder })
-                if (Directory.Exists(strDir))
-                    Directory.Delete(strDir, true);
+            if (Directory.Exists(m_strDir))
+                Directory.Delete(m_strDir, true);
         }
 
         private void StartService()
         {
+            // The service's own exe.config, its MonitorFolder pointed at this test's folder.
+            XmlDocument objConfig = new XmlDocument();
+            objConfig.Load(Path.Combine(m_strBin, "PrinoVexBatchIndexerEmail.exe.config"));
+            ((XmlElement)objConfig.SelectSingleNode("/configuration/appSettings/add[@key='MonitorFolder']")).SetAttribute("value", Path.Combine(m_strDir, "Hot_Folder"));
+            objConfig.Save(Path.Combine(m_strDir, "service.config"));
+
             AppDomainSetup objSetup = new AppDomainSetup();
             objSetup.ApplicationBase = m_strBin;
-            objSetup.ConfigurationFile = Path.Combine(m_strBin, "PrinoVexBatchIndexerEmail.exe.config");
+            objSetup.ConfigurationFile = Path.Combine(m_strDir, "service.config");
             m_objServiceDomain = AppDomain.CreateDomain("BatchScanService", null, objSetup);
             ((ServiceRunner)m_objServiceDomain.CreateInstanceAndUnwrap(typeof(ServiceRunner).Assembly.FullName, typeof(ServiceRunner).FullName)).Start();
         }
@@ -87,13 +94,13 @@ namespace Service.Tests
         }
 
         /// <summary>The batch file the main window writes (AllFilePresenter.CreateXML) into the case's hot folder.</summary>
-        private string DropBatch(string p_strSource, string p_strReaderName)
+        private string DropBatch(string p_strSource, string p_strReaderName, string p_strReaderType = "GeneralReaders")
         {
             string strBatch = Path.Combine(m_strHotFolder, "BRASATRO_Batch.xml");
             File.WriteAllText(strBatch,
                 "<BRASATRO Contoso=\"http://www.contoso.example/\"><CaseFiles><File_Details FileName=\"" + p_strSource +
                 "\" ScanType=\"Advance\" Status=\"Pending\" CaseName=\"Batch\" CaseId=\"" + m_strCaseId + "\" ReaderName=\"" + p_strReaderName +
-                "\" ReaderType=\"GeneralReaders\" /></CaseFiles></BRASATRO>");
+                "\" ReaderType=\"" + p_strReaderType + "\" /></CaseFiles></BRASATRO>");
             return strBatch;
         }
 
@@ -131,6 +138,25 @@ namespace Service.Tests
             File.Delete(strUpload);
             DataTable dtKeyword = m_objManager.GetFilteredDS("", m_strCaseId, TableType.KEYWORD_INFO, new[] { new Filter("KeywordId", Operator.Equals, "K1") }).Tables[0];
             Assert.Equal("1", Convert.ToString(dtKeyword.Rows[0]["Client_HitCount"]));
+        }
+
+        [Fact]
+        public void RestartedSourceIsScannedAgain()
+        {
+            string strMbox = Path.Combine(m_strDir, "box.mbox");
+            File.WriteAllText(strMbox, Mail("alice@example.com", "Budget", "Figures attached."), Encoding.ASCII);
+            StartService();
+            Assert.Equal("Completed", WaitForSource(DropBatch(strMbox, "MBOX"), strMbox)["ScanStatus"]);
+            File.AppendAllText(strMbox, Mail("carol@example.com", "Lunch", "At noon?"), Encoding.ASCII);
+
+            // The window's Restart (AllFileData.m_Restart_Click): the row back to Scanning, then a new batch.
+            m_objManager.UpdateRecord("", m_strCaseId, TableType.SOURCE_FILES_DETAILS, new[] { "SrcIsInUse", "ScanStatus", "PercentCompleted", "MailCount" },
+                new[] { "0", "Scanning", "0%", "0" }, new[] { new Filter("SrcFileName", Operator.Equals, strMbox) }, Logical_Operator.AND);
+            DataRow objRow = WaitForSource(DropBatch(strMbox, "MBOX", "EmailReader"), strMbox);
+
+            Assert.Equal("Completed", objRow["ScanStatus"]);
+            Assert.Equal("2", Convert.ToString(objRow["MailCount"]));
+            Assert.Single(m_objManager.getAllSourceFilesForCurrentCase(m_strCaseId).Tables[0].Rows.Cast<DataRow>());
         }
 
         [Fact]

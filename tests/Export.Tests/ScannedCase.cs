@@ -1,0 +1,121 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.ServiceProcess;
+using System.Text;
+using System.Threading;
+using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
+using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
+using Xunit;
+using ExaminerManager = MailExaminerManager.MailExaminerManager;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Export.Tests
+{
+    /// <summary>Runs the batch scan service in its own application domain with its exe.config, as mono-service does.</summary>
+    public class ServiceRunner : MarshalByRefObject
+    {
+        public void Start()
+        {
+            ServiceBase objService = new VelmeNia.MailXaminerBatchScanService();
+            typeof(ServiceBase).GetMethod("OnStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(objService, new object[] { new string[0] });
+            FieldInfo objWatcher = objService.GetType().GetField("fileSystemWatcher", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < 100 && string.IsNullOrEmpty(((FileSystemWatcher)objWatcher.GetValue(objService)).Path); i++)
+                Thread.Sleep(100);
+            Thread.Sleep(500);
+        }
+    }
+
+    /// <summary>
+    /// A case with two small mbox files scanned by the batch scan service from the batch file the window writes:
+    /// Inbox (two mails, one with a text attachment) and Bulk (51 mails, one more than the demo edition exports).
+    /// </summary>
+    public class ScannedCase : IDisposable
+    {
+        internal const int BULK_COUNT = 51;
+        internal readonly string m_strBin = Path.GetDirectoryName(typeof(ScannedCase).Assembly.Location);
+        internal readonly string m_strDir = Path.Combine(Path.GetTempPath(), "exporttest_" + Guid.NewGuid().ToString("N"));
+        internal readonly string m_strCaseId = Guid.NewGuid().ToString("N");
+        internal readonly string m_strInboxMD5;
+        internal readonly string m_strBulkMD5;
+        private readonly ExaminerManager m_objManager = new ExaminerManager();
+        private readonly string m_strHotFolder;
+        private readonly AppDomain m_objServiceDomain;
+
+        public ScannedCase()
+        {
+            Directory.CreateDirectory(m_strDir);
+            Assert.True(m_objManager.InitialiseApp_Startup());
+            m_objManager.Save("", "", TableType.CaseTable, new CaseTabValue
+            {
+                CaseID = m_strCaseId, CaseName = "Export", CaseDirPath = Path.Combine(m_strDir, "case"), CaseDatabasePath = "CM.db", CaseDupMD5Path = "DM.db"
+            }, false);
+            Assert.True(m_objManager.InitialiseCase(Path.Combine(m_strDir, "case")));
+            m_strHotFolder = Path.Combine(m_strBin, "Hot_Folder", "Collection_" + m_strCaseId);
+            Directory.CreateDirectory(m_strHotFolder);
+
+            string strInbox = Path.Combine(m_strDir, "Inbox.mbox");
+            File.WriteAllText(strInbox, Mail("Quarterly figures", "Hello Bob, the figures are attached.", "notes.txt", "Bring zucchini.") +
+                Mail("Lunch", "See you at noon.", null, null), Encoding.ASCII);
+            string strBulk = Path.Combine(m_strDir, "Bulk.mbox");
+            File.WriteAllText(strBulk, string.Concat(Enumerable.Range(1, BULK_COUNT).Select(i => Mail("Note " + i, "Body " + i, null, null))), Encoding.ASCII);
+
+            AppDomainSetup objSetup = new AppDomainSetup { ApplicationBase = m_strBin, ConfigurationFile = Path.Combine(m_strBin, "PrinoVexBatchIndexerEmail.exe.config") };
+            m_objServiceDomain = AppDomain.CreateDomain("BatchScanService", null, objSetup);
+            ((ServiceRunner)m_objServiceDomain.CreateInstanceAndUnwrap(typeof(ServiceRunner).Assembly.FullName, typeof(ServiceRunner).FullName)).Start();
+
+            string strBatch = Path.Combine(m_strHotFolder, "BRASATRO_Batch.xml");
+            File.WriteAllText(strBatch, "<BRASATRO Contoso=\"http://www.contoso.example/\"><CaseFiles>" + FileEntry(strInbox) + FileEntry(strBulk) + "</CaseFiles></BRASATRO>");
+            for (int i = 0; i < 900 && (File.Exists(strBatch) || Status(strInbox) != "Completed" || Status(strBulk) != "Completed"); i++)
+                Thread.Sleep(100);
+            m_strInboxMD5 = ScannedMD5(strInbox);
+            m_strBulkMD5 = ScannedMD5(strBulk);
+        }
+
+        private string FileEntry(string p_strFile)
+        {
+            return "<File_Details FileName=\"" + p_strFile + "\" ScanType=\"Advance\" Status=\"Pending\" CaseName=\"Export\" CaseId=\"" + m_strCaseId +
+                "\" ReaderName=\"MBOX\" ReaderType=\"GeneralReaders\" />";
+        }
+
+        private DataRow Source(string p_strFile)
+        {
+            return m_objManager.getAllSourceFilesForCurrentCase(m_strCaseId).Tables[0].Rows.Cast<DataRow>()
+                .FirstOrDefault(r => Convert.ToString(r["SrcFileName"]) == p_strFile);
+        }
+
+        private string Status(string p_strFile)
+        {
+            DataRow objRow = Source(p_strFile);
+            return objRow == null ? null : Convert.ToString(objRow["ScanStatus"]);
+        }
+
+        private string ScannedMD5(string p_strFile)
+        {
+            Assert.Equal("Completed", Status(p_strFile));
+            return Convert.ToString(Source(p_strFile)["MD5Value"]);
+        }
+
+        private static string Mail(string p_strSubject, string p_strBody, string p_strAttachName, string p_strAttachText)
+        {
+            string strText = "From alice@example.com Tue Mar  3 10:00:00 2020\nFrom: Alice <alice@example.com>\nTo: bob@example.com\nSubject: " + p_strSubject +
+                "\nDate: Tue, 3 Mar 2020 10:00:00 +0000\nMessage-ID: <" + Guid.NewGuid().ToString("N") + "@example.com>\nMIME-Version: 1.0\n";
+            if (p_strAttachName == null)
+                return strText + "Content-Type: text/plain\n\n" + p_strBody + "\n\n";
+            return strText + "Content-Type: multipart/mixed; boundary=\"XX\"\n\n--XX\nContent-Type: text/plain\n\n" + p_strBody +
+                "\n--XX\nContent-Type: text/plain; name=\"" + p_strAttachName + "\"\nContent-Disposition: attachment; filename=\"" + p_strAttachName +
+                "\"\nContent-Transfer-Encoding: base64\n\n" + Convert.ToBase64String(Encoding.UTF8.GetBytes(p_strAttachText)) + "\n--XX--\n\n";
+        }
+
+        public void Dispose()
+        {
+            AppDomain.Unload(m_objServiceDomain);
+            m_objManager.DeleteRecords("", "", TableType.CaseTable, new[] { new Filter("CaseID", Operator.Equals, m_strCaseId) });
+            foreach (string strDir in new[] { m_strDir, m_strHotFolder })
+                try { Directory.Delete(strDir, true); } catch (IOException) { }
+        }
+    }
+}
