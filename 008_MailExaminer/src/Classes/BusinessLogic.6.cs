@@ -13,6 +13,7 @@ using TORTEZA.SysMessagingItems;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using CpuUsageCs;
 using MailXaminerContracts;
+using MailXaminerUploaderClient;
 namespace MailExaminer.Classes
 {
 	public partial class BusinessLogic

@@ -872,7 +872,7 @@ namespace MailExaminer.Classes
                 // The progress delegate is called here and again at the end of the method, so each
                 // export event reaches it twice. The delegate is not null-checked, and a null
                 // delegate throws, which skips the report rows.
-                m_delegateExportProgressing(p_objWriterExpPrgInfo);
+                eExportStatus(p_objWriterExpPrgInfo);
 
                 string Message = p_objWriterExpPrgInfo.Status;
                 if (p_objWriterExpPrgInfo.ExportStatus)
@@ -935,7 +935,7 @@ namespace MailExaminer.Classes
                     m_ExportReport_LongPathDT.Rows.Add(strSourceFilePath, p_objWriterExpPrgInfo.Subject, strChangedFilePath, Message, strResult);
                 }
 
-                this.m_delegateExportProgressing(p_objWriterExpPrgInfo);
+                this.eExportStatus(p_objWriterExpPrgInfo);
             }
             catch (Exception ex)
             {
@@ -1015,7 +1015,7 @@ namespace MailExaminer.Classes
                         m_ExportEventLabel.Clear();
                         m_ExportLogDescription.Clear();
                         m_objManager.ResetWriterObject();
-                        m_delegateExportComplete(p_objWriterExpPrgInfo);
+                        eExportComplete(p_objWriterExpPrgInfo);
                     }
                 }
                 else
@@ -1029,7 +1029,7 @@ namespace MailExaminer.Classes
                     {
                         m_objManager.ResetWriterObject();
                     }
-                    m_delegateExportComplete(p_objWriterExpPrgInfo);
+                    eExportComplete(p_objWriterExpPrgInfo);
                 }
             }
             catch (Exception ex)

@@ -70,8 +70,6 @@ namespace MailExaminer.Classes
         internal string Send_for_Review_Mail_Exported_pdfName;
         internal bool ErrorWhileUploadingReviewFile;
         internal bool ErrorWhileSendingMail;
-        internal ExportComplete m_delegateExportComplete;
-        internal ExportStatus m_delegateExportProgressing;
         internal FolderItemsCompletedDelegate m_delegateFolderItemsCompleted;
         internal dEnableLoadingToolStrip m_DelegatetoolStripProgressOnStatucStrip_Show;
         internal dDisableLoadingToolStrip m_DelegatetoolStripProgressOnStatucStrip_Hide;

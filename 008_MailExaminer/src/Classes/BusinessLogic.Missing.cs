@@ -300,6 +300,10 @@ namespace MailExaminer.Classes
                 Dictionary<string, ExportValue> dicAttachments = m_arrLstSelectedAttachmentItems;
                 RunExport("Export", () =>
                 {
+                    if (p_objArgs.IsFolderExport)
+                    {
+                        AddFolderMailsToDictionary(p_objExpDic);
+                    }
                     bool blResult = p_objExpDic == null || p_objExpDic.Count == 0 || m_objManager.ExportGenericMsgItem(p_objArgs, p_objExpDic, true);
                     if (dicAttachments != null && dicAttachments.Count > 0)
                     {
@@ -307,6 +311,29 @@ namespace MailExaminer.Classes
                     }
                     return blResult;
                 });
+            }
+        }
+
+        /// <summary>Fills each folder ticked in the export dialog with the IDs of its mails (the dialog adds the folders only).</summary>
+        private void AddFolderMailsToDictionary(Dictionary<string, ExportValue> p_objFolderExpDic)
+        {
+            if (p_objFolderExpDic == null) return;
+            foreach (ExportValue objExportValue in p_objFolderExpDic.Values)
+            {
+                try
+                {
+                    if (objExportValue.FolderID == null || objExportValue.MailIdList == null || objExportValue.MailIdList.Count > 0) continue;
+                    DataTable dtMails = GetMailsOfGivenFolder(objExportValue.FolderID);
+                    if (dtMails == null) continue;
+                    foreach (DataRow drMail in dtMails.Rows)
+                    {
+                        objExportValue.MailIdList.Add(MailID.GetMailIDObject(Convert.ToString(drMail[Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID])));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    m_objLogFile.LogError(CLASS_NAME, "AddFolderMailsToDictionary", ex);
+                }
             }
         }
 

@@ -1284,7 +1284,8 @@ namespace MailExaminer.Forms
                     txtPhone.Visible = false;
                     txtFax.Visible = false;
                     txtEmail.Visible = false;
-                    ClientSize = new System.Drawing.Size(540, 235);
+                    // Only the height shrinks: the width keeps the font scaling applied to the children.
+                    ClientSize = new System.Drawing.Size(ClientSize.Width, 235);
                 }
 
                 initLocalizationStrings();

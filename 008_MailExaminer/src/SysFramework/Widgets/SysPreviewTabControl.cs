@@ -326,9 +326,9 @@ namespace SysFramework.Widgets.SysMessagingPreviewList.TabControls
                 Directory.CreateDirectory(strFolder);
                 string strFile = Path.Combine(strFolder, "Attachment" + Guid.NewGuid().ToString("N") + ".pdf");
                 File.WriteAllBytes(strFile, p_arrData);
+                objPdf.FullPath = strFile;
                 objPdf.PreviewFolderPath = strFolder;
                 objPdf.FileByteArray = p_arrData;
-                objPdf.FullPath = strFile;
                 return objPdf;
             }
             try

@@ -56,6 +56,13 @@ namespace SysFramework.Tools.SysDataGridView
         {
             try
             {
+                // An icon cell of a row without that icon holds DBNull, which Mono's image cell cannot
+                // format (it throws while painting): it shows no image.
+                if (e.Value == DBNull.Value && e.DesiredType == typeof(Image))
+                {
+                    e.Value = null;
+                    e.FormattingApplied = true;
+                }
                 if (m_dtCacheSource == null || e.RowIndex < 0 || e.RowIndex >= m_dtCacheSource.Rows.Count)
                     return;
                 DataRow objRow = m_dtCacheSource.Rows[e.RowIndex];
