@@ -327,7 +327,7 @@ namespace MailExaminer.Classes
                     if (dtMails == null) continue;
                     foreach (DataRow drMail in dtMails.Rows)
                     {
-                        objExportValue.MailIdList.Add(MailID.GetMailIDObject(Convert.ToString(drMail[Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID])));
+                        objExportValue.MailIdList.Add(TORTEZA.SysMessagingItems.MailID.GetMailIDObject(Convert.ToString(drMail[Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID])));
                     }
                 }
                 catch (Exception ex)
