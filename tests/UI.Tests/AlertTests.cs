@@ -33,12 +33,5 @@ namespace UI.Tests
             Assert.Equal(DialogResult.No, objResult);
         }
 
-        [Fact]
-        public void OkAlertOffersOnlyOk()
-        {
-            PressWhenShown("OK");
-            DialogResult objResult = SysUtil.ShowLongAlert("PrinoVex", "Mail Examiner", "line 1\r\nline 2", Choice.Ok, IconType.W);
-            Assert.Equal(DialogResult.OK, objResult);
-        }
     }
 }

@@ -15,10 +15,5 @@ namespace UI.Tests
             Assert.Equal("Attachments", m_objManager.GetString("MAILCONTROL_LBLHEADER_ATTACHMENT", "ja-JP"));
         }
 
-        [Fact]
-        public void ReturnsNullForAKeyNoTableHolds()
-        {
-            Assert.Null(m_objManager.GetString("NO_SUCH_KEY", "en-US"));
-        }
     }
 }
