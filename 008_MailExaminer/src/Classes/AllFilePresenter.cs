@@ -119,7 +119,7 @@ namespace MailExaminer.Classes
             {
                 switch (p_objParams.ReaderType)
                 {
-                    case MailExaminerManager.MailExaminerManager.ReaderType.Eml:
+                    case MailExaminerManager.MailExaminerManager.ReaderType.GeneralReaders: case MailExaminerManager.MailExaminerManager.ReaderType.Eml:
                         bool blnIsAFile=false;
                         FileAttributes attributes = File.GetAttributes(p_objParams.FilePath);
                         if ((attributes & FileAttributes.Directory) == FileAttributes.Directory)
@@ -231,7 +231,7 @@ namespace MailExaminer.Classes
             {
                 switch (p_objParams.ReaderType)
                 {
-                    case MailExaminerManager.MailExaminerManager.ReaderType.Eml:
+                    case MailExaminerManager.MailExaminerManager.ReaderType.GeneralReaders: case MailExaminerManager.MailExaminerManager.ReaderType.Eml:
                         if (CheckFileIsExistsInDT(AllFileDT, p_objParams.FilePath))
                         {
                             return blnIsadded;

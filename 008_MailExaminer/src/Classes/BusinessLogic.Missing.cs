@@ -323,11 +323,12 @@ namespace MailExaminer.Classes
                 try
                 {
                     if (objExportValue.FolderID == null || objExportValue.MailIdList == null || objExportValue.MailIdList.Count > 0) continue;
-                    DataTable dtMails = GetMailsOfGivenFolder(objExportValue.FolderID);
-                    if (dtMails == null) continue;
-                    foreach (DataRow drMail in dtMails.Rows)
+                    DataSet dsMails = m_objManager.GetFilteredDS(objExportValue.ReaderMd5, objExportValue.CaseId, TableType.Table_6, new string[] { "CompMailId" },
+                        new Filter[] { new Filter("FolderId", Operator.Equal, objExportValue.FolderID.GetUniqueFolderID()) }, Logical_Operator.NULL);
+                    if (dsMails == null || dsMails.Tables.Count == 0) continue;
+                    foreach (DataRow drMail in dsMails.Tables[0].Rows)
                     {
-                        objExportValue.MailIdList.Add(TORTEZA.SysMessagingItems.MailID.GetMailIDObject(Convert.ToString(drMail[Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID])));
+                        objExportValue.MailIdList.Add(TORTEZA.SysMessagingItems.MailID.GetMailIDObject(Convert.ToString(drMail["CompMailId"])));
                     }
                 }
                 catch (Exception ex)

@@ -49,7 +49,44 @@ namespace MailExaminer.Forms
             Controls.AddRange(new Control[] { label_Caption, label_Status, label_Count, label_Destination, btnStop });
         }
 
-        /// <summary>Shows the progress an export reports; the dialog closes itself when the export is done.</summary>
+        /// <summary>Set while the dialog's own ShowDialog runs.</summary>
+        private bool m_blInModalLoop;
+
+        /// <summary>Set when the dialog was disposed from inside its own ShowDialog.</summary>
+        private bool m_blDisposeAsked;
+
+        /// <summary>
+        /// Shows the dialog modally. The export's end (or Stop) closes and disposes it from inside this loop; under Mono a
+        /// dialog disposed there never returns from ShowDialog, so the disposal waits until ShowDialog has returned.
+        /// </summary>
+        internal new DialogResult ShowDialog()
+        {
+            m_blInModalLoop = true;
+            try
+            {
+                return base.ShowDialog();
+            }
+            finally
+            {
+                m_blInModalLoop = false;
+                if (m_blDisposeAsked)
+                {
+                    Dispose();
+                }
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && m_blInModalLoop)
+            {
+                m_blDisposeAsked = true;
+                return;
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>Shows the progress an export reports (ExportStatus is the outcome of one item); the main window closes the dialog when the export completes.</summary>
         internal void SetExpStatus(WriterExportInfo p_objWriterExpInfo)
         {
             if (p_objWriterExpInfo == null) return;
@@ -61,10 +98,6 @@ namespace MailExaminer.Forms
             label_Status.Text = string.IsNullOrEmpty(p_objWriterExpInfo.Subject) ? p_objWriterExpInfo.Status : p_objWriterExpInfo.Subject;
             label_Count.Text = p_objWriterExpInfo.SuccessExpCnt + " / " + p_objWriterExpInfo.TotalExportCnt +
                 (p_objWriterExpInfo.FailedExpCnt > 0 ? "  (" + p_objWriterExpInfo.FailedExpCnt + " failed)" : string.Empty);
-            if (p_objWriterExpInfo.ExportStatus)
-            {
-                Close();
-            }
         }
 
         private void btnStop_Click(object sender, EventArgs e)

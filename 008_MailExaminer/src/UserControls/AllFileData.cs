@@ -176,10 +176,11 @@ namespace MailExaminer.UserControls
 
                     // Fixed positions are needed because the investigator labels are hidden and
                     // the edit link takes the left spot.
-                    lblCaseNameValue.Location = new Point(105, 9);
                     linklblEditCase.Location = new Point(11, 9);
                     lblDetailsHeader.Text = "Collection Details";
                     lblCaseName.Text = "Collection Name:";
+                    // The value starts where the caption ends, whatever width the caption's font gives it.
+                    lblCaseNameValue.Location = new Point(lblCaseName.Right + 1, 9);
                     linklblEditCase.Text = "Edit Collection";
                     lblInvestigator.Visible = false;
                     lblInvestValue.Visible = false;
