@@ -19,14 +19,20 @@ namespace Export.Tests
     public class ExportTests : IClassFixture<ScannedCase>
     {
         private readonly ScannedCase m_objCase;
+        private readonly string m_strDir;
         private readonly BusinessLogic m_objLogic;
 
-        public ExportTests(ScannedCase p_objCase)
+        public ExportTests(ScannedCase p_objCase) : this(p_objCase.m_strCaseId, p_objCase.m_strDir)
         {
             m_objCase = p_objCase;
+        }
+
+        private ExportTests(string p_strCaseId, string p_strDir)
+        {
+            m_strDir = p_strDir;
             // The case as Open Case leaves it: its folder, databases and the engine's temporary folder.
-            MessageClass.i_CurrentCaseID = p_objCase.m_strCaseId;
-            MessageClass.str_AppDestinationPath = MessageClass.str_AppDestPathWithoutCase = Path.Combine(p_objCase.m_strDir, "case");
+            MessageClass.i_CurrentCaseID = p_strCaseId;
+            MessageClass.str_AppDestinationPath = MessageClass.str_AppDestPathWithoutCase = Path.Combine(p_strDir, "case");
             m_objLogic = new BusinessLogic();
             m_objLogic.InitialiseMasterDB();
             m_objLogic.InitialiseCaseDB(MessageClass.str_AppDestinationPath);
@@ -54,7 +60,7 @@ namespace Export.Tests
         /// </summary>
         private string[] ExportFolder(string p_strMD5, string p_strType, bool p_blDemo, out WriterExportInfo p_objDone)
         {
-            string strDest = Directory.CreateDirectory(Path.Combine(m_objCase.m_strDir, "out_" + p_strType + "_" + Guid.NewGuid().ToString("N").Substring(0, 6))).FullName;
+            string strDest = Directory.CreateDirectory(Path.Combine(m_strDir, "out_" + p_strType + "_" + Guid.NewGuid().ToString("N").Substring(0, 6))).FullName;
             Dictionary<string, ExportValue> dicFolders = new Dictionary<string, ExportValue>();
             using (ExportOptions objDialog = new ExportOptions(m_objLogic, System.Drawing.SystemFonts.DefaultFont, true))
             {
@@ -127,6 +133,38 @@ namespace Export.Tests
                     Assert.Equal("II*", Text(strFigures, Encoding.ASCII).Substring(0, 3));
                     break;
             }
+        }
+
+        /// <summary>The CSV export of a folder, run by ExportHost.exe; returns the count of mails exported.</summary>
+        public static int ExportCsv(string p_strCaseId, string p_strDir, string p_strMD5)
+        {
+            WriterExportInfo objDone;
+            new ExportTests(p_strCaseId, p_strDir).ExportFolder(p_strMD5, "CSV", false, out objDone);
+            return (int)objDone.SuccessExpCnt;
+        }
+
+        /// <summary>
+        /// The CSV report takes its columns from XML\HeaderProperties.xml in the program's folder (Application.StartupPath,
+        /// the entry assembly's folder), so the export runs in a process started from bin/ as the program is.
+        /// </summary>
+        [Fact]
+        public void TheMailsOfAScannedFolderLandAsRowsOfACsvReport()
+        {
+            System.Diagnostics.ProcessStartInfo objStart = new System.Diagnostics.ProcessStartInfo("mono", string.Join(" ", new[] {
+                Path.Combine(m_objCase.m_strBin, "ExportHost.exe"), typeof(ExportTests).Assembly.Location, typeof(ExportTests).FullName, "ExportCsv",
+                m_objCase.m_strCaseId, m_objCase.m_strDir, m_objCase.m_strInboxMD5 }.Select(a => "\"" + a + "\"")))
+                { UseShellExecute = false };
+            using (System.Diagnostics.Process objHost = System.Diagnostics.Process.Start(objStart))
+            {
+                Assert.True(objHost.WaitForExit(180000), "the export did not end");
+                Assert.Equal(2, objHost.ExitCode);
+            }
+            string strCsv = Assert.Single(Directory.GetFiles(m_objCase.m_strDir, "*.csv", SearchOption.AllDirectories));
+            string[] arrLines = File.ReadAllLines(strCsv);
+            Assert.Equal(3, arrLines.Length);
+            Assert.Contains("Subject", arrLines[0]);
+            Assert.Contains(arrLines, l => l.Contains("Quarterly figures"));
+            Assert.Contains(arrLines, l => l.Contains("Lunch"));
         }
 
         [Fact]
