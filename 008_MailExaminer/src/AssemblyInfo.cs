@@ -10,3 +10,4 @@ using System.Runtime.CompilerServices;
 [assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Browse.Tests")]
 [assembly: InternalsVisibleTo("SearchPanel.Tests")]
 [assembly: InternalsVisibleTo("Export.Tests")]
+[assembly: InternalsVisibleTo("Service.Tests")]

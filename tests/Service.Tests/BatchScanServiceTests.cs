@@ -37,7 +37,7 @@ namespace Service.Tests
         }
     }
 
-    public class BatchScanServiceTests : IDisposable
+    public partial class BatchScanServiceTests : IDisposable
     {
         private readonly string m_strBin = Path.GetDirectoryName(typeof(BatchScanServiceTests).Assembly.Location);
         private readonly string m_strDir;
