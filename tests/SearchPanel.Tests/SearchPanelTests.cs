@@ -76,7 +76,6 @@ namespace SearchPanel.Tests
                 objForm.Show();
 
                 DataGridView objGrid = Search(objPanel, "figures");
-                objGrid.CurrentCell = objGrid.Rows[0].Cells["Subject"];
                 Application.DoEvents();
 
                 Tarro.Windows.Forms.RichTextBox objBody = (Tarro.Windows.Forms.RichTextBox)objPanel.Controls.Find("richTextBoxBody", true).Single();

@@ -664,7 +664,8 @@ namespace SelriVel.Tools.SearchUI
                 }
                 m_lblStatus.Text = string.Format("{0} {1} ({2} {3}, {4} {5})", GetText("SEARCHUSERCONTROL_LABEL_FOUNDITEMS", "Found items:"), lstHits.Count,
                     iMails, m_chkMails.Text, lstHits.Count - iMails, m_chkAttachments.Text);
-                UpdateSelection();
+                // The grid makes the first row current while it is added, before its Tag is set: preview it now.
+                m_dgvResults_SelectionChanged(m_dgvResults, EventArgs.Empty);
             }
             if (OnHideProcessing != null) OnHideProcessing();
             if (OnSearchCompleted != null) OnSearchCompleted();
