@@ -1,4 +1,4 @@
-// Stand-in for the COM mail converter component: converts an EML file to an HTML page (-c HTML) or a TIFF page image (-c TIF) through MimeKit and System.Drawing.
+// Stand-in for the COM mail converter component: converts an EML file to an HTML page (-c HTML), TIFF page images (-c TIF) or a PDF of the same pages (-c PDF) through MimeKit, System.Drawing and PDFsharp.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -10,6 +10,9 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using MimeKit;
+using PdfSharp.Drawing;
+using PdfSharp.Fonts;
+using PdfSharp.Pdf;
 
 namespace MailConverter
 {
@@ -37,7 +40,7 @@ namespace MailConverter
         }
 
         /// <summary>
-        /// Options are command-line style: "-c HTML|TIF", "-sender[:off]", "-rcpt[:off]", "-cc[:off]", "-date[:off]",
+        /// Options are command-line style: "-c HTML|TIF|PDF", "-sender[:off]", "-rcpt[:off]", "-cc[:off]", "-date[:off]",
         /// "-subject[:off]", "-attach[:off]", "-sattach", "-images[:off]", "-rfcheaders", "-css file". A failure is
         /// kept in ErrorMessage and raised as a COM error, as the component's HRESULT would be.
         /// </summary>
@@ -57,6 +60,9 @@ namespace MailConverter
                     case "TIF":
                     case "TIFF":
                         SaveTiff(BuildTextLines(message, options), DestinationFile);
+                        break;
+                    case "PDF":
+                        SavePdf(BuildTextLines(message, options), DestinationFile);
                         break;
                     default:
                         throw new NotSupportedException("unsupported output format '" + options.Format + "'");
@@ -272,36 +278,50 @@ namespace MailConverter
             return text.Trim();
         }
 
+        private const int PageWidth = 827, PageHeight = 1169, Margin = 50;
+
+        /// <summary>Wraps the lines to an A4 page (100 dpi) in the given font and splits them into pages (one page at least).</summary>
+        private static List<List<string>> LayOutPages(List<string> lines, Font font, out float lineHeight)
+        {
+            lineHeight = font.GetHeight(96f) + 2f;
+            List<string> wrapped = new List<string>();
+            using (Bitmap measureBitmap = new Bitmap(1, 1))
+            using (Graphics measure = Graphics.FromImage(measureBitmap))
+            {
+                foreach (string line in lines)
+                {
+                    wrapped.AddRange(Wrap(measure, font, line.Replace("\t", "    "), PageWidth - 2 * Margin));
+                }
+            }
+            int linesPerPage = (int)((PageHeight - 2 * Margin) / lineHeight);
+            List<List<string>> pages = new List<List<string>>();
+            for (int start = 0; start == 0 || start < wrapped.Count; start += linesPerPage)
+            {
+                pages.Add(wrapped.GetRange(start, Math.Min(linesPerPage, wrapped.Count - start)));
+            }
+            return pages;
+        }
+
         /// <summary>Draws the lines on A4 pages (100 dpi), wrapping long lines, and saves them as one TIFF (a page per frame).</summary>
         private static void SaveTiff(List<string> lines, string destinationFile)
         {
-            const int width = 827, height = 1169, margin = 50;
             List<Bitmap> pages = new List<Bitmap>();
             try
             {
                 using (Font font = new Font(FontFamily.GenericSansSerif, 10f, GraphicsUnit.Point))
-                using (Bitmap measureBitmap = new Bitmap(1, 1))
-                using (Graphics measure = Graphics.FromImage(measureBitmap))
                 {
-                    float lineHeight = font.GetHeight(96f) + 2f;
-                    List<string> wrapped = new List<string>();
-                    foreach (string line in lines)
+                    float lineHeight;
+                    foreach (List<string> pageLines in LayOutPages(lines, font, out lineHeight))
                     {
-                        wrapped.AddRange(Wrap(measure, font, line.Replace("\t", "    "), width - 2 * margin));
-                    }
-                    int linesPerPage = (int)((height - 2 * margin) / lineHeight);
-                    for (int start = 0; start == 0 || start < wrapped.Count; start += linesPerPage)
-                    {
-                        Bitmap page = new Bitmap(width, height, PixelFormat.Format24bppRgb);
+                        Bitmap page = new Bitmap(PageWidth, PageHeight, PixelFormat.Format24bppRgb);
                         page.SetResolution(100f, 100f);
                         pages.Add(page);
                         using (Graphics g = Graphics.FromImage(page))
                         {
                             g.Clear(Color.White);
-                            float y = margin;
-                            for (int i = start; i < Math.Min(wrapped.Count, start + linesPerPage); i++, y += lineHeight)
+                            for (int i = 0; i < pageLines.Count; i++)
                             {
-                                g.DrawString(wrapped[i], font, Brushes.Black, margin, y);
+                                g.DrawString(pageLines[i], font, Brushes.Black, Margin, Margin + i * lineHeight);
                             }
                         }
                     }
@@ -325,6 +345,50 @@ namespace MailConverter
                 {
                     page.Dispose();
                 }
+            }
+        }
+
+        /// <summary>Writes the pages that SaveTiff draws as the text of an A4 PDF, line for line at the same places (100 dpi pixels to points).</summary>
+        private static void SavePdf(List<string> lines, string destinationFile)
+        {
+            if (GlobalFontSettings.FallbackFontResolver == null)
+            {
+                GlobalFontSettings.FallbackFontResolver = new PackagedFontResolver();
+            }
+            const double pointsPerPixel = 72.0 / 100.0;
+            using (Font font = new Font(FontFamily.GenericSansSerif, 10f, GraphicsUnit.Point))
+            using (PdfDocument document = new PdfDocument())
+            {
+                float lineHeight;
+                XFont pdfFont = new XFont("Sans", 10);
+                foreach (List<string> pageLines in LayOutPages(lines, font, out lineHeight))
+                {
+                    PdfPage page = document.AddPage();
+                    page.Width = XUnit.FromPoint(PageWidth * pointsPerPixel);
+                    page.Height = XUnit.FromPoint(PageHeight * pointsPerPixel);
+                    using (XGraphics g = XGraphics.FromPdfPage(page))
+                    {
+                        for (int i = 0; i < pageLines.Count; i++)
+                        {
+                            g.DrawString(pageLines[i], pdfFont, XBrushes.Black, Margin * pointsPerPixel, (Margin + i * lineHeight) * pointsPerPixel, XStringFormats.TopLeft);
+                        }
+                    }
+                }
+                document.Save(destinationFile);
+            }
+        }
+
+        /// <summary>Hands PDFsharp the Segoe WP face that its package ships, for any family the system has no font for.</summary>
+        private sealed class PackagedFontResolver : IFontResolver
+        {
+            public FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic)
+            {
+                return new FontResolverInfo("SegoeWP");
+            }
+
+            public byte[] GetFont(string faceName)
+            {
+                return PdfSharp.WPFonts.FontDataHelper.SegoeWP;
             }
         }
 
