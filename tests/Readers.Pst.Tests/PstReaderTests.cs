@@ -190,13 +190,16 @@ namespace Readers.Pst.Tests
         }
 
         [Fact]
-        public void ExcludeAllAttachmentsFilterDropsThem()
+        public void ExcludeAllAttachmentsFilterListsThemWithoutTheirBytes()
         {
             IReader2 reader = Create(WriteStore(true));
             Seen seen = new Seen(reader);
             reader.Scan(new ScanParams { m_objGetParams = new GetParams { AttachFilter = new AttachFilterOptions { ExcludeAll = true } } });
-            Assert.Empty(seen.Attachments);
-            Assert.Equal(0, seen.Mails[0].AttachmentCount);
+            Attachment attach = seen.Attachments.Single();
+            Assert.Equal("notes.txt", attach.FileName);
+            Assert.Null(attach.AsArray);
+            Assert.Equal(1, seen.Mails[0].AttachmentCount);
+            Assert.Equal("attachment-bytes-123", Encoding.ASCII.GetString(reader.GetAttachment(attach.Attachment_ID).AsArray));
         }
 
         [Fact]

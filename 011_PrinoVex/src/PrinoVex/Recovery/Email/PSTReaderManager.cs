@@ -507,8 +507,7 @@ namespace PrinoVex.Recovery.Email
                 p_iMailItemType = GetItemType(strClass);
 
                 p_tblRecipients = ReadRecipients(objHeap.m_dictSubnodes);
-                if (p_oAttachFilter == null || !p_oAttachFilter.ExcludeAll)
-                    p_tblAttachments = ReadAttachments(objHeap.m_dictSubnodes, p_oAttachFilter);
+                p_tblAttachments = ReadAttachments(objHeap.m_dictSubnodes, p_oAttachFilter);
                 return true;
             }
             catch (Exception ex)
@@ -731,6 +730,9 @@ namespace PrinoVex.Recovery.Email
                     SMI.Attachment objAttach = (SMI.Attachment)objGeneric.Attachments[i];
                     string strAttach = (objAttach.Attachment_ID != null) ? objAttach.Attachment_ID.m_strAttachmentID : i.ToString();
                     objAttach.Attachment_ID = new SMI.AttachmentID(m_MailReaderGuid.ToString(), strMailbox, strFolder, strItem, strAttach, eClass);
+                    // As the EDB readers do: with every attachment filtered, each is listed without its bytes.
+                    if (oFilter != null && oFilter.ExcludeAll)
+                        objAttach.AsArray = null;
                 }
             }
             return objItem;
@@ -868,7 +870,8 @@ namespace PrinoVex.Recovery.Email
             if (p_objAttachmentId == null || p_objAttachmentId.m_objItemID == null)
                 return null;
             SMI.GenericItemID objItemID = p_objAttachmentId.m_objItemID;
-            SMI.GenericMessageItem objItem = GetItemById(objItemID.m_objFolderID, GetItemNid(objItemID), null) as SMI.GenericMessageItem;
+            // Read with no filter: an attachment the scan listed without its bytes is asked for them here.
+            SMI.GenericMessageItem objItem = GetItemById(objItemID.m_objFolderID, GetItemNid(objItemID), new GetParams()) as SMI.GenericMessageItem;
             if (objItem == null || objItem.Attachments == null)
                 return null;
             foreach (SMI.Attachment objAttach in objItem.Attachments)
