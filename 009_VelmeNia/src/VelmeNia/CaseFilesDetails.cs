@@ -92,7 +92,9 @@ namespace VelmeNia
                         Lst_FileName = new List<string>();
                         foreach (XmlNode node in xmlNodes) //for each node in xmlnodelist
                         {
-                            if (node.Attributes[MessageClass.CaseFileAttr_FileName] != null && node.Attributes[MessageClass.CaseFileAttr_ScanType] != null && node.Attributes[MessageClass.CaseFileAttr_CaseName] != null)
+                            // An NSF file's entry is left to the NSF scan service.
+                            if (node.Attributes[MessageClass.CaseFileAttr_FileName] != null && node.Attributes[MessageClass.CaseFileAttr_ScanType] != null && node.Attributes[MessageClass.CaseFileAttr_CaseName] != null
+                                && !node.Attributes[MessageClass.CaseFileAttr_FileName].Value.EndsWith(MessageClass.nsfFileExtension, StringComparison.OrdinalIgnoreCase))
                             {
                                 CaseDetails objCase = new CaseDetails();
 

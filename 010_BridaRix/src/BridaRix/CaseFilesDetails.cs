@@ -130,9 +130,11 @@ namespace BridaRix
                         CaseDetails objCaseDetails;
                         foreach (XmlNode node in nodeList)
                         {
+                            // Only an NSF file's entry; the batch scan service takes the others.
                             if (node.Attributes["FileName"] != null
                                 && node.Attributes["ScanType"] != null
-                                && node.Attributes["CaseName"] != null)
+                                && node.Attributes["CaseName"] != null
+                                && node.Attributes["FileName"].Value.EndsWith(MessageClass.nsfFileExtension, StringComparison.OrdinalIgnoreCase))
                             {
                                 objCaseDetails = new CaseDetails();
                                 if (node.Attributes["FileName"] != null)
