@@ -98,8 +98,9 @@ namespace SysFramework.Tools.SysAlertMessage
                     AcceptButton = AddButton("&Yes", DialogResult.Yes);
                     break;
                 case Choice.OkCancel:
+                    // Callers of OkCancel go ahead on Yes, so OK answers Yes.
                     CancelButton = AddButton("Cancel", DialogResult.Cancel);
-                    AcceptButton = AddButton("OK", DialogResult.OK);
+                    AcceptButton = AddButton("OK", DialogResult.Yes);
                     break;
                 default:
                     AcceptButton = AddButton("OK", DialogResult.OK);
