@@ -192,7 +192,7 @@ namespace Export.Tests
 
         /// <summary>
         /// The toolbar Export of the main window (the demo edition, as the program starts without a licence), with its dialogs
-        /// answered as a user would: the demo alert, the options dialog (the folder ticked in its tree, EML, naming by subject,
+        /// answered as a user would: the demo alert, the options dialog (the folder ticked in its tree, EML, its default naming,
         /// the destination typed), the progress dialog until the export ends, the completion alert and the export report.
         /// </summary>
         [Fact]
@@ -221,7 +221,6 @@ namespace Export.Tests
                                 .Invoke(objForm, new object[] { objFolder, 0, m_objCase.m_strInboxMD5 }));
                             objTree.Nodes[0].Checked = true;
                             foreach (ListViewItem objItem in Field<ListView>(objForm, "listView_ExportOptions").Items) objItem.Selected = objItem.Name == "EML";
-                            Field<ComboBox>(objForm, "comboBox_NamingConvention").Text = "Subject";
                             Field<TextBox>(objForm, "textBox_Dest").Text = strDest;
                             Field<Button>(objForm, "button_OK").PerformClick();
                             continue;
