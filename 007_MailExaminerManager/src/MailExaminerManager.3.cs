@@ -42,7 +42,7 @@ namespace MailExaminerManager
                 //Get MD5 value if it is not found in Generic/Mail Obj
                 if (string.IsNullOrEmpty(p_objMail.MD5))
                 {
-                    strMD5 = GetMD5Value(p_objMail);
+                    strMD5 = p_objMail.MD5 = GetMD5Value(p_objMail);
                 }
                 else
                 {

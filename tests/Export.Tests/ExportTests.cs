@@ -165,6 +165,9 @@ namespace Export.Tests
             Assert.Contains("Subject", arrLines[0]);
             Assert.Contains(arrLines, l => l.Contains("Quarterly figures"));
             Assert.Contains(arrLines, l => l.Contains("Lunch"));
+            // Each row holds its mail's MD5 (computed at the scan: the MBOX reader leaves it empty).
+            int iMD5 = Array.IndexOf(arrLines[0].Split(','), "MD5");
+            Assert.All(arrLines.Skip(1), l => Assert.Matches("^[0-9A-Fa-f]{32}$", l.Split(',')[iMD5]));
         }
 
         [Fact]
