@@ -9,7 +9,7 @@ using Xunit;
 
 namespace SearchPanel.Tests
 {
-    public class SearchPanelTests : IClassFixture<SearchCase>
+    public partial class SearchPanelTests : IClassFixture<SearchCase>
     {
         private readonly SearchCase m_objCase;
 

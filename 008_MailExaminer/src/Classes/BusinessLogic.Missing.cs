@@ -293,7 +293,10 @@ namespace MailExaminer.Classes
             }
             else if (strContext == "exNavigationPanel_Search" || strContext == "exNavigationPanel_Keyword")
             {
-                RunExport("Export", () => m_objManager.ExportSearch(p_objArgs, p_objExpDic, m_arrLstSearchAttachmentList ?? new Dictionary<string, ExportValue>(), true, strCaseID));
+                Dictionary<string, ExportValue> dicAttachments = m_arrLstSearchAttachmentList ?? new Dictionary<string, ExportValue>();
+                // The end is acted on at the second report (mails, then attachments); a pass with nothing to export sends none.
+                m_intExpCompleteEventCnt = (m_dicExpSearchMails.Count > 0 ? 0 : 1) + (dicAttachments.Count > 0 ? 0 : 1);
+                RunExport("Export", () => m_objManager.ExportSearch(p_objArgs, m_dicExpSearchMails, dicAttachments, true, strCaseID));
             }
             else
             {
