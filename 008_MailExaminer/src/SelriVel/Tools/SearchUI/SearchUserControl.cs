@@ -258,6 +258,8 @@ namespace SelriVel.Tools.SearchUI
             m_txtSearch.KeyDown += m_txtSearch_KeyDown;
             m_dgvResults.CurrentCellDirtyStateChanged += m_dgvResults_CurrentCellDirtyStateChanged;
             m_dgvResults.CellValueChanged += m_dgvResults_CellValueChanged;
+            // Mono ticks a box without marking the cell dirty, so the tick is committed on the click itself.
+            m_dgvResults.CellContentClick += delegate { m_dgvResults.CommitEdit(DataGridViewDataErrorContexts.Commit); };
             m_dgvResults.SelectionChanged += m_dgvResults_SelectionChanged;
             m_dgvResults.CellMouseDown += m_dgvResults_CellMouseDown;
 
