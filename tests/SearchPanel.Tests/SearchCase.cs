@@ -71,10 +71,14 @@ namespace SearchPanel.Tests
             File.WriteAllText(strBatch, "<BRASATRO Contoso=\"http://www.contoso.example/\"><CaseFiles><File_Details FileName=\"" + strMbox +
                 "\" ScanType=\"Advance\" Status=\"Pending\" CaseName=\"" + m_strCaseName + "\" CaseId=\"" + MessageClass.i_CurrentCaseID +
                 "\" ReaderName=\"MBOX\" ReaderType=\"GeneralReaders\" /></CaseFiles></BRASATRO>");
-            for (int i = 0; i < 600 && File.Exists(strBatch); i++)
+            // The batch file goes when the scan starts; the file is searchable once its scan is Completed.
+            DataRow objRow = null;
+            for (int i = 0; i < 600 && (objRow == null || Convert.ToString(objRow["ScanStatus"]) != "Completed"); i++)
+            {
                 Thread.Sleep(100);
-            DataRow objRow = m_objLogic.getAllSourceFilesForCurrentCase(MessageClass.i_CurrentCaseID).Tables[0].Rows.Cast<DataRow>()
-                .First(r => Convert.ToString(r["SrcFileName"]) == strMbox);
+                objRow = m_objLogic.getAllSourceFilesForCurrentCase(MessageClass.i_CurrentCaseID).Tables[0].Rows.Cast<DataRow>()
+                    .FirstOrDefault(r => Convert.ToString(r["SrcFileName"]) == strMbox);
+            }
             Assert.Equal("Completed", objRow["ScanStatus"]);
 
             // As AddSelectedFiles and CreatefirstNode_Deserialize leave it after the toolbar Search.
