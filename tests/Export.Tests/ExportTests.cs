@@ -238,7 +238,7 @@ namespace Export.Tests
             }
             Assert.Equal(3, lstDialogs.Count);
             Assert.Contains("demo edition", lstDialogs[0]);
-            Assert.Contains("completion2", lstDialogs[1].Replace(" ", ""));
+            Assert.Contains("exported:2", lstDialogs[1].Replace(" ", ""));
             Assert.StartsWith("ExportReport:", lstDialogs[2]);
             Assert.Contains("the figures are attached", File.ReadAllText(Path.Combine(strDest, "Quarterly figures.eml")));
             Assert.Contains("See you at noon.", File.ReadAllText(Path.Combine(strDest, "Lunch.eml")));
