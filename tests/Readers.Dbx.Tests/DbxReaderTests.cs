@@ -89,7 +89,7 @@ namespace Readers.Dbx.Tests
             string strXml = Path.Combine(Path.Combine(strBin, "XML"), "Reader.xml");
             XmlDocument objXml = new XmlDocument();
             objXml.Load(strXml);
-            XmlElement objEntry = (XmlElement)objXml.SelectSingleNode("//Reader[@Name='DBX']");
+            XmlElement objEntry = (XmlElement)objXml.SelectSingleNode("//Reader[@Name='Outlook Express']");
             CreateParam objParam = new CreateParam { m_strSourcePath = p_strSource, m_strDestinationPath = m_strDest };
             object objReader = new MailExaminerManager.MailExaminerManager(true).CreateInstance(p_strSource,
                 Path.Combine(strBin, objEntry.GetAttribute("Dll")), strXml, objEntry.GetAttribute("ClassName"), "md5", "case1", new object[] { objParam, KEY });

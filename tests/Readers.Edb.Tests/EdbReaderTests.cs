@@ -139,7 +139,7 @@ namespace Readers.Edb.Tests
             string strXml = Path.Combine(Path.Combine(strBin, "XML"), "Reader.xml");
             XmlDocument objXml = new XmlDocument();
             objXml.Load(strXml);
-            XmlElement objEntry = (XmlElement)objXml.SelectSingleNode("//Reader[@Name='EDB']");
+            XmlElement objEntry = (XmlElement)objXml.SelectSingleNode("//Reader[@Name='Microsoft Exchange Server']");
             CreateParam objParam = new CreateParam();
             objParam.m_strSourcePath = p_strSource;
             objParam.m_strDestinationPath = m_strDest;

@@ -50,7 +50,7 @@ namespace Readers.Legacy.Tests
         public void Scan_raises_mailbox_folder_and_mails_then_serves_and_resumes()
         {
             string strSource = f.Write("Inbox.tbb", Tbb(LegacyFixture.Figures(), LegacyFixture.Greeting()));
-            IReader2 objReader = f.Listen((IReader2)f.CreateThroughManager("BAT", strSource));
+            IReader2 objReader = f.Listen((IReader2)f.CreateThroughManager("The BAT! Database", strSource));
             Assert.True(objReader.Scan(LegacyFixture.Quick()));
 
             Assert.Equal("Inbox", Assert.Single(f.Mailboxes).m_strMailboxName);

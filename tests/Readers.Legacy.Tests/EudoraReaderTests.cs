@@ -23,7 +23,7 @@ namespace Readers.Legacy.Tests
         public void The_manager_gets_no_reader_for_the_key_the_program_passes()
         {
             string strSource = f.Write("In.mbx", LegacyFixture.Crlf("From ???@??? Tue Mar 03 10:00:00 2020\nSubject: one\n\nBody\n"));
-            Assert.Null(f.CreateThroughManager("Eudora", strSource));
+            Assert.Null(f.CreateThroughManager("Eudora Database", strSource));
             Assert.Throws<Exception>(() => new EudoraFactoryClass().CreateInstance(f.Params(strSource), LegacyFixture.KEY));
         }
 

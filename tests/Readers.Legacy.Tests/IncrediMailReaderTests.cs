@@ -49,7 +49,7 @@ namespace Readers.Legacy.Tests
             f.Write("Attachments/data.bin", LegacyFixture.ATTACHED);
             string strSource = f.Write("Inbox.imm", Stored("alice@example.com", "m1@example.com", "Quarterly figures", "Hello Bob, figures attached.", "data.bin")
                 + Stored("carol@example.com", "m2@example.com", "=?utf-8?B?R3LDvMOfZSBhdXMgS8O2bG4=?=", "No attachment here.", null));
-            IReader2 objReader = f.Listen((IReader2)f.CreateThroughManager("IncrediMail", strSource));
+            IReader2 objReader = f.Listen((IReader2)f.CreateThroughManager("IncrediMail 2.0", strSource));
             Assert.True(objReader.Scan(LegacyFixture.Quick()));
 
             Assert.Equal("Inbox", Assert.Single(f.Mailboxes).m_strMailboxName);

@@ -85,7 +85,7 @@ namespace Readers.Nsf.Tests
             string strXml = Path.Combine(Path.Combine(strBin, "XML"), "Reader.xml");
             XmlDocument objXml = new XmlDocument();
             objXml.Load(strXml);
-            XmlElement objEntry = (XmlElement)objXml.SelectSingleNode("//Reader[@Name='NSF']");
+            XmlElement objEntry = (XmlElement)objXml.SelectSingleNode("//Reader[@Name='Lotus Notes']");
             CreateParam objParam = new CreateParam();
             objParam.m_strSourcePath = p_strSource;
             objParam.m_strDestinationPath = m_strDest;

@@ -172,7 +172,7 @@ namespace Readers.Olm.Tests
             string strXml = Path.Combine(Path.Combine(strBin, "XML"), "Reader.xml");
             XmlDocument objXml = new XmlDocument();
             objXml.Load(strXml);
-            XmlElement objEntry = (XmlElement)objXml.SelectSingleNode("//Reader[@Name='OLM']");
+            XmlElement objEntry = (XmlElement)objXml.SelectSingleNode("//Reader[@Name='Microsoft Outlook for Mac']");
             CreateParam objParam = new CreateParam();
             objParam.m_strSourcePath = p_strSource;
             objParam.m_strDestinationPath = p_strDest;

@@ -166,7 +166,7 @@ namespace Service.Tests
             File.WriteAllText(strNotPst, Mail("alice@example.com", "Budget", "Not a PST store."), Encoding.ASCII);
             StartService();
 
-            DataRow objRow = WaitForSource(DropBatch(strNotPst, "PST"), strNotPst);
+            DataRow objRow = WaitForSource(DropBatch(strNotPst, "Microsoft Outlook"), strNotPst);
 
             Assert.NotNull(objRow);
             Assert.Equal("Failed", objRow["ScanStatus"]);

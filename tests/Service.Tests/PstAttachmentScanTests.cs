@@ -29,7 +29,7 @@ namespace Service.Tests
             Assert.True(m_objManager.InitialiseCase(Path.Combine(m_strDir, "case")));
             StartService();
 
-            DataRow objRow = WaitForSource(DropBatch(strPst, "PST"), strPst);
+            DataRow objRow = WaitForSource(DropBatch(strPst, "Microsoft Outlook"), strPst);
 
             Assert.Equal("Completed", objRow["ScanStatus"]);
             string strMd5 = Convert.ToString(objRow["MD5Value"]);
