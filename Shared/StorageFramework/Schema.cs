@@ -44,8 +44,8 @@ namespace TORTEZA.PrinoVex.MailExaminer.StorageFramework
                 C("CaseID", "EventTime", "LogLabel", "LogDescription", "UserName", "IsCommit"));
             Add(TableType.MD5, "MD5",
                 K("CompMailId"), C("MD5Text", "Subject", "From", "To", "Sent", "Received", "ItemDate", "Size", "FilePath", "ReaderMD5",
-                  "FolderId", "FolderPath", "ReaderID", "Conv_Subject", "IsAttachment", "IsUnread", "IsDeleted", "IsDuplicate",
-                  "IsPrivilege", "IsBookmark", "Select_All", "Review_Status", "Comments", "IsCommitBookmark", "IsCommitPrivilege",
+                  "FolderId", "FolderPath", "ReaderID", "Conv_Subject"), B("IsAttachment"), C("IsUnread", "IsDeleted", "IsDuplicate"),
+                  B("IsPrivilege"), C("IsBookmark", "Select_All", "Review_Status", "Comments", "IsCommitBookmark", "IsCommitPrivilege",
                   "IsCommit", "CaseID"),
                 "IsDup=IsDuplicate", "IsAttach=IsAttachment", "MailFrom=From", "Recipient=To", "IsCommitBook=IsCommitBookmark", "IsCommitPriv=IsCommitPrivilege");
             Add(TableType.ReaderArchive, "ReaderArchive",

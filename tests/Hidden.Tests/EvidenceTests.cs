@@ -42,11 +42,11 @@ namespace Hidden.Tests
             List<string> lstIds = new List<string> { HiddenCase.MailId("M2") };
 
             Assert.True(m_objCase.m_objLogic.MarkGivenMailAsPrivilege(lstIds, HiddenCase.SRC_MD5, true));
-            Assert.Equal("1", Convert.ToString(m_objCase.GridRow("M2")["IsPrivilege"]));
-            Assert.Equal("0", Convert.ToString(m_objCase.GridRow("M1")["IsPrivilege"]));
+            Assert.Equal("True", Convert.ToString(m_objCase.GridRow("M2")["IsPrivilege"]));
+            Assert.Equal("False", Convert.ToString(m_objCase.GridRow("M1")["IsPrivilege"]));
 
             Assert.True(m_objCase.m_objLogic.MarkGivenMailAsPrivilege(lstIds, HiddenCase.SRC_MD5, false));
-            Assert.Equal("0", Convert.ToString(m_objCase.GridRow("M2")["IsPrivilege"]));
+            Assert.Equal("False", Convert.ToString(m_objCase.GridRow("M2")["IsPrivilege"]));
         }
 
         private static T Field<T>(object p_objOwner, string p_strName)

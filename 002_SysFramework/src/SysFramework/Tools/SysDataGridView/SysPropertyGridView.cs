@@ -16,6 +16,8 @@ namespace SysFramework.Tools.SysDataGridView
         private bool m_blnMaintainDeleted;
         private string m_strReadDTColumnName = "";
         private string m_strDeletedDTColumnName = "";
+        private static readonly Image s_objNoImage = new Bitmap(1, 1);
+        private readonly System.Collections.Generic.Dictionary<byte[], Image> m_dicIcons = new System.Collections.Generic.Dictionary<byte[], Image>();
 
         public bool IsMainTainUnReadProperty
         {
@@ -57,10 +59,18 @@ namespace SysFramework.Tools.SysDataGridView
             try
             {
                 // An icon cell of a row without that icon holds DBNull, which Mono's image cell cannot
-                // format (it throws while painting): it shows no image.
+                // format (it throws while painting), and for no image it draws a broken one: it shows an empty image.
                 if (e.Value == DBNull.Value && e.DesiredType == typeof(Image))
                 {
-                    e.Value = null;
+                    e.Value = s_objNoImage;
+                    e.FormattingApplied = true;
+                }
+                // A row's icon is kept as its image bytes, which Mono's image cell cannot format either.
+                else if (e.Value is byte[] && e.DesiredType == typeof(Image))
+                {
+                    if (!m_dicIcons.ContainsKey((byte[])e.Value))
+                        m_dicIcons[(byte[])e.Value] = Image.FromStream(new System.IO.MemoryStream((byte[])e.Value));
+                    e.Value = m_dicIcons[(byte[])e.Value];
                     e.FormattingApplied = true;
                 }
                 if (m_dtCacheSource == null || e.RowIndex < 0 || e.RowIndex >= m_dtCacheSource.Rows.Count)
