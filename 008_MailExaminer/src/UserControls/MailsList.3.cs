@@ -38,7 +38,8 @@ namespace MailExaminer.UserControls
                 }
                 else
                 {
-                    if (MessageClass.m_strCurrentContext == "exNavigationPanel_Mails")
+                    // The review workspace's context (ContextType.WorkSpace), whose list has IMPORTANCE; no panel here has it.
+                    if (MessageClass.m_strCurrentContext == "WorkSpace")
                     {
                         // While an add to evidence or a delete is running no workspace menu is
                         // built and the caller is told to stop through Terminate.

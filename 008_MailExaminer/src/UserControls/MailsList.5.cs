@@ -293,7 +293,8 @@ namespace MailExaminer.UserControls
             try
             {
                 // RowIndex -1 -> ColumnIndex 1 == Sort at Head Column of DataGridview
-                if (e.RowIndex < 0)
+                // Mono raises CellClick on a right-button press too; that click is the menu's (CellMouseClick).
+                if (e.RowIndex < 0 || Control.MouseButtons == MouseButtons.Right)
                 {
                     return;
                 }
