@@ -1541,6 +1541,7 @@ namespace MailExaminer.Forms
             this.trv_Search.ShowLines = false;
             this.trv_Search.Size = new System.Drawing.Size(199, 304);
             this.trv_Search.TabIndex = 0;
+            this.trv_Search.CheckBoxes = true;
             this.trv_Search.AfterCheck += new System.Windows.Forms.TreeViewEventHandler(this.trv_Search_AfterCheck);
             this.trv_Search.BeforeExpand += new System.Windows.Forms.TreeViewCancelEventHandler(this.trv_Search_BeforeExpand);
             // 

@@ -169,9 +169,10 @@ namespace MailExaminer.Forms
             p_folderIdArray = new List<object>();
             try
             {
-                // The list handed back is always new and empty, and the stored reader IDs are
-                // cleared, so no folder IDs come from here.
+                // The folders ticked in the Search panel's tree (and their files' reader IDs) limit the search.
                 m_ReaderIDs.Clear();
+                if (trv_Search.Nodes.Count > 0)
+                    GetNodeRecursive(trv_Search.Nodes[0], ref p_folderIdArray, ref m_ReaderIDs);
             }
             catch (Exception ex)
             {
