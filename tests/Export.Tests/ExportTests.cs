@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Export.Tests
 {
-    public class ExportTests : IClassFixture<ScannedCase>
+    public partial class ExportTests : IClassFixture<ScannedCase>
     {
         private readonly ScannedCase m_objCase;
         private readonly string m_strDir;

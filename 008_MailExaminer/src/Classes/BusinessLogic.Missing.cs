@@ -289,7 +289,9 @@ namespace MailExaminer.Classes
             string strContext = MessageClass.m_strCurrentContext;
             if (strContext == "exNavigationPanel_EvidenceList")
             {
-                RunExport("Export", () => m_objManager.ExportEvidences(p_objArgs, p_objExpDic, m_ObjDicSelectedEvid_AttachId ?? new Dictionary<string, ExportValue>(), true, strCaseID));
+                Dictionary<string, ExportValue> dicAttachments = m_ObjDicSelectedEvid_AttachId ?? new Dictionary<string, ExportValue>();
+                m_intExpCompleteEventCnt = (m_dicExpEvidenceMails.Count > 0 ? 0 : 1) + (dicAttachments.Count > 0 ? 0 : 1);
+                RunExport("Export", () => m_objManager.ExportEvidences(p_objArgs, m_dicExpEvidenceMails, dicAttachments, true, strCaseID));
             }
             else if (strContext == "exNavigationPanel_Search" || strContext == "exNavigationPanel_Keyword")
             {
