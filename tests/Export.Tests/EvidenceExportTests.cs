@@ -28,6 +28,7 @@ namespace Export.Tests
             string strLicence = (string)typeof(OutlookView).Assembly.GetType("MailExaminer.Program").GetMethod("GetLicenceType", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
             List<string> lstDialogs = new List<string>();
             bool blBoxStayedOpen = false;
+            string strContext = MessageClass.m_strCurrentContext;
             using (OutlookView objView = new OutlookView(strLicence, null))
             using (Timer objTimer = new Timer { Interval = 100 })
             {
@@ -74,6 +75,8 @@ namespace Export.Tests
                 typeof(OutlookView).GetMethod("toolStripBtn_Export_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(objView, new object[] { null, EventArgs.Empty });
                 objTimer.Stop();
             }
+            // The context is global: the class's other exports run in the one they found.
+            MessageClass.m_strCurrentContext = strContext;
             Assert.False(blBoxStayedOpen, "the export-count box stayed open");
             Assert.Contains(lstDialogs, d => d.Replace(" ", "").Contains("exported:2"));
             Assert.Contains("the figures are attached", File.ReadAllText(Path.Combine(strDest, "Quarterly figures.eml")));
