@@ -45,7 +45,7 @@ namespace TORTEZA.PrinoVex.MailExaminer.StorageFramework
             Add(TableType.MD5, "MD5",
                 K("CompMailId"), C("MD5Text", "Subject", "From", "To", "Sent", "Received", "ItemDate", "Size", "FilePath", "ReaderMD5",
                   "FolderId", "FolderPath", "ReaderID", "Conv_Subject"), B("IsAttachment"), C("IsUnread", "IsDeleted", "IsDuplicate"),
-                  B("IsPrivilege"), C("IsBookmark", "Select_All", "Review_Status", "Comments", "IsCommitBookmark", "IsCommitPrivilege",
+                  B("IsPrivilege"), C("IsBookmark"), B("Select_All"), C("Review_Status", "Comments", "IsCommitBookmark", "IsCommitPrivilege",
                   "IsCommit", "CaseID"),
                 "IsDup=IsDuplicate", "IsAttach=IsAttachment", "MailFrom=From", "Recipient=To", "IsCommitBook=IsCommitBookmark", "IsCommitPriv=IsCommitPrivilege");
             Add(TableType.ReaderArchive, "ReaderArchive",

@@ -16,7 +16,7 @@ using Xunit;
 namespace Browse.Tests
 {
     /// <summary>The mail list of a scanned folder: its rows' icons and its right-click menu.</summary>
-    public class MailListTests : IClassFixture<ScannedCase>
+    public partial class MailListTests : IClassFixture<ScannedCase>
     {
         private readonly ScannedCase m_objCase;
         private readonly BusinessLogic m_objLogic;

@@ -1,0 +1,52 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using MailExaminer.Classes;
+using MailExaminer.UserControls;
+using SYSLocalLibrary;
+using TORTEZA.SysMessagingItems;
+using Xunit;
+
+namespace Browse.Tests
+{
+    public partial class MailListTests
+    {
+        /// <summary>
+        /// One mail's box ticked with the mouse on the Mails panel: the box shows the tick (Mono's check box cell draws
+        /// one only for a bool value) and that mail alone is in the selection the list's Export hands on.
+        /// </summary>
+        [Fact]
+        public void AMailTickedWithTheMouseShowsItsTickAndIsTheOnlyOneSelectedForExport()
+        {
+            DataTable dtMails = InboxRows();
+            MessageClass.LocaleManager = Column_Display.LocaleManager = new ClassResourceManager("MailExaminer.MailExaminer", typeof(BusinessLogic).Assembly);
+            MessageClass.m_strCurrentContext = "exNavigationPanel_Mails";
+            using (Form objForm = new Form { Size = new Size(1000, 700) })
+            using (MailsList objList = new MailsList(m_objLogic, objForm.Font, MessageClass.LocaleManager, false) { Dock = DockStyle.Fill })
+            {
+                objForm.Controls.Add(objList);
+                objForm.Show();
+                objList.AddColumnsToMailListDataGridView(false, true, false);
+                objList.BindDataTableToDataGridView(dtMails);
+                objList.OnDataBindingComplete();
+                m_objLogic.m_dicExpMails.Clear();
+
+                DataGridView objGrid = objList.dataGridView_MailItems;
+                int iRow = dtMails.Rows.IndexOf(Row(dtMails, "Lunch"));
+                int iColumn = objGrid.Columns[Mail_DataStore.MailsDTCols.SELECT_ALL].Index;
+                Rectangle objBox = objGrid.GetCellDisplayRectangle(iColumn, iRow, false);
+                Click(objGrid, new Point(objBox.X + objBox.Width / 2, objBox.Y + objBox.Height / 2), 1);
+                Pump(() => !MessageClass.MailPreviewInProgress);
+
+                Assert.Equal(true, objGrid[iColumn, iRow].Value);
+                Assert.Equal(false, objGrid[iColumn, 1 - iRow].Value);
+                ArrayList arrSelected = Assert.Single(m_objLogic.m_dicExpMails.Values).MailIdList;
+                Assert.Equal(Convert.ToString(Row(dtMails, "Lunch")[Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID]),
+                    ((MailID)Assert.Single(arrSelected.Cast<object>())).GetUniqueID());
+            }
+        }
+    }
+}
