@@ -134,7 +134,7 @@ namespace TORTEZA.BATMailEngine
             m_ReaderGuid = Guid.NewGuid();
             m_objHelperClass = new MboxHelper.HelperClass();
             m_objAllMails = new Hashtable();
-            m_objQMailObjToWrite = new Queue();
+            m_objQMailObjToWrite = Queue.Synchronized(new Queue());
         }
 
         /// <summary>
@@ -169,7 +169,7 @@ namespace TORTEZA.BATMailEngine
             m_objHelperClass.SetSourceFilePath(ref p_strSourcePath);
             m_objHelperClass.SetDestinationFilePath(ref p_strDestFolderPath);
             m_objAllMails = new Hashtable();
-            m_objQMailObjToWrite = new Queue();
+            m_objQMailObjToWrite = Queue.Synchronized(new Queue());
         }
 
         /// <summary>

@@ -102,7 +102,7 @@ namespace TORTEZA.IncrediMailEngine
             m_ReaderGuid = Guid.NewGuid();
             m_objHelperClass = new HelperClass();
             m_objAllMails = new Hashtable();
-            m_objQMailObjToWrite = new Queue();
+            m_objQMailObjToWrite = Queue.Synchronized(new Queue());
         }
         /// <summary>
         /// Constructor
@@ -130,7 +130,7 @@ namespace TORTEZA.IncrediMailEngine
             m_objHelperClass.SetSourceFilePath(ref p_strSourcePath);
             m_objHelperClass.SetDestinationFilePath(ref p_strDestFolderPath);
             m_objAllMails = new Hashtable();
-            m_objQMailObjToWrite = new Queue();
+            m_objQMailObjToWrite = Queue.Synchronized(new Queue());
         }
         /// <summary>
         /// Constructor

@@ -151,7 +151,7 @@ namespace TORTEZA.MboxEngine
             m_objHelperClass            = new HelperClass();
 
             m_objAllMails               = new Hashtable();
-            m_objQMailObjToWrite        = new Queue();
+            m_objQMailObjToWrite        = Queue.Synchronized(new Queue());
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -220,7 +220,7 @@ namespace TORTEZA.MboxEngine
             m_objHelperClass.SetSourceFilePath(ref p_strSourcePath);
             m_objHelperClass.SetDestinationFilePath(ref p_strDestFolderPath);
             m_objAllMails               = new Hashtable();
-            m_objQMailObjToWrite        = new Queue();
+            m_objQMailObjToWrite        = Queue.Synchronized(new Queue());
             if (!IsValidFile(p_strSourcePath)) // as we have found some log file as .mbox
             {
                 m_objExpHolder = new ExceptionHolder();
