@@ -186,7 +186,9 @@ namespace MailExaminer.Forms
                 }
                 else
                 {
-                    if (p_TreeNode != null)
+                    // A node without children yet is left as it is: Mono would mark it expanded
+                    // without BeforeExpand, so its lazy placeholder would show instead of its folders.
+                    if (p_TreeNode != null && p_TreeNode.Nodes.Count > 0)
                     {
                         p_TreeNode.Expand();
                     }

@@ -539,7 +539,9 @@ namespace MailExaminer.Forms
 						// open files where two resolve to the same reader id give a list of two
 						// ids. Each Contains check scans the list, so the cost grows with the
 						// square of the file count.
-						if (!string.IsNullOrEmpty(readerId) && !p_ReaderIdArray.Contains(readerId))
+						// When sources are ticked in the Search panel's tree (m_ReaderIDs, noted by
+						// the folder request), only those are kept.
+						if (!string.IsNullOrEmpty(readerId) && !p_ReaderIdArray.Contains(readerId) && (m_ReaderIDs.Count == 0 || m_ReaderIDs.Contains(readerId)))
 						{
 							p_ReaderIdArray.Add(readerId);
 						}

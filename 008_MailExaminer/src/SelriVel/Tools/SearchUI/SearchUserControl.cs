@@ -448,11 +448,13 @@ namespace SelriVel.Tools.SearchUI
             objJob.Details.objSearchIn.Attachments = m_chkAttachments.Checked;
             objJob.Details.objDictFilterDetails[FIELD_ALL] = new FieldDetails { FieldName = FIELD_ALL, SearchString = strText, objConjunction = Conjunction.AND };
 
-            // The files open in the window (and any folders it names) limit the search.
+            // The files open in the window (and any folders it names) limit the search. The folders
+            // are asked for first: that request notes the sources ticked in the window's tree, which
+            // the reader request then hands on.
             List<string> lstReaderIds = null;
             List<object> lstFolderIds = null;
-            if (OnGetReaderID != null) OnGetReaderID(out lstReaderIds);
             if (OnGetFolderID != null) OnGetFolderID(out lstFolderIds);
+            if (OnGetReaderID != null) OnGetReaderID(out lstReaderIds);
             if (m_chkMails.Checked)
             {
                 objJob.Params.Add(CreateSearchParams(strText, ISearch.MessagingItemType.MAIL, lstReaderIds, lstFolderIds));
