@@ -7,9 +7,11 @@ export MONO_IOMAP=all
 dotnet build Security.slnx -nologo -v:q -clp:ErrorsOnly || exit 1
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe)
 rc=0
-# The tests make their own cases: the program's case list (bin/GLB.db) is set aside meanwhile and put back after.
-saved=$(mktemp -d); [ -f bin/GLB.db ] && mv bin/GLB.db "$saved/"
-trap 'rm -f bin/GLB.db; [ -f "$saved/GLB.db" ] && mv "$saved/GLB.db" bin/; rmdir "$saved"' EXIT
+# The tests make their own cases and exports: the program's case list (bin/GLB.db) and its last export options
+# (ES.dat in Mono's common application data folder) are set aside meanwhile and put back after.
+es=/usr/share/CDTPL/MailPro+/ES.dat
+saved=$(mktemp -d); [ -f bin/GLB.db ] && mv bin/GLB.db "$saved/"; [ -f "$es" ] && mv "$es" "$saved/"
+trap 'rm -f bin/GLB.db "$es"; [ -f "$saved/GLB.db" ] && mv "$saved/GLB.db" bin/; [ -f "$saved/ES.dat" ] && mv "$saved/ES.dat" "$es"; rm -rf "$saved"' EXIT
 rm -f bin/test-results-*.xml
 for proj in $(grep -o 'tests/[^"]*\.csproj' Security.slnx); do
   name=$(basename "$proj" .csproj)
