@@ -30,6 +30,20 @@ namespace Browse.Tests
             m_objLogic.InitialiseCaseDB(System.IO.Path.Combine(p_objCase.m_strDir, "case"));
         }
 
+        /// <summary>The Mails panel's list shown on the form with the given rows, with the window's string table as the program's start shares it.</summary>
+        private MailsList ShowMailsList(Form p_objForm, DataTable p_dtMails)
+        {
+            MessageClass.LocaleManager = Column_Display.LocaleManager = new ClassResourceManager("MailExaminer.MailExaminer", typeof(BusinessLogic).Assembly);
+            MessageClass.m_strCurrentContext = "exNavigationPanel_Mails";
+            MailsList objList = new MailsList(m_objLogic, p_objForm.Font, MessageClass.LocaleManager, false) { Dock = DockStyle.Fill };
+            p_objForm.Controls.Add(objList);
+            p_objForm.Show();
+            objList.AddColumnsToMailListDataGridView(false, true, false);
+            objList.BindDataTableToDataGridView(p_dtMails);
+            objList.OnDataBindingComplete();
+            return objList;
+        }
+
         /// <summary>The rows of the scanned Inbox as the list gets them when its folder is clicked.</summary>
         private DataTable InboxRows()
         {
@@ -117,17 +131,9 @@ namespace Browse.Tests
         public void ARightClickOnTheShownMailOpensItsMenuWhoseExportIsHandedToTheWindow()
         {
             DataTable dtMails = InboxRows();
-            // The window's string table, as the program's start shares it, and the Mails panel shown.
-            MessageClass.LocaleManager = Column_Display.LocaleManager = new ClassResourceManager("MailExaminer.MailExaminer", typeof(BusinessLogic).Assembly);
-            MessageClass.m_strCurrentContext = "exNavigationPanel_Mails";
             using (Form objForm = new Form { Size = new Size(1000, 700) })
-            using (MailsList objList = new MailsList(m_objLogic, objForm.Font, MessageClass.LocaleManager, false) { Dock = DockStyle.Fill })
             {
-                objForm.Controls.Add(objList);
-                objForm.Show();
-                objList.AddColumnsToMailListDataGridView(false, true, false);
-                objList.BindDataTableToDataGridView(dtMails);
-                objList.OnDataBindingComplete();
+                MailsList objList = ShowMailsList(objForm, dtMails);
                 int iExports = 0;
                 objList.e_ExportCheckedItems += () => iExports++;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using MailExaminer.Classes;
 using MailExaminer.UserControls;
-using SYSLocalLibrary;
 using TORTEZA.SysMessagingItems;
 using Xunit;
 
@@ -22,16 +21,9 @@ namespace Browse.Tests
         public void AMailTickedWithTheMouseShowsItsTickAndIsTheOnlyOneSelectedForExport()
         {
             DataTable dtMails = InboxRows();
-            MessageClass.LocaleManager = Column_Display.LocaleManager = new ClassResourceManager("MailExaminer.MailExaminer", typeof(BusinessLogic).Assembly);
-            MessageClass.m_strCurrentContext = "exNavigationPanel_Mails";
             using (Form objForm = new Form { Size = new Size(1000, 700) })
-            using (MailsList objList = new MailsList(m_objLogic, objForm.Font, MessageClass.LocaleManager, false) { Dock = DockStyle.Fill })
             {
-                objForm.Controls.Add(objList);
-                objForm.Show();
-                objList.AddColumnsToMailListDataGridView(false, true, false);
-                objList.BindDataTableToDataGridView(dtMails);
-                objList.OnDataBindingComplete();
+                MailsList objList = ShowMailsList(objForm, dtMails);
                 m_objLogic.m_dicExpMails.Clear();
 
                 DataGridView objGrid = objList.dataGridView_MailItems;
