@@ -10,7 +10,7 @@ namespace SysFramework.Tools.SysAlertMessage
     {
         public AlertLongMessage()
         {
-            ClientSize = new Size(560, 300);
+            ClientSize = new Size(640, 300);
             m_ctlMessage.Size = new Size(ClientSize.Width - m_ctlMessage.Left - 14, ClientSize.Height - m_pnlButtons.Height - 24);
             m_ctlMessage.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
         }

@@ -53,14 +53,11 @@ namespace SysFramework.Tools.SysAlertMessage
         }
 
         /// <summary>
-        /// The control that shows the message: a label that grows with its text.
+        /// The control that shows the message: a label that SetFeilds sizes to its text.
         /// </summary>
         protected virtual Control CreateMessageControl()
         {
-            Label lblMessage = new Label();
-            lblMessage.AutoSize = true;
-            lblMessage.MaximumSize = new Size(340, 0);
-            return lblMessage;
+            return new Label();
         }
 
         public void SetFeilds(AlertParams p_objParams)
@@ -71,8 +68,13 @@ namespace SysFramework.Tools.SysAlertMessage
             }
             m_ctlMessage.Text = p_objParams.Message ?? "";
             m_picIcon.Image = GetIcon(p_objParams.ObjIconType);
+            if (m_ctlMessage is Label)
+            {
+                // Wrapped at 340 pixels over as many lines as the text needs.
+                m_ctlMessage.Size = m_ctlMessage.GetPreferredSize(new Size(340, 0));
+            }
 
-            int intBottom = Math.Max(m_picIcon.Bottom, m_ctlMessage.Top + m_ctlMessage.PreferredSize.Height);
+            int intBottom = Math.Max(m_picIcon.Bottom, m_ctlMessage.Bottom);
             if (!string.IsNullOrEmpty(p_objParams.LinkText))
             {
                 m_lnkLink.Text = p_objParams.LinkText;
