@@ -60,7 +60,7 @@ namespace UI.Tests
         {
             // Built as the start of the demo edition builds it (OutlookView.5), from the string table's texts.
             string strNotice = "The demo edition works within these 3 limits:" + " - 10 source files in all" + "\r\n"
-                + " - 2 files of each type".PadLeft(68) + "\r\n" + " - 2 GB for each file".PadLeft(67);
+                + " - 2 files of each type".PadLeft(68) + "\r\n" + " - 2 GB for every file".PadLeft(67);
             using (AlertLongMessage frmAlert = new AlertLongMessage())
             {
                 frmAlert.SetFeilds(new AlertParams { Message = strNotice });
