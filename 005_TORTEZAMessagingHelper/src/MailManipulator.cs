@@ -359,7 +359,11 @@ namespace TORTEZA.MessagingHelper
             objMessage.Subject = p_objMail.Subject ?? string.Empty;
             if (!string.IsNullOrEmpty(p_objMail.SenderEmailAddress))
             {
-                objMessage.From.Add(new MailboxAddress(p_objMail.SenderName == p_objMail.SenderEmailAddress ? null : p_objMail.SenderName, p_objMail.SenderEmailAddress));
+                // A sender address already written as "Name <address>" (the PST reader's) is that mailbox.
+                MailboxAddress objFrom;
+                if (!MailboxAddress.TryParse(p_objMail.SenderEmailAddress, out objFrom) || string.IsNullOrEmpty(objFrom.Name))
+                    objFrom = new MailboxAddress(p_objMail.SenderName == p_objMail.SenderEmailAddress ? null : p_objMail.SenderName, p_objMail.SenderEmailAddress);
+                objMessage.From.Add(objFrom);
             }
             AddAddresses(objMessage.To, p_objMail.To);
             AddAddresses(objMessage.Cc, p_objMail.CC);

@@ -179,6 +179,21 @@ namespace Readers.Pst.Tests
         }
 
         [Fact]
+        public void ScannedMailBecomesAnEmlFromItsSender()
+        {
+            // The mapper hands the sender as "Name <address>"; the program writes the mail's EML through 005's MailManipulator.
+            IReader2 reader = Create(WriteStore(true));
+            Seen seen = new Seen(reader);
+            reader.Scan(new ScanParams());
+            Mail first = seen.Mails[0];
+            string eml = Path.Combine(m_strDir, "first.eml");
+            Assert.True(new TORTEZA.MessagingHelper.MailManipulator().convertEmailItemToEml(ref first, eml, m_strDir));
+            MimeKit.MailboxAddress from = (MimeKit.MailboxAddress)MimeKit.MimeMessage.Load(eml).From.Single();
+            Assert.Equal("Alice Example", from.Name);
+            Assert.Equal("alice@example.com", from.Address);
+        }
+
+        [Fact]
         public void HtmlAndCompressedRtfBodiesAreDecoded()
         {
             IReader2 reader = Create(WriteStore(true));

@@ -236,7 +236,9 @@ namespace SysFramework.Widgets.SysMessagingPreviewList.TabControls
         {
             MailControl objView = new MailControl(PreviewFolderPath, null);
             objView.ResetMailControl();
+            // The PST reader's sender address is already "Name <address>".
             string strFrom = string.IsNullOrEmpty(p_objMail.SenderName) || p_objMail.SenderName == p_objMail.SenderEmailAddress
+                || (p_objMail.SenderEmailAddress ?? string.Empty).StartsWith(p_objMail.SenderName + " <")
                 ? p_objMail.SenderEmailAddress : p_objMail.SenderName + " <" + p_objMail.SenderEmailAddress + ">";
             objView.AddValue(MailControl.AttributeName.FROM, strFrom ?? string.Empty, null);
             objView.AddValue(MailControl.AttributeName.TO, p_objMail.To ?? string.Empty, null);
