@@ -613,7 +613,7 @@ namespace SelriVel.Tools.SearchUI
                 if (objMail != null)
                 {
                     objHit.Subject = objMail.Subject;
-                    objHit.From = string.IsNullOrEmpty(objMail.SenderName) ? objMail.SenderEmailAddress : objMail.SenderName + " <" + objMail.SenderEmailAddress + ">";
+                    objHit.From = string.IsNullOrEmpty(objMail.SenderName) || (objMail.SenderEmailAddress ?? string.Empty).StartsWith(objMail.SenderName + " <") ? objMail.SenderEmailAddress : objMail.SenderName + " <" + objMail.SenderEmailAddress + ">";
                     objHit.To = objMail.To;
                     objHit.Sent = objMail.SentOn == DateTime.MinValue ? string.Empty : objMail.SentOn.ToString("yyyy-MM-dd HH:mm");
                     objHit.IsPrivilege = objMail.IsMarkAsPrivilage;
