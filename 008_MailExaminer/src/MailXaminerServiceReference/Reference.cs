@@ -106,7 +106,8 @@ namespace MailExaminer.UserControls
         RightClick,
         ViewAll,
         View,
-        Preview
+        // The row menu's View (RightClick) previews the clicked row; the window's handler knows it as Preview.
+        Preview = RightClick
     }
 
 }
