@@ -3,6 +3,7 @@ using System.IO;
 using MailConverter;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.Writer;
+using TORTEZA.Writer.SysWriterCommon;
 using HtmlWriter;
 
 namespace HTMLWriter
@@ -19,7 +20,8 @@ namespace HTMLWriter
     }
 
     /// <summary>
-    /// Writes each mail as a .pdf through MailConverterX with the PDF option string; folders are made as for HTML.
+    /// Writes each mail as a .pdf through MailConverterX with the PDF option string and the item's PDF settings as page
+    /// options; folders are made as for HTML.
     /// Any other item is reported as failed.
     /// </summary>
     internal class PDFManager : HTMLManager
@@ -44,7 +46,7 @@ namespace HTMLWriter
                 {
                     string strPath = m_objPdfMethods.GetValidPathName(p_Params.DestinationFolderPath, p_Params.DestinationFolderPath.TrimEnd('\\') + "\\" + p_Params.DestinationFileNameWithoutExtension + ".pdf", p_Params.ShortFolderPath, false, out objItemInfo.FileNameChanged);
                     strPath = strPath.Substring(0, strPath.LastIndexOf('\\')) + "\\" + m_objPdfMethods.GetNewFileName(strPath);
-                    new MailConverterXClass().Convert(objMail.m_strEMLFilePath, strPath, MessageClass.OptionString);
+                    new MailConverterXClass().Convert(objMail.m_strEMLFilePath, strPath, MessageClass.OptionString + PageOptions(p_Params.pdfPageDetails));
                     objItemInfo.SavedFilePath = strPath;
                     blnIsCreated = File.Exists(strPath);
                 }
@@ -64,6 +66,25 @@ namespace HTMLWriter
                 RaiseOnExportFailure(objItemInfo);
             }
             return blnIsCreated;
+        }
+
+        /// <summary>The saved PDF settings as page options: paper size, orientation and each margin that is set (inches).</summary>
+        private static string PageOptions(PDFSettings p_objSettings)
+        {
+            string strOptions = "";
+            if (p_objSettings != null)
+            {
+                string[] arrNames = { "-ps", "-po", "-mt", "-mb", "-ml", "-mr" };
+                string[] arrValues = { p_objSettings.Paper_Size, p_objSettings.Paper_Orientation, p_objSettings.Top_Margin, p_objSettings.Bottom_Margin, p_objSettings.Left_Margin, p_objSettings.Right_Margin };
+                for (int i = 0; i < arrNames.Length; i++)
+                {
+                    if (!string.IsNullOrEmpty(arrValues[i]))
+                    {
+                        strOptions += " " + arrNames[i] + " " + arrValues[i];
+                    }
+                }
+            }
+            return strOptions;
         }
     }
 }

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -41,7 +42,8 @@ namespace MailConverter
 
         /// <summary>
         /// Options are command-line style: "-c HTML|TIF|PDF", "-sender[:off]", "-rcpt[:off]", "-cc[:off]", "-date[:off]",
-        /// "-subject[:off]", "-attach[:off]", "-sattach", "-images[:off]", "-rfcheaders", "-css file". A failure is
+        /// "-subject[:off]", "-attach[:off]", "-sattach", "-images[:off]", "-rfcheaders", "-css file", and for PDF the page:
+        /// "-ps A4|A3|A5|Letter|Legal", "-po Portrait|Landscape", margins "-mt|-mb|-ml|-mr inches". A failure is
         /// kept in ErrorMessage and raised as a COM error, as the component's HRESULT would be.
         /// </summary>
         public void Convert(string SourceFile, string DestinationFile, string Options)
@@ -62,7 +64,7 @@ namespace MailConverter
                         SaveTiff(BuildTextLines(message, options), DestinationFile);
                         break;
                     case "PDF":
-                        SavePdf(BuildTextLines(message, options), DestinationFile);
+                        SavePdf(BuildTextLines(message, options), DestinationFile, options);
                         break;
                     default:
                         throw new NotSupportedException("unsupported output format '" + options.Format + "'");
@@ -80,6 +82,10 @@ namespace MailConverter
             internal string Format = "";
             internal bool Sender, Receiver, CC, Date, Subject, Attach, SeparateAttach, Images, RfcHeaders;
             internal string Css;
+            internal string PaperSize = "A4";
+            internal bool Landscape;
+            /// <summary>Top, bottom, left and right margins in pixels of 100 dpi (hundredths of an inch).</summary>
+            internal int[] Margins = { Margin, Margin, Margin, Margin };
 
             internal static ConvertOptions Parse(string text)
             {
@@ -100,7 +106,16 @@ namespace MailConverter
                     {
                         case "-c": o.Format = (next ?? "").ToUpperInvariant(); i++; break;
                         case "-css": o.Css = next; i++; break;
-                        case "-ps": case "-po": i++; break;
+                        case "-ps": o.PaperSize = next; i++; break;
+                        case "-po": o.Landscape = string.Equals(next, "Landscape", StringComparison.OrdinalIgnoreCase); i++; break;
+                        case "-mt": case "-mb": case "-ml": case "-mr":
+                            double inches;
+                            if (double.TryParse(next, NumberStyles.Float, CultureInfo.InvariantCulture, out inches))
+                            {
+                                o.Margins[Array.IndexOf(MarginOptions, name)] = (int)Math.Round(inches * 100);
+                            }
+                            i++;
+                            break;
                         case "-sender": o.Sender = on; break;
                         case "-rcpt": o.Receiver = on; break;
                         case "-cc": o.CC = on; break;
@@ -279,9 +294,17 @@ namespace MailConverter
         }
 
         private const int PageWidth = 827, PageHeight = 1169, Margin = 50;
+        private static readonly string[] MarginOptions = { "-mt", "-mb", "-ml", "-mr" };
 
-        /// <summary>Wraps the lines to an A4 page (100 dpi) in the given font and splits them into pages (one page at least).</summary>
-        private static List<List<string>> LayOutPages(List<string> lines, Font font, out float lineHeight)
+        /// <summary>The paper sizes of XML\PDFPageSetting.xml, portrait, in pixels of 100 dpi (hundredths of an inch).</summary>
+        private static readonly Dictionary<string, Size> PaperSizes = new Dictionary<string, Size>(StringComparer.OrdinalIgnoreCase)
+        {
+            { "A4", new Size(PageWidth, PageHeight) }, { "A3", new Size(1169, 1654) }, { "A5", new Size(583, 827) },
+            { "Letter", new Size(850, 1100) }, { "Legal", new Size(850, 1400) },
+        };
+
+        /// <summary>Wraps the lines to the text area (100 dpi) in the given font and splits them into pages (one page at least).</summary>
+        private static List<List<string>> LayOutPages(List<string> lines, Font font, int textWidth, int textHeight, out float lineHeight)
         {
             lineHeight = font.GetHeight(96f) + 2f;
             List<string> wrapped = new List<string>();
@@ -290,10 +313,10 @@ namespace MailConverter
             {
                 foreach (string line in lines)
                 {
-                    wrapped.AddRange(Wrap(measure, font, line.Replace("\t", "    "), PageWidth - 2 * Margin));
+                    wrapped.AddRange(Wrap(measure, font, line.Replace("\t", "    "), textWidth));
                 }
             }
-            int linesPerPage = (int)((PageHeight - 2 * Margin) / lineHeight);
+            int linesPerPage = Math.Max(1, (int)(textHeight / lineHeight));
             List<List<string>> pages = new List<List<string>>();
             for (int start = 0; start == 0 || start < wrapped.Count; start += linesPerPage)
             {
@@ -311,7 +334,7 @@ namespace MailConverter
                 using (Font font = new Font(FontFamily.GenericSansSerif, 10f, GraphicsUnit.Point))
                 {
                     float lineHeight;
-                    foreach (List<string> pageLines in LayOutPages(lines, font, out lineHeight))
+                    foreach (List<string> pageLines in LayOutPages(lines, font, PageWidth - 2 * Margin, PageHeight - 2 * Margin, out lineHeight))
                     {
                         Bitmap page = new Bitmap(PageWidth, PageHeight, PixelFormat.Format24bppRgb);
                         page.SetResolution(100f, 100f);
@@ -348,9 +371,18 @@ namespace MailConverter
             }
         }
 
-        /// <summary>Writes the pages that SaveTiff draws as the text of an A4 PDF, line for line at the same places (100 dpi pixels to points).</summary>
-        private static void SavePdf(List<string> lines, string destinationFile)
+        /// <summary>
+        /// Writes the lines as SaveTiff draws them (100 dpi pixels to points), on the paper and inside the margins of the
+        /// options (A4 portrait, half-inch margins, when none are given); Landscape swaps the paper's width and height.
+        /// </summary>
+        private static void SavePdf(List<string> lines, string destinationFile, ConvertOptions options)
         {
+            Size paper = PaperSizes[options.PaperSize];
+            if (options.Landscape)
+            {
+                paper = new Size(paper.Height, paper.Width);
+            }
+            int[] margins = options.Margins;
             if (GlobalFontSettings.FallbackFontResolver == null)
             {
                 GlobalFontSettings.FallbackFontResolver = new PackagedFontResolver();
@@ -361,16 +393,16 @@ namespace MailConverter
             {
                 float lineHeight;
                 XFont pdfFont = new XFont("Sans", 10);
-                foreach (List<string> pageLines in LayOutPages(lines, font, out lineHeight))
+                foreach (List<string> pageLines in LayOutPages(lines, font, paper.Width - margins[2] - margins[3], paper.Height - margins[0] - margins[1], out lineHeight))
                 {
                     PdfPage page = document.AddPage();
-                    page.Width = XUnit.FromPoint(PageWidth * pointsPerPixel);
-                    page.Height = XUnit.FromPoint(PageHeight * pointsPerPixel);
+                    page.Width = XUnit.FromPoint(paper.Width * pointsPerPixel);
+                    page.Height = XUnit.FromPoint(paper.Height * pointsPerPixel);
                     using (XGraphics g = XGraphics.FromPdfPage(page))
                     {
                         for (int i = 0; i < pageLines.Count; i++)
                         {
-                            g.DrawString(pageLines[i], pdfFont, XBrushes.Black, Margin * pointsPerPixel, (Margin + i * lineHeight) * pointsPerPixel, XStringFormats.TopLeft);
+                            g.DrawString(pageLines[i], pdfFont, XBrushes.Black, margins[2] * pointsPerPixel, (margins[0] + i * lineHeight) * pointsPerPixel, XStringFormats.TopLeft);
                         }
                     }
                 }

@@ -8,6 +8,7 @@ using TORTEZA.SysMessagingItems;
 using TORTEZA.Writer;
 using TORTEZA.Writer.SysWriterCommon;
 using UglyToad.PdfPig;
+using UglyToad.PdfPig.Content;
 using Xunit;
 
 namespace Writers.Tests
@@ -23,8 +24,12 @@ namespace Writers.Tests
             try { Directory.Delete(m_root, true); } catch (IOException) { }
         }
 
-        [Fact]
-        public void AMailIsWrittenAsAPdfWhosePagesHoldItsHeadersAndBody()
+        /// <summary>With no PDF settings saved the page is A4 portrait; saved settings give their paper, orientation and margin.</summary>
+        [Theory]
+        [InlineData(null, null, null, 595, 842, 36)]
+        [InlineData("A3", "Landscape", "1", 1191, 842, 72)]
+        public void AMailIsWrittenAsAPdfWhosePagesHoldItsHeadersAndBody(string p_strSize, string p_strOrientation, string p_strLeftMargin,
+            int p_iWidth, int p_iHeight, int p_iTextLeft)
         {
             Directory.CreateDirectory(m_root);
             string eml = Path.Combine(m_root, "mail.eml");
@@ -50,6 +55,7 @@ namespace Writers.Tests
                 DestinationFolderPath = m_root,
                 DestinationFileNameWithoutExtension = "Quarterly figures",
                 TempStorageFolderPath = m_root,
+                pdfPageDetails = p_strSize == null ? null : new PDFSettings { Paper_Size = p_strSize, Paper_Orientation = p_strOrientation, Left_Margin = p_strLeftMargin },
             }));
 
             Assert.Equal("R1", saved.ReaderID);
@@ -62,6 +68,9 @@ namespace Writers.Tests
                 Assert.Contains("To: \"Bob\" <bob@example.com>", text);
                 Assert.Contains("Subject: Quarterly figures", text);
                 Assert.Contains("Revenue rose by ten percent.", text);
+                Page page = pdf.GetPage(1);
+                Assert.Equal(new[] { p_iWidth, p_iHeight }, new[] { (int)Math.Round(page.Width), (int)Math.Round(page.Height) });
+                Assert.InRange(page.GetWords().Min(w => w.BoundingBox.Left), p_iTextLeft - 1, p_iTextLeft + 2);
             }
         }
     }

@@ -128,8 +128,7 @@ namespace MailExaminer.Forms
             try
             {
                 // A No answer to the reset-to-defaults prompt cancels the close, so the dialog
-                // stays open for further editing. This applies even though btnCancel carries
-                // DialogResult.Cancel.
+                // stays open for further editing.
                 if(m_objResult == System.Windows.Forms.DialogResult.No)
                 {
 
@@ -849,7 +848,7 @@ namespace MailExaminer.Forms
             // 
             this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnCancel.BackColor = System.Drawing.SystemColors.Control;
-            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnCancel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             this.btnCancel.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.btnCancel.ForeColor = System.Drawing.Color.MidnightBlue;
