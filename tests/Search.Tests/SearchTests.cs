@@ -29,7 +29,12 @@ namespace Search.Tests
         internal readonly string m_strReaderA;
         internal readonly string m_strReaderB;
 
-        public ScannedCase()
+        public ScannedCase() : this(true)
+        {
+        }
+
+        /// <summary>The case folder and its engine; the two small mbox files only when asked.</summary>
+        internal ScannedCase(bool p_bScanSmallFiles)
         {
             m_strDir = Path.Combine(Path.GetTempPath(), "searchtest_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(m_strDir);
@@ -40,6 +45,8 @@ namespace Search.Tests
             m_objManager.SetXmlFilePath(SearchInstanceType.Search);
             // Mails are queued for indexing only while someone listens for them.
             m_objManager.eGetMail += o => { };
+            if (!p_bScanSmallFiles)
+                return;
 
             m_strReaderA = Scan(strBin, "A.mbox",
                 Message("Quarterly figures", "Hello Bob, the figures for the meeting are attached.",
@@ -49,7 +56,7 @@ namespace Search.Tests
                 Message("Lunch", "See you at noon.", null, null));
         }
 
-        private static string Message(string p_strSubject, string p_strBody, string p_strAttachName, string p_strAttachText)
+        internal static string Message(string p_strSubject, string p_strBody, string p_strAttachName, string p_strAttachText)
         {
             string strText = "From a@example.com Tue Mar  3 10:00:00 2020\nFrom: Alice <a@example.com>\nTo: b@example.com\nSubject: " + p_strSubject +
                 "\nDate: Tue, 3 Mar 2020 10:00:00 +0000\nMessage-ID: <" + Guid.NewGuid().ToString("N") + "@example.com>\nMIME-Version: 1.0\n";
@@ -61,7 +68,7 @@ namespace Search.Tests
         }
 
         /// <summary>Loads the MBOX reader as the program does, scans the file and waits for its index to close.</summary>
-        private string Scan(string p_strBin, string p_strName, string p_strText)
+        internal string Scan(string p_strBin, string p_strName, string p_strText)
         {
             string strSource = Path.Combine(m_strDir, p_strName);
             File.WriteAllText(strSource, p_strText);
@@ -160,6 +167,29 @@ namespace Search.Tests
             SearchReturnTypeParams objHits = m_objCase.m_objManager.SearchAttachments("zucchini", new ArrayList(), false, true, SearchInstanceType.IndexThread);
             Assert.StartsWith(m_objCase.m_strReaderA, Assert.Single(objHits.Results).ItemID);
             Assert.Equal(0, m_objCase.Mails("zucchini").TotalHits);
+        }
+    }
+
+    public class BulkSearchTests
+    {
+        /// <summary>
+        /// Past about 515 such mails the terms index that Lucene.Net's net462 build writes under Mono can't be
+        /// read back (IndexOutOfRangeException, at a few thousand already when written): the search then fails.
+        /// </summary>
+        private const int BULK_MAILS = 600;
+
+        [Fact]
+        public void A_scan_of_hundreds_of_mails_is_indexed_and_each_mail_is_found()
+        {
+            using (ScannedCase objCase = new ScannedCase(false))
+            {
+                StringBuilder sbMbox = new StringBuilder();
+                for (int i = 0; i < BULK_MAILS; i++)
+                    sbMbox.Append(ScannedCase.Message("Bulk mail " + i, "Body " + i + ".", null, null));
+                objCase.Scan(Path.GetDirectoryName(typeof(ScannedCase).Assembly.Location), "Bulk.mbox", sbMbox.ToString());
+                Assert.Equal(BULK_MAILS, objCase.Mails("bulk")?.TotalHits);
+                Assert.Equal(1, objCase.Mails((BULK_MAILS - 1).ToString())?.TotalHits);
+            }
         }
     }
 }
