@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using MailExaminer.Classes;
 using MailExaminer.Forms;
 using SYSLocalLibrary;
@@ -14,8 +15,9 @@ namespace Program.Tests
     public class BulkAddTests
     {
         /// <summary>
-        /// Add File > Bulk on a folder with an MBOX, a PST and an NSF file: the dialog lists each with its type, its Add
-        /// queues all three, and the demo edition's check (OutlookView's CheckDemoLimitation, a new case) lets all three through.
+        /// Add File > Bulk Mode > Add Folder, a folder with an MBOX, a PST and an NSF file picked in the folder browser: the
+        /// dialog lists each with its type, its Add queues all three, and the demo edition's check (OutlookView's
+        /// CheckDemoLimitation, a new case) lets all three through.
         /// </summary>
         [Fact]
         public void BulkFolderOfThreeFormatsIsQueuedWithEachType()
@@ -33,8 +35,41 @@ namespace Program.Tests
                 MessageClass.LocaleManager = Column_Display.LocaleManager = new ClassResourceManager("MailExaminer.MailExaminer", typeof(BusinessLogic).Assembly);
                 using (AddFile objForm = new AddFile(objLogic, SystemFonts.DefaultFont, MessageClass.LocaleManager))
                 {
-                    typeof(AddFile).GetMethod("AddFile_Load", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(objForm, new object[] { null, EventArgs.Empty });
-                    objForm.AddFileToGridView(strDir);
+                    objForm.Show();
+                    TabPage objBulk = (TabPage)objForm.Controls.Find("tbPageBulk", true).Single();
+                    ((TabControl)objBulk.Parent).SelectedTab = objBulk;
+                    Button objAddFolder = (Button)objBulk.Controls.Find("btnAddFolder", true).Single();
+                    DataGridView objGrid = (DataGridView)objForm.Controls.Find("dgvTempFiles", true).Single();
+                    bool blnOwnThread = false;
+                    using (Timer objUser = new Timer { Interval = 200 })
+                    {
+                        // The user, once the folder browser is up, on the browser's thread. Under Mono a dialog on a
+                        // second UI thread hangs once its tree scrolls, so there it is only cancelled.
+                        objUser.Tick += (s, e) =>
+                        {
+                            Form objBrowser = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != objForm && f.Visible);
+                            if (objBrowser == null)
+                                return;
+                            objUser.Stop();
+                            blnOwnThread = objBrowser.InvokeRequired;
+                            objBrowser.BeginInvoke(new MethodInvoker(() =>
+                            {
+                                if (blnOwnThread)
+                                    objBrowser.CancelButton.PerformClick();
+                                else
+                                    PickFolder(objBrowser, strDir);
+                            }));
+                        };
+                        objUser.Start();
+                        objAddFolder.PerformClick();
+                        for (int i = 0; i < 300 && objGrid.Rows.Count < 3 && !blnOwnThread; i++)
+                        {
+                            Application.DoEvents();
+                            System.Threading.Thread.Sleep(50);
+                        }
+                    }
+                    Assert.False(blnOwnThread, "the folder browser runs on a thread of its own");
+                    Assert.Equal(3, objGrid.Rows.Count);
                     object[] arrArgs = { null, null };
                     typeof(AddFile).GetMethod("ValidateAndAddBulkFiles", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(objForm, arrArgs);
                     Assert.True((bool)arrArgs[1]);
@@ -50,6 +85,20 @@ namespace Program.Tests
             {
                 Directory.Delete(strDir, true);
             }
+        }
+
+        /// <summary>In the folder browser: opens My Computer, then each folder down to the path, selects it and clicks OK.</summary>
+        private static void PickFolder(Form p_objBrowser, string p_strPath)
+        {
+            TreeNode objNode = p_objBrowser.Controls.OfType<TreeView>().Single().Nodes[0];
+            while ((string)objNode.Tag != p_strPath)
+            {
+                objNode.Expand();
+                objNode = objNode.Nodes.Cast<TreeNode>().First(n => (string)n.Tag == "MyComputer://" || (string)n.Tag == p_strPath
+                    || n.Tag is string && !((string)n.Tag).Contains("://") && p_strPath.StartsWith(((string)n.Tag).TrimEnd('/') + "/"));
+            }
+            objNode.TreeView.SelectedNode = objNode;
+            p_objBrowser.AcceptButton.PerformClick();
         }
     }
 }

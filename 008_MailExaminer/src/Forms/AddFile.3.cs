@@ -197,10 +197,9 @@ namespace MailExaminer.Forms
             string FUNTION_NAME = "btnAddFile_Click";
             try
             {
-                Thread aThread = new Thread(FolderBrowseThread);
-                // Folder and file pickers are shown on their own thread, and common dialogs need a
-                // single-threaded apartment. The thread must be marked STA before Start, or
-                // showing the dialog fails.
+                // The folder picker is shown through Invoke on the form's own thread, as the Single File
+                // tab's Browse is: under Mono a dialog on a second UI thread hangs once its tree scrolls.
+                Thread aThread = new Thread(() => Invoke(new MethodInvoker(FolderBrowseThread)));
                 aThread.SetApartmentState(ApartmentState.STA);
                 aThread.Start();
             }
@@ -222,8 +221,7 @@ namespace MailExaminer.Forms
                     return;
                 }
 
-                // This runs on the picker thread, not the UI thread, so AddFileToGridView is
-                // reached from a worker thread.
+                // This runs on the form's thread (through Invoke from btnAddFolder_Click).
                 AddFileToGridView(fbdFolderBrowse.SelectedPath);
             }
             catch (Exception ex)
