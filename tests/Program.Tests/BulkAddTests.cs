@@ -47,7 +47,7 @@ namespace Program.Tests
                         // second UI thread hangs once its tree scrolls, so there it is only cancelled.
                         objUser.Tick += (s, e) =>
                         {
-                            Form objBrowser = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != objForm && f.Visible);
+                            Form objBrowser = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Controls.OfType<TreeView>().Any());
                             if (objBrowser == null)
                                 return;
                             objUser.Stop();
