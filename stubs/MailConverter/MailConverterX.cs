@@ -84,7 +84,8 @@ namespace MailConverter
             internal string Css;
             internal string PaperSize = "A4";
             internal bool Landscape;
-            /// <summary>Top, bottom, left and right margins in pixels of 100 dpi (hundredths of an inch).</summary>
+            /// <summary>Top, bottom, left and right margins in pixels of 100 dpi (hundredths of an inch): the page's margin
+            /// where one is set, plus the converter's own half inch around the text.</summary>
             internal int[] Margins = { Margin, Margin, Margin, Margin };
 
             internal static ConvertOptions Parse(string text)
@@ -112,7 +113,7 @@ namespace MailConverter
                             double inches;
                             if (double.TryParse(next, NumberStyles.Float, CultureInfo.InvariantCulture, out inches))
                             {
-                                o.Margins[Array.IndexOf(MarginOptions, name)] = (int)Math.Round(inches * 100);
+                                o.Margins[Array.IndexOf(MarginOptions, name)] = Margin + (int)Math.Round(inches * 100);
                             }
                             i++;
                             break;
@@ -373,7 +374,7 @@ namespace MailConverter
 
         /// <summary>
         /// Writes the lines as SaveTiff draws them (100 dpi pixels to points), on the paper and inside the margins of the
-        /// options (A4 portrait, half-inch margins, when none are given); Landscape swaps the paper's width and height.
+        /// options (A4 portrait, the half inch alone, when none are given); Landscape swaps the paper's width and height.
         /// </summary>
         private static void SavePdf(List<string> lines, string destinationFile, ConvertOptions options)
         {

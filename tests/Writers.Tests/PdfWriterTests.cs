@@ -27,7 +27,7 @@ namespace Writers.Tests
         /// <summary>With no PDF settings saved the page is A4 portrait; saved settings give their paper, orientation and margin.</summary>
         [Theory]
         [InlineData(null, null, null, 595, 842, 36)]
-        [InlineData("A3", "Landscape", "1", 1191, 842, 72)]
+        [InlineData("A3", "Landscape", "1", 1191, 842, 108)]
         public void AMailIsWrittenAsAPdfWhosePagesHoldItsHeadersAndBody(string p_strSize, string p_strOrientation, string p_strLeftMargin,
             int p_iWidth, int p_iHeight, int p_iTextLeft)
         {
