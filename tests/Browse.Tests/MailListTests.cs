@@ -16,7 +16,8 @@ using Xunit;
 namespace Browse.Tests
 {
     /// <summary>The mail list of a scanned folder: its rows' icons and its right-click menu.</summary>
-    public partial class MailListTests : IClassFixture<ScannedCase>
+    [Collection("Scanned case")]
+    public partial class MailListTests
     {
         private readonly ScannedCase m_objCase;
         private readonly BusinessLogic m_objLogic;

@@ -28,6 +28,16 @@ namespace Browse.Tests
     }
 
     /// <summary>
+    /// One scanned case for every test class: the scan service's application domain loads the search engine once, before
+    /// the window's tests load it in the tests' domain (a service domain made after that can abort Mono while it loads
+    /// the engine's codecs; the program and its services run in separate processes).
+    /// </summary>
+    [CollectionDefinition("Scanned case")]
+    public class ScannedCaseCollection : ICollectionFixture<ScannedCase>
+    {
+    }
+
+    /// <summary>
     /// A case with one small mbox file (an Inbox of two mails, one with a text attachment) scanned by the batch scan
     /// service from the batch file the window writes.
     /// </summary>
@@ -71,6 +81,7 @@ namespace Browse.Tests
                 .First(r => Convert.ToString(r["SrcFileName"]) == m_strMbox);
             Assert.Equal("Completed", objRow["ScanStatus"]);
             m_strMD5 = Convert.ToString(objRow["MD5Value"]);
+            AppDomain.Unload(m_objServiceDomain);
         }
 
         private static string Mail(string p_strSubject, string p_strBody, string p_strAttachName, string p_strAttachText)
@@ -86,7 +97,6 @@ namespace Browse.Tests
 
         public void Dispose()
         {
-            AppDomain.Unload(m_objServiceDomain);
             m_objManager.DeleteRecords("", "", TableType.CaseTable, new[] { new Filter("CaseID", Operator.Equals, m_strCaseId) });
             foreach (string strDir in new[] { m_strDir, m_strHotFolder })
                 try { Directory.Delete(strDir, true); } catch (IOException) { }
