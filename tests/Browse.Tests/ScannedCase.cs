@@ -50,7 +50,6 @@ namespace Browse.Tests
         internal readonly string m_strMD5;
         private readonly ExaminerManager m_objManager = new ExaminerManager();
         private readonly string m_strHotFolder;
-        private readonly AppDomain m_objServiceDomain;
 
         public ScannedCase()
         {
@@ -69,8 +68,8 @@ namespace Browse.Tests
                 Mail("Lunch", "See you at noon.", null, null), Encoding.ASCII);
 
             AppDomainSetup objSetup = new AppDomainSetup { ApplicationBase = m_strBin, ConfigurationFile = Path.Combine(m_strBin, "PrinoVexBatchIndexerEmail.exe.config") };
-            m_objServiceDomain = AppDomain.CreateDomain("BatchScanService", null, objSetup);
-            ((ServiceRunner)m_objServiceDomain.CreateInstanceAndUnwrap(typeof(ServiceRunner).Assembly.FullName, typeof(ServiceRunner).FullName)).Start();
+            AppDomain objServiceDomain = AppDomain.CreateDomain("BatchScanService", null, objSetup);
+            ((ServiceRunner)objServiceDomain.CreateInstanceAndUnwrap(typeof(ServiceRunner).Assembly.FullName, typeof(ServiceRunner).FullName)).Start();
 
             string strBatch = Path.Combine(m_strHotFolder, "BRASATRO_Batch.xml");
             File.WriteAllText(strBatch, "<BRASATRO Contoso=\"http://www.contoso.example/\"><CaseFiles><File_Details FileName=\"" + m_strMbox +
@@ -81,7 +80,7 @@ namespace Browse.Tests
                 .First(r => Convert.ToString(r["SrcFileName"]) == m_strMbox);
             Assert.Equal("Completed", objRow["ScanStatus"]);
             m_strMD5 = Convert.ToString(objRow["MD5Value"]);
-            AppDomain.Unload(m_objServiceDomain);
+            AppDomain.Unload(objServiceDomain);
         }
 
         private static string Mail(string p_strSubject, string p_strBody, string p_strAttachName, string p_strAttachText)
