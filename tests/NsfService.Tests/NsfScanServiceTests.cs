@@ -127,6 +127,8 @@ namespace NsfService.Tests
             Assert.Equal("Completed", objRow["ScanStatus"]);
             Assert.Equal("100 %", objRow["PercentCompleted"]);
             Assert.Equal("2", Convert.ToString(objRow["MailCount"]));
+            // The window (BusinessLogic.DeSerailizeReader) loads only a file whose SrcIsInUse does not read false.
+            Assert.NotEqual("false", Convert.ToString(objRow["SrcIsInUse"]).ToLower());
             string strUpload = Directory.GetFiles(Path.Combine(m_strBin, "Hot_Uploader"), "BRASATRO_Batch*.xml")
                 .FirstOrDefault(f => File.ReadAllText(f).Contains(Convert.ToString(objRow["MD5Value"])));
             Assert.NotNull(strUpload);

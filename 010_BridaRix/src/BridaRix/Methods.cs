@@ -1050,7 +1050,7 @@ namespace BridaRix
                 if (ds != null && ds.Tables[0] != null && ds.Tables[0].Rows.Count > 0)
                 {
                     string[] Fields = new string[1] { "SrcIsInUse" };
-                    string[] Data = new string[1] { MessageClass.GetEnumDescription(TORTEZA.PrinoVex.MailExaminer.StorageFramework.SQLite_Bool_Status.False) };
+                    string[] Data = new string[1] { MessageClass.GetEnumDescription(TORTEZA.PrinoVex.MailExaminer.StorageFramework.SQLite_Bool_Status.TRUE) };
                     filter = new Filter[2];
                     myfilter = new Filter();
                     myfilter.FieldName = "CaseID";
