@@ -170,6 +170,27 @@ namespace Search.Tests
         }
     }
 
+    public class CloseAndOpenCaseTests
+    {
+        [Fact]
+        public void A_case_closed_and_opened_again_finds_the_word_it_found_before()
+        {
+            using (ScannedCase objCase = new ScannedCase(false))
+            {
+                string strBin = Path.GetDirectoryName(typeof(ScannedCase).Assembly.Location);
+                objCase.Scan(strBin, "A.mbox", ScannedCase.Message("Quarterly figures", "See you at noon.", null, null));
+                Assert.Equal(1, objCase.Mails("quarterly")?.TotalHits);
+
+                // File > Close Case resets the manager; File > Open Case then creates the search
+                // instance for the case where none is loaded, as the window's guard does.
+                objCase.m_objManager.ResetVariables();
+                if (!objCase.m_objManager.IsSearchObjectInstantiated(SearchInstanceType.SearchInstance))
+                    objCase.m_objManager.CreateSearchInstance(SearchInstanceType.SearchInstance, Path.Combine(strBin, "PrinoVex.ISearch.EMLSearch.dll"), objCase.m_strDir);
+                Assert.Equal(1, objCase.Mails("quarterly")?.TotalHits);
+            }
+        }
+    }
+
     public class BulkSearchTests
     {
         /// <summary>

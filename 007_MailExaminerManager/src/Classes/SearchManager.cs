@@ -105,9 +105,11 @@ namespace MailExaminerManager.Classes
             }
         }
 
+        /// <summary>Close Case: the engine goes with the case, so the next case's CreateInstance loads it with its index folder.</summary>
         internal void ResetVariables()
         {
             ResetSearch();
+            m_objSearch = null;
             m_strIndexFolderPath = null;
         }
 
