@@ -658,17 +658,22 @@ namespace SelriVel.Tools.SearchUI
                     m_dgvResults.Columns[COL_PRIVILEGE].Visible = true;
                 }
                 int iMails = 0;
+                // The rows are made first and added in one call: added one at a time, 10,000 hits took minutes.
+                List<DataGridViewRow> lstRows = new List<DataGridViewRow>(lstHits.Count);
                 foreach (Hit objHit in lstHits)
                 {
                     bool bMail = objHit.ItemType != ISearch.MessagingItemType.ATTACHMENT;
                     if (bMail) iMails++;
-                    int iRow = m_dgvResults.Rows.Add(false, objHit.IsPrivilege ? objPrivilegeImage : null,
+                    DataGridViewRow objRow = new DataGridViewRow();
+                    objRow.CreateCells(m_dgvResults, false, objHit.IsPrivilege ? objPrivilegeImage : null,
                         bMail ? m_chkMails.Text : m_chkAttachments.Text, objHit.Subject, objHit.From, objHit.To, objHit.Sent, objHit.FileName);
-                    m_dgvResults.Rows[iRow].Tag = objHit.ID;
+                    objRow.Tag = objHit.ID;
+                    lstRows.Add(objRow);
                 }
+                m_dgvResults.Rows.AddRange(lstRows.ToArray());
                 m_lblStatus.Text = string.Format("{0} {1} ({2} {3}, {4} {5})", GetText("SEARCHUSERCONTROL_LABEL_FOUNDITEMS", "Found items:"), lstHits.Count,
                     iMails, m_chkMails.Text, lstHits.Count - iMails, m_chkAttachments.Text);
-                // The grid makes the first row current while it is added, before its Tag is set: preview it now.
+                // The grid makes the first row current as the rows are added: preview it if it is not shown yet.
                 m_dgvResults_SelectionChanged(m_dgvResults, EventArgs.Empty);
             }
             if (OnHideProcessing != null) OnHideProcessing();
