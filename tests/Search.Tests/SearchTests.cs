@@ -25,6 +25,7 @@ namespace Search.Tests
         private const string CASE_ID = "case1";
 
         internal readonly string m_strDir;
+        internal readonly string m_strBin = Path.GetDirectoryName(typeof(ScannedCase).Assembly.Location);
         internal readonly Manager m_objManager = new Manager();
         internal readonly string m_strReaderA;
         internal readonly string m_strReaderB;
@@ -38,21 +39,20 @@ namespace Search.Tests
         {
             m_strDir = Path.Combine(Path.GetTempPath(), "searchtest_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(m_strDir);
-            string strBin = Path.GetDirectoryName(typeof(ScannedCase).Assembly.Location);
 
-            m_objManager.m_IndexingFieldsXmlFilePath = Path.Combine(strBin, "XML", "IndexAttribute.xml");
-            m_objManager.CreateSearchInstance(SearchInstanceType.IndexThread, Path.Combine(strBin, "PrinoVex.ISearch.EMLSearch.dll"), m_strDir);
+            m_objManager.m_IndexingFieldsXmlFilePath = Path.Combine(m_strBin, "XML", "IndexAttribute.xml");
+            m_objManager.CreateSearchInstance(SearchInstanceType.IndexThread, Path.Combine(m_strBin, "PrinoVex.ISearch.EMLSearch.dll"), m_strDir);
             m_objManager.SetXmlFilePath(SearchInstanceType.Search);
             // Mails are queued for indexing only while someone listens for them.
             m_objManager.eGetMail += o => { };
             if (!p_bScanSmallFiles)
                 return;
 
-            m_strReaderA = Scan(strBin, "A.mbox",
+            m_strReaderA = Scan("A.mbox",
                 Message("Quarterly figures", "Hello Bob, the figures for the meeting are attached.",
                     "notes.txt", "Bring zucchini to the meeting.") +
                 Message("Lunch", "See you at noon.", null, null));
-            m_strReaderB = Scan(strBin, "B.mbox", Message("Meeting moved", "The meeting is on Friday.", null, null) +
+            m_strReaderB = Scan("B.mbox", Message("Meeting moved", "The meeting is on Friday.", null, null) +
                 Message("Lunch", "See you at noon.", null, null));
         }
 
@@ -68,18 +68,18 @@ namespace Search.Tests
         }
 
         /// <summary>Loads the MBOX reader as the program does, scans the file and waits for its index to close.</summary>
-        internal string Scan(string p_strBin, string p_strName, string p_strText)
+        internal string Scan(string p_strName, string p_strText)
         {
             string strSource = Path.Combine(m_strDir, p_strName);
             File.WriteAllText(strSource, p_strText);
-            string strXml = Path.Combine(p_strBin, "XML", "Reader.xml");
+            string strXml = Path.Combine(m_strBin, "XML", "Reader.xml");
             XmlDocument objXml = new XmlDocument();
             objXml.Load(strXml);
             XmlElement objEntry = (XmlElement)objXml.SelectSingleNode("//Reader[@Name='MBOX']");
             CreateParam objCreate = new CreateParam();
             objCreate.m_strSourcePath = strSource;
             objCreate.m_strDestinationPath = Directory.CreateDirectory(Path.Combine(m_strDir, "out")).FullName;
-            IReader2 objReader = (IReader2)m_objManager.CreateInstance(strSource, Path.Combine(p_strBin, objEntry.GetAttribute("Dll")), strXml,
+            IReader2 objReader = (IReader2)m_objManager.CreateInstance(strSource, Path.Combine(m_strBin, objEntry.GetAttribute("Dll")), strXml,
                 objEntry.GetAttribute("ClassName"), p_strName, CASE_ID, new object[] { objCreate, KEY });
             string strReaderId = objReader.GetReaderGuid().ToString();
 
@@ -177,15 +177,14 @@ namespace Search.Tests
         {
             using (ScannedCase objCase = new ScannedCase(false))
             {
-                string strBin = Path.GetDirectoryName(typeof(ScannedCase).Assembly.Location);
-                objCase.Scan(strBin, "A.mbox", ScannedCase.Message("Quarterly figures", "See you at noon.", null, null));
+                objCase.Scan("A.mbox", ScannedCase.Message("Quarterly figures", "See you at noon.", null, null));
                 Assert.Equal(1, objCase.Mails("quarterly")?.TotalHits);
 
                 // File > Close Case resets the manager; File > Open Case then creates the search
                 // instance for the case where none is loaded, as the window's guard does.
                 objCase.m_objManager.ResetVariables();
                 if (!objCase.m_objManager.IsSearchObjectInstantiated(SearchInstanceType.SearchInstance))
-                    objCase.m_objManager.CreateSearchInstance(SearchInstanceType.SearchInstance, Path.Combine(strBin, "PrinoVex.ISearch.EMLSearch.dll"), objCase.m_strDir);
+                    objCase.m_objManager.CreateSearchInstance(SearchInstanceType.SearchInstance, Path.Combine(objCase.m_strBin, "PrinoVex.ISearch.EMLSearch.dll"), objCase.m_strDir);
                 Assert.Equal(1, objCase.Mails("quarterly")?.TotalHits);
             }
         }
@@ -207,7 +206,7 @@ namespace Search.Tests
                 StringBuilder sbMbox = new StringBuilder();
                 for (int i = 0; i < BULK_MAILS; i++)
                     sbMbox.Append(ScannedCase.Message("Bulk mail " + i, "Body " + i + ".", null, null));
-                objCase.Scan(Path.GetDirectoryName(typeof(ScannedCase).Assembly.Location), "Bulk.mbox", sbMbox.ToString());
+                objCase.Scan("Bulk.mbox", sbMbox.ToString());
                 Assert.Equal(BULK_MAILS, objCase.Mails("bulk")?.TotalHits);
                 Assert.Equal(1, objCase.Mails((BULK_MAILS - 1).ToString())?.TotalHits);
             }
