@@ -173,7 +173,7 @@ namespace SysFramework.Tools.SysDataGridView
         	try
         	{
         		if (!m_AllowSort) return;
-	        		string colname = Columns[e.ColumnIndex].HeaderText;
+	        		string colname = m_dtCacheSource.Columns[e.ColumnIndex].ColumnName;
 	                if (string.IsNullOrEmpty(colname))
 	                {
 	                	colname = Columns[e.ColumnIndex].Name;
@@ -348,7 +348,7 @@ namespace SysFramework.Tools.SysDataGridView
 	                strSortingDirection = "ASC";
 	                m_prevDirection = strSortingDirection;
 	            }
-	            // The header text is used as the sort column name, so a header that differs from
+	            // The given name is used as the sort column name, so a name that differs from
 	            // the table's column name makes the sort throw, and the exception is swallowed by
 	            // the caller.
 	            strSortingColNameAndDir = p_strColName + " " + strSortingDirection;	            
