@@ -117,6 +117,7 @@ namespace SysFramework.Tools.SysPanel
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            base.OnMouseMove(e);
             if (e.Button == MouseButtons.Left && m_parent != null && m_movable)
             {
                 // The mouse position is relative to the panel, which moves with the window, so the
