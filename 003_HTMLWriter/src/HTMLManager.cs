@@ -237,7 +237,7 @@ namespace HTMLWriter
         {
             String strMethodName = "AddFolderItems";
             String strExportedFilePath = string.Empty;
-            // Starts true, and Add can only clear it. The batch result is false if any item
+            // Starts true and is cleared by any failed item. The batch result is false if any item
             // failed, but the loop still goes on to the remaining items.
             bool blnResult = true;
             ItemInfo objItemInfo = null;
@@ -278,6 +278,7 @@ namespace HTMLWriter
 
                         else
                         {
+                            blnResult = false;
                             objItemInfo.ErrorMsg = "Fail To Export";
                             RaiseOnExportFailure(objItemInfo);
                         }
