@@ -856,7 +856,7 @@ namespace HtmlWriter
 						}
 					}
 				}
-				catch (IOException)
+				catch (IOException ex)
 				{
 					DriveInfo driveInfo = new DriveInfo(Path.GetPathRoot(DestinationHtmlFilePath));
 					float num = driveInfo.AvailableFreeSpace / 1048576;
@@ -868,6 +868,12 @@ namespace HtmlWriter
 						m_objAutoReset.Reset();
 						DestinationHtmlFilePath = GetNewFilePathIfFileAlreadyExists(DestinationHtmlFilePath);
 						mailConverterX.Convert(SourceFilePath, DestinationHtmlFilePath, text + param);
+					}
+					else
+					{
+						MessageClass.ObjLogger.Error((object)("Methods->convertToHtml :: " + ex.Message));
+						MessageClass.ObjLogger.Error((object)("Stack Strace :: " + ex.StackTrace));
+						return false;
 					}
 				}
 				if (!string.IsNullOrEmpty(mailConverterX.ErrorMessage))
@@ -1280,7 +1286,7 @@ namespace HtmlWriter
 							flag = SaveAttachmentToDisk(item, fullFolderPath, TempStoragePath, out FileToBeSaved);
 							if (flag && !string.IsNullOrEmpty(FileToBeSaved))
 							{
-								text2 = text2 + "  ,  <a href= '" + FileToBeSaved + "'>" + newFileName + "</a>";
+								text2 = text2 + "  ,  <a href= '" + System.Net.WebUtility.HtmlEncode(FileToBeSaved) + "'>" + System.Net.WebUtility.HtmlEncode(newFileName) + "</a>";
 							}
 						}
 						catch (Exception e)
@@ -1374,6 +1380,10 @@ namespace HtmlWriter
 			}
 			finally
 			{
+				if (richTextBox != null)
+				{
+					richTextBox.Dispose();
+				}
 				richTextBox = null;
 			}
 			return result;
@@ -1418,7 +1428,7 @@ namespace HtmlWriter
 					if (!string.IsNullOrEmpty(text))
 					{
 						objStringBuilder.Append("<tr>");
-						text = "<td nowrap><B>" + PropertyName + "</B></td><td>" + text + "</td>";
+						text = "<td nowrap><B>" + System.Net.WebUtility.HtmlEncode(PropertyName) + "</B></td><td>" + text + "</td>";
 						objStringBuilder.Append(text);
 						objStringBuilder.Append("</tr>");
 					}
@@ -1746,7 +1756,7 @@ namespace HtmlWriter
 							obj = CustomProperties[array[i]];
 							if (obj != null)
 							{
-								AppendPropertyNameAndValue(array[i], obj, ref sb);
+								AppendPropertyNameAndValue(array[i], obj is string ? System.Net.WebUtility.HtmlEncode((string)obj) : obj, ref sb);
 							}
 						}
 						catch (Exception e)
