@@ -456,6 +456,15 @@ namespace SelriVel.UI.MailPreview
         {
             try
             {
+                for (int i = flowLayout_AttachmentsList.Controls.Count - 1; i >= 0; i--)
+                {
+                    Control ctl = flowLayout_AttachmentsList.Controls[i];
+                    if (ctl is ToolStrip && ctl != toolStripAttachmentsList)
+                    {
+                        flowLayout_AttachmentsList.Controls.RemoveAt(i);
+                        ctl.Dispose();
+                    }
+                }
                 if (AttachmentNames != null && AttachmentNames.Length > 0)
                 {
                     ToolStrip toolStrip = new ToolStrip();
