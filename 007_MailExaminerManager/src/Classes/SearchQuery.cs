@@ -144,7 +144,7 @@ namespace MailExaminerManager.Classes
                 // keyword as the user typed it.
                 p_objQueryBuilder.AddGolobalFilter(p_messaingItemType);                
 
-                string strSearchString = CheckWhetherStringContainsOnlySpecialChars(p_objQueryBuilder.m_globalFilter);
+                string strSearchString = p_objQueryBuilder.m_globalFilter == null ? null : CheckWhetherStringContainsOnlySpecialChars(p_objQueryBuilder.m_globalFilter);
 
                 p_objQueryBuilder.m_globalFilter = strSearchString;
                 // When set, the whole cleaned keyword also becomes one text filter on the "All"
