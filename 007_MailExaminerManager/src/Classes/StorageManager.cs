@@ -1930,9 +1930,9 @@ namespace MailExaminerManager.Classes
             DataSet objDataset;
             try
             {
-                // The case row is loaded only when nothing is cached. A cached empty table is kept
-                // as is, unlike the empty-check in GetDatabaseFilePath.
-                if (MasterDB_DT == null)
+                // The case row is loaded when nothing is cached or the cache holds another case. A
+                // cached empty table is kept as is, unlike the empty-check in GetDatabaseFilePath.
+                if (MasterDB_DT == null || p_CaseId != m_PreviousCaseID)
                 {
                     objTemp = new Filter();
                     objTemp.FieldName = "CaseID";
