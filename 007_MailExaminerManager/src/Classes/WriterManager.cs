@@ -674,8 +674,11 @@ namespace MailExaminerManager.Classes
                     string MailFolder = p_objSaveWithNameConv.MailFolder;
                     // The writer receives the folder path with one leading backslash, while the
                     // disk path below uses it without one.
-                    objMailFolder.m_folderPath = "\\" + MailFolder;
-                    AddFolder(ref m_objWriter, objMailFolder);
+                    if (objMailFolder != null)
+                    {
+                        objMailFolder.m_folderPath = "\\" + MailFolder;
+                        AddFolder(ref m_objWriter, objMailFolder);
+                    }
                     // Example: destination "D:\Out\" and folder "Inbox\2020" give
                     // "D:\Out\Inbox\2020\<name>".
                     DestinationFilePath = objExportArgs.Destination.TrimEnd(new char[] { '\\' }) + "\\" + p_objSaveWithNameConv.MailFolder;
