@@ -58,12 +58,13 @@ namespace MailExaminerManager
                     objMD5.IsDuplicate = MessageClass.GetEnumDescription(SQLite_Bool_Status.High);
                     objMD5.IsPrivilege = MessageClass.GetEnumDescription(SQLite_Bool_Status.High);
 
-                    if (!string.IsNullOrEmpty(p_objMail.Subject))
+                    string strSubject = p_objMail.Subject;
+                    if (!string.IsNullOrEmpty(strSubject))
                     {
-                        p_objMail.Subject = p_objMail.Subject.Replace("\0", "");
-                        p_objMail.Subject = p_objMail.Subject.Replace("'", "\'\'");
-                        objMD5.Subject = p_objMail.Subject;
-                        objDuplicateMD5.Subject = p_objMail.Subject;
+                        strSubject = strSubject.Replace("\0", "");
+                        strSubject = strSubject.Replace("'", "\'\'");
+                        objMD5.Subject = strSubject;
+                        objDuplicateMD5.Subject = strSubject;
                     }
 
                     if (!string.IsNullOrEmpty(p_objMail.To))
@@ -109,7 +110,7 @@ namespace MailExaminerManager
                     objMD5.FolderPath = p_objMail.m_strFolderPath;
                     objMD5.ReaderID = p_objMail.m_objMail_ID.m_objFolderID.m_objMailboxId.m_strReaderID;
 
-                    objMD5.Conv_Subject = GetProperConversationSubject(p_objMail.Subject);
+                    objMD5.Conv_Subject = GetProperConversationSubject(strSubject);
                     objMD5.Review_Status = "";
                     objMD5.Comments = "";
                     objMD5.CaseID = CaseID.ToString();
