@@ -587,9 +587,14 @@ namespace MailExaminerManager
 
                     if (fPositionStart != -1)
                     {
-                        // Moves past "charset=" so the index points at the first character of the
-                        // name.
+                        // Moves past "charset=" and any opening quote so the index points at the
+                        // first character of the name.
                         fPositionStart = fPositionStart + FlGendata.Length;
+
+                        if (fPositionStart < strContent.Length && strContent[fPositionStart] == '"')
+                        {
+                            fPositionStart++;
+                        }
 
                         // The name ends at the first '"', otherwise at the first ';', otherwise at
                         // the first space. For content="text/html; charset=iso-8859-1" the quote
