@@ -460,6 +460,9 @@ namespace MailExaminerManager
         }
 
 
+        private string m_IndexThreadFolderPath;
+        private string m_KeywordIndexThreadFolderPath;
+
         /// <summary>
         /// This method create instance for search manager
         /// </summary>
@@ -479,6 +482,7 @@ namespace MailExaminerManager
                             Directory.CreateDirectory(IndexFolderPath);
                         }
                         m_IndexFolderPath = IndexFolderPath;
+                        m_IndexThreadFolderPath = IndexFolderPath;
                         m_IndexDllPath = DllPath;
                         m_objSearchManager.CreateInstance(DllPath, IndexFolderPath);
                         m_objSearchManager.RegisterEvent();
@@ -497,6 +501,7 @@ namespace MailExaminerManager
                             Directory.CreateDirectory(IndexFolderPath);
                         }
                         m_IndexFolderPath = IndexFolderPath;
+                        m_KeywordIndexThreadFolderPath = IndexFolderPath;
                         m_IndexDllPath = DllPath;
                         m_objKeywordSearchManager.CreateInstance(DllPath, IndexFolderPath);
                         m_objKeywordSearchManager.RegisterEvent();
@@ -572,7 +577,7 @@ namespace MailExaminerManager
                     {
                         if (m_objSearchManager != null)
                         {
-                            p_SearchParams.IndexPath = m_IndexFolderPath;
+                            p_SearchParams.IndexPath = m_IndexThreadFolderPath ?? m_IndexFolderPath;
                             handle = m_objSearchManager.Search(p_SearchParams);
                         }
                         else
@@ -584,7 +589,7 @@ namespace MailExaminerManager
                     {
                         if (m_objKeywordSearchManager != null)
                         {
-                            p_SearchParams.IndexPath = m_IndexFolderPath;
+                            p_SearchParams.IndexPath = m_KeywordIndexThreadFolderPath ?? m_IndexFolderPath;
                             handle = m_objKeywordSearchManager.Search(p_SearchParams);
                         }
                         else
