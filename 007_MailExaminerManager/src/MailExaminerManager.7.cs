@@ -230,7 +230,7 @@ namespace MailExaminerManager
                 {
                     // With MD5 naming the mail's own MD5 is used, and it is computed only when
                     // that value is empty.
-                    if (m_objExpArgs.NamingConvention == "MD5")
+                    if (p_objMail != null && m_objExpArgs.NamingConvention == "MD5")
                     {
                         if (!string.IsNullOrEmpty(p_objMail.MD5))
                         {
@@ -894,10 +894,11 @@ namespace MailExaminerManager
                     zipfilename = "PrinoVex_" + currentDateTimeString;
                 }
                 zipfilename = zipfilename + ".zip";
-                // The zip file is created first and closed at once; because it lies in the
-                // destination folder in the second case, the file scan below can pick it up.
+                // The zip file is created first and closed at once; zips of this kind lying
+                // directly in the storage folder are left out of the file scan below.
                 System.IO.File.Create(fileStoragePath + @"\" + zipfilename).Close();
-                string[] sourcefilenames = System.IO.Directory.GetFiles(p_objExportArg.Destination, "*.*", System.IO.SearchOption.AllDirectories);
+                string[] sourcefilenames = System.IO.Directory.GetFiles(p_objExportArg.Destination, "*.*", System.IO.SearchOption.AllDirectories)
+                    .Where(f => !IsOwnZipFile(f, fileStoragePath)).ToArray();
 
                 dest = new System.IO.FileStream(fileStoragePath + @"\" + zipfilename, System.IO.FileMode.Create);
                 zippedOut = new System.IO.Compression.ZipArchive(dest, System.IO.Compression.ZipArchiveMode.Create);
@@ -950,6 +951,14 @@ namespace MailExaminerManager
                 zippedOut = null;
                 p_objExportArg = null;
             }
+        }
+
+        private static bool IsOwnZipFile(string p_filePath, string p_storagePath)
+        {
+            string fileName = Path.GetFileName(p_filePath);
+            return string.Equals(Path.GetDirectoryName(p_filePath).TrimEnd('\\'), p_storagePath.TrimEnd('\\'), StringComparison.OrdinalIgnoreCase)
+                && fileName.StartsWith("PrinoVex_", StringComparison.OrdinalIgnoreCase)
+                && fileName.EndsWith(".zip", StringComparison.OrdinalIgnoreCase);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
