@@ -68,9 +68,9 @@ namespace SysFramework.Library
                 int iColCount = dtable.Columns.Count;
                 // The header part is written if the file is a new one. 
                 int i;
-                // The header is written only when the target was absent or was rolled over, so
-                // appending to an existing file never repeats the caption line.
-                if (!bAppendFile1)
+                // The header is written when the target was absent, was rolled over or is being
+                // overwritten, so appending to an existing file never repeats the caption line.
+                if (!bAppendFile1 || !append)
                 {
                     for (i = 0; i < iColCount; i++)
                     {
