@@ -329,7 +329,7 @@ namespace MailExaminer.Classes
             {
                 if (P_objDT != null && P_objDT.Rows.Count > 0)
                 {
-                    objDView = P_objDT.DefaultView;
+                    objDView = new DataView(P_objDT);
                     objDView.RowFilter = "FilePath='" + EscapeFilterValue(p_strFilePath) + "'";
                     if (objDView.ToTable().Rows.Count > 0)
                     {
