@@ -69,6 +69,7 @@ namespace MailExaminer.Classes
                     config.AppSettings.Settings["ReviewFileSharedLocation"].Value = p_strSharedLocationPath;
                 }
                 config.Save(ConfigurationSaveMode.Modified);
+                blnResult = true;
             }
             catch (Exception objException)
             {
@@ -982,7 +983,7 @@ namespace MailExaminer.Classes
                             TagValue TempTagValue1 = (TagValue)Node.Tag;
                             NodeDetails TempNodeDetails1 = (NodeDetails)TempTagValue1.Tag;
                             // Children are expected to carry Folder tags; any other tag throws,
-                            // and the empty catch below ends the search silently with the current
+                            // and the catch below logs it and ends the search with the current
                             // flag.
                             if(((TORTEZA.SysMessagingItems.Folder)TempNodeDetails1.Tag).m_objFolderID.m_strFolderID == p_parentFolderId)
                             {
@@ -1001,8 +1002,9 @@ namespace MailExaminer.Classes
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception objException)
             {
+                m_objLogFile.LogError(CLASS_NAME, "addFolderNode", objException);
             }
             return blnFlag;
         }
