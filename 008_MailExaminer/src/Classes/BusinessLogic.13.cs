@@ -196,6 +196,7 @@ namespace MailExaminer.Classes
             catch (Exception ex)
             {
                 m_objLogFile.LogError(CLASS_NAME, "uploadFile", ex);
+                throw;
             }
             finally
             {
@@ -273,6 +274,7 @@ namespace MailExaminer.Classes
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
 
