@@ -883,7 +883,7 @@ namespace MailExaminer.Classes
             {
                 System.Security.Cryptography.MD5 md5Hash = System.Security.Cryptography.MD5.Create();
 
-                byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
+                byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(input);
                 byte[] hash = md5Hash.ComputeHash(inputBytes);
 
 
