@@ -133,6 +133,7 @@ namespace MailExaminer.Classes
 
             catch (Exception ex)
             {
+                ErrorWhileSendingMail = true;
                 m_objLogFile.LogError(CLASS_NAME, "f_objBackGrndWorker_DoWork_SendForReview", ex);
             }
         }
@@ -205,7 +206,7 @@ namespace MailExaminer.Classes
             {
                 // e.Result is set by the DoWork handler from e.Argument; if DoWork threw before
                 // that assignment, e.Result is null and the casts and property reads below raise
-                // an exception that is only logged, so the progress dialog is not closed here.
+                // an exception that is logged, and the progress dialog is then closed in finally.
                 var info = (MessageClass.SendForReviewViaMailInfo) e.Result;
                 long intLength = 0;
                 // The return value is discarded, so info.FileName itself is not changed by this
@@ -268,6 +269,12 @@ namespace MailExaminer.Classes
                 // The flag is cleared in finally so a later export is never treated as a
                 // send-for-review export, even when an alert or the mail step throws.
                 MessageClass.m_bIsExportViaSendForReview = false;
+                if (m_objUploadPrg != null)
+                {
+                    m_objUploadPrg.Close();
+                    m_objUploadPrg.Dispose();
+                    m_objUploadPrg = null;
+                }
             }
         }
 
@@ -404,13 +411,12 @@ namespace MailExaminer.Classes
                 // Row values are read only when the mail tab is selected; on any other tab the
                 // subject and comments stay empty, the dialog shows an attachment name of just
                 // ".pdf", and the export runs with an empty single-mail dictionary.
+                // The dictionary is keyed by folder ID and is cleared first so that only the
+                // currently selected mail is exported; without the clear, Add would throw on a
+                // folder already present from a previous send.
+                m_dicExpSingleMail.Clear();
                 if (MessageClass.constants.EvidenceListConstants.MailTabName == MessageClass.str_SelEvidenceTabPgName)
                 {
-                    // The dictionary is keyed by folder ID and is cleared first so that only the
-                    // currently selected mail is exported; without the clear, Add would throw on a
-                    // folder already present from a previous send.
-                    m_dicExpSingleMail.Clear();
-
                     try
                     {
                         strComMailID = Convert.ToString(SelectedRow[Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID]);
