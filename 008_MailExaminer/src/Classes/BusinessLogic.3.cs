@@ -112,7 +112,7 @@ namespace MailExaminer.Classes
         {
             string[] arrFields = null,
                     arrFldVal = null;
-            bool bRes = false;
+            bool bRes = false, bFalseRes = false;
             List<string> objFalseList = new List<string>(),
                         objTrueList = new List<string>();
             MailExaminerManager.MailExaminerManager objManager = null;
@@ -139,6 +139,7 @@ namespace MailExaminer.Classes
                         bRes = m_objManager.UpdateRecordINClause(p_ReaderMd5, MessageClass.i_CurrentCaseID, p_objTBType, arrFields, arrFldVal, objFalseList, p_ClmnInWhere);
                     }
                 }
+                bFalseRes = bRes;
                 System.Collections.Generic.List<string> trueList = (from row in p_objDT.AsEnumerable()
                                                                     where row.Field<bool>(p_ColumnNameToQuery) == true
                                                                     select row.Field<string>(p_ClmnInWhere)).ToList();
@@ -157,13 +158,15 @@ namespace MailExaminer.Classes
                     }
                 }
                 // bRes comes only from the last call made: the true-list call when that list is
-                // non-empty, otherwise the false-list call. A failed false-list write followed by
-                // a successful true-list write still lets the reset run for both lists.
+                // non-empty, otherwise the false-list call. The false-list rows are reset only
+                // when their own write succeeded.
                 if (bRes)
                 {
-                    // objFalseList becomes the union of both lists, so the reset below covers
-                    // every row sent. This mutates the list that was passed to the false-list
-                    // call.
+                    // objFalseList becomes the union of the lists whose writes succeeded, so the
+                    // reset below covers only those rows. This mutates the list that was passed
+                    // to the false-list call.
+                    if (!bFalseRes)
+                        objFalseList.Clear();
                     objFalseList.AddRange(objTrueList);// Same variable is used to adding true list too because true list will be merged with false list
                     if (objFalseList.Count > 0)
                     {
