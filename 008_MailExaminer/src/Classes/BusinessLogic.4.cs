@@ -160,14 +160,24 @@ namespace MailExaminer.Classes
                         objFilter[iCount] = objFilterTemp;
                     }
 
-                    // The category update runs only when no open-file MD5 list is given; with a
-                    // non-empty list nothing is written and false is returned.
+                    // With no open-file MD5 list the database given by p_strFilePath is updated;
+                    // otherwise the database of each open file is updated.
                     if (p_OpenFileMd5 == null || p_OpenFileMd5.Count <= 0)
                     {
                         // In this branch the first argument is p_strFilePath instead of a
                         // looked-up MD5, so it selects which database is updated.
                         bResult = Update(p_strFilePath, MessageClass.i_CurrentCaseID, TableType.ATTACHMENTS, strFields, strValue,
                             objFilter, Logical_Operator.OR);
+                    }
+                    else
+                    {
+                        bResult = true;
+                        foreach (string strOpenMd5 in p_OpenFileMd5)
+                        {
+                            if (!Update(strOpenMd5, MessageClass.i_CurrentCaseID, TableType.ATTACHMENTS, strFields, strValue,
+                                objFilter, Logical_Operator.OR))
+                                bResult = false;
+                        }
                     }
                 }
 
