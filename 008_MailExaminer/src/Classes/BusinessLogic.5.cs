@@ -390,8 +390,8 @@ namespace MailExaminer.Classes
                 // Each age band is a 90-day window that starts where the previous band ended, so
                 // the four bands before the year ones span 360 days rather than a calendar year.
                 tempFilter = new Filter[2];
-                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, endDate);
-                tempFilter[1] = new Filter("ItemDate", Operator.LessThanEqual, startDate);
+                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, startDate);
+                tempFilter[1] = new Filter("ItemDate", Operator.LessThanEqual, endDate);
 
                 iAllMailCount = m_objManager.GetAllCountFromDB(MessageClass.i_CurrentCaseID, p_objFilesMD5, tempFilter, TableType.MailsTable, Logical_Operator.AND);
                 dict.Add("0-3 Months old", iAllMailCount.ToString());
@@ -402,8 +402,8 @@ namespace MailExaminer.Classes
                 endDate = dt.ToString("yyyy-MM-dd");
                 startDate = beforedt.ToString("yyyy-MM-dd");
                 tempFilter = new Filter[2];
-                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, endDate);
-                tempFilter[1] = new Filter("ItemDate", Operator.LessThanEqual, startDate);
+                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, startDate);
+                tempFilter[1] = new Filter("ItemDate", Operator.LessThanEqual, endDate);
 
                 iAllMailCount = m_objManager.GetAllCountFromDB(MessageClass.i_CurrentCaseID, p_objFilesMD5, tempFilter, TableType.MailsTable, Logical_Operator.AND);
                 dict.Add("3-6 Months old", iAllMailCount.ToString());
@@ -414,8 +414,8 @@ namespace MailExaminer.Classes
                 endDate = dt.ToString("yyyy-MM-dd");
                 startDate = beforedt.ToString("yyyy-MM-dd");
                 tempFilter = new Filter[2];
-                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, endDate);
-                tempFilter[1] = new Filter("ItemDate", Operator.LessThanEqual, startDate);
+                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, startDate);
+                tempFilter[1] = new Filter("ItemDate", Operator.LessThanEqual, endDate);
 
                 iAllMailCount = m_objManager.GetAllCountFromDB(MessageClass.i_CurrentCaseID, p_objFilesMD5, tempFilter, TableType.MailsTable, Logical_Operator.AND);
                 dict.Add("6-9 Months old", iAllMailCount.ToString());
@@ -426,8 +426,8 @@ namespace MailExaminer.Classes
                 endDate = dt.ToString("yyyy-MM-dd");
                 startDate = beforedt.ToString("yyyy-MM-dd");
                 tempFilter = new Filter[2];
-                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, endDate);
-                tempFilter[1] = new Filter("ItemDate", Operator.LessThanEqual, startDate);
+                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, startDate);
+                tempFilter[1] = new Filter("ItemDate", Operator.LessThanEqual, endDate);
 
                 iAllMailCount = m_objManager.GetAllCountFromDB(MessageClass.i_CurrentCaseID, p_objFilesMD5, tempFilter, TableType.MailsTable, Logical_Operator.AND);
                 dict.Add("9-12 Months old", iAllMailCount.ToString());
@@ -441,8 +441,8 @@ namespace MailExaminer.Classes
                 endDate = dt.ToString("yyyy-MM-dd");
                 startDate = beforedt.ToString("yyyy-MM-dd");
                 tempFilter = new Filter[2];
-                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, endDate);
-                tempFilter[1] = new Filter("ItemDate", Operator.LessThanEqual, startDate);
+                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, startDate);
+                tempFilter[1] = new Filter("ItemDate", Operator.LessThanEqual, endDate);
 
                 iAllMailCount = m_objManager.GetAllCountFromDB(MessageClass.i_CurrentCaseID, p_objFilesMD5, tempFilter, TableType.MailsTable, Logical_Operator.AND);
                 dict.Add("1-3 Years old", iAllMailCount.ToString());
@@ -453,8 +453,8 @@ namespace MailExaminer.Classes
                 endDate = dt.ToString("yyyy-MM-dd");
                 startDate = beforedt.ToString("yyyy-MM-dd");
                 tempFilter = new Filter[2];
-                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, endDate);
-                tempFilter[1] = new Filter("ItemDate", Operator.LessThanEqual, startDate);
+                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, startDate);
+                tempFilter[1] = new Filter("ItemDate", Operator.LessThanEqual, endDate);
 
                 iAllMailCount = m_objManager.GetAllCountFromDB(MessageClass.i_CurrentCaseID, p_objFilesMD5, tempFilter, TableType.MailsTable, Logical_Operator.AND);
                 dict.Add("3-5 Years old", iAllMailCount.ToString());
@@ -464,7 +464,7 @@ namespace MailExaminer.Classes
                 endDate = dt.ToString("yyyy-MM-dd");
 
                 tempFilter = new Filter[1];
-                tempFilter[0] = new Filter("ItemDate", Operator.GreaterThanEqual, endDate);
+                tempFilter[0] = new Filter("ItemDate", Operator.LessThanEqual, endDate);
 
                 iAllMailCount = m_objManager.GetAllCountFromDB(MessageClass.i_CurrentCaseID, p_objFilesMD5, tempFilter, TableType.MailsTable, Logical_Operator.AND);
                 dict.Add("Above 5 years old", iAllMailCount.ToString());
