@@ -471,6 +471,7 @@ namespace MailExaminer.Classes
                 objGetParams.AttachFilter = new AttachFilterOptions();
                 objGetParams.AttachFilter.ExcludeAll = true;
                 objMail = m_objManager.GetMail(p_SelectedFilePath, p_objMailID, objGetParams);
+                Status = (objMail != null);
             }
             catch (Exception ex)
             {
