@@ -145,7 +145,10 @@ namespace MailExaminer.Classes
 		{
 			// Clear runs before dropping the reference, so the getter's reload check still sees an
 			// empty table if the old table is referenced elsewhere.
-			dtSource.Clear();
+			if (dtSource != null)
+			{
+				dtSource.Clear();
+			}
 			dtSource = null;
 		}
 	}
