@@ -209,14 +209,14 @@ namespace MailExaminer.Classes
                                x.Attributes[MailExaminer.Classes.MessageClass.Writer.EXTENSIONS] != null &&
                                x.Attributes[MailExaminer.Classes.MessageClass.Writer.DLL] != null &&                               
                                x.Attributes[MailExaminer.Classes.MessageClass.Writer.ICON] != null &&
-                               x.Attributes[MailExaminer.Classes.MessageClass.Writer.Description] != null)
+                               x.Attributes[MailExaminer.Classes.MessageClass.Writer.Description] != null &&
+                               x.Attributes[MailExaminer.Classes.MessageClass.Writer.VERSION] != null)
                             {
                                 Name = x.Attributes[MailExaminer.Classes.MessageClass.Writer.NAME].Value;
                                 Extensions = x.Attributes[MailExaminer.Classes.MessageClass.Writer.EXTENSIONS].Value.ToString();
                                 DllName = x.Attributes[MailExaminer.Classes.MessageClass.Writer.DLL].Value;
-                                // Here Version is read without a presence check on its attribute.
-                                // If it is missing, the resulting exception ends the loop, and
-                                // only the writers collected so far are returned.
+                                // The Version attribute's presence is checked in the condition
+                                // above, like the other attributes.
                                 Version = x.Attributes[MailExaminer.Classes.MessageClass.Writer.VERSION].Value;
                                 iconfilename = x.Attributes[MailExaminer.Classes.MessageClass.Writer.ICON].Value;
                                 // Null when the icon file is not found. The writer is still
