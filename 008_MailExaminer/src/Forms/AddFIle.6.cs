@@ -533,10 +533,11 @@ namespace MailExaminer.Forms
                             // A root such as "C:\" is stored as "C:", and DoWork adds the
                             // backslash back.
                             cbAllDrives.Items.Add(m_strDriveName.TrimEnd('\\'));
-                            // Every drive goes into m_SelectedDrives, so all are searched unless
-                            // the user unchecks them, even though only item 1 is shown checked.
+                            // Only the drive at item 1 goes into m_SelectedDrives, matching the
+                            // item shown checked.
                             // With no drives, indexing item 1 below throws and is only logged.
-                            this.m_SelectedDrives.Add(m_strDriveName.TrimEnd('\\'));
+                            if (cbAllDrives.Items.Count == 2)
+                                this.m_SelectedDrives.Add(m_strDriveName.TrimEnd('\\'));
                         }
                         catch { }
                     }
@@ -572,7 +573,7 @@ namespace MailExaminer.Forms
                 if (sender is CheckBoxComboBoxItem)
                 {
                     CheckBoxComboBoxItem m_CheckBox = (sender as CheckBoxComboBoxItem);
-                    // "All" is matched by its text. Items at indices 0 and 1 never change
+                    // "All" is matched by its text. The item at index 0 never changes
                     // m_SelectedDrives in this handler.
                     if (m_CheckBox.Text == "All")
                     {
@@ -581,8 +582,8 @@ namespace MailExaminer.Forms
                     else if (cbAllDrives.CheckBoxItems.Contains(m_CheckBox))
                     {
                         int i = cbAllDrives.CheckBoxItems.IndexOf(m_CheckBox);
-                        // Ignore Some and All Checkbox
-                        if (i == 0 || i == 1)
+                        // Ignore All Checkbox
+                        if (i == 0)
                         {
                             return;
                         }
@@ -639,10 +640,10 @@ namespace MailExaminer.Forms
         {
             try
             {
-                // Item 1 is set along with the rest, but its drive is not added to or removed from
-                // m_SelectedDrives; only items from index 2 are. If setting Checked raises
-                // cbAllDrives_CheckBoxCheckedChanged, the Contains guards keep the list free of
-                // duplicates.
+                // Item 1 is set along with the rest; its drive is added to or removed from
+                // m_SelectedDrives by cbAllDrives_CheckBoxCheckedChanged, which setting Checked
+                // raises, and items from index 2 also here. The Contains guards keep the list free
+                // of duplicates.
                 CheckBoxComboBoxItem m_ChkSome = cbAllDrives.CheckBoxItems[1];
                 m_ChkSome.Checked = p_IsCheck;
                 for (int i = 2; i < cbAllDrives.CheckBoxItems.Count; i++)
