@@ -264,9 +264,11 @@ namespace MailExaminer.Forms
                         if (Directory.Exists(p_strFilePath))
                         {
                             objFolder       = new DirectoryInfo(p_strFilePath);
-                            // Walks every subfolder. One unreadable subfolder makes GetFiles
-                            // throw, and then no file from the folder is added at all.
-                            GetFileInFolder = objFolder.GetFiles("*.*", SearchOption.AllDirectories);
+                            // Walks every subfolder. An unreadable subfolder is logged and
+                            // skipped, and the files from the other folders are still added.
+                            List<FileInfo> oFolderFiles = new List<FileInfo>();
+                            CollectFolderFiles(objFolder, oFolderFiles);
+                            GetFileInFolder = oFolderFiles.ToArray();
 
                             if (GetFileInFolder.Length > 0)
                             {
@@ -354,6 +356,25 @@ namespace MailExaminer.Forms
 
         }
 
+
+        /// <summary>
+        /// Collects the files of a folder and all its subfolders, skipping folders that cannot be read
+        /// </summary>
+        private void CollectFolderFiles(DirectoryInfo p_Folder, List<FileInfo> p_Files)
+        {
+            try
+            {
+                p_Files.AddRange(p_Folder.GetFiles("*.*"));
+                foreach (DirectoryInfo oSubFolder in p_Folder.GetDirectories())
+                {
+                    CollectFolderFiles(oSubFolder, p_Files);
+                }
+            }
+            catch (UnauthorizedAccessException exception)
+            {
+                m_objLogFile.LogError(CLASS_NAME, "CollectFolderFiles", exception);
+            }
+        }
 
         /// <summary>
         /// Add file to temp grid for update
@@ -449,7 +470,7 @@ namespace MailExaminer.Forms
 
 
                     dgvTempFiles.Rows[NoOfRow].Cells["ScanMode"].Value =
-                      ModeComboBoxColumn.Items[ModeComboBoxColumn.Items.IndexOf(MessageClass.ScanType.Advance.ToString())];
+                      ModeComboBoxColumn.Items[ModeComboBoxColumn.Items.IndexOf(DefaultScanType.ToString())];
 
                     // When the file supports advanced scanning, the mode cell is locked and greyed
                     // out, so the user cannot change the scan mode.
