@@ -53,7 +53,7 @@ namespace MailExaminer.Forms
         #region Public member variables
         public static Logger.ExceptionLogger m_objLogFile = new Logger.ExceptionLogger("");
         /// <summary>
-        /// Filled by Browse or, at OK, from the text box when still empty.
+        /// Filled by Browse and, at OK, from the text box.
         /// </summary>
         public string m_strDestPath;
         public string m_strSelectedExportType;
@@ -334,10 +334,7 @@ namespace MailExaminer.Forms
                     }
                 }
                 // Set all the user selections to the member variables.
-                if (string.IsNullOrEmpty(m_strDestPath))
-                {
-                    m_strDestPath = textBox_Dest.Text;
-                }
+                m_strDestPath = textBox_Dest.Text;
 
                 strSelectedExportType = strSelectedExportType.Trim();
                 m_strSelectedExportType = strSelectedExportType;
@@ -446,9 +443,8 @@ namespace MailExaminer.Forms
                 {
                     return;
                 }
-                // A browsed path is stored here before OK is pressed. OK copies the text box only
-                // when m_strDestPath is still empty, so a browsed folder takes precedence over
-                // text typed afterwards.
+                // A browsed path is stored here before OK is pressed. OK copies the text box
+                // again, so text typed afterwards takes precedence over a browsed folder.
                 m_strDestPath = objFolderBrowserDialog.SelectedPath;
 
                 // This also publishes the chosen folder to the shared MessageClass state, so other
@@ -1011,6 +1007,12 @@ namespace MailExaminer.Forms
                         checkBox_MergeFiles.Enabled = optionsUsability.customizeOption.MergeExportedFile;
                         checkBox_CreatePrinoVex.Enabled = optionsUsability.customizeOption.CreateTopFolder;
                         checkBox_MaintainFolderHierarchy.Enabled = optionsUsability.customizeOption.MaintainFolderHierarchy;
+                    }
+                    else if (optionsUsability.EnableOptionsGroupBox)
+                    {
+                        checkBox_ExcludeDup.Enabled = true;
+                        checkBox_CreatePrinoVex.Enabled = true;
+                        checkBox_MergeFiles.Enabled = checkBox_CreatePrinoVex.Checked;
                     }
                     groupBox_NamingConvention.Enabled = optionsUsability.EnableNamingConventionGroupBox;
                     groupBox_Destination.Enabled = optionsUsability.EnableGroupBoxDestination;
