@@ -592,8 +592,8 @@ namespace MailExaminer.Forms
         }
 
         /// <summary>
-        /// Returns true only when both paths are non-empty. It checks the values set by the browse
-        /// dialogs, not the text box contents, so a path typed by hand does not count. An exception
+        /// Returns true only when both paths are non-empty. It checks the text box contents, so a
+        /// path typed by hand counts as well as a browsed one. An exception
         /// returns false.
         /// </summary>
         private bool ValidateInputs()
@@ -601,6 +601,9 @@ namespace MailExaminer.Forms
             bool _ret = false;
             try
             {
+                m_CaseLocation = txtCaseLocation.Text.Trim();
+                m_ImportToLocation = txtImportToLocation.Text.Trim();
+
                 // The case file is checked first, so when both paths are missing only its alert
                 // appears.
                 if (string.IsNullOrEmpty(m_CaseLocation))
