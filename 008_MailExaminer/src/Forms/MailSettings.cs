@@ -84,6 +84,8 @@ namespace MailExaminer.Forms
         /// </summary>
         private void initLocalizationStrings()
         {
+            if (m_objLocalLibrary == null)
+                return;
             lblCaptionHeader.Text = m_objLocalLibrary.GetString("MAILSETTING_CAPTION_FORMHEADER", MessageClass.str_SelectedLanguage);
             label_Password.Text = m_objLocalLibrary.GetString("MAILSETTING_LABEL_PASSWORD", MessageClass.str_SelectedLanguage);
             label_Port.Text = m_objLocalLibrary.GetString("MAILSETTING_LABEL_PORT", MessageClass.str_SelectedLanguage);
