@@ -575,6 +575,7 @@ namespace MailExaminer.Forms
             this.txtCaseName.Text = "Untitled Collection";
             this.txtCaseName.Leave += new System.EventHandler(this.txtCaseName_Leave);
             this.txtCaseName.MouseClick += new System.Windows.Forms.MouseEventHandler(this.txtCaseName_MouseClick);
+            this.txtCaseName.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtCaseName_KeyPress);
             // 
             // lblCaseName
             // 
@@ -850,8 +851,8 @@ namespace MailExaminer.Forms
             try
             {
                 // An italic font marks the grey placeholder title set in NewCase_Load or
-                // txtCaseName_Leave. A title that was never clicked into is rejected even though
-                // its text is not empty.
+                // txtCaseName_Leave. A title that was never clicked into or typed in is rejected
+                // even though its text is not empty.
                 if (string.IsNullOrEmpty(txtCaseName.Text.Trim()) || txtCaseName.Font.Style == FontStyle.Italic)
                 {
                     SysFramework.Tools.SysUtil.ShowAlert(MessageClass.str_CompanyName, MessageClass.str_ProductName,
@@ -1160,6 +1161,12 @@ namespace MailExaminer.Forms
         }
      
        
+
+        private void txtCaseName_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            txtCaseName.ForeColor = Color.Black;
+            txtCaseName.Font = new Font(Font, FontStyle.Regular);
+        }
 
         private void txtCaseName_MouseClick(object sender, MouseEventArgs e)
         {
