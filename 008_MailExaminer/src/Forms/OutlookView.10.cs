@@ -332,13 +332,14 @@ namespace MailExaminer.Forms
                 //close progress form and send that it's done
                 CloseProgressForm(ref m_BookmarkProgress);
                 // EndInvoke rethrows any exception from AddDataToEvidenceList. In that case
-                // AddEvidenceWorkerCompleted is not reached, and only the catch below runs.
+                // the catch below reports the run as failed through AddEvidenceWorkerCompleted.
                 Classes.BusinessLogic.BookMarksReturnType objReturn = addDataToEvidenceThread.EndInvoke(asyncResult);
                 AddEvidenceWorkerCompleted(objReturn.BookMarkedCount, state, objReturn.Succeed);
             }
             catch (Exception ex)
             {
                 m_objLogFile.LogError(CLASS_NAME, "OnBookMarksCompletion", ex);
+                AddEvidenceWorkerCompleted(0, Convert.ToString(asyncResult.AsyncState), false);
             }
             finally
             {
