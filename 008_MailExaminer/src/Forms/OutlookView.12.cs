@@ -65,10 +65,11 @@ namespace MailExaminer.Forms
                 conCtrlObjForSearchResult.SetContextMenuImage(conCtrlobj);
                 conCtrlObjForSearchResult.m_markAsPrivilegeItem.DropDownItemClicked += new ToolStripItemClickedEventHandler(m_markAsPrivilegeItem_DropDownItemClicked);
 
-                // Clearing the grid context menu leaves the search control with no menu of its
-                // own; the menu built above is only configured here and is not assigned to the
-                // control.
-                p_SearchUserControl.GridViewContextMenu = null;
+                // The menu built above is assigned to the search control's result grid; its items
+                // do what the toolbar's Export and Add to Evidence buttons do.
+                conCtrlObjForSearchResult.m_exportMenuItem.Click += new EventHandler(toolStripBtn_Export_Click);
+                conCtrlObjForSearchResult.m_addToEvidenceMenuItem.Click += new EventHandler(toolStrip_AddToEvidenceList_Click);
+                p_SearchUserControl.GridViewContextMenu = conCtrlObjForSearchResult.m_objContextMenu;
 
                 //Register Events
                 p_SearchUserControl.OnSearchClick += new SearchUserControl.StartSearchEventHandler(m_objSearchControl_OnSearchClick);
@@ -484,13 +485,11 @@ namespace MailExaminer.Forms
 
                 // loads selected evidence to bottom panel
                 Thread nodeEvidenceThread = null;
-                // Loading runs on a new STA thread so the tree stays responsive; methods it calls
-                // that touch controls must marshal through Invoke, as GetSelectedEvidenceTreeNode
-                // and SetSelectedFolderNodeInUIOfMailList do.
+                // Loading is started on a new STA thread, which hands the work to the UI thread
+                // through Invoke, as GetSelectedEvidenceTreeNode and SetSelectedFolderNodeInUIOfMailList do.
                 nodeEvidenceThread = new Thread(trvEvidenceNodeThreadCall);
                 nodeEvidenceThread.SetApartmentState(ApartmentState.STA);
-                // The TreeNode is passed in and read from this thread, so clicking quickly can
-                // start overlapping loads with no ordering between them.
+                // The TreeNode is passed in and read on the UI thread, so loads run one at a time.
                 nodeEvidenceThread.Start(e.Node);    
             }
             catch (System.Exception ex)
@@ -504,6 +503,11 @@ namespace MailExaminer.Forms
         {
             try
             {
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new Action<object>(trvEvidenceNodeThreadCall), treeNode);
+                    return;
+                }
                 // Both export selections are replaced with empty dictionaries before each load, so
                 // choosing another node drops any earlier selection.
                 m_objBusinessLogic.m_dicExpEvidenceMails = new Dictionary<string, ExportValue>();
