@@ -111,8 +111,8 @@ namespace MailExaminer.Forms
                         try
                         {
                             SaveCase();
-                            // Blocks until the worker thread signals m_CaseSavedEvent; if the
-                            // worker throws before Set, this call does not return.
+                            // Blocks until the worker thread signals m_CaseSavedEvent, which it
+                            // does whether or not serialization succeeds.
                             SerializeCheckedTreeNodes();
 
                             //Continue with the closing operation
@@ -190,9 +190,9 @@ namespace MailExaminer.Forms
         #region Methods
 
         /// <summary>
-        /// Runs on the thread started by SerializeCheckedTreeNodes. The event is set only after
-        /// serialization and clearing both succeed; on an exception it is logged and the event
-        /// stays unset.
+        /// Runs on the thread started by SerializeCheckedTreeNodes. The event is set after
+        /// serialization and clearing finish; on an exception it is logged and the event is
+        /// still set.
         /// </summary>
         private void SerializeCheckedTreeNodesList()
         {
@@ -202,12 +202,15 @@ namespace MailExaminer.Forms
                 m_objBusinessLogic.SerializeCheckedTreeNodesList();
                 m_objBusinessLogic.ClearExportDataStructures();
 
-                // Releases the UI thread waiting in SerializeCheckedTreeNodes.
-                m_CaseSavedEvent.Set();
             }
             catch (Exception Ex)
             {
                 m_objLogFile.LogError(CLASS_NAME, "SerializeCheckedTreeNodesList", Ex);
+            }
+            finally
+            {
+                // Releases the UI thread waiting in SerializeCheckedTreeNodes.
+                m_CaseSavedEvent.Set();
             }
         }
 
