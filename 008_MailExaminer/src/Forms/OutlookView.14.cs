@@ -101,8 +101,8 @@ namespace MailExaminer.Forms
 
                 string tmpDllFilePath = null;
                 if (!string.IsNullOrEmpty(tmpdllName)
-                    || (exportArgs.ExportOption != null && exportArgs.ExportOption != "Message")
-                    || (exportArgs.ExportType.ToUpper().Contains("CSV"))
+                    || (exportArgs != null && exportArgs.ExportOption != null && exportArgs.ExportOption != "Message")
+                    || (exportArgs != null && exportArgs.ExportType.ToUpper().Contains("CSV"))
                     )
                 {
                     // ".dll" is appended only when missing, so a name like "Writer" and a name
@@ -156,6 +156,7 @@ namespace MailExaminer.Forms
                     // and alerting.
                     m_objLogFile.LogError(CLASS_NAME, "ExportSingleItem", "Unable to retrieve dllName");
                     UtilShowAlert(MessageClass.constants.UTIL_MSG_ERROR_OPENING_FILE, Choice.Ok, IconType.Warning);
+                    MessageClass.ExportFlag = false;
                     return;
                 }
                 #region SINGLE EXPORT
@@ -212,7 +213,7 @@ namespace MailExaminer.Forms
 
                 // Print jobs get their own caption, label and stop message. This test reads
                 // exportArgs.ExportType, which the branch above may have cleared.
-                if (exportArgs.ExportType.ToUpper().Contains("Print".ToUpper()))
+                if (exportArgs.ExportType != null && exportArgs.ExportType.ToUpper().Contains("Print".ToUpper()))
                 {
                     m_objBusinessLogic.m_objExpPrg = new ExportProgress(m_objSYSLocal, m_font, m_objBusinessLogic, MessageClass.LocaleManager.GetString("PRINTPROGRESS_CAPTION_FORMHEADER", MessageClass.str_SelectedLanguage), MessageClass.LocaleManager.GetString("PRINTPROGRESS_LABEL_EXPORTLABEL", MessageClass.str_SelectedLanguage));
                     m_objBusinessLogic.m_objExpPrg.StopMessage = MessageClass.constants.PRINT_STOP_EXPORT_MESSAGE;
@@ -284,10 +285,10 @@ namespace MailExaminer.Forms
             }
             catch (Exception objExp)
             {
-                // Failures are only logged, with no alert. The finally block releases only the
-                // locals, so MessageClass.ExportFlag keeps whatever value it had when the
-                // exception was raised.
+                // Failures are only logged, with no alert. The export flag is released here so
+                // that later exports can still start.
                 m_objLogFile.LogError(CLASS_NAME, "ExportSingleItem", objExp);
+                MessageClass.ExportFlag = false;
             }
             finally
             {
