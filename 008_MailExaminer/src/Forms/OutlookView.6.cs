@@ -204,13 +204,17 @@ namespace MailExaminer.Forms
                 // Nothing signals this event, so WaitOne only serves as a sleep of
                 // _iServiceCheckTime milliseconds between rounds.
                 ManualResetEvent resetEvent = new ManualResetEvent(false);
-                // The default is 180000 ms (3 minutes). It is kept only if reading or converting
-                // the ServiceCheckTime setting throws.
+                // The default is 180000 ms (3 minutes). It is kept if the ServiceCheckTime setting
+                // is absent or empty, or if reading or converting it throws.
                 int _iServiceCheckTime = 180000;
 
                 try
                 {
-                    _iServiceCheckTime = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["ServiceCheckTime"]);
+                    string strServiceCheckTime = System.Configuration.ConfigurationManager.AppSettings["ServiceCheckTime"];
+                    if (!String.IsNullOrEmpty(strServiceCheckTime))
+                    {
+                        _iServiceCheckTime = Convert.ToInt32(strServiceCheckTime);
+                    }
                 }
                 catch (System.Exception ex)
                 {
