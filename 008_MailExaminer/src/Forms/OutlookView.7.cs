@@ -263,8 +263,8 @@ namespace MailExaminer.Forms
             {
                 Configuration objConfig = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
                 // Add appends a value to an existing key instead of replacing it. The key here is
-                // the destination path, and the value is p_strKey.
-                objConfig.AppSettings.Settings.Add(MessageClass.str_AppDestinationPath, p_strKey);
+                // p_strKey, and the value is the destination path.
+                objConfig.AppSettings.Settings.Add(p_strKey, MessageClass.str_AppDestinationPath);
                 objConfig.Save(ConfigurationSaveMode.Modified);
                 ConfigurationManager.RefreshSection("appSettings");
             }
@@ -660,14 +660,23 @@ namespace MailExaminer.Forms
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SaveComponentsOfCase()
         {
-            m_objBusinessLogic.SerializeUIDataStructures();
-            m_objBusinessLogic.SaveUIDataStructuresList();
-            m_objBusinessLogic.SaveSearchResultsArchiveFile(ref m_objSearchControl);
+            try
+            {
+                m_objBusinessLogic.SerializeUIDataStructures();
+                m_objBusinessLogic.SaveUIDataStructuresList();
+                m_objBusinessLogic.SaveSearchResultsArchiveFile(ref m_objSearchControl);
 
-            SerializeE01();
-            // This Set is reached only if none of the calls above throws, and none of them are
-            // guarded here. A throw would leave SaveCase waiting forever.
-            m_CaseSavedEvent.Set();
+                SerializeE01();
+            }
+            catch (Exception ex)
+            {
+                m_objLogFile.LogError(CLASS_NAME, "SaveComponentsOfCase", ex);
+            }
+            finally
+            {
+                // Always signalled, so SaveCase never waits forever.
+                m_CaseSavedEvent.Set();
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
