@@ -618,10 +618,9 @@ namespace MailExaminer.Forms
                         }
                         if (m_objEvidenceList != null && m_objEvidenceList.ObjMailList != null)
                         {
-                            // This uses m_objMailsList rather than the evidence list's own mail
-                            // list. It is null if the Mails panel was never opened, and the
-                            // exception is then only logged.
-                            m_objMailsList.EnableOrDisableSwitchViewOption(true);
+                            // This uses the evidence list's own mail list, which is present
+                            // even if the Mails panel was never opened.
+                            m_objEvidenceList.ObjMailList.EnableOrDisableSwitchViewOption(true);
                         }
                         Enable_Disable_PrilivegeToolStrip(false);
 
