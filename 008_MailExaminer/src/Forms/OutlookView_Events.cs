@@ -421,9 +421,9 @@ namespace MailExaminer.Forms
         {
             if (m_objSearchControl != null)
             {
-                // Unlike the keyword control below, no backslash is added between the case path
+                // As for the keyword control below, a backslash is added between the case path
                 // and the dated folder name here.
-                m_objSearchControl.AppStoragePath = MessageClass.str_AppDestinationPath.TrimEnd('\\') + m_objBusinessLogic.m_TodaysDateFolderName;
+                m_objSearchControl.AppStoragePath = MessageClass.str_AppDestinationPath.TrimEnd('\\') + "\\" + m_objBusinessLogic.m_TodaysDateFolderName;
                 m_objSearchControl.SaveSearchResultsStoragePath = MessageClass.str_AppDestinationPath;
             }
             if (m_objKeywordSearchControl != null)
