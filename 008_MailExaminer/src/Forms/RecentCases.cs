@@ -942,9 +942,9 @@ namespace MailExaminer.Forms
                                     p_del.BeginInvoke(l_CompPara, new AsyncCallback(OnCompressCaseCompletion), l_CompPara.SaveAsFileName);
 
                                     // Compression may already have finished on its worker thread
-                                    // before this line runs. In that case OnCompressCaseCompletion
-                                    // has already called Close on the progress window, and a modal
-                                    // dialog opened now would have nothing left to close it. The
+                                    // before this line runs. OnCompressCaseCompletion closes the
+                                    // progress window through this form's message queue, so the
+                                    // close takes effect once the modal dialog is pumping. The
                                     // flag is reset to false just before the work starts so that a
                                     // value left over from an earlier export is not read here.
                                     if (!ExportCaseCompleted)
@@ -1015,7 +1015,7 @@ namespace MailExaminer.Forms
                 bool blnResult = delCompress.EndInvoke(asyncResult);
                 // The progress window is closed before the result alert is shown. Otherwise the
                 // alert would sit behind the modal progress window.
-                CloseProgressForm(ref m_ExportCaseProgress);
+                this.Invoke((MethodInvoker)delegate { CloseProgressForm(ref m_ExportCaseProgress); });
 
                 // This is set on the worker thread. It tells the click handler not to open a
                 // progress window that has already been closed.
@@ -1054,7 +1054,7 @@ namespace MailExaminer.Forms
                 bool blnResult = delDelete.EndInvoke(asyncResult);
                 // The progress window is closed before the outcome is reported, as in the export
                 // callback.
-                CloseProgressForm(ref m_DeleteCaseProgress);
+                this.Invoke((MethodInvoker)delegate { CloseProgressForm(ref m_DeleteCaseProgress); });
 
                 if (blnResult)
                 {
