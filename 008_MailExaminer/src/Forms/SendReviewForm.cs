@@ -15,10 +15,10 @@ namespace MailExaminer.Forms
         private const string CLASS_NAME = "SendReviewForm";
         private ExceptionLogger m_objLogFile = new ExceptionLogger(CLASS_NAME);
         /// <summary>
-        /// This is false by default, so closing the form any other way leaves it false, the same
-        /// value Send sets.
+        /// This is true by default, so closing the form any way other than Send leaves it true, the
+        /// same value Cancel sets.
         /// </summary>
-        internal bool m_blCancel;
+        internal bool m_blCancel = true;
         private ClassResourceManager m_objLocalLibrary;
         private BusinessLogic m_objBusinessLogic;
 
