@@ -427,11 +427,12 @@ namespace MailExaminer.Forms
                     p_EndPointIndex = 0;
                 }
 
-                if (oldAddress.Contains(p_Address))
+                int p_HostIndex = oldAddress.IndexOf(p_Address, StringComparison.OrdinalIgnoreCase);
+                if (p_HostIndex >= 0)
                 {
                     if (!p_Address.Equals(p_IP_MachineName))
                     {
-                        oldAddress = oldAddress.Replace(p_Address, p_IP_MachineName);
+                        oldAddress = oldAddress.Remove(p_HostIndex, p_Address.Length).Insert(p_HostIndex, p_IP_MachineName);
                     }
                 }
 
