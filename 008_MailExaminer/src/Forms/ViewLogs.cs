@@ -1523,8 +1523,8 @@ namespace MailExaminer.Forms
             {
                 AsyncResult ar = (AsyncResult)p_objRslt;
                 AsynchIndexedDelegate del = (AsynchIndexedDelegate)ar.AsyncDelegate;
-                // EndInvoke rethrows any exception from GetLogDT_Indexed; it is only logged below,
-                // so the progress dialog is not closed in that case.
+                // EndInvoke rethrows any exception from GetLogDT_Indexed; it is logged below,
+                // where the progress dialog is closed as well.
                 dtIndexed = del.EndInvoke(p_objRslt);
 
                 // The grid is updated before the progress dialog is closed, so the data is in
@@ -1543,6 +1543,7 @@ namespace MailExaminer.Forms
             catch (Exception ExceptionInstance)
             {
                 m_objLogFile.LogError(CLASS_NAME, "OnIndexedComplition", ExceptionInstance);
+                CloseProgressForm(m_ViewIndexProgress);
             }
         }
 
