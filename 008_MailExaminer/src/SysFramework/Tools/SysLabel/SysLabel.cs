@@ -16,6 +16,7 @@ namespace SysFramework.Tools.SysLabel
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            base.OnMouseMove(e);
             if (e.Button == MouseButtons.Left)
             {
                 if (m_parent != null)
