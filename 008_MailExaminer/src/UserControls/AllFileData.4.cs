@@ -404,7 +404,7 @@ namespace MailExaminer.UserControls
         private void dgv_AllFileInfo_SelectionChanged(object sender, EventArgs e)
         {
             string strStatusMessage = null;
-            if (dgv_AllFileInfo.Rows.Count > 0)
+            if (dgv_AllFileInfo.Rows.Count > 0 && dgv_AllFileInfo.CurrentRow != null)
             {
                 checkForStatusMsg(dgv_AllFileInfo.CurrentRow.Index, out strStatusMessage);
             }
