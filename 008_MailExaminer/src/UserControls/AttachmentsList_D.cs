@@ -794,13 +794,15 @@ namespace MailExaminer.UserControls
                 CloseProgressForm(ref m_objDeleteProgress);
                 // Selecting row 0 and faking a click loads a preview for the new first row. When
                 // the list is empty, the grid and the preview pane are cleared instead.
-                if (dataGridView_AttachmentsItems.Rows.Count > 0) {
-                    dataGridView_AttachmentsItems.Rows[0].Selected = true;
-                    CallDataGridViewCellClickFor1stRow();
-                }
-                else {
-                    ClearAllControlsData();
-                }
+                this.Invoke((MethodInvoker)delegate {
+                    if (dataGridView_AttachmentsItems.Rows.Count > 0) {
+                        dataGridView_AttachmentsItems.Rows[0].Selected = true;
+                        CallDataGridViewCellClickFor1stRow();
+                    }
+                    else {
+                        ClearAllControlsData();
+                    }
+                });
             }
             catch (Exception ex) {
                 m_objLogFile.LogError(CLASS_NAME, "DeleteCheckedItems", ex);
@@ -923,11 +925,13 @@ namespace MailExaminer.UserControls
             DataTable dtMails = null;
             DataTable dtAttachments = null;
             try {
+                ErrorWhileUploadingReviewFile = true;
+                ErrorWhileSendingMail = true;
                 dtMails = m_objBusinessLogic.GetBookmarkMailsOfGivenFile(m_objBusinessLogic.OpenFilesInTreeView, "", false);
                 dtAttachments = m_objBusinessLogic.GetBookmarkAttachOfGivenFile("", m_objBusinessLogic.OpenFilesInTreeView, false);
                 m_objBusinessLogic.SerializeEvidenceDataTable(dtMails, dtAttachments, true);
                 // A failed upload sets the upload flag and returns before the mail step.
-                // ErrorWhileSendingMail keeps whatever value it had from the last run.
+                // ErrorWhileSendingMail keeps the value set at the start of this run.
                 if (!m_objBusinessLogic.UploadFilesForReview()) {
                     ErrorWhileUploadingReviewFile = true;
                     return;
@@ -1416,35 +1420,41 @@ namespace MailExaminer.UserControls
             DataRow[] drArr = null;
             Dictionary<string, List<string>> ReaderCompIds_MD5 = null;
             try {
-                DataGridViewSelectedRowCollection selectedrows = dataGridView_AttachmentsItems.SelectedRows;
-                if (selectedrows != null && selectedrows.Count > 0) {
-                    DataGridViewRow row = selectedrows[0];
-                    CompleteAttachID = System.Convert.ToString(row.Cells[AttachmentsDTCols.COMPLETE_ATTACHMENT_ID].Value);
-                    MailSubject = System.Convert.ToString(row.Cells[AttachmentsDTCols.MAIL_SUBJECT].Value);
-                    MD5 = System.Convert.ToString(row.Cells[AttachmentsDTCols.READER_MD5].Value);
-                    AttachName = System.Convert.ToString(row.Cells[AttachmentsDTCols.ATTACHMENT_NAME].Value);
-                    // The ID is removed from the selected list before the row is looked up. A
-                    // single delete also untoggles the item even when it was never ticked.
-                    m_objBusinessLogic.m_ObjDicSelectedEvid_AttachId.Remove(CompleteAttachID);
-                    drArr = dataGridView_AttachmentsItems.m_dtCacheSource.Select(AttachmentsDTCols.COMPLETE_ATTACHMENT_ID + "='" + CompleteAttachID + "'");
-                    // The MD5 dictionary is created only when the ID is found in the cache table.
-                    // When it is not found, UpdateBookmarks_DB below receives null.
-                    if (drArr != null && drArr.Length > 0) {
-                        dataGridView_AttachmentsItems.m_dtCacheSource.Rows.Remove(drArr[0]);
-                        UpdateSysDataGridView();
-                        ReaderCompIds_MD5 = new Dictionary<string, List<string>>();
-                        ReaderCompIds_MD5.Add(MD5, new List<string>());
-                        ReaderCompIds_MD5[MD5].Add(CompleteAttachID);
+                bool blRowFound = false;
+                this.Invoke((MethodInvoker)delegate {
+                    DataGridViewSelectedRowCollection selectedrows = dataGridView_AttachmentsItems.SelectedRows;
+                    if (selectedrows != null && selectedrows.Count > 0) {
+                        blRowFound = true;
+                        DataGridViewRow row = selectedrows[0];
+                        CompleteAttachID = System.Convert.ToString(row.Cells[AttachmentsDTCols.COMPLETE_ATTACHMENT_ID].Value);
+                        MailSubject = System.Convert.ToString(row.Cells[AttachmentsDTCols.MAIL_SUBJECT].Value);
+                        MD5 = System.Convert.ToString(row.Cells[AttachmentsDTCols.READER_MD5].Value);
+                        AttachName = System.Convert.ToString(row.Cells[AttachmentsDTCols.ATTACHMENT_NAME].Value);
+                        // The ID is removed from the selected list before the row is looked up. A
+                        // single delete also untoggles the item even when it was never ticked.
+                        m_objBusinessLogic.m_ObjDicSelectedEvid_AttachId.Remove(CompleteAttachID);
+                        drArr = dataGridView_AttachmentsItems.m_dtCacheSource.Select(AttachmentsDTCols.COMPLETE_ATTACHMENT_ID + "='" + CompleteAttachID + "'");
+                        // The MD5 dictionary is created only when the ID is found in the cache table.
+                        // When it is not found, UpdateBookmarks_DB below receives null.
+                        if (drArr != null && drArr.Length > 0) {
+                            dataGridView_AttachmentsItems.m_dtCacheSource.Rows.Remove(drArr[0]);
+                            UpdateSysDataGridView();
+                            ReaderCompIds_MD5 = new Dictionary<string, List<string>>();
+                            ReaderCompIds_MD5.Add(MD5, new List<string>());
+                            ReaderCompIds_MD5[MD5].Add(CompleteAttachID);
+                        }
+                        // The next preview is picked before the log is written. The user sees the
+                        // refreshed list even if logging or the database update later fails.
+                        if (dataGridView_AttachmentsItems.Rows.Count > 0) {
+                            dataGridView_AttachmentsItems.Rows[0].Selected = true;
+                            CallDataGridViewCellClickFor1stRow();
+                        }
+                        else {
+                            ClearAllControlsData();
+                        }
                     }
-                    // The next preview is picked before the log is written. The user sees the
-                    // refreshed list even if logging or the database update later fails.
-                    if (dataGridView_AttachmentsItems.Rows.Count > 0) {
-                        dataGridView_AttachmentsItems.Rows[0].Selected = true;
-                        CallDataGridViewCellClickFor1stRow();
-                    }
-                    else {
-                        ClearAllControlsData();
-                    }
+                });
+                if (blRowFound) {
                     SourceFilePath = m_objBusinessLogic.GetSourceFilePathFromMd5(MD5);
                     Comment = "Delete bookmarked attachment :" + SourceFilePath + " Subject :" + MailSubject + " Attachment file name :" + AttachName;
                     m_objBusinessLogic.AddLog(MessageClass.i_CurrentCaseID, Comment, EventLabel.Delete);
