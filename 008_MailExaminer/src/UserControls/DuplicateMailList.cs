@@ -233,10 +233,10 @@ namespace MailExaminer.UserControls
                 else
                     Mail_DataStore.AddColumnsToDataGridView(Mail_DataStore.MailsDTCols.MD5, Column_Display.MailsGridColDispNames.MD5, false, Mail_DataStore.ColumnType.TextBox, ref sysDGVDupMails);
 
-                // The complete mail ID and file path columns are hidden and exist only to carry
+                // The complete mail ID and reader hash columns are hidden and exist only to carry
                 // values for the click handlers.
                 Mail_DataStore.AddColumnsToDataGridView(Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID, "", false, Mail_DataStore.ColumnType.TextBox, ref sysDGVDupMails);
-                Mail_DataStore.AddColumnsToDataGridView(Mail_DataStore.MailsDTCols.FILEPATH, "", false, Mail_DataStore.ColumnType.TextBox, ref sysDGVDupMails);
+                Mail_DataStore.AddColumnsToDataGridView(Mail_DataStore.MailsDTCols.READER_MD5, "", false, Mail_DataStore.ColumnType.TextBox, ref sysDGVDupMails);
                 Mail_DataStore.AddColumnsToDataGridView(Mail_DataStore.MailsDTCols.OCCURRENCE, Column_Display.MailsGridColDispNames.OCCURRENCE, true, Mail_DataStore.ColumnType.Link, ref sysDGVDupMails);
 
                 sysDGVDupMails.IsMainTainUnReadProperty = false;
