@@ -652,9 +652,9 @@ namespace MailExaminer.UserControls
                     objExportArg.Destination = objExportOptions.m_strDestPath;
                 }
 
-                // When the CSV branch above has set ExportType to null, this ToUpper call throws,
-                // and the catch block below logs the exception.
-                if (objExportArg.ExportType.ToUpper().Contains("Print".ToUpper()))
+                // When the CSV branch above has set ExportType to null, the export is treated as a
+                // non-print export.
+                if (objExportArg.ExportType != null && objExportArg.ExportType.ToUpper().Contains("Print".ToUpper()))
                 {
                     this.m_objBusinessLogic.m_objExpPrg = new ExportProgress(MailExaminer.Classes.MessageClass.LocaleManager, this.m_objCommonFont, m_objBusinessLogic, MailExaminer.Classes.MessageClass.LocaleManager.GetString("PRINTPROGRESS_CAPTION_FORMHEADER", MessageClass.str_SelectedLanguage), MailExaminer.Classes.MessageClass.LocaleManager.GetString("PRINTPROGRESS_LABEL_EXPORTLABEL", MessageClass.str_SelectedLanguage));
                     this.m_objBusinessLogic.m_objExpPrg.StopMessage = MessageClass.constants.PRINT_STOP_EXPORT_MESSAGE;
@@ -701,6 +701,7 @@ namespace MailExaminer.UserControls
         }
         catch (Exception Ex)
         {
+            MessageClass.ExportFlag = false;
             m_objLogFile.LogError(CLASS_NAME, "f_exportMenuItem_DropDownItemClicked", Ex);
         }
         finally
