@@ -306,9 +306,9 @@ namespace MailExaminer.UserControls
             {
                 if (InvokeRequired)
                 {
-                    // Called from another thread, this returns OK whatever the user picked,
-                    // because the value from the UI-thread call is discarded.
-                    Invoke(new UtilShowPopup(UtilShowAlert), p_strMessage, p_objChoice, p_objIcon);
+                    // Called from another thread, the alert is shown on the UI thread and the
+                    // user's choice from that call is returned.
+                    rt = (DialogResult)Invoke(new UtilShowPopup(UtilShowAlert), p_strMessage, p_objChoice, p_objIcon);
                     return rt;
                 }
                 rt = SysUtil.ShowAlert(MessageClass.str_CompanyName, MessageClass.str_ProductName, p_strMessage, p_objChoice, p_objIcon);
