@@ -666,7 +666,7 @@ namespace MailExaminer.UserControls
                                 strFilePath = Convert.ToString(Rowcollections[Mail_DataStore.MailsDTCols.FILEPATH]);
 
                                 //delete the row...
-                                m_LocalTable.Rows.Remove(Rowcollections);                                
+                                this.Invoke(new MethodInvoker(delegate { m_LocalTable.Rows.Remove(Rowcollections); }));
 
                                 m_objBusinessLogic.AddOrDeleteSelectedItemFromEvidenceDict(MailID.GetMailIDObject(strCompleteMailID), false);
 
@@ -713,15 +713,18 @@ namespace MailExaminer.UserControls
                     CloseProgressForm(ref m_objDeleteProgress);
                     //GC: IF forloop completes and there is no records them make panel invisible
 
-                    if (dataGridView_MailItems.Rows.Count > 0)
+                    this.Invoke(new MethodInvoker(delegate
                     {
-                        dataGridView_MailItems.Rows[0].Selected = true;
-                        CallDataGridViewCellClickFor1stRow();
-                    }
-                    else
-                    {
-                        ClearAllControlsData();
-                    }
+                        if (dataGridView_MailItems.Rows.Count > 0)
+                        {
+                            dataGridView_MailItems.Rows[0].Selected = true;
+                            CallDataGridViewCellClickFor1stRow();
+                        }
+                        else
+                        {
+                            ClearAllControlsData();
+                        }
+                    }));
                 }
                 #endregion
 
@@ -808,6 +811,10 @@ namespace MailExaminer.UserControls
                         else
                             ClearAllControlsData();
 
+                    }
+                    else
+                    {
+                        CloseProgressForm(ref m_objDeleteProgress);
                     }
                 }
                 #endregion
