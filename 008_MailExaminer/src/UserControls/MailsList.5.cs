@@ -500,10 +500,13 @@ namespace MailExaminer.UserControls
                 // true.
                 if (CheckUncheckOnlyTopCkBox())
                 {
-                    if (dataGridView_MailItems.IsCurrentCellDirty)
+                    this.Invoke((MethodInvoker)delegate
                     {
-                        dataGridView_MailItems.CommitEdit(DataGridViewDataErrorContexts.Commit);
-                    }
+                        if (dataGridView_MailItems.IsCurrentCellDirty)
+                        {
+                            dataGridView_MailItems.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                        }
+                    });
                 }
             }
             catch (Exception ex)
@@ -773,11 +776,12 @@ namespace MailExaminer.UserControls
             string strSourceFilePath = string.Empty;
             try
             {
-                // A null mail, from a checkbox click or a failed load, is only logged; the finally
-                // block still enables export and delete again.
+                // A null mail, from a checkbox click or a failed load, is logged and the list is
+                // enabled again; the finally block still enables export and delete again.
                 if (p_objMail == null)
                 {
                     m_objLogFile.LogError(CLASS_NAME, METHOD_NAME, "Mail object is null");
+                    EnableOrDisableMailListControl(true);
                     return;
                 }
 
