@@ -290,8 +290,8 @@ namespace MailExaminer.UserControls
             try
             {
                 // ExportFlag blocks a second export while one is open. It is set before the
-                // options dialog, and on this path it is cleared again only when that dialog is
-                // canceled.
+                // options dialog, and on this path it is cleared again when that dialog is
+                // canceled or no writer dll is found.
                 if (MessageClass.ExportFlag)
                     return;
 
@@ -365,6 +365,7 @@ namespace MailExaminer.UserControls
                 {
                     m_objLogFile.LogError(CLASS_NAME, "f_exportMenuItem_Click", "Unable to retrieve dllName");
                     SysUtil.ShowAlert(MessageClass.str_CompanyName, MessageClass.str_ProductName, MessageClass.constants.UTIL_MSG_ERROR_OPENING_FILE, Choice.OK, IconType.ERROR);
+                    MessageClass.ExportFlag = false;
                     return;
                 }
                 
@@ -451,7 +452,7 @@ namespace MailExaminer.UserControls
                 // ExportType is read again after the block above. The progress caption and stop
                 // message switch to the print texts only when the type contains "PRINT", ignoring
                 // case.
-                if (exportArguments.ExportType.ToUpper().Contains("Print".ToUpper()))
+                if (exportArguments.ExportType != null && exportArguments.ExportType.ToUpper().Contains("Print".ToUpper()))
                 {
                     m_objBusinessLogic.m_objExpPrg = new ExportProgress(m_objLocalLibrary, m_objCommonFont, m_objBusinessLogic, MailExaminer.Classes.MessageClass.LocaleManager.GetString("PRINTPROGRESS_CAPTION_FORMHEADER", MessageClass.str_SelectedLanguage), MailExaminer.Classes.MessageClass.LocaleManager.GetString("PRINTPROGRESS_LABEL_EXPORTLABEL", MessageClass.str_SelectedLanguage));
                     m_objBusinessLogic.m_objExpPrg.StopMessage = MessageClass.constants.PRINT_STOP_EXPORT_MESSAGE;
@@ -651,9 +652,9 @@ namespace MailExaminer.UserControls
                     return;
                 }
 
-                    // Deletion runs on a thread pool thread while this thread shows the modal
-                    // progress dialog. DeleteSingleItem closes that dialog when it succeeds. If it
-                    // throws, the exception is only logged and CloseProgressForm is not reached.
+                    // Deletion is queued to a thread pool thread, which hands the work to the UI
+                    // thread, while this thread shows the modal progress dialog. DeleteSingleItem
+                    // closes that dialog whether it succeeds or throws.
                     ThreadPool.QueueUserWorkItem(new WaitCallback(DeleteSingleItem), null);
                     ShowProgressDialog(m_objDeleteProgress);
                
@@ -742,6 +743,11 @@ namespace MailExaminer.UserControls
             Progress.ProgressDetails p_Progress = null;
             try
             {
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new WaitCallback(DeleteSingleItem), new object[] { State });
+                    return;
+                }
                 DictDeletedMails = new Dictionary<string, List<string>>();
                 if (!IsConversationViewAdded())
                 {
@@ -856,6 +862,7 @@ namespace MailExaminer.UserControls
             catch (Exception ex)
             {
                 m_objLogFile.LogError(CLASS_NAME, "DeleteSingleItem", ex);
+                CloseProgressForm(ref m_objDeleteProgress);
             }
         }
 
