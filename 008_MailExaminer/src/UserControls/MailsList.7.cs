@@ -157,17 +157,20 @@ namespace MailExaminer.UserControls
 
                     if (MailExaminer.Classes.MessageClass.m_strCurrentContext == "exNavigationPanel_EvidenceList" && m_objBusinessLogic.ReviewMailDT != null && m_objBusinessLogic.ReviewMailDT.Rows.Count > 0)
                     {
-                        objRow = dataGridView_MailItems.Rows[e.RowIndex];
-
-                        GridView_MailID = Convert.ToString(objRow.Cells[Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID].Value);
-                        drResults = m_objBusinessLogic.ReviewMailDT.Select(String.Concat(Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID, "='", GridView_MailID, "'"));
-
-                        if (drResults != null && drResults.Length > 0)
+                        for (int iRowIndex = e.RowIndex; iRowIndex < e.RowIndex + e.RowCount; iRowIndex++)
                         {
-                            if ((Convert.ToBoolean(drResults[0][Mail_DataStore.MailsDTCols.IMPORTANCE]) == false))
+                            objRow = dataGridView_MailItems.Rows[iRowIndex];
+
+                            GridView_MailID = Convert.ToString(objRow.Cells[Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID].Value);
+                            drResults = m_objBusinessLogic.ReviewMailDT.Select(String.Concat(Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID, "='", GridView_MailID, "'"));
+
+                            if (drResults != null && drResults.Length > 0)
                             {
-                                objRow.DefaultCellStyle.ForeColor = Color.Red;
-                                objRow.DefaultCellStyle.Font = new Font(this.Font, FontStyle.Strikeout);
+                                if ((Convert.ToBoolean(drResults[0][Mail_DataStore.MailsDTCols.IMPORTANCE]) == false))
+                                {
+                                    objRow.DefaultCellStyle.ForeColor = Color.Red;
+                                    objRow.DefaultCellStyle.Font = new Font(this.Font, FontStyle.Strikeout);
+                                }
                             }
                         }
                     }
