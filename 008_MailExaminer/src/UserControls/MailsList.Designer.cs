@@ -549,7 +549,7 @@ namespace MailExaminer.UserControls
                 }
                 else
                 {
-                    this.Enabled = this.Enabled;
+                    this.Enabled = Enable;
                 }
             }
             catch (Exception Ex)
