@@ -508,11 +508,10 @@ namespace MailExaminer.UserControls
             {
                 foreach (DataGridViewRow row in sysDataGridViewMailList.SelectedRows)
                 {
-                    // Rows are removed while the SelectedRows collection is being walked, and the
-                    // cache row index is read from a row that has already been removed. With more
-                    // than one selected row the indexes can drift.
-                    sysDataGridViewMailList.Rows.Remove(row);
+                    // Rows are removed while the SelectedRows collection is being walked. The cache
+                    // row at the grid row's index goes first, so grid and cache stay in step.
                     sysDataGridViewMailList.m_dtCacheSource.Rows.RemoveAt(row.Index);
+                    sysDataGridViewMailList.Rows.Remove(row);
                 }
             }
             catch (Exception ex)
@@ -867,7 +866,7 @@ namespace MailExaminer.UserControls
                 SetControlValue(textBoxTitleValue, p_SubjectVO.Subject);
                 // The binding is redone before reviewers are requested, so rows the reviewer event
                 // adds go into the bound table.
-                sysDataGridViewReviewer.SetVirtualDataSource(tabReviewers);
+                SetGridDataSource(sysDataGridViewReviewer, tabReviewers);
                 if (this.GetReviewerDetailsEvent != null)
                 {
                     // Reviewer details must come before status, because status and votes look up
@@ -876,7 +875,7 @@ namespace MailExaminer.UserControls
                 }
                 // The status table is bound before GetReviewersStatusEvent fills it, so each
                 // AddReviewerStatus refresh has a source.
-                sysDataGridViewReviewersStatus.SetVirtualDataSource(dtReviewersStatus);
+                SetGridDataSource(sysDataGridViewReviewersStatus, dtReviewersStatus);
 
                 if (this.GetReviewersStatusEvent != null)
                 {
@@ -886,6 +885,17 @@ namespace MailExaminer.UserControls
             catch (Exception ex)
             {
                 m_objLogFile.LogError(CLASS_NAME, "SetSubjectDetails", ex);
+            }
+        }
+        private void SetGridDataSource(SysDataGridView p_Grid, DataTable p_Table)
+        {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new MethodInvoker(delegate { SetGridDataSource(p_Grid, p_Table); }));
+            }
+            else
+            {
+                p_Grid.SetVirtualDataSource(p_Table);
             }
         }
         private delegate void LoadReviewersInGridDelegate(DataTable dtReviewers);
