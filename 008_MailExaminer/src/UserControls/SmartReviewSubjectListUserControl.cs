@@ -214,6 +214,12 @@ namespace MailExaminer.UserControls
         /// <param name="subject"></param>
         internal void AddSubject(SubjectVO subject)
         {
+            // Rows are added on the UI thread so that the grid never reads the table while it changes.
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new Action<SubjectVO>(AddSubject), subject);
+                return;
+            }
             // The subject must not be null, because its Subject and CreationTime are read straight
             // away.
             if (tabSubjects == null)
@@ -227,8 +233,8 @@ namespace MailExaminer.UserControls
             row[MessageClass.SUBJECT_DATATABLE.OPEN_REVIEW_SUBJECT_DATATABLE_TITLE] = subject.Subject;
             row[MessageClass.SUBJECT_DATATABLE.OPEN_REVIEW_SUBJECT_DATATABLE_STARTDATE] = subject.CreationTime;
             tabSubjects.Rows.Add(row);
-            // Rows may be added from a worker thread. The grid refresh is then marshalled to the
-            // UI thread.
+            // AddSubject may be called from a worker thread. The row and the grid refresh are then
+            // marshalled to the UI thread.
             UpdateSysGridView();
         }
         internal void UpdateSysGridView()
