@@ -366,10 +366,9 @@ namespace MailExaminer.UserControls
 
                 lblAttachName.Text = Convert.ToString(m_intcuurentViwedPage);
 
-                // In this overload the reader opens the FilePath argument, not m_strFullPdfPath.
-                // LoadFirstPage passes an empty string here, and the outer catch swallows whatever
-                // that raises, without logging it.
-                pdfFileReader = new iTextSharp.text.pdf.PdfReader(FilePath);
+                // In this overload the reader opens m_strFullPdfPath, and the outer catch swallows
+                // whatever that raises, without logging it.
+                pdfFileReader = new iTextSharp.text.pdf.PdfReader(m_strFullPdfPath);
                 using (MemoryStream ms = new MemoryStream())
                 {
 
@@ -477,6 +476,7 @@ namespace MailExaminer.UserControls
                     try
                     {
                         pdfUnitWriter = iTextSharp.text.pdf.PdfWriter.GetInstance(pdfDocument, ms);
+                        pdfDocument.SetPageSize(pdfFileReader.GetPageSizeWithRotation(m_intcuurentViwedPage));
                         pdfDocument.Open();
                         iTextSharp.text.pdf.PdfContentByte pdfUnitWriterDirectContent = pdfUnitWriter.DirectContent;
 
