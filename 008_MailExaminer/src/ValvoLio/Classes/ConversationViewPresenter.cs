@@ -29,6 +29,10 @@ namespace ValvoLio.Classes
         private object m_objAddRowLock = new object();
 
         internal DataTable m_ConversationMailsDT;
+        /// <summary>
+        /// The table that mailsDT_RowChanged is attached to, which ClearData detaches from.
+        /// </summary>
+        private DataTable m_RowChangedSourceDT;
 
         internal MouseEventArgs PreviousEventArgs;
 
@@ -203,11 +207,11 @@ namespace ValvoLio.Classes
                         m_CheckedItems = new ArrayList();
                         m_CurrentlySelectedItem = null;
 
-                        if (m_ConversationMailsDT != null)
+                        if (m_RowChangedSourceDT != null)
                         {
                             // Detaching the handler stops the old table from pushing new rows into
                             // a grid that has been cleared.
-                            m_ConversationMailsDT.RowChanged -= mailsDT_RowChanged;
+                            m_RowChangedSourceDT.RowChanged -= mailsDT_RowChanged;
                         }
                     }
                 }
@@ -242,6 +246,7 @@ namespace ValvoLio.Classes
                 m_ConversationMailsDT = mailsDT;
                 // From this point, rows added to the table appear in the grid through
                 // mailsDT_RowChanged.
+                m_RowChangedSourceDT = mailsDT;
                 m_ConversationMailsDT.RowChanged += mailsDT_RowChanged;
 
                 if (m_ConversationMailsDT != null && m_ConversationMailsDT.Rows.Count > 0)
@@ -437,18 +442,6 @@ namespace ValvoLio.Classes
             {
                 DataView dv = new DataView(dtToSort);
 
-                string SortExpression = null;
-                foreach (var SortColumnName in SortColumnNames)
-                {
-                    // Builds a string such as ",a,b"; the Trim below removes the leading comma to
-                    // give "a,b".
-                    SortExpression = SortExpression + "," + SortColumnName;
-                }
-                // With an empty list, SortExpression is still null, so Trim throws; the error is
-                // logged and null is returned. SortDT calls this only when m_SortByCols is not
-                // empty.
-                SortExpression = SortExpression.Trim(',');
-
                 if (objSortType == SortDirection.Ascending)
                 {
                     SortedType = "ASC";
@@ -458,9 +451,21 @@ namespace ValvoLio.Classes
                     SortedType = "DESC";
                 }
 
-                // A DataView sort direction applies only to the column it follows. With "a,b
-                // DESC", column a sorts ascending and only b sorts descending.
-                dv.Sort = SortExpression + " " + SortedType;
+                string SortExpression = null;
+                foreach (var SortColumnName in SortColumnNames)
+                {
+                    // Builds a string such as ",a DESC,b DESC"; the Trim below removes the leading
+                    // comma to give "a DESC,b DESC".
+                    SortExpression = SortExpression + "," + SortColumnName + " " + SortedType;
+                }
+                // With an empty list, SortExpression is still null, so Trim throws; the error is
+                // logged and null is returned. SortDT calls this only when m_SortByCols is not
+                // empty.
+                SortExpression = SortExpression.Trim(',');
+
+                // A DataView sort direction applies only to the column it follows, so the
+                // direction is given after every column.
+                dv.Sort = SortExpression;
 
                 dtSortedTbl = dv.ToTable();
 
@@ -565,7 +570,7 @@ namespace ValvoLio.Classes
                 int NumberOfRowsAdded = 0;
                 int NumberOfRowsRemoved = 0;
 
-                for (int i = StartIndex; i > 0; i--)
+                for (int i = StartIndex - 1; i >= 0; i--)
                 {
                     try
                     {
@@ -689,10 +694,10 @@ namespace ValvoLio.Classes
                     }
                     else
                     {
-                        // Paging callers stop here once the grid is full. The caller's count stays
-                        // the same, so its loop keeps going until the data table runs out unless
-                        // its own limit is reached first.
-                        if (m_TotalNumberOfRowsToShowInTreeListView == GetTotalRowsCount()) { return true; }
+                        // Rows pushed in through RowChanged stop here once the grid is full. Paging
+                        // callers pass RefreshGrouping false, add past the cap, and then trim the
+                        // same number of rows with RemoveRows.
+                        if (RefreshGrouping && m_TotalNumberOfRowsToShowInTreeListView == GetTotalRowsCount()) { return true; }
                     }
 
                     GridRow objRowToAdd = GetRowObject(row);
