@@ -128,6 +128,7 @@ namespace VelmeNia
                                 }
 
                                 objCase.XmlFilePath = p_XmlFilePath;
+                                IsProcessed = false;
                                 CreateCaseAndAddSourceFileDetails(Readers, ref objCase, ref IsProcessed); //create case
                                 if (IsProcessed)
                                 {
