@@ -1540,7 +1540,15 @@ namespace VelmeNia
                 };
 
                 ISMailBoxAdded = m_objManager.CheckForGivenEntry_DB(string.Empty, CaseID, TORTEZA.PrinoVex.MailExaminer.StorageFramework.TableType.SOURCE_FILES_DETAILS, filter);
-                if (ISMailBoxAdded == true) return true;
+                if (ISMailBoxAdded == true)
+                {
+                    DataSet dsExisting = m_objManager.GetFilteredDS(string.Empty, CaseID, TableType.SOURCE_FILES_DETAILS, new string[] { "MD5Value" }, filter, Logical_Operator.AND);
+                    if (dsExisting != null && dsExisting.Tables.Count > 0 && dsExisting.Tables[0].Rows.Count > 0)
+                    {
+                        MD5Value = Convert.ToString(dsExisting.Tables[0].Rows[0]["MD5Value"]);
+                    }
+                    return true;
+                }
 
                 int count = 0;
                 // The insert holds objLock so it does not overlap the locked updates on the same
@@ -1571,9 +1579,9 @@ namespace VelmeNia
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public byte[] ComputeMD5HashForFile(string pPath, long pStartOffset, long pSize)
         {
-             NPS.Libewfcs.StreamService.EWFImageStream objEWFStream;
-             NPS.Libewfcs.EWFImageReader objEWFReader;
-             NPS.Libewfcs.EWFSegmentFileStreamProvider objEWFSegmentProvider;
+             NPS.Libewfcs.StreamService.EWFImageStream objEWFStream = null;
+             NPS.Libewfcs.EWFImageReader objEWFReader = null;
+             NPS.Libewfcs.EWFSegmentFileStreamProvider objEWFSegmentProvider = null;
 
             int lastReadbyte = 0;
             int currentReadbyte = 0;
@@ -1644,7 +1652,7 @@ namespace VelmeNia
                         else
                             objInstMD5.TransformBlock(previousBuffer, 0, currentReadbyte, previousBuffer, 0);
 
-                    } while (totalReadbytes < pSize);
+                    } while (totalReadbytes < pSize && lastReadbyte > 0);
                 }
                 else
                 {
@@ -1657,6 +1665,15 @@ namespace VelmeNia
             catch (Exception objEx)
             {
                 m_objLogFile.LogError(CLASS_NAME, "[ComputeMD5HashForFile]", objEx);
+            }
+            finally
+            {
+                if (objEWFStream != null)
+                    objEWFStream.Close();
+                if (objEWFReader != null)
+                    objEWFReader.Close();
+                if (objEWFSegmentProvider != null)
+                    objEWFSegmentProvider.Close();
             }
             // Null is returned if any step throws; CalculateMD5_E01File then throws in
             // BitConverter and returns an empty string.
