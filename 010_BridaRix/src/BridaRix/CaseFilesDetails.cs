@@ -26,10 +26,10 @@ namespace BridaRix
         internal static ManualResetEvent resetEvent = new ManualResetEvent(false);
         public string XmlFileName;
         /// <summary>
-        /// Shared static queue of CaseDetails objects; it is not synchronized, so producers and
-        /// consumers on different threads must lock around it.
+        /// Shared static queue of CaseDetails objects; each call is synchronized, and callers that
+        /// combine several calls must lock on its SyncRoot.
         /// </summary>
-        internal static Queue xmlQueue = new Queue();
+        internal static Queue xmlQueue = Queue.Synchronized(new Queue());
         Methods m_objMethod = null;
 
         /// <summary>
