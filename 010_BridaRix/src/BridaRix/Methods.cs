@@ -2146,9 +2146,8 @@ namespace BridaRix
             {
                 MD5 md5 = System.Security.Cryptography.MD5.Create();
 
-                // ASCII encoding turns non-ASCII characters into '?', so paths that differ only in
-                // those characters produce the same hash.
-                byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
+                // The path is encoded as UTF-8, so every character of it takes part in the hash.
+                byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(input);
 
                 byte[] hash = md5.ComputeHash(inputBytes);
 
