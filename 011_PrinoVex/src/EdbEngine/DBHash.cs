@@ -88,6 +88,7 @@ namespace EdbEngine
         public object GetObject(string key)
         {
             object objData = null;
+            System.Data.OleDb.OleDbDataReader objreader = null;
             try
             {
                 // After a stop request every lookup returns null, whichever storage is in use.
@@ -96,13 +97,12 @@ namespace EdbEngine
                     return objData;
                 }
                 // In memory mode a missing key gives null rather than throwing.
-                if (m_appVariables.m_blPersist == false)
+                if (m_appVariables.m_blPersist == false && m_appVariables.m_bIsLargeFile == false)
                 {
                     if (this.ContainsKey(key))
                         objData = base[key];
                     return objData;
                 }
-                System.Data.OleDb.OleDbDataReader objreader = null;
                 // The message table is searched first; the attachment table only when no message
                 // row matches, so an Id present in both resolves to the message.
                 string strCommand = "select * from EDBMESSAGEOFFSET where Id = ?";
@@ -130,6 +130,7 @@ namespace EdbEngine
                 }
                 else
                 {
+                    objreader.Close();
                     strCommand = "select * from ATTACHMENTOFFSET where Id = ?";
                     m_appVariables.m_oleDbObjects.m_objCommand = m_appVariables.m_oleDbObjects.m_objConnection.CreateCommand();
                     m_appVariables.m_oleDbObjects.m_objCommand.CommandText = strCommand;
@@ -152,6 +153,11 @@ namespace EdbEngine
             {
                 ObjectHolder.m_objLogFile.Info(ex.Message);
                 ObjectHolder.m_objLogFile.Info(ex.StackTrace);
+            }
+            finally
+            {
+                if (objreader != null)
+                    objreader.Close();
             }
             return objData;
         }
