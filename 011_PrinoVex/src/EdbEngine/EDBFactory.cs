@@ -50,6 +50,9 @@ namespace EdbEngine
                 l_objInstanceParams.m_strSourcePath = p_strEdbPath;
                 l_objInstanceParams.m_DestFolderPath = p_strDestFolderPath;
                 l_objInstanceParams.m_strkey = p_strkey;
+                l_objInstanceParams.m_objCreateParams = new CreateParam();
+                l_objInstanceParams.m_objCreateParams.m_strSourcePath = p_strEdbPath;
+                l_objInstanceParams.m_objCreateParams.m_strDestinationPath = p_strDestFolderPath;
                 l_objEDBEngine = GenerateInstance(l_objInstanceParams);
                 l_objInstanceParams = null;
             }
