@@ -672,7 +672,7 @@ namespace PrinoVex.Recovery.Edb
           // to read.
           while (iTemp != 0 && recStream.Position < recStream.Length - 1)
           {
-            strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+            strBld.Append((char)iTemp);
             iTemp = recBinReader.ReadInt16();
           }
           string s = strBld.ToString();
@@ -909,7 +909,7 @@ namespace PrinoVex.Recovery.Edb
           short iTemp = recBinReader.ReadInt16();
           while (iTemp != 0 && recStream.Position < recStream.Length - 1)
           {
-            strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+            strBld.Append((char)iTemp);
             iTemp = recBinReader.ReadInt16();
           }
           string s = strBld.ToString();
@@ -1352,13 +1352,13 @@ namespace PrinoVex.Recovery.Edb
               // Every space is removed from both values, including spaces inside display names.
               Name = Name.Replace(" ", "");
               Email = Email.Replace(" ", "");
-              if (Name.Contains("<"))
+              if (Name.Contains("<") && Name.IndexOf(">") > Name.IndexOf("<"))
               {
                   int intTemp = Name.IndexOf(">") - Name.IndexOf("<");
                   Name = Name.Remove(Name.IndexOf("<"), intTemp + 1);
 
               }
-              if (Email.Contains("<"))
+              if (Email.Contains("<") && Email.IndexOf(">") > Email.IndexOf("<"))
               {
                   Email = Email.Remove(0, Email.IndexOf("<") + 1);
                   Email = Email.Remove(Email.IndexOf(">"), 1);
