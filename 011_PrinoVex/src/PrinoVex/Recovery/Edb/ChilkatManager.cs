@@ -21,18 +21,18 @@ namespace PrinoVex.Recovery.Edb
                 objEmail.Subject = p_objMessage.strSubject;
                 objEmail.EmailDate = p_objMessage.SentOn;
                 objEmail.AddHeaderField("FlagRequest", p_objMessage.FlagRequest);
-                // Importance maps to X-Priority: 2 gives 3, 0 gives 5, 1 gives 1. Any other value
+                // Importance maps to X-Priority: 2 gives 1, 0 gives 5, 1 gives 3. Any other value
                 // adds no priority header.
                 switch (p_objMessage.Importance.ToString())
                 {
                     case "2":
-                       objEmail.AddHeaderField("X-Priority", "3");
+                       objEmail.AddHeaderField("X-Priority", "1");
                         break;
                     case "0":
                         objEmail.AddHeaderField("X-Priority", "5");
                         break;
                     case "1":
-                        objEmail.AddHeaderField("X-Priority", "1");
+                        objEmail.AddHeaderField("X-Priority", "3");
                         break;
                 }
                 // Body sources are tried in order: text body, raw HTML bytes, then RTF text. Only
@@ -135,8 +135,16 @@ namespace PrinoVex.Recovery.Edb
                 }
                 if (p_objMessage.From != null)
                 {
-                    // Only the sender's display name is set as From; no address is carried over.
-                    objEmail.From = p_objMessage.From.strName;
+                    // The sender's display name is set as From; its address is carried over when present.
+                    if (p_objMessage.From.strEmail == null || p_objMessage.From.strEmail == "")
+                    {
+                        objEmail.From = p_objMessage.From.strName;
+                    }
+                    else
+                    {
+                        objEmail.FromName = p_objMessage.From.strName;
+                        objEmail.FromAddress = p_objMessage.From.strEmail;
+                    }
                 }
 
                 retval = objEmail.SaveEml(p_strEmlPath);
