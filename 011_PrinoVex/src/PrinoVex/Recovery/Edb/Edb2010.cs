@@ -3511,7 +3511,7 @@ namespace PrinoVex.Recovery.Edb
                 }
                 #endregion
 
-                if (this.eventContactFound != null)
+                if (this.eventDistListFound != null)
                 {
                     p_ContactItem.DistList_ID = new DistributionListID(m_ReaderGuid.ToString(), p_mailboxID, p_folderId, p_messageID);
                     p_ContactItem.FolderPath = p_folderPath;
