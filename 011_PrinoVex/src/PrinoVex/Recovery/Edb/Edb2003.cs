@@ -174,7 +174,7 @@ namespace PrinoVex.Recovery.Edb {
                 m_appVariables.m_lngSTMOffsets = edbfileObj.STMOffsets;
             }
             if (edbfileObj.STMSizes != null) {
-                m_appVariables.m_lngSTMOffsets = edbfileObj.STMSizes;
+                m_appVariables.m_lngSTMSizes = edbfileObj.STMSizes;
             }
         }
 
@@ -1734,7 +1734,7 @@ namespace PrinoVex.Recovery.Edb {
                     if (p_oGetParams != null) {
                         m_AttachFilter = p_oGetParams.AttachFilter;
                     }
-                    if (p_oGetParams.ObjectFilter != null) {
+                    if (p_oGetParams != null && p_oGetParams.ObjectFilter != null) {
                         objSysReader2.GetScanObject(p_oGetParams.ObjectFilter.ObjChkItemType, ref objScanObject);
                         m_appVariables.m_oScanObject = objScanObject;
                     }
@@ -1758,7 +1758,7 @@ namespace PrinoVex.Recovery.Edb {
                         if (p_oGetParams != null && p_oGetParams.EnumMode.Equals(Mode.SAVE))
                             m_appVariables.m_generateEmlFile = true;
                         tp = new ThreadParams(edbFolder);
-                        if (p_oGetParams.ObjectFilter != null) {
+                        if (p_oGetParams != null && p_oGetParams.ObjectFilter != null) {
                             tp.objGetParams = p_oGetParams;
                         }
                         pstFolderItems = readFolderMessages(tp);
@@ -3093,7 +3093,7 @@ namespace PrinoVex.Recovery.Edb {
                             break;
                         }
                         if (((Attachment)p_GenericItem.Attachments[iIndex]).IsEmbeded) {
-                            Mail l_Mail = (Mail)((Attachment)p_GenericItem.Attachments[iIndex]).EmbeddedMessage;
+                            Mail l_Mail = ((Attachment)p_GenericItem.Attachments[iIndex]).EmbeddedMessage as Mail;
                             if (!m_masterAttachmentOffsetHash.ContainsKey(((Attachment)p_GenericItem.Attachments[iIndex]).Attachment_ID.m_strAttachmentID)) {
                                 m_masterAttachmentOffsetHash[((Attachment)p_GenericItem.Attachments[iIndex]).Attachment_ID.m_strAttachmentID] = m_embededAttachmentOffset[((Attachment)p_GenericItem.Attachments[iIndex]).Attachment_ID.m_strAttachmentID];
                             }
