@@ -224,9 +224,9 @@ namespace PrinoVex.Recovery.Edb
 								}
 
 								// Using the message subject when the attachment has no name, otherwise the other way round
-								if (m_strAttachmentFileName == null || m_strAttachmentFileName == "")
+								if ((m_strAttachmentFileName == null || m_strAttachmentFileName == "") && Message != null)
 									m_strAttachmentFileName = Message.strSubject;
-								else
+								else if (Message != null)
 									Message.strSubject = m_strAttachmentFileName;
 								try
 								{
@@ -1674,9 +1674,9 @@ namespace PrinoVex.Recovery.Edb
                             }
                             else if (m_appVariables.m_hshEmbeddedAttachment.Contains(p_strAttachmentId))
                             {
-                                p_Attachment = (Attachment)m_appVariables.m_hshEmbeddedAttachment[p_strAttachmentId];
+                                p_Attachment = m_appVariables.m_hshEmbeddedAttachment[p_strAttachmentId] as Attachment;
                                 m_appVariables.m_hshEmbeddedAttachment.Remove(p_strAttachmentId);
-                                blRetVal = true;
+                                blRetVal = p_Attachment != null;
                             }
                             else
                             {
@@ -1722,8 +1722,11 @@ namespace PrinoVex.Recovery.Edb
                 }
                 else
                 {
-                    p_Attachment = (Attachment)m_appVariables.m_hshAttachmentMap[p_strAttachmentId];
-                    m_appVariables.m_hshAttachmentMap.Remove(p_strAttachmentId);
+                    lock (m_appVariables.lock_hshAttachmentMap)
+                    {
+                        p_Attachment = (Attachment)m_appVariables.m_hshAttachmentMap[p_strAttachmentId];
+                        m_appVariables.m_hshAttachmentMap.Remove(p_strAttachmentId);
+                    }
                     blRetVal = true;
                 }
 
