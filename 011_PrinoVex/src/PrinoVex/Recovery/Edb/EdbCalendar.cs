@@ -949,7 +949,7 @@ namespace PrinoVex.Recovery.Edb
                 }
 
                 // m_arrAttendees is created only for a positive count; with zero or a negative
-                // count it stays null. GetAttendees adds nothing to it.
+                // count it stays null. Each record read below is added to it.
                 if (iTotalCount > 0)
                 {
                     m_arrAttendees = new ArrayList();
@@ -1008,6 +1008,9 @@ namespace PrinoVex.Recovery.Edb
                         // An address is appended even when empty, so a record without an address
                         // gives an empty slot between separators.
                         strinfo += strMailAddress + ";";
+                        Attendee objAttendee = new Attendee();
+                        objAttendee.Name = strNm;
+                        m_arrAttendees.Add(objAttendee);
                         bRetVal = true;
 
                     }
