@@ -1276,7 +1276,6 @@ namespace PrinoVex.Recovery.Edb
                                 FirstName = FirstName.Replace(";", "");
                                 FirstName = FirstName.Replace("?", "");
                                 m_oContact.FirstName = FirstName;
-                                FirstName = null;
                                 break;
 
                             //FirstName
@@ -1287,7 +1286,6 @@ namespace PrinoVex.Recovery.Edb
                                 FirstName = FirstName.Replace(";", "");
                                 FirstName = FirstName.Replace("?", "");
                                 m_oContact.FirstName = FirstName;
-                                FirstName = null;
                                 break;
                                 
                             //Spouse Name
@@ -1303,7 +1301,6 @@ namespace PrinoVex.Recovery.Edb
                                 strMiddleName = strMiddleName.Replace(";", "");
                                 strMiddleName = strMiddleName.Replace("?", "");
                                 m_oContact.MiddleName = strMiddleName;
-                                strMiddleName = null;
                                 break;
                                
                             //Nickname
@@ -1324,7 +1321,6 @@ namespace PrinoVex.Recovery.Edb
                                 strLastName = strLastName.Replace("?", "");
 
                                 m_oContact.LastName = strLastName;
-                                strLastName = null;
                                 break;
 
                             //Contact Mobile Phone
@@ -1452,7 +1448,6 @@ namespace PrinoVex.Recovery.Edb
                                 
                                 m_oContact.Companies = Companies  ;
                                 m_oContact.CompanyName = m_oContact.Companies;
-                                Companies = null; 
                                 break;
 
                             //Company main phone
@@ -3081,7 +3076,6 @@ namespace PrinoVex.Recovery.Edb
                                 FirstName = FirstName.Replace(";", "");
                                 FirstName = FirstName.Replace("?", "");
                                 m_oContact.FirstName = FirstName;
-                                FirstName = null;
                                 break;
 
                             case "S3a08":
@@ -3101,7 +3095,6 @@ namespace PrinoVex.Recovery.Edb
                                 Companies = Companies.Replace("?", "");
 
                                 m_oContact.Companies = Companies;
-                                Companies = null;
                                 break;
 
                             case "S3a17":
@@ -3165,7 +3158,6 @@ namespace PrinoVex.Recovery.Edb
                                 strMiddleName = strMiddleName.Replace(";", "");
                                 strMiddleName = strMiddleName.Replace("?", "");
                                 m_oContact.MiddleName = strMiddleName;
-                                strMiddleName = null;
                                 break;
 
                             //Title
@@ -3231,7 +3223,6 @@ namespace PrinoVex.Recovery.Edb
                                 strLastName = strLastName.Replace(";", "");
                                 strLastName = strLastName.Replace("?", "");
                                 m_oContact.LastName = strLastName;
-                                strLastName = null;
                                 break;
 
                             case "S3a1b":
@@ -3359,7 +3350,6 @@ namespace PrinoVex.Recovery.Edb
                                 FirstName = FirstName.Replace(";", "");
                                 FirstName = FirstName.Replace("?", "");
                                 m_oContact.FirstName = FirstName;
-                                FirstName = null;
                                 break;
 
                             case "S8106":
