@@ -744,6 +744,7 @@ namespace PrinoVex.Recovery.Edb
                     {
                         reader = getRowFromDB("Id1 = ?", p_strMessageIndex);
                         viewTableMailProperties = getMailTableProperties(reader);
+                        if (reader != null) reader.Close();
                     }
                     else if (this.m_dtabItems != null)
                     {
@@ -1169,6 +1170,7 @@ namespace PrinoVex.Recovery.Edb
                 {
                     reader = getRowFromDB("Id1 = ?", p_strMessageIndex);
                     viewTableMailProperties = getCalendarTableProperties(reader);
+                    if (reader != null) reader.Close();
                 }
                 else if (this.m_dtabItems != null)
                 {
@@ -1415,6 +1417,7 @@ namespace PrinoVex.Recovery.Edb
                 {
                     reader = getRowFromDB("Id1 = ?", p_strMessageIndex);
                     mailTableProperties = getJournalTableProperties(reader);
+                    if (reader != null) reader.Close();
                 }
                 else if (this.m_dtabItems != null)
                 {
@@ -1662,6 +1665,7 @@ namespace PrinoVex.Recovery.Edb
                     {
                         reader = getRowFromDB("Id1 = ?", p_strMessageIndex);
                         mailTableProperties = getTaskTableProperties(reader);
+                        if (reader != null) reader.Close();
                     }
                     else if (this.m_dtabItems != null)
                     {
@@ -2076,6 +2080,7 @@ namespace PrinoVex.Recovery.Edb
             string strFolderViewTable = "";
             ArrayList objViewTableAppendNameArrList = new ArrayList();
             System.Threading.ManualResetEvent objManualResetEvent = new ManualResetEvent(false);
+            EdbMailbox objClaimedMailbox = null;
 
             try
             {
@@ -2135,6 +2140,7 @@ namespace PrinoVex.Recovery.Edb
                                 // folders of the same mailbox wait instead of reading the same
                                 // table again.
                                 objMailbox.m_isViewTablePopulation = true;
+                                objClaimedMailbox = objMailbox;
                                 objViewTableAppendNameArrList.Add("Message_" + this.m_strMailboxId);
                                 objViewTableAppendNameArrList.Add("ExtendedPropertyNameMapping_" + this.m_strMailboxId);
                             }
@@ -2197,8 +2203,8 @@ namespace PrinoVex.Recovery.Edb
                 }
 
                 // This releases the population flag for other waiting folders. It runs for every
-                // format and only on the success path, so an exception after the flag was claimed
-                // leaves it set.
+                // format on the success path, and the finally block releases a flag claimed above
+                // when an exception occurs.
                 if (this.m_appVariables.hshMailbox != null && this.m_appVariables.hshMailbox.Count > 0)
                 {
                     ((EdbMailbox)this.m_appVariables.hshMailbox[this.m_strMailboxId]).m_isViewTablePopulation = false;
@@ -2220,6 +2226,10 @@ namespace PrinoVex.Recovery.Edb
             }
             finally
             {
+                if (objClaimedMailbox != null)
+                {
+                    objClaimedMailbox.m_isViewTablePopulation = false;
+                }
                 // Only non-2013 folders with at least one row keep their records in m_dtabItems.
                 // An empty result leaves any earlier table in place, and 2013 data stays on the
                 // mailbox.
