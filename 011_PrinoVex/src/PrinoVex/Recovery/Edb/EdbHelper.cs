@@ -524,7 +524,7 @@ namespace PrinoVex.Recovery.Edb
                     int intIndex;
                     for (intIndex = 0; intIndex < m_appVariables.m_lngOffsets.Count; intIndex++)
                     {
-                        if (p_lFileOffset < m_appVariables.m_lngSizes[intIndex])
+                        if (p_lFileOffset < intStartPosn + m_appVariables.m_lngSizes[intIndex])
                         {
                             if (intStartPosn == 0)
                             {
@@ -549,6 +549,7 @@ namespace PrinoVex.Recovery.Edb
                         else
                         {
                             EdbEngine.ObjectHolder.m_objLogFile.Error("Reading next cluster2...!!!");
+                            intStartPosn += m_appVariables.m_lngSizes[intIndex];
                         }
                     }
                 }
@@ -718,7 +719,16 @@ namespace PrinoVex.Recovery.Edb
                 l_EWFImageStream = new EWFImageStream(l_EWFImageReader);
                 for (int intIndex = 0; intIndex < m_appVariables.m_lngOffsets.Count; intIndex++)
                 {                    
-                    if (intStartPosn == 0)
+                    if (length == 0 && p_lFileOffset >= intStartPosn + m_appVariables.m_lngSizes[intIndex])
+                    {
+                        intStartPosn += m_appVariables.m_lngSizes[intIndex];
+                        continue;
+                    }
+                    if (length > 0)
+                    {
+                        lngE01FilePosn = m_appVariables.m_lngOffsets[intIndex];
+                    }
+                    else if (intStartPosn == 0)
                     {
                         lngE01FilePosn = m_appVariables.m_lngOffsets[intIndex] + p_lFileOffset;
                     }
@@ -726,20 +736,23 @@ namespace PrinoVex.Recovery.Edb
                     {
                         lngE01FilePosn = m_appVariables.m_lngOffsets[intIndex] + (p_lFileOffset - intStartPosn);
                     }
-                    if (p_iSize <= m_appVariables.m_lngSizes[intIndex] && lReadBuffer == null)
+                    long lExtentLeft = m_appVariables.m_lngSizes[intIndex] - (lngE01FilePosn - m_appVariables.m_lngOffsets[intIndex]);
+                    if (p_iSize <= lExtentLeft && lReadBuffer == null)
                     {
                         l_EWFImageStream.Seek(lngE01FilePosn, SeekOrigin.Begin);
                         l_iLength = l_EWFImageStream.Read(p_byteArrBuffer, 0, p_iSize);
                     }
                     else
                     {
-                        if ((p_iSize - length) >= m_appVariables.m_lngSizes[intIndex])
+                        if ((p_iSize - length) >= lExtentLeft)
                         {
+                            lReadBuffer = new byte[(int)lExtentLeft];
                             l_EWFImageStream.Seek(lngE01FilePosn, SeekOrigin.Begin);
-                            l_iLength = l_EWFImageStream.Read(lReadBuffer, 0, (int)m_appVariables.m_lngSizes[intIndex]);
+                            l_iLength = l_EWFImageStream.Read(lReadBuffer, 0, (int)lExtentLeft);
                         }
                         else
                         {
+                            lReadBuffer = new byte[p_iSize - length];
                             l_EWFImageStream.Seek(lngE01FilePosn, SeekOrigin.Begin);
                             l_iLength = l_EWFImageStream.Read(lReadBuffer, 0, p_iSize - length);
                         }
@@ -793,7 +806,16 @@ namespace PrinoVex.Recovery.Edb
                 binaryReader = new BinaryReader(fileStream);
                 for (int intIndex = 0; intIndex < m_appVariables.m_lngOffsets.Count; intIndex++)
                 {                    
-                    if (iStartPosn == 0)
+                    if (length == 0 && p_lFileOffset >= iStartPosn + m_appVariables.m_lngSizes[intIndex])
+                    {
+                        iStartPosn += m_appVariables.m_lngSizes[intIndex];
+                        continue;
+                    }
+                    if (length > 0)
+                    {
+                        iFileSysFilePosition = m_appVariables.m_lngOffsets[intIndex];
+                    }
+                    else if (iStartPosn == 0)
                     {
                         iFileSysFilePosition = m_appVariables.m_lngOffsets[intIndex] + p_lFileOffset;
                     }
@@ -801,20 +823,23 @@ namespace PrinoVex.Recovery.Edb
                     {
                         iFileSysFilePosition = m_appVariables.m_lngOffsets[intIndex] + (p_lFileOffset - iStartPosn);
                     }
-                    if (p_iSize <= m_appVariables.m_lngSizes[intIndex] && btBuffer == null)
+                    long lExtentLeft = m_appVariables.m_lngSizes[intIndex] - (iFileSysFilePosition - m_appVariables.m_lngOffsets[intIndex]);
+                    if (p_iSize <= lExtentLeft && btBuffer == null)
                     {
                         fileStream.Seek(iFileSysFilePosition, SeekOrigin.Begin);
                         iLength = binaryReader.Read(p_byteArrBuffer, 0, p_iSize);
                     }
                     else
                     {
-                        if ((p_iSize - length) >= m_appVariables.m_lngSizes[intIndex])
+                        if ((p_iSize - length) >= lExtentLeft)
                         {
+                            btBuffer = new byte[(int)lExtentLeft];
                             fileStream.Seek(iFileSysFilePosition, SeekOrigin.Begin);
-                            iLength = binaryReader.Read(btBuffer, 0, (int)m_appVariables.m_lngSizes[intIndex]);
+                            iLength = binaryReader.Read(btBuffer, 0, (int)lExtentLeft);
                         }
                         else
                         {
+                            btBuffer = new byte[p_iSize - length];
                             fileStream.Seek(iFileSysFilePosition, SeekOrigin.Begin);
                             iLength = binaryReader.Read(btBuffer, 0, p_iSize - length);
                         }
@@ -856,7 +881,7 @@ namespace PrinoVex.Recovery.Edb
             try
             {
                 vmdk = new VMDKStreamReader.VMDKStreamReader(m_appVariables.m_strEdbPath.Substring(0, m_appVariables.m_strEdbPath.LastIndexOf("\\")));
-                vmdk.Read(out p_byteArrBuffer, m_appVariables.m_lngOffsets[0], p_iSize);
+                vmdk.Read(out p_byteArrBuffer, m_appVariables.m_lngOffsets[0] + p_lFileOffset, p_iSize);
 
                 if (p_byteArrBuffer != null)
                 {
@@ -1216,7 +1241,7 @@ namespace PrinoVex.Recovery.Edb
             byte[] lRefBuff3 = new byte[4096];
             string rtfPrefixStr = @"{\rtf1\ansi\mac\deff0\deftab720{\fonttbl;}" +
                                   @"{\f0\fnil \froman \fswiss \fmodern \fscript \fdecor MS Sans SerifSymbolArialTimes New RomanCourier{\colortbl\red0\green0\blue0" +
-                                  "\n\r" + @"\par \pard\plain\f0\fs20\b\i\u\tab\tx";
+                                  "\r\n" + @"\par \pard\plain\f0\fs20\b\i\u\tab\tx";
 
             MemoryStream aMemoryStream = new MemoryStream(p_InBufferArr);
             BinaryReader aBinaryReader = new BinaryReader(aMemoryStream);
@@ -1336,7 +1361,7 @@ namespace PrinoVex.Recovery.Edb
             byte[] lRefBuff3 = new byte[4096];
             string rtfPrefixStr = @"{\rtf1\ansi\mac\deff0\deftab720{\fonttbl;}" +
                                   @"{\f0\fnil \froman \fswiss \fmodern \fscript \fdecor MS Sans SerifSymbolArialTimes New RomanCourier{\colortbl\red0\green0\blue0" +
-                                  "\n\r" + @"\par \pard\plain\f0\fs20\b\i\u\tab\tx";
+                                  "\r\n" + @"\par \pard\plain\f0\fs20\b\i\u\tab\tx";
 
             MemoryStream aMemoryStream = new MemoryStream(p_InBufferArr);
             BinaryReader aBinaryReader = new BinaryReader(aMemoryStream);
