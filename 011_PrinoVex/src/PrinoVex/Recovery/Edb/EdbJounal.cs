@@ -1137,6 +1137,10 @@ namespace PrinoVex.Recovery.Edb
                                             {
                                                 EdbRecipient.GetRecepients(strRecipientIDS, ref objToRec, ref objCcRec, ref objBccRec,m_appVariables);
 
+                                                m_oJournal.To = objToRec;
+                                                m_oJournal.CC = objCcRec;
+                                                m_oJournal.BCC = objBccRec;
+
                                                 strRecipientIDS = null;
                                                 objToRec = null;
                                                 objCcRec = null;
@@ -2174,7 +2178,7 @@ namespace PrinoVex.Recovery.Edb
                                                 byte[] btDecompressedData = null;
                                                 m_appVariables.m_objHelper.DecompressWin2k3(ref btData, out btDecompressedData);
                                                 if (btDecompressedData != null)
-                                                    strData = BitConverter.ToString(btDecompressedData).Replace("-","");
+                                                    strData = System.Text.Encoding.GetEncoding(iInternetCodepageMsg).GetString(btDecompressedData);
                                             }
                                             //If not return default string
                                             else
