@@ -452,7 +452,7 @@ namespace PrinoVex.Recovery.Edb
                                 byte[] bytes = this.m_appVariables.m_objHelper.HexStringToByteArray(hexString);
                                 if (m_appVariables.m_formatVersion == EdbEngine.FormatVersion.Ex15)
                                 {
-                                    this.strMessageID = m_appVariables.m_objHelper.GetEdb2013RecordIndex(((int)list[0]).ToString("X"), false);
+                                    this.strMessageID = m_appVariables.m_objHelper.GetEdb2013RecordIndex(Convert.ToInt32(list[0].ToString()).ToString("X"), false);
                                     continue;
                                 }
                                 if (!this.m_appVariables.m_objHelper.IsUnicode(ref bytes))
