@@ -307,8 +307,8 @@ else
 btBody = m_appVariables.m_objHelper.HexStringToByteArray(objVal[0].ToString());
 }
 
-System.Text.ASCIIEncoding	bytToStr	=	new System.Text.ASCIIEncoding();
-// The body is decoded as ASCII, so bytes above 0x7F become '?'.
+System.Text.Encoding	bytToStr	=	System.Text.Encoding.UTF8;
+// The body is decoded as UTF-8.
 strBody									=	bytToStr.GetString(btBody);
 m_oNoteItem.HTMLBody					=	strBody;
 }
@@ -987,8 +987,8 @@ btBodyData = m_appVariables.m_objHelper.HexStringToByteArray(objVal[0].ToString(
 
 if (null != btBodyData)
 {
-// There are three body encodings: LZFu compressed RTF, LZ77 with a 0x18 first byte (returned as a
-// hex string of the output), or raw bytes in the note's codepage.
+// There are three body encodings: LZFu compressed RTF, LZ77 with a 0x18 first byte (output decoded
+// in the note's codepage), or raw bytes in the note's codepage.
 if (m_appVariables.m_objHelper.isLzfuDecoderVersion2Data(btBodyData) == true)
 {
 m_appVariables.m_objHelper.LzfuDecoderVersion2(btBodyData, iCodepageIDEx, out strTaskBody);
@@ -1002,7 +1002,7 @@ byte[] btDecompressed = null;
 m_appVariables.m_objHelper.DecompressWin2k3(ref btBodyData, out btDecompressed);
 if (btDecompressed != null)
 {
-strTaskBody = BitConverter.ToString(btDecompressed).Replace("-", "");
+strTaskBody = System.Text.Encoding.GetEncoding(iCodepageIDEx).GetString(btDecompressed);
 }
 }
 else
