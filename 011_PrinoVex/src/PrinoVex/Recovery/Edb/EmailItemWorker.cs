@@ -849,16 +849,15 @@ namespace PrinoVex.Recovery.Edb
                                     frombytes = m_appVariables.m_objHelper.HexStringToByteArray(arrValRedToMd[0].ToString());
                                 }
 
-                                // Reading a missing L3fde key throws; the catch around this block
-                                // then skips the rest of the sender handling.
-                                arrayListCodePage = p_dictColVal["L3fde"];
+                                // A missing L3fde key leaves the mail's current code page in use.
+                                p_dictColVal.TryGetValue("L3fde", out arrayListCodePage);
                                 if (arrayListCodePage != null && arrayListCodePage[0] != null)
                                 {
                                     p_emailItem.InternetCodepage = Int32.Parse(arrayListCodePage[0].ToString());
                                 }
                                 if (MapiHelper.GetFromValueWithCodePage(frombytes, out objRCP, p_emailItem.InternetCodepage))
                                 {
-                                    if (objRCP.strEmail != "")
+                                    if (string.IsNullOrEmpty(objRCP.strName))
                                     {
                                         p_emailItem.SenderName = objRCP.strEmail;
                                     }
@@ -1219,7 +1218,7 @@ namespace PrinoVex.Recovery.Edb
                                                 byte[] DecompressedBytes = null;
                                                 m_appVariables.m_objHelper.DecompressWin2k3(ref rawbody, out DecompressedBytes);
                                                 if (DecompressedBytes != null)
-                                                    strBody = BitConverter.ToString(DecompressedBytes).Replace("-", "");
+                                                    strBody = Encoding.GetEncoding(intPidTagInternetCodepage).GetString(DecompressedBytes);
                                             }
                                             else
                                             {
