@@ -180,7 +180,11 @@ namespace PrinoVex.Recovery.Edb
                         !(objAllTables[i].Name.ToString() == "MSysQueries") && !(objAllTables[i].Name.ToString() == "MSysRelationships"))
                     {
                         strCommandLine = "DROP table " + objAllTables[i].Name.ToString();
-                        m_appVariables.m_oleDbObjects.m_objCommand = new OleDbCommand(strCommandLine, m_appVariables.m_oleDbObjects.m_objConnection);
+                        if (m_appVariables.m_oleDbObjects.m_objCommand == null)
+                        {
+                            m_appVariables.m_oleDbObjects.m_objCommand = new OleDbCommand(strCommandLine, m_appVariables.m_oleDbObjects.m_objConnection);
+                        }
+                        m_appVariables.m_oleDbObjects.m_objCommand.CommandText = strCommandLine;
                         m_appVariables.m_oleDbObjects.m_objCommand.ExecuteNonQuery();
                     }
                 }
@@ -518,6 +522,7 @@ namespace PrinoVex.Recovery.Edb
             {
                 m_DictArrList[m_iCurrentDictInUse].Add(key, value);
                 m_arlLocalKeys[m_iCurrentDictInUse].Add(key);
+                m_iTotalCount++;
                 blResult = true;
             }
             catch (Exception ex)
@@ -627,6 +632,7 @@ namespace PrinoVex.Recovery.Edb
                             Key = (TKey)m_arlLocalKeys[iCounter][iIndex - 1];
                             value2 = m_DictArrList[iCounter][Key];
                         }
+                        blResult = true;
                     }
 
                     else
@@ -676,6 +682,7 @@ namespace PrinoVex.Recovery.Edb
 
                             m_objPrevLstCollection.Add(objDataReader.GetValue(0));
                         }
+                        m_objPrevLstCollection.Sort(new CustomComparer());
                     }
 
 
@@ -705,6 +712,7 @@ namespace PrinoVex.Recovery.Edb
                     {
                         m_objPrevDictCollection.TryGetValue(IntX.Parse(strUpperLimit, 16), out value2);
                     }
+                    blResult = true;
                 }
                 catch (Exception ex)
                 {
