@@ -42,6 +42,9 @@ namespace PrinoVex.Recovery.Edb
                 // This skips past the name bytes so the next byte is the e-mail marker.
                 br1.BaseStream.Position += intLen;
 
+                if (objFrom == null)
+                    objFrom = new EdbRecipient();
+
                 //// Email Address
                 byte endmail = br1.ReadByte();
                 int emailLen = 0;
@@ -53,8 +56,8 @@ namespace PrinoVex.Recovery.Edb
                     emailLen = endmail;
                     byte[] btTemp = br1.ReadBytes(emailLen);
                     string strTempEmail = enc.GetString(btTemp);
-                    // If the name length was 0, objFrom is still null here, so this assignment
-                    // throws and the method returns false.
+                    // If the name length was 0, objFrom was created above, so the address is
+                    // still kept.
                     if (strTempEmail.Contains("@") && strTempEmail.Contains("."))
                         objFrom.strEmail = strTempEmail;
                 }
@@ -179,11 +182,16 @@ namespace PrinoVex.Recovery.Edb
                 mStream.Position = 4;
 
                 int index = 5;
-                if (strname == "")
+                bool bReadLen = strname == "";
+                if (bReadLen)
                 {
                     intLen = br1.ReadByte();
                 }
-                if (intLen > 0)
+                else
+                {
+                    mStream.Position = 3;
+                }
+                if (intLen > 0 && bReadLen)
                 {
                     strname = objEncoding.GetString(p_btData, index, intLen-1);
                     // A name that contains '@' is treated as an address, so the name is left
@@ -196,8 +204,8 @@ namespace PrinoVex.Recovery.Edb
                         objFrom.strName = strname;
                 }
 
-                // This skips the name bytes, counted from the offset-4 or offset-5 layout,
-                // whichever was read last.
+                // This skips the name bytes, counted from just after the length byte that gave
+                // the name.
                 br1.BaseStream.Position += intLen;
 
                 //// Email Address
