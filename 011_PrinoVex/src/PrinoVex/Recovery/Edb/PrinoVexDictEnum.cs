@@ -47,9 +47,9 @@ namespace PrinoVex.Recovery.Edb
                 blnMoveNext = m_IEnum.MoveNext();
                 if (!blnMoveNext)
                 {
-                    // Only advances when a later dictionary exists; it moves one dictionary per
-                    // call, so an empty dictionary in the middle ends the walk early.
-                    if (this.m_DictArrList.Length - this.m_iCurrentdict > 1)
+                    // Only advances when a later dictionary exists; it skips empty dictionaries
+                    // until one yields an element.
+                    while (!blnMoveNext && this.m_DictArrList.Length - this.m_iCurrentdict > 1)
                     {
                         this.m_iCurrentdict++;
                         // A null slot ends the walk, since the stale enumerator stays exhausted.
@@ -58,6 +58,8 @@ namespace PrinoVex.Recovery.Edb
                             m_IEnum = m_DictArrList[m_iCurrentdict].GetEnumerator();
                             blnMoveNext = m_IEnum.MoveNext();
                         }
+                        else
+                            break;
                     }
                 }
                 // Current keeps the previous pair when MoveNext fails.
