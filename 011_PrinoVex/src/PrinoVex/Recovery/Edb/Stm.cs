@@ -93,7 +93,8 @@ namespace PrinoVex.Recovery.Edb
             f_btAttachmentData = null;
             try
             {
-                bReader = new BinaryReader(new FileStream(p_strStmPath, FileMode.Open, FileAccess.Read, FileShare.Read));
+                if (!string.IsNullOrEmpty(p_strStmPath) && File.Exists(p_strStmPath))
+                    bReader = new BinaryReader(new FileStream(p_strStmPath, FileMode.Open, FileAccess.Read, FileShare.Read));
                 for (int x = 0; x < p_objstring.strtFragment.Length; x++)
                 {
                     // Attachment fragment sizes are used as they stand, not as running totals, and
@@ -164,8 +165,16 @@ namespace PrinoVex.Recovery.Edb
                 }
                 else
                 {
-                    // This path replaces the buffer rather than appending to it.
-                    m_appVariables.m_objHelper.GetBuffer(out p_btData, (long)(p_ui64Offset), (int)p_ui64Size, m_appVariables);
+                    // This path appends the helper's bytes to the buffer.
+                    m_appVariables.m_objHelper.GetBuffer(out btDataRead, (long)(p_ui64Offset), (int)p_ui64Size, m_appVariables);
+                    if (p_btData == null)
+                        p_btData = btDataRead;
+                    else if (btDataRead != null)
+                    {
+                        int offset = p_btData.Length;
+                        Array.Resize(ref p_btData, p_btData.Length + btDataRead.Length);
+                        Array.Copy(btDataRead, 0, p_btData, offset, btDataRead.Length);
+                    }
                 }
                 f_bReturn = true;
             }
