@@ -1848,7 +1848,7 @@ namespace PrinoVex.Recovery.Email
                                 {
                                     break;
                                 }
-                                for (; i < email.Length; i++)
+                                for (i = 0; i < email.Length; i++)
                                 {
                                     if (email[i].CompareTo(m_Organizer) != 0)
                                     {
