@@ -563,17 +563,17 @@ namespace PrinoVex.Recovery.Email
             m_ConversationTopic = null;
             m_CreationTime = DateTime.MinValue;
             // Unset future dates default to 1/1/4500 and past dates to DateTime.MinValue. This
-            // date string is parsed with the current culture.
-            m_DeferredDeliveryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            // date is built from fixed numbers, independent of the current culture.
+            m_DeferredDeliveryTime = new DateTime(4500, 1, 1);
             m_DeleteAfterSubmit = false;
             m_DLName = null;
             m_DownloadPictures = false;
             m_EntryID = null;
-            m_ExpiryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            m_ExpiryTime = new DateTime(4500, 1, 1);
             // Flags defaults to 1 and Read to true, matching an item with the read bit set, until
             // a "Flags" column overrides them.
             m_Flags = 1;
-            m_FlagDueBy = DateTime.Parse("1/1/4500 12:00:00 AM");
+            m_FlagDueBy = new DateTime(4500, 1, 1);
             m_FlagIcon = 0;
             m_FlagRequest = null;
             m_FlagStatus = 0;
@@ -607,7 +607,7 @@ namespace PrinoVex.Recovery.Email
             m_ReminderPlaySound = false;
             m_ReminderSet = false;
             m_ReminderSoundFile = null;
-            m_ReminderTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            m_ReminderTime = new DateTime(4500, 1, 1);
             m_ReplyRecipientNames = null;
             m_RTFBody = null;
             m_SenderEmailAddress = null;
@@ -616,7 +616,7 @@ namespace PrinoVex.Recovery.Email
             m_SenderName = null;
             m_Sensitivity = 0;
             m_Sent = false;
-            m_SentOn = DateTime.Parse("1/1/4500 12:00:00 AM");
+            m_SentOn = new DateTime(4500, 1, 1);
             m_SentOnBehalfOfEmailAddress = null;
             m_SentOnBehalfOfEmailType = null;
             m_SentOnBehalfOfEntryID = null;
