@@ -256,6 +256,7 @@ namespace PrinoVex.Recovery.Email
                 p_binForm.Serialize(p_fileStream, m_iBufDictCnt);
 
                  
+                m_SysIEnum.Reset();
                 while (m_SysIEnum.MoveNext())
                 {
                     m_Dict.Add(m_SysIEnum.m_CurrentElement.Key, m_SysIEnum.m_CurrentElement.Value);                   
