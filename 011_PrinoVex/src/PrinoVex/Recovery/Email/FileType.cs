@@ -12,8 +12,8 @@ namespace PrinoVex.Recovery.Email
         /// <summary>
         /// These are two-byte header codes, which are separate from the 1 to 4 values above.
         /// </summary>
-        PSTFileType = 0x4241,
-        PABFileType = 0x4D53,
+        PSTFileType = 0x4D53,
+        PABFileType = 0x4241,
         OSTFileType = 0x4F53
     }
 }
