@@ -23,8 +23,8 @@ namespace PrinoVex.Recovery.Email
         /// </summary>
         private int             m_LastEmailIndex;
         /// <summary>
-        /// Cursor for GetNextSubFolder. It starts at 0 and only moves forward, because nothing in
-        /// this class resets it after construction.
+        /// Cursor for GetNextSubFolder. It starts at 0, moves forward, and is reset to 0 by
+        /// GetFirstSubFolder.
         /// </summary>
         private int             m_LastFolderIndex;
 
@@ -653,6 +653,7 @@ namespace PrinoVex.Recovery.Email
             for (int iIndex = 0; iIndex < rows.Length; iIndex++)
             {
                 FolderRowObj = rows[iIndex];
+                p_FolderArrObj[iIndex] = new Folder();
                 for (int iCol = 0; iCol < FolderRowObj.Table.Columns.Count; iCol++)
                 {
                     try
@@ -723,13 +724,14 @@ namespace PrinoVex.Recovery.Email
             return true;
         }
         /// <summary>
-        /// Returns the first child but does not reset m_LastFolderIndex. GetNextSubFolder continues
-        /// from the last stored position: for a fresh folder its first call returns index 1, then
-        /// 2, and returns false once the index reaches the last child.
+        /// Returns the first child and resets m_LastFolderIndex. GetNextSubFolder then continues
+        /// from that position: its first call returns index 1, then 2, and returns false once the
+        /// index reaches the last child.
         /// </summary>
         public bool GetFirstSubFolder(out Folder p_FirstSubFolder)
         {
             p_FirstSubFolder = null;
+            m_LastFolderIndex = 0;
             if (this.m_allSubFolderObj != null && this.m_allSubFolderObj.Length > 0)
             {
                 p_FirstSubFolder = this.m_allSubFolderObj[0];
