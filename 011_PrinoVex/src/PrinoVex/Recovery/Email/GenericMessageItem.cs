@@ -289,7 +289,7 @@ namespace PrinoVex.Recovery.Email
             string psFixDict = "{\\rtf1\\ansi\\mac\\deff0\\deftab720{\\fonttbl;}" +
                     "{\\f0\\fnil \\froman \\fswiss \\fmodern \\fscript " +
                     "\\fdecor MS Sans SerifSymbolArialTimes New RomanCourier" +
-                    "{\\colortbl\\red0\\green0\\blue0\n\r\\par " +
+                    "{\\colortbl\\red0\\green0\\blue0\r\n\\par " +
                     "\\pard\\plain\\f0\\fs20\\b\\i\\u\\tab\\tx";
 
             MemoryStream mstrMain = new MemoryStream(p_InBufferArr);
@@ -345,6 +345,10 @@ namespace PrinoVex.Recovery.Email
 
                         if( bToken )
                         {
+                          if (ulInPos + 1 >= p_InBufferArr.Length)
+                          {
+                              return false;
+                          }
                           int ulLen = p_InBufferArr[ ulInPos++ ] & 0x00ff;
                           int ulOffset = p_InBufferArr[ ulInPos++ ] & 0x00ff;
                           // Each token is two bytes holding a 12-bit window position and a 4-bit
@@ -376,6 +380,10 @@ namespace PrinoVex.Recovery.Email
                         }
                         else
                         {
+                            if (ulInPos >= p_InBufferArr.Length)
+                            {
+                                return false;
+                            }
                             aWindow[ulCurWndPos] = p_InBufferArr[ulInPos];
                             ++ulCurWndPos;
                             ulCurWndPos %= 4096;
