@@ -92,9 +92,10 @@ namespace PrinoVex.Recovery.Email
         }
 
         /// <summary>
-        /// Not marked [Serializable], so serializing a MessageItem whose b5HeaderObj is set would
-        /// need separate handling.
+        /// Marked [Serializable] so that a MessageItem holding it can be serialized with the rest
+        /// of its fields.
         /// </summary>
+        [Serializable]
         internal struct b5Header
         {
             internal byte Type;
