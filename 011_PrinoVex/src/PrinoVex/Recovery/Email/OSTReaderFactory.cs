@@ -327,6 +327,7 @@ namespace PrinoVex.Recovery.Email
             {
                 // Exceptions stop here, so the outer catch blocks in CreateInstance seldom see
                 // errors from this method.
+                objPst = null;
                 OSTReaderFactory.m_objLogFile.Fatal(ex.Message);
                 OSTReaderFactory.m_objLogFile.Fatal(ex.StackTrace);
 
