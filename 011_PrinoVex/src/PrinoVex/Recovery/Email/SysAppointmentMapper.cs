@@ -328,11 +328,23 @@ namespace PrinoVex.Recovery.Email
                            p_oCalendar.HidePaperClip = (p_objDataRow[l_objColumn].ToString() == "1") ? true : false;
                            break;
                        case "HTML Email Body":
-                           // The bytes are read as ISO-8859-1, re-encoded to UTF-8 and then
-                           // decoded. Each byte therefore becomes the character with the same code
-                           // point, so 0xE9 becomes 'é'. Multi-byte UTF-8 in the source is not
-                           // joined back into single characters.
-                           p_oCalendar.HTMLBody = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.Convert(System.Text.Encoding.GetEncoding("iso-8859-1"), System.Text.Encoding.UTF8, (byte[])p_objDataRow[l_objColumn]));
+                           // The bytes are decoded with the code page from the "Internet Code
+                           // Page" column when it names a usable one. Otherwise they are read as
+                           // ISO-8859-1, so each byte becomes the character with the same code
+                           // point, and 0xE9 becomes 'é'.
+                           int l_iHtmlCodePage = 0;
+                           if (p_objDataRow.Table.Columns.Contains("Internet Code Page"))
+                               int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out l_iHtmlCodePage);
+                           System.Text.Encoding l_oHtmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
+                           try
+                           {
+                               if (l_iHtmlCodePage > 0)
+                                   l_oHtmlEncoding = System.Text.Encoding.GetEncoding(l_iHtmlCodePage);
+                           }
+                           catch
+                           {
+                           }
+                           p_oCalendar.HTMLBody = l_oHtmlEncoding.GetString((byte[])p_objDataRow[l_objColumn]);
                            break;
                        case "Importance Level":
                            int temp = int.Parse(p_objDataRow[l_objColumn].ToString());
