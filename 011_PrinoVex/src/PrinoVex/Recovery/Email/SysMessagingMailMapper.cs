@@ -365,7 +365,7 @@ namespace PrinoVex.Recovery.Email
             {
                 if (!string.IsNullOrEmpty(p_objMail.SenderName) && !string.IsNullOrEmpty(p_objMail.SenderEmailAddress) && !p_objMail.SenderName.Contains("@") && p_objMail.SenderEmailAddress.Contains("@"))
                     p_objMail.SenderEmailAddress = p_objMail.SenderName + " <" + p_objMail.SenderEmailAddress + ">";
-                else
+                else if (string.IsNullOrEmpty(p_objMail.SenderEmailAddress))
                     p_objMail.SenderEmailAddress = p_objMail.SenderName;
             }
             catch { }
