@@ -41,8 +41,8 @@ namespace PrinoVex.Recovery.Email
         }
 
         /// <summary>
-        /// Moves across into the next dictionary only once per call, so an empty dictionary in the
-        /// middle makes the sequence look finished there. Indexing past the last dictionary throws;
+        /// Moves across into following dictionaries until one yields an element, so an empty
+        /// dictionary in the middle is skipped. Indexing past the last dictionary throws;
         /// that exception is logged and the call returns false, which ends enumeration.
         /// </summary>
         public bool MoveNext()
@@ -58,7 +58,7 @@ namespace PrinoVex.Recovery.Email
                 result = m_IEnum.MoveNext();
                 // The null check runs before the length check, so when the last dictionary runs
                 // out this indexes one slot past the end; the resulting exception is caught below.
-                if ((!result) && (null != m_DictArrList[m_iCurrentdict + 1]) && (m_DictArrList.Length - m_iCurrentdict > 1))
+                while ((!result) && (null != m_DictArrList[m_iCurrentdict + 1]) && (m_DictArrList.Length - m_iCurrentdict > 1))
                 {
                     m_IEnum = m_DictArrList[++m_iCurrentdict].GetEnumerator();
                     result = m_IEnum.MoveNext();
@@ -594,10 +594,10 @@ namespace PrinoVex.Recovery.Email
                                 if (baseDataType == "0102")
                                     p_objAttach.IsOLEObject = false;
 
-                                if (baseDataType == "000d")
+                                if (baseDataType == "000d" || baseDataType == "000D")
                                     p_objAttach.IsOLEObject = true;
 
-                                if (baseDataType == "0102" || baseDataType == "000d")
+                                if (baseDataType == "0102" || baseDataType == "000d" || baseDataType == "000D")
                                     p_objAttach.AsArray = (byte[])p_attach[currColumn];
                                 else if (baseDataType == "001f" || baseDataType == "001F" ||
                                     baseDataType == "001e" || baseDataType == "001E")
