@@ -285,11 +285,19 @@ namespace PrinoVex.Recovery.Email
                             p_oTask.HidePaperClip = p_objDataRow[objDataColumn].ToString() == "1" ? true : false;
                             break;
                         case "HTML Email Body":
-                            // Each stored byte is read as one ISO-8859-1 character, converted to
-                            // UTF-8 bytes, and then decoded again, so byte 0xE9 becomes the
-                            // character é. The column must hold a byte array, or the cast throws
-                            // and the column is logged.
-                            p_oTask.HTMLBody = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.Convert(System.Text.Encoding.GetEncoding("iso-8859-1"), System.Text.Encoding.UTF8, (byte[])p_objDataRow[objDataColumn]));
+                            // The stored bytes are decoded with the item's internet code page.
+                            // When the row has no usable code page, each byte is read as one
+                            // ISO-8859-1 character. The column must hold a byte array, or the
+                            // cast throws and the column is logged.
+                            int lngCodePage = 0;
+                            if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && p_objDataRow["Internet Code Page"] != DBNull.Value) int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out lngCodePage);
+                            System.Text.Encoding objHtmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
+                            if (lngCodePage > 0)
+                            {
+                                try { objHtmlEncoding = System.Text.Encoding.GetEncoding(lngCodePage); }
+                                catch (Exception) { }
+                            }
+                            p_oTask.HTMLBody = objHtmlEncoding.GetString((byte[])p_objDataRow[objDataColumn]);
                             break;
                         case "Importance Level":
                             int lngImportance = int.Parse(p_objDataRow[objDataColumn].ToString());
