@@ -1466,23 +1466,21 @@ namespace PrinoVex.Recovery.Email
       // Most other dates fall back to year 4500, so the empty sentinel differs from field to
       // field.
       m_CreationTime = DateTime.MinValue;
-      // DateTime.Parse follows the current culture. This text is read correctly as 1 January 4500
-      // only under a month/day/year culture, and a culture that rejects it throws here and stops
-      // construction.
-      m_DateCompleted = DateTime.Parse("1/1/4500 12:00:00 AM");
-      m_DeferredDeliveryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+      // The year-4500 sentinel is built directly, so it is 1 January 4500 under any culture.
+      m_DateCompleted = new DateTime(4500, 1, 1);
+      m_DeferredDeliveryTime = new DateTime(4500, 1, 1);
       m_DelegationState = 0;
       m_Delegator = null;
       m_DeleteAfterSubmit = false;
       m_DownloadPictures = false;
       // A due date of year 4500 stands for "none", and this default stays whenever "Task Due Date"
       // is missing or unparseable.
-      m_DueDate = DateTime.Parse("1/1/4500 12:00:00 AM");
+      m_DueDate = new DateTime(4500, 1, 1);
       m_EntryID = null;
-      m_ExpiryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+      m_ExpiryTime = new DateTime(4500, 1, 1);
       // The default here is 1, while a parsed "Flags" value keeps only the read and submit bits.
       m_Flags = 1;
-      m_FlagDueBy = DateTime.Parse("1/1/4500 12:00:00 AM");
+      m_FlagDueBy = new DateTime(4500, 1, 1);
       m_FlagIcon = 0;
       m_FlagRequest = null;
       m_FlagStatus = 0;
@@ -1519,7 +1517,7 @@ namespace PrinoVex.Recovery.Email
       m_ReminderPlaySound = false;
       m_ReminderSet = false;
       m_ReminderSoundFile = null;
-      m_ReminderTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+      m_ReminderTime = new DateTime(4500, 1, 1);
       m_ReplyRecipientNames = null;
       m_Role = null;
       m_RTFBody = null;
@@ -1552,7 +1550,7 @@ namespace PrinoVex.Recovery.Email
       m_CommonStart = DateTime.MinValue;
       // CommonEnd uses the year-4500 sentinel while CommonStart uses MinValue. Both are parsed
       // below without the culture-independent guards, so a bad value falls through to the catch.
-      m_CommonEnd = DateTime.Parse("1/1/4500 12:00:00 AM");
+      m_CommonEnd = new DateTime(4500, 1, 1);
       m_TaskMode = 0;
       m_TaskState = 0;
       m_TaskUpdates = false;
@@ -1697,10 +1695,11 @@ namespace PrinoVex.Recovery.Email
               m_HidePaperClip = p_objDataRow[col].ToString() == "1" ? true : false;
               break;
             case "HTML Email Body":
-                // The cell must hold a byte array, and its bytes are treated as ISO-8859-1, so
-                // each byte maps to exactly one character before re-encoding as UTF-8. A cell that
-                // is not a byte array fails the cast, and the catch below leaves HTMLBody null.
-                m_HTMLBody = Encoding.UTF8.GetString(Encoding.Convert(Encoding.GetEncoding("iso-8859-1"), Encoding.UTF8, (Byte[])p_objDataRow[col]));
+                // The cell must hold a byte array, and its bytes are decoded with the code page
+                // from "Internet Code Page", or ISO-8859-1 when none is usable, before re-encoding
+                // as UTF-8. A cell that is not a byte array fails the cast, and the catch below
+                // leaves HTMLBody null.
+                m_HTMLBody = Encoding.UTF8.GetString(Encoding.Convert(getHtmlEncoding(p_objDataRow), Encoding.UTF8, (Byte[])p_objDataRow[col]));
               break;
             case "Importance Level":
               Int32 lsti_Importance;
@@ -1934,6 +1933,23 @@ namespace PrinoVex.Recovery.Email
       }
       // The method returns true even when every column failed to parse.
       return true;
+    }
+
+    private static Encoding getHtmlEncoding(DataRow p_objDataRow)
+    {
+      try
+      {
+        if (p_objDataRow.Table.Columns.Contains("Internet Code Page"))
+        {
+          Int32 lintCodePage = Int32.Parse(p_objDataRow["Internet Code Page"].ToString());
+          if (lintCodePage > 0)
+            return Encoding.GetEncoding(lintCodePage);
+        }
+      }
+      catch (Exception)
+      {
+      }
+      return Encoding.GetEncoding("iso-8859-1");
     }
     #endregion
   }
