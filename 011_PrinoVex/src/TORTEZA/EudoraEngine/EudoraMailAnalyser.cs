@@ -106,7 +106,7 @@ namespace TORTEZA.EudoraEngine
             m_ReaderGuid = Guid.NewGuid();
             m_objHelperClass = new HelperClass();
             m_objAllMails = new Hashtable();
-            m_objQMailObjToWrite = new Queue();
+            m_objQMailObjToWrite = Queue.Synchronized(new Queue());
         }
         public EudoraMailAnalyser(string p_strSourcePath, string p_strDestFolderPath, string p_strkey)
         {
@@ -137,7 +137,7 @@ namespace TORTEZA.EudoraEngine
             m_objHelperClass.SetSourceFilePath(ref p_strSourcePath);
             m_objHelperClass.SetDestinationFilePath(ref p_strDestFolderPath);
             m_objAllMails = new Hashtable();
-            m_objQMailObjToWrite = new Queue();
+            m_objQMailObjToWrite = Queue.Synchronized(new Queue());
         }
         public EudoraMailAnalyser(DeSerialiseParams p_objDeSerialiseParams, string p_strkey)
         {
@@ -989,7 +989,7 @@ namespace TORTEZA.EudoraEngine
                 if (!oSource.OpenFile()) { return null; }
                 if (oSource.ReadData(out oFetchData, (ulong)p_iMBXOffset, (uint)p_iMSGSize))
                 {
-                    m_strDstPath = m_objHelperClass.m_strDestinationPath + m_ReaderGuid.ToString() + '_' + p_iMBXOffset.ToString() + ".eml";
+                    m_strDstPath = m_objHelperClass.m_strDestinationPath + m_ReaderGuid.ToString() + '_' + p_oMailId.m_strMailID + '_' + p_iMBXOffset.ToString() + ".eml";
                     GetAttachmentsPath(ref oFetchData, out oAttachmentList);
                     GetEmbededContentNames(ref oFetchData, out oEmbededImgList);
                     strTempFilePath = m_objHelperClass.CreateNewFileNameIfFileAlreadyExists(m_objHelperClass.m_strDestinationPath, "Temp_MBOX" + Guid.NewGuid().ToString(), ".eml");
@@ -1293,7 +1293,7 @@ namespace TORTEZA.EudoraEngine
                 {
                     return;
                 }
-                while ((lCurrentOffset + 13 <= objThreadParams1.m_lEndChunk) && (m_bStopProcess == false))
+                while ((lCurrentOffset < objThreadParams1.m_lEndChunk) && (m_bStopProcess == false))
                 {
                     if (lCurrentOffset - 12L > 0L)
                     {
@@ -1303,7 +1303,7 @@ namespace TORTEZA.EudoraEngine
                     {
                         for (int iMarkerCount = 0; iMarkerCount < bytData.Length; iMarkerCount++)
                         {
-                            if (((iMarkerCount + 12) > bytData.Length) || (m_bStopProcess == true))
+                            if (((iMarkerCount + 12) > bytData.Length) || (m_bStopProcess == true) || (lCurrentOffset >= objThreadParams1.m_lEndChunk))
                             {
                                 lCurrentOffset = lCurrentOffset + 12L;
                                 break;
@@ -1335,7 +1335,7 @@ namespace TORTEZA.EudoraEngine
                                     }
                                 }
                             }
-                            else if ((bStartFromMarkerFound == false) && (IsStartFromMarkerFound(bytData, iMarkerCount) == true))
+                            else if ((bStartFromMarkerFound == false) && (lCurrentOffset >= objThreadParams1.m_lStartChunk) && (IsStartFromMarkerFound(bytData, iMarkerCount) == true))
                             {
                                 lStartMailMarkOffset = lCurrentOffset;
                                 bStartFromMarkerFound = true;
@@ -1353,7 +1353,7 @@ namespace TORTEZA.EudoraEngine
                         lCurrentOffset = lStartMailMarkOffset;
                         bEndFromMarkerFound = false;
                         bool bSuccess = false;
-                        while ((lCurrentOffset + 13 <= objThreadParams1.m_lEndChunk) && (m_bStopProcess == false) && (bSuccess == false))
+                        while ((lCurrentOffset + 13 <= objThreadParams1.m_lTotalFileSize) && (m_bStopProcess == false) && (bSuccess == false))
                         {
                             if (lCurrentOffset - 12L > 0L)
                             {
@@ -1387,6 +1387,8 @@ namespace TORTEZA.EudoraEngine
                                                     lEndMailMarkOffset = -1;
                                                     bStartFromMarkerFound = true;
                                                     bEndFromMarkerFound = false;
+                                                    bSuccess = true;
+                                                    break;
                                                 }
                                                 else
                                                 {
@@ -2306,13 +2308,13 @@ namespace TORTEZA.EudoraEngine
 
         public TORTEZA.SysMessagingItems.Mail GetMail(MailID p_objMailId)
         {
-            return ProcessMAIL(p_objMailId, null);
+            AttachmentFound oAttachmentHandlers = eGetAttachment;
+            TORTEZA.SysMessagingItems.Mail oMail = ProcessMAIL(p_objMailId, null);
+            eGetAttachment = oAttachmentHandlers;
+            return oMail;
         }
         public TORTEZA.SysMessagingItems.Attachment GetAttachment(AttachmentID p_objAttachmentId)
         {
-            #region Resetting Event Handlers
-            eGetAttachment = null; 
-            #endregion
             m_objHelperClass.m_objLogFile.Info("EudoraMailAnalyser -> GetAttachment()");
             #region Local Variables
             if (string.IsNullOrEmpty(p_objAttachmentId.m_strAttachmentID))
@@ -2334,6 +2336,10 @@ namespace TORTEZA.EudoraEngine
             }
             string strDestinationPath = m_strDestFolderPath;
             #endregion
+            #region Resetting Event Handlers
+            AttachmentFound oAttachmentHandlers = eGetAttachment;
+            eGetAttachment = null; 
+            #endregion
             try
             {
                 if (this.SaveEMLFile(ref strDestinationPath, ref oEntry))
@@ -2348,6 +2354,10 @@ namespace TORTEZA.EudoraEngine
             {
                 m_objHelperClass.m_objLogFile.Error(exc.Message + "\n" + exc.StackTrace);
                 return null;
+            }
+            finally
+            {
+                eGetAttachment = oAttachmentHandlers;
             }
         }
     
@@ -3256,7 +3266,9 @@ namespace TORTEZA.EudoraEngine
         public SysMessagingItems.Mail GetMail(MailExaminerCommon.GetParams p_objGetParams, MailID p_objMailId)
         {
             TORTEZA.SysReader2Helper.SysReader2CommanMethods obj = null;
+            AttachmentFound oAttachmentHandlers = eGetAttachment;
             TORTEZA.SysMessagingItems.Mail p_objMail = ProcessMAIL(p_objMailId, p_objGetParams);
+            eGetAttachment = oAttachmentHandlers;
             if ((p_objMail != null) && (p_objGetParams != null) && (p_objGetParams.ObjectFilter != null))
             {
                 try
