@@ -1103,8 +1103,8 @@ namespace TORTEZA.MsgEngine
 
             // The folder path and id are set again after parsing because
             // setMailPropertyByChilkatMail replaces p_Mail with a new object built from the id.
-            // This runs even when p_Mail is null, and then it throws to the caller.
-            if (!pIsGetAttachment)
+            // This is skipped when p_Mail is null.
+            if (!pIsGetAttachment && p_Mail != null)
             {
                 objMailManipulator = new MailManipulator();
                 p_Mail.m_strFolderPath = FolderPath;
@@ -2083,6 +2083,10 @@ namespace TORTEZA.MsgEngine
                 strDestFolderPath = (string)objBinaryFormatter.Deserialize(fleStream);
                 m_ScannedFolders = (Dictionary<string, FolderEntry>)objBinaryFormatter.Deserialize(fleStream);
                 m_Mailbox = (Mailbox)objBinaryFormatter.Deserialize(fleStream);
+                if (m_Mailbox != null)
+                {
+                    m_mailBoxId = m_Mailbox.m_objMailboxID;
+                }
                 // A destination already set on this instance takes priority over the saved one.
                 if (String.IsNullOrEmpty(m_DestFolderPath))
                 {
@@ -2215,9 +2219,9 @@ namespace TORTEZA.MsgEngine
                     string strFolderPath = p_messageId.m_strFolderPath;
                     if (Directory.Exists(strFolderPath))
                     {
-                        // This overload lists .msg files, not .eml. The count is the number of
+                        // This overload lists .eml files. The count is the number of
                         // files found, whether or not each parses.
-                        string[] arMailFiles = Directory.GetFiles(strFolderPath, "*.msg");
+                        string[] arMailFiles = Directory.GetFiles(strFolderPath, "*.eml");
                         uiItemCount = (uint)arMailFiles.Length;
                         for (int i = 0; i < arMailFiles.Length; i++)
                         {
