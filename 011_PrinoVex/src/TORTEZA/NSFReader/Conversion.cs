@@ -511,13 +511,7 @@ namespace TORTEZA.NSFReader
                         f_objAttachment.DisplayName = f_strFileName;
                         f_objAttachment.FileName = f_strFileName;
                         f_objAttachment.Extension = Path.GetExtension(f_strFileName);
-                        f_objAttachment.FileSize = f_objChilkatMail.GetAttachmentSize(i);
-                        // When the reported size is 0, the length of the related data is used
-                        // instead.
-                        if (f_objAttachment.FileSize == 0)
-                        {
-                            f_objAttachment.FileSize = ((byte[])(System.Array)f_objChilkatMail.GetRelatedData(i)).Length;
-                        }
+                        f_objAttachment.FileSize = ((byte[])(System.Array)f_objChilkatMail.GetRelatedData(i)).Length;
 
                         // With ExcludeAll the entry is still listed with its name and size, but
                         // nothing is written and PathName and AsArray stay unset.
@@ -608,7 +602,7 @@ namespace TORTEZA.NSFReader
 
                         try
                         {
-                            f_objAttachment.Hidden = true;
+                            f_objAttachment.Hidden = false;
                             f_objAttachment.ContentID = p_objChilkatMail.GetAttachmentContentID(f_intDebugCount);
                         }
                         catch (Exception ex)
