@@ -625,6 +625,7 @@ namespace TORTEZA.NSFReader
 
                             if (strCurInboxDocForm == "" || strCurInboxDocForm.ToUpper() == "MEMO" || strCurInboxDocForm.ToUpper() == "REPLY" || strCurInboxDocForm.ToUpper() == "RETURN RECEIPT" || strCurInboxDocForm.ToUpper() == "PERSONAL STATIONERY" || strCurInboxDocForm.ToUpper() == "BOOKMARK" || strCurInboxDocForm.ToUpper() == "NONDELIVERY REPORT")
                             {
+                                objMail = null;
                                 if ((p_objFilter.ObjChkItem.bCkhMail == true) || (p_objFilter.ObjChkItem.bCkhAll == true))
                                 {
                                     #region Date range for mail
@@ -656,44 +657,47 @@ namespace TORTEZA.NSFReader
                                     }
                                     #endregion
                                 }
-                                objMail.m_strFolderPath = p_FolderPath;
-                                // System view names such as "($Inbox)" are shortened to "Inbox"
-                                // for the folder path.
-                                if (objMail.m_strFolderPath.Contains("($") && objMail.m_strFolderPath.Contains(")"))
+                                if (objMail != null)
                                 {
-                                    objMail.m_strFolderPath = objMail.m_strFolderPath.TrimEnd(')');
-                                    objMail.m_strFolderPath = objMail.m_strFolderPath.TrimStart('(');
-                                    objMail.m_strFolderPath = objMail.m_strFolderPath.TrimStart('$');
-                                }
-                                objMail.m_strFolderPath = MAILBOX_PATH_SEP + m_MailBoxName + "\\" + objMail.m_strFolderPath + "\\";
-                                string strUniqueMailId = objMail.m_objMail_ID.GetUniqueID();
-                                m_objLogFile.LogInformation("count---------" +p_FolderDic.Count);
-                                // The mail's EML path is recorded under its unique id in the
-                                // caller's per-folder list. It is recorded only once, and only
-                                // when an EML file was written.
-                                if (p_FolderDic.ContainsKey(p_objFolderId.m_strFolderID))
-                                {
-                                    m_objLogFile.LogInformation("folder id is  present--" + p_objFolderId.m_strFolderID);
-                                    MailItem objNewMailitem = p_FolderDic[p_objFolderId.m_strFolderID];
-                                    if (objNewMailitem.MailList == null)
+                                    objMail.m_strFolderPath = p_FolderPath;
+                                    // System view names such as "($Inbox)" are shortened to "Inbox"
+                                    // for the folder path.
+                                    if (objMail.m_strFolderPath.Contains("($") && objMail.m_strFolderPath.Contains(")"))
                                     {
-                                        objNewMailitem.MailList = new Dictionary<string, String>();
+                                        objMail.m_strFolderPath = objMail.m_strFolderPath.TrimEnd(')');
+                                        objMail.m_strFolderPath = objMail.m_strFolderPath.TrimStart('(');
+                                        objMail.m_strFolderPath = objMail.m_strFolderPath.TrimStart('$');
                                     }
-                                    if (!objNewMailitem.MailList.ContainsKey(strUniqueMailId) && objMail != null && !string.IsNullOrEmpty(objMail.m_strEMLFilePath))
+                                    objMail.m_strFolderPath = MAILBOX_PATH_SEP + m_MailBoxName + "\\" + objMail.m_strFolderPath + "\\";
+                                    string strUniqueMailId = objMail.m_objMail_ID.GetUniqueID();
+                                    m_objLogFile.LogInformation("count---------" +p_FolderDic.Count);
+                                    // The mail's EML path is recorded under its unique id in the
+                                    // caller's per-folder list. It is recorded only once, and only
+                                    // when an EML file was written.
+                                    if (p_FolderDic.ContainsKey(p_objFolderId.m_strFolderID))
                                     {
-                                        objNewMailitem.MailList.Add(strUniqueMailId, objMail.m_strEMLFilePath);
+                                        m_objLogFile.LogInformation("folder id is  present--" + p_objFolderId.m_strFolderID);
+                                        MailItem objNewMailitem = p_FolderDic[p_objFolderId.m_strFolderID];
+                                        if (objNewMailitem.MailList == null)
+                                        {
+                                            objNewMailitem.MailList = new Dictionary<string, String>();
+                                        }
+                                        if (!objNewMailitem.MailList.ContainsKey(strUniqueMailId) && objMail != null && !string.IsNullOrEmpty(objMail.m_strEMLFilePath))
+                                        {
+                                            objNewMailitem.MailList.Add(strUniqueMailId, objMail.m_strEMLFilePath);
+                                        }
                                     }
-                                }
-                                else
-                                {
-                                    m_objLogFile.LogInformation("folder id is not present---" + p_objFolderId.m_strFolderID);
-                                }
-                                if (this.eEmailFound != null)
-                                {
-                                    eEmailFound(objMail);
-                                }
+                                    else
+                                    {
+                                        m_objLogFile.LogInformation("folder id is not present---" + p_objFolderId.m_strFolderID);
+                                    }
+                                    if (this.eEmailFound != null)
+                                    {
+                                        eEmailFound(objMail);
+                                    }
 
-                                sucessItemCount = sucessItemCount + 1;
+                                    sucessItemCount = sucessItemCount + 1;
+                                }
                             }
                             #endregion
 
@@ -706,6 +710,7 @@ namespace TORTEZA.NSFReader
                             {
                                 if (objNotesView.Name.Equals("($Meetings)"))
                                 {
+                                    objAppointmentItem = null;
                                     if ((p_objFilter.ObjChkItem.bCkhCalendar == true) || (p_objFilter.ObjChkItem.bCkhAll == true))
                                     {
                                         #region Date range for Calender
@@ -754,6 +759,7 @@ namespace TORTEZA.NSFReader
                             {
                                 if (objNotesView.Name.Equals("($ToDo)"))
                                 {
+                                    objTaskItem = null;
                                     if ((p_objFilter.ObjChkItem.bCkhTask == true) || (p_objFilter.ObjChkItem.bCkhAll == true))
                                     {
                                         #region Date range for ToDO
@@ -775,15 +781,17 @@ namespace TORTEZA.NSFReader
                                         #endregion
                                     }
 
-                                    // The event fires and the count increases even when the task
-                                    // was filtered out, in which case a null or earlier item is
-                                    // passed.
-                                    if (this.eTaskFound != null)
+                                    // The event fires and the count increases only when a task
+                                    // was converted.
+                                    if (objTaskItem != null)
                                     {
-                                        eTaskFound(objTaskItem);
-                                    }
+                                        if (this.eTaskFound != null)
+                                        {
+                                            eTaskFound(objTaskItem);
+                                        }
 
-                                    sucessItemCount = sucessItemCount + 1;
+                                        sucessItemCount = sucessItemCount + 1;
+                                    }
                                 }
                             }
                             #endregion
@@ -1108,7 +1116,7 @@ namespace TORTEZA.NSFReader
                     }
                     for (int i = 0; i < names.Length; i++)
                     {
-                        attachmentGuid = new System.Guid().ToString();
+                        attachmentGuid = System.Guid.NewGuid().ToString();
                         AttachmentID objAttachmentID = new AttachmentID(m_ReaderID, p_strMailBoxId, p_strFolderId, p_strMailID, attachmentGuid, p_objClassType);
                         try
                         {
@@ -1836,10 +1844,10 @@ namespace TORTEZA.NSFReader
                 //new Code added for Important.
                 string iImportance = readAttribute(p_objCurrentDoc, "Importance");
                 string iFollowUpStatus = readAttribute(p_objCurrentDoc, "FollowUpStatus");
-                // Without a FollowUpStatus the importance is always 2, whatever Importance says.
-                // With one, Notes 1/2/3 map to 2/1/0. Other values leave the default.
-                if (string.IsNullOrEmpty(iFollowUpStatus))
-                    p_objNsfProp.Importance = 2;
+                // Without a FollowUpStatus or an Importance the importance is 1 (Normal).
+                // Otherwise, Notes 1/2/3 map to 2/1/0. Other values leave the default.
+                if (string.IsNullOrEmpty(iFollowUpStatus) && string.IsNullOrEmpty(iImportance))
+                    p_objNsfProp.Importance = 1;
                 else
                 {
                     switch (iImportance)
@@ -2737,7 +2745,8 @@ namespace TORTEZA.NSFReader
                     objAppoinmentId.strCalendarID = p_objCalendarDoc.NoteID;
                     objAppointmentItem.Appointment_ID = objAppoinmentId;
                     objAppointmentItem.m_objIPMClassType = IPMClassType.APPOINTMENT;
-                    objAppointmentItem.FolderPath = p_objCalendarDoc.ParentView.Name;
+                    if (p_objCalendarDoc.ParentView != null)
+                        objAppointmentItem.FolderPath = p_objCalendarDoc.ParentView.Name;
                     
 
                     objAppointmentItem.Subject = readAttribute(p_objCalendarDoc, "Subject");
