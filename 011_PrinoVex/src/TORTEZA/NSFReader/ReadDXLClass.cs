@@ -150,7 +150,7 @@ namespace TORTEZA.NSFReader
         {
             // An empty or null folder is treated as the current directory.
             string strBaseFull = Path.GetFullPath(string.IsNullOrEmpty(p_FolderPath) ? "." : p_FolderPath);
-            string strFileFull = Path.GetFullPath(Path.Combine(strBaseFull, p_FilePath));
+            string strFileFull = Path.GetFullPath(p_FilePath);
             // The prefix ends with a separator so "C:\att" does not accept "C:\attX\file"; the
             // file must sit below the folder.
             string strPrefix = strBaseFull.EndsWith(Path.DirectorySeparatorChar.ToString())
@@ -675,6 +675,7 @@ namespace TORTEZA.NSFReader
             ArrayList listOfInlineImgs = new ArrayList();
             try
             {
+                m_arrInlineImgNames.Clear();
                 objDXLExporter = p_objLotesNotesSession.CreateDXLExporter();
                 objDXLExporter.ConvertNotesbitmapsToGIF = true;
                 objDXLExporter.OutputDOCTYPE = false;
