@@ -175,7 +175,10 @@ namespace TORTEZA.NSFReader
                     return;
                 }
 
-                DeSerialize(Params.m_strDeserialiseFilePath);
+                if (!DeSerialize(Params.m_strDeserialiseFilePath))
+                {
+                    return;
+                }
                 m_objLogFile.LogError(CLASS_NAME, strFuncName, "Path::" + Params.m_strSourcePath);
                 string AttachmentPath = m_strEmlFolder + "\\Attachments";
                 if (!Directory.Exists(AttachmentPath))
@@ -893,9 +896,8 @@ namespace TORTEZA.NSFReader
                         strfileName = objMailIdDict[p_UniqMailId];
                         objMailobj = objConversion.EMlToMailObject(strfileName, p_UniqMailId,p_ObjAttach);
                         objMailobj.m_objMail_ID=MailID.GetMailIDObject(p_UniqMailId);
+                        objMailobj.m_strFolderPath = objMailItem.FolderObj.m_folderPath;
                     }
-
-                    objMailobj.m_strFolderPath = objMailItem.FolderObj.m_folderPath;
                 }
                
             }
@@ -1016,11 +1018,12 @@ namespace TORTEZA.NSFReader
                     MailID objMailId = (MailID)objAttachmentId.m_objItemID;
                     string UniqMailId = objMailId.GetUniqueID();
                     string strEmlPath = getEmlPathFromMailId(UniqMailId);
+                    objAttachment = null;
                     if (!string.IsNullOrEmpty(strEmlPath))
                     {
                         objAttachment = objConversion.getAttachmentFromID(objAttachmentId, strEmlPath);
                     }
-                    if (eGetAttachment != null)
+                    if (eGetAttachment != null && objAttachment != null)
                     {
                         eGetAttachment(objAttachment);
                         intCount++;
@@ -1174,6 +1177,10 @@ namespace TORTEZA.NSFReader
                     strFolderId = objMailId.m_objFolderID.m_strFolderID;
                     UniqMailId = objMailId.GetUniqueID();
                     objMail = convertToMail(UniqMailId, strFolderId,null);
+                    if (objMail == null)
+                    {
+                        continue;
+                    }
                     objMail.m_objMail_ID = MailID.GetMailIDObject(UniqMailId);
                     if (eGetMail != null)
                     {
