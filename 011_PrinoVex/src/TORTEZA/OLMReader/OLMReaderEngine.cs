@@ -836,10 +836,9 @@ namespace TORTEZA.OLMReader
                 registerAll(ref m_objZipFile);
                 m_objZipFile.ePecentage -= UpdatePercentageMethod;
                 m_objZipFile.m_sPathToSave = m_strDestPath;
-                // The condition tests the field m_strDeSerialiseFilePath, not the argument. If
-                // that field is empty, nothing is restored and false is returned, whatever path
-                // the caller passes.
-                if (string.IsNullOrEmpty(m_strDeSerialiseFilePath) == false)
+                // The condition tests the path the caller passes. If that path is empty, nothing
+                // is restored and false is returned.
+                if (string.IsNullOrEmpty(p_strDeSerialiseFilePath) == false)
                 {
                     bResult = m_objZipFile.DeSerialize(p_strDeSerialiseFilePath, ref m_strSrcPath, ref m_strDestPath, ref m_GUID);
                 }
@@ -905,7 +904,7 @@ namespace TORTEZA.OLMReader
 
                 if (string.IsNullOrEmpty(m_strDeSerialiseFilePath) == false)
                 {
-                    // As in DeSerialize, the restore runs only when the field
+                    // Here the restore runs only when the field
                     // m_strDeSerialiseFilePath is set, and the argument is not used.
                     bResult = m_objZipReader.DeSerialize(m_strDeSerialiseFilePath, m_strDestPath, ref m_strSrcPath, ref m_strDestPath, ref m_GUID);
                 }
