@@ -1007,9 +1007,8 @@ namespace TORTEZA.OLMReader
                                 int x = (int)p_objZipEntry.m_objIdList[strUniqueContactID];
                                 strUniqueContactID = null;
                                 XmlNode node = albhnbl[x - 1];
-                                // contactID is never assigned, so this sets Contact_ID to null
-                                // over whatever the caller passed in.
-                                p_objContact.Contact_ID = contactID;
+                                // The contact keeps the id the caller passed in.
+                                p_objContact.Contact_ID = p_objContactId;
                                 ProcessingSingleNode(node, ref p_objContact);
                                 node = null;
                             }
@@ -1035,7 +1034,7 @@ namespace TORTEZA.OLMReader
                     int x = (int)p_objZipEntry.m_objIdList[strUniqueContactID];
                     strUniqueContactID = null;
                     XmlNode node = albhnbl[x - 1];
-                    p_objContact.Contact_ID = contactID;
+                    p_objContact.Contact_ID = p_objContactId;
                     ProcessingSingleNode(node, ref p_objContact);
                     node = null;
                 }
