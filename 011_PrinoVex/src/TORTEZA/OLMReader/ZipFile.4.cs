@@ -192,9 +192,10 @@ namespace TORTEZA.OLMReader
             {
                 try
                 {
-                    // m_strZone and m_strTimeToReturn are instance fields, not locals, so a
-                    // failure while parsing this entry's zone leaves the previous entry's offset
-                    // in place for the start and end times read below.
+                    // m_strZone and m_strTimeToReturn are instance fields, not locals, so the
+                    // offset is set to the UTC value first; a failure while parsing this entry's
+                    // zone then leaves that offset for the start and end times read below.
+                    m_strTimeToReturn = "+00.00";
                     m_strZone = RetrieveProperties("OPFCalendarEventCopyTimeZone", oCalendarElement);
                     try
                     {
