@@ -297,7 +297,6 @@ namespace TORTEZA.OLMReader
             string m_strRecurrenceType = string.Empty;
 
             XmlElement p_oTaskElement = null;
-            TimeZone oLocalTimeZone = TimeZone.CurrentTimeZone;
 
             try
             {
@@ -319,31 +318,31 @@ namespace TORTEZA.OLMReader
                 #region Task Body Dates/Time Functionality
                 if (RetrieveProperties("OPFTaskCopyStartDateTime", p_oTaskElement) != "")
                 {
-                    // readHeaderDateValues already converts the value to local time, and
-                    // ToLocalTime is applied once more here. With the machine's zone at UTC+2, a
-                    // stored 10:00 UTC would become 14:00.
-                    p_objTaskItem.StartDate = oLocalTimeZone.ToLocalTime(Convert.ToDateTime(readHeaderDateValues("OPFTaskCopyStartDateTime", p_oTaskElement)));
+                    // readHeaderDateValues already converts the value to local time, so it is
+                    // used as returned. With the machine's zone at UTC+2, a stored 10:00 UTC
+                    // becomes 12:00.
+                    p_objTaskItem.StartDate = Convert.ToDateTime(readHeaderDateValues("OPFTaskCopyStartDateTime", p_oTaskElement));
                 }
                 // The presence of a completion date alone marks the task as complete. No
                 // completion date leaves Complete and Status unchanged.
                 if (RetrieveProperties("OPFTaskCopyCompletedDateTime", p_oTaskElement) != "")
                 {
-                    p_objTaskItem.DateCompleted = oLocalTimeZone.ToLocalTime(Convert.ToDateTime(readHeaderDateValues("OPFTaskCopyCompletedDateTime", p_oTaskElement)));
+                    p_objTaskItem.DateCompleted = Convert.ToDateTime(readHeaderDateValues("OPFTaskCopyCompletedDateTime", p_oTaskElement));
                     p_objTaskItem.Complete = true;
                     p_objTaskItem.Status = TORTEZA.SysMessagingItems.Status.Completed;
                 }
                 if (RetrieveProperties("OPFTaskCopyDueDateTime", p_oTaskElement) != "")
                 {
-                    p_objTaskItem.DueDate = oLocalTimeZone.ToLocalTime(Convert.ToDateTime(readHeaderDateValues("OPFTaskCopyDueDateTime", p_oTaskElement)));
+                    p_objTaskItem.DueDate = Convert.ToDateTime(readHeaderDateValues("OPFTaskCopyDueDateTime", p_oTaskElement));
                 }
                 #endregion
 
                 // If the priority element is missing, this call receives an empty string and
-                // throws outside the inner try. The outer handler then logs it and every field
-                // after this point stays unset.
-                int taskPriority = Convert.ToInt32(RetrieveProperties("OPFTaskGetPriority", p_oTaskElement));
+                // throws inside the inner try, leaving importance and priority at their defaults.
+                int taskPriority = 0;
                 try
                 {
+                    taskPriority = Convert.ToInt32(RetrieveProperties("OPFTaskGetPriority", p_oTaskElement));
                     // Archive priority 2, 3 and 4 map to high, normal and low importance, with
                     // Priority set to 1, 0 and -1. Any other value leaves both fields at their
                     // defaults.
@@ -366,7 +365,7 @@ namespace TORTEZA.OLMReader
 
                 if (RetrieveProperties("OPFTaskCopyReminderTime", p_oTaskElement) != "")
                 {
-                    p_objTaskItem.ReminderTime = oLocalTimeZone.ToLocalTime(Convert.ToDateTime(readHeaderDateValues("OPFTaskCopyReminderTime", p_oTaskElement)));
+                    p_objTaskItem.ReminderTime = Convert.ToDateTime(readHeaderDateValues("OPFTaskCopyReminderTime", p_oTaskElement));
                 }
 
                 string strCategories = "";
