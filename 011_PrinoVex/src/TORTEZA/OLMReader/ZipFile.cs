@@ -451,7 +451,7 @@ namespace TORTEZA.OLMReader
                     return;
                 }
 
-                while (ChunkStart + 4 <= localThreadParams.m_lEndChunk && m_bStopProcess == false)
+                while (ChunkStart < localThreadParams.m_lEndChunk && m_bStopProcess == false)
                 {
                     // Stepping back 3 bytes before each read catches a marker split across two
                     // reads or across the edge of this thread's range.
@@ -468,9 +468,9 @@ namespace TORTEZA.OLMReader
                             // Near the end of the buffer there are not enough bytes left for a
                             // full marker check. So the loop moves on and the next read starts
                             // from the advanced offset.
-                            if (iCounter + 4 >= buffer.Length || m_bStopProcess)
+                            if (iCounter + 4 >= buffer.Length || m_bStopProcess || (localThreadParams.m_iThreadContext < this.m_objThreadParams.Length - 1 && ChunkStart + 3 >= localThreadParams.m_lEndChunk))
                             {
-                                ChunkStart += 4;
+                                ChunkStart += (buffer.Length == intReadSize) ? 3 : 4;
                                 break;
                             }
 
@@ -523,7 +523,7 @@ namespace TORTEZA.OLMReader
                         bPkStartMarkerFound = false; //find for end marker
                         bool bFoundLastEntry = false;
 
-                        while (ChunkStart + 4 <= localThreadParams.m_lEndChunk && m_bStopProcess == false && bFoundLastEntry == false)
+                        while (ChunkStart < localThreadParams.m_lTotalFileSize && m_bStopProcess == false && bFoundLastEntry == false)
                         {
                             if (ChunkStart - 3 > 0) //read some more data from the start, if we missed it.
                             {
@@ -537,7 +537,7 @@ namespace TORTEZA.OLMReader
                                 {
                                     if (iCounter + 4 >= buffer.Length || m_bStopProcess)
                                     {
-                                        ChunkStart += 4;
+                                        ChunkStart += (buffer.Length == intReadSize) ? 3 : 4;
                                         break;
                                     }
                                     if (bPKEndSearching == true && bPkStartMarkerFound == false && IsPKMarkerFound(ref buffer, ref iCounter))
@@ -554,6 +554,8 @@ namespace TORTEZA.OLMReader
                                                 FileEntry = null;
                                                 m_objDqueueWaitEvent.Set();
                                             }
+                                            bFoundLastEntry = true;
+                                            break;
                                         }
 
                                         //End of this particular directory entry has been reached
