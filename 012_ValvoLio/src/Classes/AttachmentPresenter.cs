@@ -18,6 +18,8 @@ namespace ValvoLio.Classes
     internal class AttachmentPresenter
     {
         private string CLASS_NAME = "AttachmentPresenter";
+        [DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
         public delegate byte[] GetAttachmentData(object SelectedAttachmentID);
         public event GetAttachmentData EventGetSelectedAttachmentData;
         /// <summary>
@@ -148,7 +150,12 @@ namespace ValvoLio.Classes
                     ToolStripLable.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
                     // The icon comes from a placeholder file of the same extension in an Icons
                     // folder next to the DLL, so no file has to be written out.
-                    ToolStripLable.Image = GetIcon(Value, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Icons\\").ToBitmap();
+                    Icon attachmentIcon = GetIcon(Value, Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Icons\\");
+                    if (attachmentIcon != null)
+                    {
+                        ToolStripLable.Image = attachmentIcon.ToBitmap();
+                        attachmentIcon.Dispose();
+                    }
                     ToolStripLable.TextImageRelation = TextImageRelation.ImageBeforeText;
                     ToolStripLable.Text = Value;
                     ToolStripLable.AutoSize = true;
@@ -283,23 +290,23 @@ namespace ValvoLio.Classes
 
             string directoryPath = PathToStoreIcons;
 
-            //DirectoryInfo class can be used to deal with directory stuff, like check for existance, create new one, deleting etc
-            DirectoryInfo d = new DirectoryInfo(directoryPath);
-            if (d.Exists == false)  //Checking Existance of Directory
-                d.Create();  //If the icon Directory doesnot exist, then this statement creates it
-
-            //Creating a file to store the default icon
-            FileInfo fi = new FileInfo(directoryPath + @"Archiving.C");
-            if (fi.Exists == false)  //Checking Existance of File
-            {
-                FileStream fs = fi.Create(); //Creates file named Archiving.C
-                fs.Close();
-            }
-
             flags = flags | SHGFI.SmallIcon;
 
             try
             {
+                //DirectoryInfo class can be used to deal with directory stuff, like check for existance, create new one, deleting etc
+                DirectoryInfo d = new DirectoryInfo(directoryPath);
+                if (d.Exists == false)  //Checking Existance of Directory
+                    d.Create();  //If the icon Directory doesnot exist, then this statement creates it
+
+                //Creating a file to store the default icon
+                FileInfo fi = new FileInfo(directoryPath + @"Archiving.C");
+                if (fi.Exists == false)  //Checking Existance of File
+                {
+                    FileStream fs = fi.Create(); //Creates file named Archiving.C
+                    fs.Close();
+                }
+
                 string FilePath = fileName;
                 if (FilePath.Contains("."))
                 {
@@ -333,7 +340,12 @@ namespace ValvoLio.Classes
             {
                 // If the shell call failed the handle is zero, and the catch below makes the
                 // method return null.
-                icon = Icon.FromHandle(shinfo.hIcon);
+                Icon shellIcon = Icon.FromHandle(shinfo.hIcon);
+                icon = (Icon)shellIcon.Clone();
+                shellIcon.Dispose();
+                // Off Windows the handle is the shared system icon of Helper, which must stay.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    DestroyIcon(shinfo.hIcon);
                 return icon;
             }
             catch
