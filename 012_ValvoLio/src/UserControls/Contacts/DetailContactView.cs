@@ -559,25 +559,26 @@ namespace ValvoLio.UserControls.Contacts
             {
                 if (p_objContact == null)
                     return blnValue;
+                ClearValues();
                 // This is stored before the branch so that a later drop-down change can
                 // re-highlight the newly selected phone or address. The plain path sets it back to
                 // null through ClearValues, so later selections in that path show plain text.
                 m_dictHighlightingTokens = p_HighlightTokens;
 
-                // With no tokens the plain path is used. It clears every field first and then
-                // fills them without any highlighting.
-                if (p_HighlightTokens == null || p_HighlightTokens.Count == 0)
+                // With no tokens, or for an item that is not a contact, the plain path is used. It
+                // clears every field first and then fills them without any highlighting.
+                if (p_HighlightTokens == null || p_HighlightTokens.Count == 0 || !(p_objContact is ContactItem))
                 {
                     AssignValues(p_objContact);
                 }
                 else
                 {
-                    // In the highlight path the item is cast straight to ContactItem. A
-                    // DistListItem passed together with a non-empty token dictionary throws here,
-                    // and the catch below only logs it.
+                    // Only a ContactItem reaches the highlight path, so the cast cannot fail.
                     ContactItem p_objCntItm = (ContactItem)p_objContact;
                     m_objHashCombPhone.Clear();
                     m_objHashCombAddr.Clear();
+                    tbxEmails.Visible = true;
+                    dataGridView_Members.Visible = false;
 
                     SetAnniversary(p_HighlightTokens, p_objCntItm.Anniversary);
 
@@ -628,13 +629,34 @@ namespace ValvoLio.UserControls.Contacts
                     SetSpouse(p_HighlightTokens, p_objCntItm.Spouse);
 
 
-                    m_objHashCombAddr.Add(DetailContactView.AddressType.Home, p_objCntItm.HomeAddress);
+                    if (!string.IsNullOrEmpty(p_objCntItm.HomeAddress))
+                        m_objHashCombAddr.Add(DetailContactView.AddressType.Home, p_objCntItm.HomeAddress);
+                    else
+                        m_objHashCombAddr.Add(DetailContactView.AddressType.Home, getCompleteAddress(p_objCntItm.HomeAddressStreet
+                                                                         , p_objCntItm.HomeAddressCity
+                                                                         , p_objCntItm.HomeAddressState
+                                                                         , p_objCntItm.HomeAddressPostalCode
+                                                                         , p_objCntItm.HomeAddressCountry));
 
-                    m_objHashCombAddr.Add(DetailContactView.AddressType.Business, p_objCntItm.BusinessAddress);
+                    if (!string.IsNullOrEmpty(p_objCntItm.BusinessAddress))
+                        m_objHashCombAddr.Add(DetailContactView.AddressType.Business, p_objCntItm.BusinessAddress);
+                    else
+                        m_objHashCombAddr.Add(DetailContactView.AddressType.Business, getCompleteAddress(p_objCntItm.BusinessAddressStreet
+                                                                         , p_objCntItm.BusinessAddressCity
+                                                                         , p_objCntItm.BusinessAddressState
+                                                                         , p_objCntItm.BusinessAddressPostalCode
+                                                                         , p_objCntItm.BusinessAddressCountry));
 
-                    // Shows and highlights the address for the current drop-down choice. Only Home
-                    // and Business keys are added above, so choosing Other here finds no entry and
-                    // shows empty text.
+                    if (!string.IsNullOrEmpty(p_objCntItm.OtherAddress))
+                        m_objHashCombAddr.Add(DetailContactView.AddressType.Other, p_objCntItm.OtherAddress);
+                    else
+                        m_objHashCombAddr.Add(DetailContactView.AddressType.Other, getCompleteAddress(p_objCntItm.OtherAddressStreet
+                                                                      , p_objCntItm.OtherAddressCity
+                                                                      , p_objCntItm.OtherAddressState
+                                                                      , p_objCntItm.OtherAddressPostalCode
+                                                                      , p_objCntItm.OtherAddressCountry));
+
+                    // Shows and highlights the address for the current drop-down choice.
                     CmBoxAddress_SelectedIndexChanged(CmBoxAddress, null);
 
                     string EmailList = "";
