@@ -57,7 +57,10 @@ namespace ValvoLio.UserControls
                         if (!String.IsNullOrEmpty(oNoteItem.HTMLBody))
                         {
                             webBrowser.Navigate("about:blank");
-                            webBrowser.Document.Write(String.Empty);
+                            if (webBrowser.Document != null)
+                            {
+                                webBrowser.Document.Write(String.Empty);
+                            }
                             webBrowser.DocumentText = oNoteItem.HTMLBody;
                         }
                     }
