@@ -101,8 +101,7 @@ namespace ValvoLio.UserControls.Journal
                     this.tbxStart.Text = objJournal.Start.ToString();
                 if (objJournal.Duration > 59)
                 {
-                    objJournal.Duration = objJournal.Duration / 60;
-                    strDuration = objJournal.Duration + " hours";
+                    strDuration = (objJournal.Duration / 60) + " hours " + (objJournal.Duration % 60) + " minutes";
                 }
                 else
                 {
