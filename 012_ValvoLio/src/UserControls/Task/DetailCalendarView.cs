@@ -280,10 +280,10 @@ namespace ValvoLio.UserControls.Task
                 int iHour = 0;
                 string sMin = string.Empty;
 
-                // The AM or PM half is chosen by whether the DateTime's default, culture-formatted
-                // string contains "am", not by the hour. The text is then built as h:mm with the
-                // suffix. For example, 00:05 gives "12:05 AM" and 14:30 gives "2:30 PM".
-                if (objDateTime.ToString().ToLower().Contains("am"))
+                // The AM or PM half is chosen by the hour, so hours before 12 are AM. The text
+                // is then built as h:mm with the suffix. For example, 00:05 gives "12:05 AM"
+                // and 14:30 gives "2:30 PM".
+                if (objDateTime.Hour < 12)
                 {
                     iHour = objDateTime.Hour;
 
