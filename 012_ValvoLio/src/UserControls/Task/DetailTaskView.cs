@@ -52,10 +52,9 @@ namespace ValvoLio.UserControls.Task
             {
                 int hours;
                 string minutes;
-                // Picks AM or PM by looking for "am" in the culture-formatted date string. Under a
-                // 24-hour culture the string has no "am", so every time falls to the PM branch.
-                // Example: 09:05 under a 24-hour culture shows as "9:5 PM".
-                if (objDateTime.ToString().ToLower().Contains("am"))
+                // Picks AM or PM from the hour, so the result does not depend on the culture's
+                // clock. Example: 09:05 shows as "9:5 AM" under any culture.
+                if (objDateTime.Hour < 12)
                 {
                     hours = objDateTime.Hour;
                     // Hour 0 is midnight and shows as 12 AM. Example: 00:30 becomes "12:30 AM".
