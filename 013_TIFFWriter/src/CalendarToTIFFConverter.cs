@@ -301,7 +301,7 @@ namespace TIFFWriter
                         break;
                     case "busystatus":
                         aType = objMethods.GetBusyString(objAppointmentItem.BusyStatus);
-                        appendPropNameAndVal = false;
+                        appendPropNameAndVal = true;
                         break;
                     case "importance":
                         aType = objMethods.GetImportanceString(objAppointmentItem.Importance);
@@ -313,6 +313,7 @@ namespace TIFFWriter
                         break;
                     case "recurrencetype":
                         aType = objMethods.GetRecurrenceTypeString(objAppointmentItem.RecurrenceType);
+                        appendPropNameAndVal = true;
                         break;
                     case "recurrenceobject":
                         appendPropNameAndVal = false;
