@@ -252,20 +252,20 @@ namespace TIFFWriter
                 // Remove HEAD tag
                 result = Regex.Replace(result, "<( )*head([^>])*>", "<head>", RegexOptions.IgnoreCase);
                 result = Regex.Replace(result, @"(<( )*(/)( )*head( )*>)", "</head>", RegexOptions.IgnoreCase);
-                // ".*" is greedy, so everything from the first "<head>" to the last "</head>"
-                // goes, including any text between separate blocks. The same applies to script and
+                // ".*?" is lazy, so each "<head>" block is removed only up to its own "</head>",
+                // keeping any text between separate blocks. The same applies to script and
                 // style below.
-                result = Regex.Replace(result, "(<head>).*(</head>)", string.Empty, RegexOptions.IgnoreCase);
+                result = Regex.Replace(result, "(<head>).*?(</head>)", string.Empty, RegexOptions.IgnoreCase);
 
                 // remove all scripts (prepare first by clearing attributes)
                 result = Regex.Replace(result, "<( )*script([^>])*>", "<script>", RegexOptions.IgnoreCase);
                 result = Regex.Replace(result, @"(<( )*(/)( )*script( )*>)", "</script>", RegexOptions.IgnoreCase);
-                result = Regex.Replace(result, "(<script>).*(</script>)", string.Empty, RegexOptions.IgnoreCase);
+                result = Regex.Replace(result, "(<script>).*?(</script>)", string.Empty, RegexOptions.IgnoreCase);
 
                 // remove all styles (prepare first by clearing attributes)
                 result = Regex.Replace(result, "<( )*style([^>])*>", "<style>", RegexOptions.IgnoreCase);
                 result = Regex.Replace(result, @"(<( )*(/)( )*style( )*>)", "</style>", RegexOptions.IgnoreCase);
-                result = Regex.Replace(result, "(<style>).*(</style>)", string.Empty, RegexOptions.IgnoreCase);
+                result = Regex.Replace(result, "(<style>).*?(</style>)", string.Empty, RegexOptions.IgnoreCase);
 
                 // insert tabs in spaces of <td> tags
                 result = Regex.Replace(result, "<( )*td([^>])*>", "\t", RegexOptions.IgnoreCase);
@@ -1014,6 +1014,10 @@ namespace TIFFWriter
             }
             finally
             {
+                if (objRichTextBox != null)
+                {
+                    objRichTextBox.Dispose();
+                }
                 objRichTextBox = null;
             }
             return PlainText;
@@ -1502,7 +1506,7 @@ namespace TIFFWriter
                 strTemp = strFileName;
                 // An ".html" file gets its own subfolder named after the file. Example:
                 // "C:\out\Mail.html" becomes "C:\out\Mail\Mail.html". This comparison ignores
-                // case; the later ".html"/".htm" check does not.
+                // case; the later ".html" check does not.
                 if (strAttExt.ToLower() == ".html")
                 {
                     strPath = strFolderPath + "\\" + strAttNameWithoutExt + "\\" + strFileName;
@@ -1534,7 +1538,7 @@ namespace TIFFWriter
                     strFolderPath = strPath.Substring(0, strPath.LastIndexOf("\\")).Trim();
                     strFileName = strPath.Substring(strPath.LastIndexOf("\\") + 1).Trim();
                 }
-                if (strAttExt.Equals(".html") || strAttExt.Equals(".htm"))
+                if (strAttExt.Equals(".html"))
                 {
                     strFolderPath = strPath.Substring(0, strPath.LastIndexOf("\\")).Trim();
                     strFolderPath = strFolderPath.Trim().Trim(new Char[] { '.' });
