@@ -481,7 +481,7 @@ namespace SelriVel.UI.MailPreview
                                 {
                                     objToolStripLabel = new ToolStripLabel();
                                     objToolStripLabel.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                                    objToolStripLabel.Image = (System.Drawing.Image) this.GetIcon(AttachmentNames[EmailCounter], System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Icons\\").ToBitmap();
+                                    objToolStripLabel.Image = (System.Drawing.Image) this.GetIcon(AttachmentNames[EmailCounter], System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Icons\\")?.ToBitmap();
                                     objToolStripLabel.TextImageRelation = TextImageRelation.ImageBeforeText;
                                     objToolStripLabel.Text = AttachmentNames[EmailCounter];
                                     objToolStripLabel.AutoSize = true;
@@ -493,7 +493,7 @@ namespace SelriVel.UI.MailPreview
                                 {
                                     objToolStripLabel = new ToolStripLabel();
                                     objToolStripLabel.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                                    objToolStripLabel.Image = (System.Drawing.Image)this.GetIcon(AttachmentNames[EmailCounter], System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Icons\\").ToBitmap();
+                                    objToolStripLabel.Image = (System.Drawing.Image)this.GetIcon(AttachmentNames[EmailCounter], System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Icons\\")?.ToBitmap();
                                     objToolStripLabel.TextImageRelation = TextImageRelation.ImageBeforeText;
                                     objToolStripLabel.Text = AttachmentNames[EmailCounter];
                                     objToolStripLabel.AutoSize = true;
@@ -682,18 +682,18 @@ namespace SelriVel.UI.MailPreview
             SHGFI flags = SHGFI.Icon | SHGFI.SmallIcon;
 
             string pathToAppDataFolder = PathToStoreIcons;
-            System.IO.DirectoryInfo info1 = new System.IO.DirectoryInfo(pathToAppDataFolder);
-            if (info1.Exists == false)
-                info1.Create();
-            System.IO.FileInfo info1a = new System.IO.FileInfo(pathToAppDataFolder + "Archiving.C");
-            if (info1a.Exists == false)
-            {
-                System.IO.FileStream fs = info1a.Create();
-                fs.Close();
-            }
             
             try
             {
+                System.IO.DirectoryInfo info1 = new System.IO.DirectoryInfo(pathToAppDataFolder);
+                if (info1.Exists == false)
+                    info1.Create();
+                System.IO.FileInfo info1a = new System.IO.FileInfo(pathToAppDataFolder + "Archiving.C");
+                if (info1a.Exists == false)
+                {
+                    System.IO.FileStream fs = info1a.Create();
+                    fs.Close();
+                }
                 string str = fileName;
                 if(str.Contains("."))
                     extension = fileName.Substring(fileName.LastIndexOf('.'));
@@ -1011,7 +1011,7 @@ namespace SelriVel.UI.MailPreview
                     }
                     #endregion
                     objToolStripLabel.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                    objToolStripLabel.Image = (System.Drawing.Image)this.GetIcon(Value, System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Icons\\").ToBitmap();
+                    objToolStripLabel.Image = (System.Drawing.Image)this.GetIcon(Value, System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Icons\\")?.ToBitmap();
                     objToolStripLabel.TextImageRelation = TextImageRelation.ImageBeforeText;
                     objToolStripLabel.Text = Value;
 
