@@ -52,6 +52,22 @@ namespace UI.Tests
         }
 
         [Fact]
+        public void HeaderClickSortsWhenTheHeaderTextDiffersFromTheColumnName()
+        {
+            using (Grid objGrid = new Grid())
+            {
+                objGrid.VirtualMode = true;
+                objGrid.Columns.Add("Subject", "Mail subject");
+                DataTable objTable = Table(3);
+                objTable.Rows[0][0] = "zz";
+                objGrid.SetVirtualDataSource(objTable);
+                typeof(SysDataGridView).GetMethod("SysDataGridView_ColumnHeaderMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(objGrid, new object[] { objGrid, new DataGridViewCellMouseEventArgs(0, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+                Assert.Equal("mail 1", objTable.Rows[0][0]);
+            }
+        }
+
+        [Fact]
         public void HeaderSortIsOffWhenAllowSortIsFalse()
         {
             using (Grid objGrid = new Grid())
