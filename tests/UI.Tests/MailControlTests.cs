@@ -39,5 +39,21 @@ namespace UI.Tests
                 Assert.NotEqual(Color.Yellow.ToArgb(), objBody.SelectionBackColor.ToArgb());
             }
         }
+
+        [Fact]
+        public void ShowsOnlyTheAttachmentsOfTheLastAssignedMail()
+        {
+            using (Form objForm = new Form())
+            {
+                MailControl objMail = new MailControl();
+                objForm.Controls.Add(objMail);
+                objForm.Show();
+                objMail.AssignValues("alice@example.org", "bob@example.org", "", "First", "", "", new[] { "first.pdf" }, null);
+                objMail.AssignValues("alice@example.org", "bob@example.org", "", "Second", "", "", new[] { "second.pdf" }, null);
+
+                FlowLayoutPanel objList = Field.Get<FlowLayoutPanel>(objMail, "flowLayout_AttachmentsList");
+                Assert.Equal(new[] { "second.pdf" }, objList.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Select(i => i.Text));
+            }
+        }
     }
 }
