@@ -69,6 +69,39 @@ namespace UI.Tests
         }
 
         [Fact]
+        public void CalendarViewShowsAMorningStartAsAMUnderA24HourClock()
+        {
+            System.Globalization.CultureInfo objCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            try
+            {
+                using (DetailCalendarView objView = new DetailCalendarView())
+                {
+                    objView.AssignValues(new AppointmentItem { Subject = "Review", Start = new DateTime(2024, 3, 5, 9, 30, 0), End = new DateTime(2024, 3, 5, 14, 0, 0) });
+                    Assert.Equal("9:30 AM", Text(objView, "txtBox_StrtTime"));
+                    Assert.Equal("2:00 PM", Text(objView, "txtBox_EndTime"));
+                }
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = objCulture;
+            }
+        }
+
+        [Fact]
+        public void JournalViewKeepsTheDurationWhenShownAgain()
+        {
+            using (DetailJournalView objView = new DetailJournalView())
+            {
+                JournalItem objItem = new JournalItem { Subject = "Call", Duration = 90 };
+                objView.AssignValues(objItem);
+                objView.AssignValues(objItem);
+                Assert.Equal("1 hours 30 minutes", Text(objView, "tbxDuration"));
+                Assert.Equal(90, objItem.Duration);
+            }
+        }
+
+        [Fact]
         public void NoteViewShowsThePlainBody()
         {
             using (DetailNoteView objView = new DetailNoteView())
