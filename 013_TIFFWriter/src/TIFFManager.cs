@@ -274,7 +274,7 @@ namespace TIFFWriter
         {
             string FxName = "AddFolderItems";
             string FilePath = string.Empty;
-            // Starts true and is cleared by Add when any item fails, so the result is true only if
+            // Starts true and is cleared when any item fails, so the result is true only if
             // every item exported.
             bool created = true;
             ItemInfo ItemInfoObj = null;
@@ -299,7 +299,7 @@ namespace TIFFWriter
                         else
                         {
                             // A null item is logged and then reported as a failure by the finally
-                            // block, but it does not clear created.
+                            // block, which also clears created.
                             MessageClass.ObjLogger.Error(CLASS_NAME + "->" + FxName + " :: " + MessageClass.ErrMsg_GenericMsgClassObj_Is_Null);
                         }
                     }
@@ -316,6 +316,7 @@ namespace TIFFWriter
                         }
                         else
                         {
+                            created = false;
                             ItemInfoObj.ErrorMsg = "Fail To Export";
                             RaiseOnExportFailure(ItemInfoObj);
                         }
