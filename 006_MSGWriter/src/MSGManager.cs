@@ -426,6 +426,7 @@ namespace MSGWriter
                         }
                         else
                         {
+                            created = false;
                             //Raising OnFailure Event.
                             info.ErrorMsg = "Fail To Export";
                             base.RaiseOnExportFailure(info);
