@@ -313,7 +313,7 @@ namespace MSGWriter
                                 objItemInfo = new ItemInfo();
 
                                 // An item with no generic message object is logged and then
-                                // reported as a failed export; the overall result stays as it was.
+                                // reported as a failed export, which clears the overall result.
                                 if (p_objParams[intItemCount].objGenericMsgItem != null)
                                 {
                                     Add(p_objParams[intItemCount], ref blnIsItemCreated, ref blnResult, ref objItemInfo);
@@ -339,6 +339,7 @@ namespace MSGWriter
                             }
                             else
                             {
+                                blnResult = false;
                                 objItemInfo.ErrorMsg = "Fail To Export";
                                 RaiseOnExportFailure(objItemInfo);
                             }
@@ -361,7 +362,7 @@ namespace MSGWriter
                 p_objParams = null;
             }
 
-            // Stays true unless some item cleared it in Add or the loop itself failed.
+            // Stays true unless some item failed or the loop itself failed.
             return blnResult;
         }
 
