@@ -262,11 +262,9 @@ namespace HTMLWriter
                         objMethods.AppendHyperLink(objPropDetails.DisplayName, objAppointmentItem.Attachments, ref sb, DestinationHtmlFilePath, TempStoragePath);
                         break;
 
-                    // The flag is false here, so the busy text is computed but never added to the
-                    // page.
                     case "busystatus":
                         s = objMethods.GetBusyString(objAppointmentItem.BusyStatus);
-                        blnAppendDetails = false;
+                        blnAppendDetails = true;
                         break;
 
                     case "importance":
@@ -279,10 +277,9 @@ namespace HTMLWriter
                         blnAppendDetails = true;
                         break;
 
-                    // The flag keeps its false starting value here, so the recurrence text is not
-                    // written either.
                     case "recurrencetype":
                         s = objMethods.GetRecurrenceTypeString(objAppointmentItem.RecurrenceType);
+                        blnAppendDetails = true;
                         break;
 
                     case "recurrenceobject":
