@@ -299,7 +299,7 @@ namespace HTMLWriter
                         // back to the plain text taken from the RTF.
                         s = objMethods.ConvertRtfToHtml(objAppointmentItem.RTFBody);
                         if (!String.IsNullOrEmpty(s)) { break; }
-                        s = objMethods.GetPlainTextFromRtfScript(objAppointmentItem.RTFBody);
+                        s = System.Net.WebUtility.HtmlEncode(objMethods.GetPlainTextFromRtfScript(objAppointmentItem.RTFBody));
                         break;
 
                     default:
@@ -309,14 +309,14 @@ namespace HTMLWriter
                         val = objMethods.GetFieldValue(objAppointmentItem, objPropDetails.Name);
                         if (val != null)
                         {
-                            objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, val, ref sb);
+                            objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, val is string ? System.Net.WebUtility.HtmlEncode((string)val) : val, ref sb);
                         }
                         break;
                 }
 
                 if (blnAppendDetails)
                 {
-                    objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, s, ref sb);
+                    objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objPropDetails.Name.ToLower() == "rtfbody" ? s : System.Net.WebUtility.HtmlEncode(s), ref sb);
                 }
             }
             catch (Exception ex)
