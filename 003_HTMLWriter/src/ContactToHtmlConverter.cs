@@ -326,7 +326,7 @@ namespace HTMLWriter
 
                         if (string.IsNullOrEmpty(l_strOut))
                         {
-                            l_strOut = objMethods.GetPlainTextFromRtfScript(objContactItem.RTFBody);
+                            l_strOut = System.Net.WebUtility.HtmlEncode(objMethods.GetPlainTextFromRtfScript(objContactItem.RTFBody));
                         }
                         break;
 
@@ -343,7 +343,7 @@ namespace HTMLWriter
                         objOut = objMethods.GetFieldValue(objContactItem, objPropDetails.Name);
                         if (objOut != null)
                         {
-                            objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objOut, ref sb);
+                            objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objOut is string ? System.Net.WebUtility.HtmlEncode((string)objOut) : objOut, ref sb);
                         }
                         break;
                 }
@@ -351,7 +351,7 @@ namespace HTMLWriter
                 // A row is added for every case that sets IsOut, even when the value is null.
                 if (IsOut)
                 {
-                    objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, l_strOut, ref sb);
+                    objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objPropDetails.Name.ToLower() == MessageClass.PropertyNames.RTFBody ? l_strOut : System.Net.WebUtility.HtmlEncode(l_strOut), ref sb);
                 }
             }
             catch (Exception ex)
