@@ -355,7 +355,7 @@ namespace HTMLWriter
 
                         if (string.IsNullOrEmpty(l_strOut))
                         {
-                            l_strOut = objMethods.GetPlainTextFromRtfScript(objJournalItem.RTFBody);
+                            l_strOut = System.Net.WebUtility.HtmlEncode(objMethods.GetPlainTextFromRtfScript(objJournalItem.RTFBody));
                         }
                         break;
 
@@ -372,7 +372,7 @@ namespace HTMLWriter
                         objOut = objMethods.GetFieldValue(objJournalItem, objPropDetails.Name);
                         if (objOut != null)
                         {
-                            objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objOut, ref sb);
+                            objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objOut is string ? System.Net.WebUtility.HtmlEncode((string)objOut) : objOut, ref sb);
                         }
                         break;
                 }
@@ -381,7 +381,7 @@ namespace HTMLWriter
                 // A row is added for every case that sets IsOut, even when the value is null.
                 if (IsOut)
                 {
-                    objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, l_strOut, ref sb);
+                    objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objPropDetails.Name.ToLower() == MessageClass.PropertyNames.RTFBody ? l_strOut : System.Net.WebUtility.HtmlEncode(l_strOut), ref sb);
                 }
             }
             catch (Exception ex)
