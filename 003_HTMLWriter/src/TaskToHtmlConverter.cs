@@ -355,7 +355,7 @@ namespace HTMLWriter
                         // the same RTF is used, so the body row is not left empty.
                         objPropValue = objMethods.ConvertRtfToHtml(objTaskItem.RTFBody);
                         if (string.IsNullOrEmpty(objPropValue))
-                            objPropValue = objMethods.GetPlainTextFromRtfScript(objTaskItem.RTFBody);
+                            objPropValue = System.Net.WebUtility.HtmlEncode(objMethods.GetPlainTextFromRtfScript(objTaskItem.RTFBody));
                         break;
                     case "rtfscript":
                         blnIsValueFound = true;
@@ -370,13 +370,13 @@ namespace HTMLWriter
                         objFieldValue = objMethods.GetFieldValue(objTaskItem, objPropDetails.Name);
                         if (objFieldValue != null)
                         {
-                            objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objFieldValue, ref sb);
+                            objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objFieldValue is string ? System.Net.WebUtility.HtmlEncode((string)objFieldValue) : objFieldValue, ref sb);
                         }
                         break;
                 }
                 if (blnIsValueFound)
                 {
-                    objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objPropValue, ref sb);
+                    objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objPropDetails.Name.ToLower() == "rtfbody" ? objPropValue : System.Net.WebUtility.HtmlEncode(objPropValue), ref sb);
                 }
             }
             catch (Exception ex)
