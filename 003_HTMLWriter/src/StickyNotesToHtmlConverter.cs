@@ -309,7 +309,7 @@ namespace HTMLWriter
                         // comes back empty.
                         objPropValue = objMethods.ConvertRtfToHtml(objNoteItem.RTFBody);
                         if (string.IsNullOrEmpty(objPropValue))
-                            objPropValue = objMethods.GetPlainTextFromRtfScript(objNoteItem.RTFBody);
+                            objPropValue = System.Net.WebUtility.HtmlEncode(objMethods.GetPlainTextFromRtfScript(objNoteItem.RTFBody));
                         break;
                     case "rtfscript":
                         blnIsValueFound = true;
@@ -328,13 +328,13 @@ namespace HTMLWriter
                         objFieldValue = objMethods.GetFieldValue(objNoteItem, objPropDetails.Name);
                         if (objFieldValue != null)
                         {
-                            objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objFieldValue, ref sb);
+                            objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objFieldValue is string ? System.Net.WebUtility.HtmlEncode((string)objFieldValue) : objFieldValue, ref sb);
                         }
                         break;
                 }
                 if (blnIsValueFound)
                 {
-                    objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objPropValue, ref sb);
+                    objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objPropDetails.Name.ToLower() == "rtfbody" ? objPropValue : System.Net.WebUtility.HtmlEncode(objPropValue), ref sb);
                 }
             }
             catch (Exception ex)
