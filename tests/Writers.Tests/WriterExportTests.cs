@@ -137,6 +137,7 @@ namespace Writers.Tests
                 {
                     Assert.Contains(item.Value.Value, File.ReadAllText(others[item.Key]));
                 }
+                Assert.Contains("<td nowrap><B>Show time as</B></td><td>Free</td>", File.ReadAllText(others["appointment"]));
             }
             else if (exportType == "TIFF")
             {
