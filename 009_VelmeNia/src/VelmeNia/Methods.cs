@@ -193,8 +193,8 @@ namespace VelmeNia
         }
 
         /// <summary>
-        /// Non-ASCII characters in the input become '?' before hashing, so two paths differing only
-        /// in such characters share a hash. Output is 32 upper-case hex characters.
+        /// The input is hashed as UTF-8, so every character of it takes part in the hash. Output is
+        /// 32 upper-case hex characters.
         /// </summary>
         internal string createMD5Hash(string input)
         {
@@ -202,7 +202,7 @@ namespace VelmeNia
             try
             {
                 MD5 md5 = System.Security.Cryptography.MD5.Create();
-                byte[] inputBytes = System.Text.Encoding.ASCII.GetBytes(input);
+                byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(input);
                 byte[] hash = md5.ComputeHash(inputBytes);
 
                
