@@ -12,7 +12,7 @@ namespace VelmeNia
         private const string CLASS_NAME = "CaseFilesDetails";
         private Logger.ExceptionLogger m_objLogFile;
         internal static ManualResetEvent resetEvent = new ManualResetEvent(false);
-        internal static Queue xmlQueue = new Queue();
+        internal static Queue xmlQueue = Queue.Synchronized(new Queue());
         private Methods m_objMethod = null;
         public string XmlFileName;
         internal CaseFilesDetails(Methods p_objMethod)
