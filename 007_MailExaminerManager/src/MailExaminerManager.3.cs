@@ -67,13 +67,14 @@ namespace MailExaminerManager
                         objDuplicateMD5.Subject = strSubject;
                     }
 
-                    if (!string.IsNullOrEmpty(p_objMail.To))
+                    string strTo = p_objMail.To;
+                    if (!string.IsNullOrEmpty(strTo))
                     {
-                        p_objMail.To = p_objMail.To.Replace("\0", "");
-                        p_objMail.To = p_objMail.To.Replace("'", "\'\'");
+                        strTo = strTo.Replace("\0", "");
+                        strTo = strTo.Replace("'", "\'\'");
                     }
-                    objMD5.To = p_objMail.To;
-                    objDuplicateMD5.To = p_objMail.To;
+                    objMD5.To = strTo;
+                    objDuplicateMD5.To = strTo;
 
                     objMD5.Sent = p_objMail.SentOn.ToString("yyyy-MM-dd HH:mm:ss");
                     objDuplicateMD5.Sent = p_objMail.SentOn.ToString("yyyy-MM-dd HH:mm:ss");
