@@ -32,5 +32,28 @@ namespace Manager.Tests
                 Directory.Delete(strParent, true);
             }
         }
+
+        [Fact]
+        public void MergedZipInsideTheDestinationLeavesOutEarlierZips()
+        {
+            string strDest = Path.Combine(Path.GetTempPath(), "ziptest_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(strDest, "Inbox"));
+            File.WriteAllText(Path.Combine(strDest, "Inbox", "a.eml"), "Subject: A");
+            File.WriteAllText(Path.Combine(strDest, "PrinoVex_earlier.zip"), "not this");
+            try
+            {
+                new ExaminerManager().CompressGivenFolder(new ExportArguments { Destination = strDest, CreatePrinoVexFolder = false });
+
+                string strZip = Directory.GetFiles(strDest, "PrinoVex_*.zip").Single(f => !f.EndsWith("_earlier.zip"));
+                using (ZipArchive objZip = ZipFile.OpenRead(strZip))
+                {
+                    Assert.Equal(new[] { "Inbox/a.eml" }, objZip.Entries.Select(e => e.FullName.Replace('\\', '/')).ToArray());
+                }
+            }
+            finally
+            {
+                Directory.Delete(strDest, true);
+            }
+        }
     }
 }
