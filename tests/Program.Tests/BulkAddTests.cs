@@ -87,6 +87,28 @@ namespace Program.Tests
             }
         }
 
+        /// <summary>
+        /// Add File > Find: the drives searched are the drives shown ticked, when the page opens and after the user
+        /// unticks the first drive.
+        /// </summary>
+        [Fact]
+        public void FindSearchesOnlyTheTickedDrives()
+        {
+            MessageClass.LocaleManager = Column_Display.LocaleManager = new ClassResourceManager("MailExaminer.MailExaminer", typeof(BusinessLogic).Assembly);
+            using (AddFile objForm = new AddFile(new BusinessLogic(), SystemFonts.DefaultFont, MessageClass.LocaleManager))
+            {
+                objForm.Show();
+                TabPage objFind = (TabPage)objForm.Controls.Find("tbPageFind", true).Single();
+                ((TabControl)objFind.Parent).SelectedTab = objFind;
+                typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(objFind, new object[] { EventArgs.Empty });
+                PresentationControls.CheckBoxComboBox objDrives = (PresentationControls.CheckBoxComboBox)objForm.Controls.Find("cbAllDrives", true).Single();
+                List<string> lstSearched = (List<string>)typeof(AddFile).GetField("m_SelectedDrives", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(objForm);
+                Assert.Equal(new[] { objDrives.CheckBoxItems[1].Text }, lstSearched);
+                objDrives.CheckBoxItems[1].Checked = false;
+                Assert.Empty(lstSearched);
+            }
+        }
+
         /// <summary>In the folder browser: opens My Computer, then each folder down to the path, selects it and clicks OK.</summary>
         private static void PickFolder(Form p_objBrowser, string p_strPath)
         {
