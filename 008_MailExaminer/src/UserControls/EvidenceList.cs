@@ -616,6 +616,7 @@ namespace MailExaminer.UserControls
                     SysUtil.ShowAlert(MessageClass.str_CompanyName, MessageClass.str_ProductName,
                         MessageClass.constants.UTIL_MSG_ERROR_OPENING_FILE,
                         Choice.OK, IconType.Error);
+                    MessageClass.ExportFlag = false;
                     return;
                 }
 
