@@ -747,7 +747,7 @@ namespace MailExaminer.UserControls
                             // The row is removed from the data source, not from the grid.
                             // UpdateSysDataGridView then redraws the virtual grid from the smaller
                             // table.
-                            dtAttachment.Rows.Remove(dr);
+                            this.Invoke((MethodInvoker)delegate { dtAttachment.Rows.Remove(dr); });
                             UpdateSysDataGridView();
                             ProgCount += 1;
                             // Removed attachment IDs are grouped by the reader MD5.
