@@ -375,6 +375,7 @@ namespace MailExaminer.UserControls
 
                     
                     pdfUnitWriter = iTextSharp.text.pdf.PdfWriter.GetInstance(pdfDocument, ms);
+                    pdfDocument.SetPageSize(pdfFileReader.GetPageSizeWithRotation(m_intcuurentViwedPage));
                     pdfDocument.Open();
                     iTextSharp.text.pdf.PdfContentByte pdfUnitWriterDirectContent = pdfUnitWriter.DirectContent;
                     m_NumberOfPages = pdfFileReader.NumberOfPages;
