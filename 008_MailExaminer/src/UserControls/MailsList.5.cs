@@ -826,16 +826,15 @@ namespace MailExaminer.UserControls
             }
             catch (Exception ex)
             {
-                // The conversation branch does not enable the mail list again here.
                 if (!ConversationViewActive)
                 {
                     MessageClass.MailPreviewInProgress = false;
-                    EnableOrDisableMailListControl(true);
                 }
                 else
                 {
                     MessageClass.ConversationMailPreviewInProgress = false;
                 }
+                EnableOrDisableMailListControl(true);
                 m_objLogFile.LogError(CLASS_NAME, METHOD_NAME, ex);
             }
             finally
