@@ -583,7 +583,7 @@ boolHasAttachment	=	false;
 break;
 case "N1013":
 //for body
-System.Text.ASCIIEncoding	bytToStr	=	null;		
+System.Text.Encoding	bytToStr	=	null;		
 try
 {
 if (objVal[0] != null)
@@ -598,7 +598,7 @@ else
 btBody = m_appVariables.m_objHelper.HexStringToByteArray(objVal[0].ToString());
 }
 
-bytToStr		=	new System.Text.ASCIIEncoding();
+bytToStr		=	System.Text.Encoding.UTF8;
 strBody			=	bytToStr.GetString(btBody);
 m_oNoteItem.HTMLBody					=	strBody;
 
