@@ -682,6 +682,7 @@ namespace PrinoVex.Recovery.Edb
 
                             m_objPrevLstCollection.Add(objDataReader.GetValue(0));
                         }
+                        objDataReader.Close();
                         m_objPrevLstCollection.Sort(new CustomComparer());
                     }
 
@@ -810,6 +811,7 @@ namespace PrinoVex.Recovery.Edb
                     }
                     lstReturn.Add(objDataReader.GetValue(1));
                 }
+                objDataReader.Close();
             }
             catch (Exception ex)
             {
