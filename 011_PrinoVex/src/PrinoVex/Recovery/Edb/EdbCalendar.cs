@@ -746,7 +746,7 @@ namespace PrinoVex.Recovery.Edb
                     Int16 ch = binMemoryReader.ReadInt16();
                     while (ch != 0 && memStrm.Position + 2 <= memStrm.Length)
                     {
-                        strNameBuilder.Append(Char.ConvertFromUtf32(ch));
+                        strNameBuilder.Append((char)ch);
                         ch = binMemoryReader.ReadInt16();
                     }
                     string tempName = strNameBuilder.ToString();
@@ -788,7 +788,7 @@ namespace PrinoVex.Recovery.Edb
                             ch = binMemoryReader.ReadInt16();
                             while (ch != 0 && memStrm.Position + 2 <= memStrm.Length)
                             {
-                                strNameBuilder.Append(Char.ConvertFromUtf32(ch));
+                                strNameBuilder.Append((char)ch);
                                 ch = binMemoryReader.ReadInt16();
                             }
                             p_strEmail = strNameBuilder.ToString();
@@ -800,7 +800,7 @@ namespace PrinoVex.Recovery.Edb
                                 ch = binMemoryReader.ReadInt16();
                                 while (ch != 0 && memStrm.Position + 2 <= memStrm.Length)
                                 {
-                                    strNameBuilder.Append(Char.ConvertFromUtf32(ch));
+                                    strNameBuilder.Append((char)ch);
                                     ch = binMemoryReader.ReadInt16();
                                 }
                                 p_strEmail = strNameBuilder.ToString();
@@ -827,7 +827,7 @@ namespace PrinoVex.Recovery.Edb
                                 strNameBuilder.Length = 0;
                                 while (ch != 0 && memStrm.Position + 2 <= memStrm.Length)
                                 {
-                                    strNameBuilder.Append(Char.ConvertFromUtf32(ch));
+                                    strNameBuilder.Append((char)ch);
                                     ch = binMemoryReader.ReadInt16();
                                 }
                                 p_strEmail = strNameBuilder.ToString();
@@ -852,7 +852,7 @@ namespace PrinoVex.Recovery.Edb
                     Int16 ch = binMemoryReader.ReadInt16();
                     while (ch != 0 && memStrm.Position + 2 <= memStrm.Length)
                     {
-                        strEmaiBuilder.Append(Char.ConvertFromUtf32(ch));
+                        strEmaiBuilder.Append((char)ch);
                         ch = binMemoryReader.ReadInt16();
                     }
                     p_strEmail = strEmaiBuilder.ToString();
