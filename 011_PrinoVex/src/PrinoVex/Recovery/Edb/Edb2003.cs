@@ -2484,7 +2484,7 @@ namespace PrinoVex.Recovery.Edb {
                 if (m_appVariables.isStopEventRaised) {
                     return;
                 }
-                if (eventContactFound != null) {
+                if (eventDistListFound != null) {
                     p_ContactItem.DistList_ID = new DistributionListID(m_ReaderGuid.ToString(), p_mailboxID, p_folderId, p_messageID);
                     p_ContactItem.FolderPath = p_folderPath;
                     FolderID folderId = p_ContactItem.DistList_ID.m_objFolderID as FolderID;
