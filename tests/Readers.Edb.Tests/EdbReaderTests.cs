@@ -226,6 +226,7 @@ namespace Readers.Edb.Tests
         {
             Assert.Equal(EdbFixture.SUBJECT, p_objMail.Subject);
             Assert.Equal(EdbFixture.SENDER, p_objMail.SenderEmailAddress);
+            Assert.Equal(EdbFixture.SENDER_NAME, p_objMail.SenderName);
             Assert.Equal(EdbFixture.BODY, p_objMail.Body);
             Assert.Equal(EdbFixture.SENT.ToLocalTime(), p_objMail.SentOn);
             Attachment objAttachment = (Attachment)Assert.Single(p_objMail.Attachments);
@@ -297,6 +298,8 @@ namespace Readers.Edb.Tests
                 Assert.Equal("2007", create(12).GetReaderSubType());
                 Assert.Equal("2010", create(13).GetReaderSubType());
                 Assert.Null(create(99));
+                // The overload without a file type reads the header the same way.
+                Assert.Equal("2010", ((IReader2)new EdbEngine.EDBFactory().CreateInstance(f.Write("plain.edb", new W(13).Bytes()), f.m_strDest, EdbFixture.KEY)).GetReaderSubType());
             }
         }
 
