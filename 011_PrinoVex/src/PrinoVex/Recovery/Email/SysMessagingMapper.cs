@@ -75,9 +75,8 @@ namespace PrinoVex.Recovery.Email
         }
 
         /// <summary>
-        /// Goes back to the first dictionary. The current index is not reset, so a MoveNext after a
-        /// Reset that followed a move into another dictionary carries on from that other
-        /// dictionary's index.
+        /// Goes back to the first dictionary, index included, so a MoveNext after a Reset starts
+        /// again from the first entry.
         /// </summary>
         public void Reset()
         {
@@ -94,6 +93,7 @@ namespace PrinoVex.Recovery.Email
                         m_IEnum.Reset();
                     }
                 }
+                m_iCurrentdict = 0;
                 if (m_DictArrList.Length > 0)
                     m_IEnum = m_DictArrList[0].GetEnumerator();
             }
