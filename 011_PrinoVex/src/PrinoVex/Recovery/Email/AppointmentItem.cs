@@ -1665,11 +1665,22 @@ namespace PrinoVex.Recovery.Email
 
                         case "HTML Email Body":
                             {
-                                // This conversion from ISO-8859-1 to UTF-8 and back maps each byte
-                                // to the character with the same code point; for example, byte
-                                // 0xE9 becomes 'é'. The cell must hold a byte array, or the cast
+                                // The bytes are decoded with the code page from the "Internet Code
+                                // Page" column when it names a usable one. Otherwise each byte maps
+                                // to the ISO-8859-1 character with the same code point; for example,
+                                // byte 0xE9 becomes 'é'. The cell must hold a byte array, or the cast
                                 // throws and HTMLBody stays null.
-                                m_HTMLBody = Encoding.UTF8.GetString(Encoding.Convert(Encoding.GetEncoding("iso-8859-1"), Encoding.UTF8, (byte[])p_objDataRow[l_oColumn]));
+                                Encoding l_oHtmlEncoding = Encoding.GetEncoding("iso-8859-1");
+                                int l_iHtmlCodePage;
+                                try
+                                {
+                                    if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out l_iHtmlCodePage) && l_iHtmlCodePage > 0)
+                                        l_oHtmlEncoding = Encoding.GetEncoding(l_iHtmlCodePage);
+                                }
+                                catch
+                                {
+                                }
+                                m_HTMLBody = l_oHtmlEncoding.GetString((byte[])p_objDataRow[l_oColumn]);
                             }
                             break;
 
