@@ -747,9 +747,9 @@ namespace TORTEZA.NSFReader
                                         {
                                             eCalendarFound(objAppointmentItem);
                                         }
-                                    }
 
-                                    sucessItemCount = sucessItemCount + 1;
+                                        sucessItemCount = sucessItemCount + 1;
+                                    }
                                 }
                             }
                             #endregion
@@ -801,18 +801,22 @@ namespace TORTEZA.NSFReader
                             // Contacts are converted in whichever folder they are found.
                             if (strCurInboxDocForm == "Person" || strCurInboxDocForm == "DPABperson")
                             {
+                                objContactItem = null;
                                 if ((p_objFilter.ObjChkItem.bCkhContact == true) || (p_objFilter.ObjChkItem.bCkhAll == true))
                                 {
 
                                     objContactItem = addContactTableData(objNotesCurrentDoc, strEmlFolderPath, p_objFolderId, p_objMode);
                                 }
 
-                                if (this.eContactFound != null)
+                                if (objContactItem != null)
                                 {
-                                    eContactFound(objContactItem);
-                                }
+                                    if (this.eContactFound != null)
+                                    {
+                                        eContactFound(objContactItem);
+                                    }
 
-                                sucessItemCount = sucessItemCount + 1;
+                                    sucessItemCount = sucessItemCount + 1;
+                                }
                             }
                             #endregion
 
