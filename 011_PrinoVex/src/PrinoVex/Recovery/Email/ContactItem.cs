@@ -476,16 +476,14 @@ namespace PrinoVex.Recovery.Email
 	        this.m__Reserved4 = 0;
 	        this.m__Reserved5 = 0;
 	        this.m_AlternateRecipientAllowed = false;
-	        // DateTime.Parse uses the current culture here, so this literal is read month/day or
-	        // day/month depending on the machine. With both parts equal to 1, the result is the
-	        // same either way.
-	        this.m_Anniversary = DateTime.Parse("1/1/4500 12:00:00 AM");
+	        // This date is built from fixed numbers, independent of the current culture.
+	        this.m_Anniversary = new DateTime(4500, 1, 1);
 	        this.m_AssistantName = null;
 	        this.m_AssistantTelephoneNumber = null;
 	        this.m_AutoForwarded = false;
 	        this.m_BCC = null;
 	        this.m_BillingInformation = null;
-	        this.m_Birthday = DateTime.Parse("1/1/4500 12:00:00 AM");
+	        this.m_Birthday = new DateTime(4500, 1, 1);
 	        this.m_Body = null;
 	        this.m_BodyFormat = 0;
 	        this.m_Business2TelephoneNumber = null;
@@ -517,7 +515,7 @@ namespace PrinoVex.Recovery.Email
 	        this.m_CreationTime = DateTime.MinValue;
 	        this.m_CustomerID = null;
 	        this.m_ContactItemData = null;
-	        this.m_DeferredDeliveryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+	        this.m_DeferredDeliveryTime = new DateTime(4500, 1, 1);
 	        this.m_DeleteAfterSubmit = false;
 	        this.m_Department = null;
 	        this.m_DownloadPictures = false;
@@ -534,14 +532,14 @@ namespace PrinoVex.Recovery.Email
 	        this.m_Email3DisplayName = null;
 	        this.m_Email3EntryID = null;
 	        this.m_EntryID = null;
-	        this.m_ExpiryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+	        this.m_ExpiryTime = new DateTime(4500, 1, 1);
 	        this.m_FileAs = null;
 	        this.m_FileUnderId = 0;
 	        this.m_FirstName = null;
 	        // Flags defaults to 1, the same bit that the "Flags" column maps to Read. That matches
 	        // m_Read defaulting to true below.
 	        this.m_Flags = 1;
-	        this.m_FlagDueBy = DateTime.Parse("1/1/4500 12:00:00 AM");
+	        this.m_FlagDueBy = new DateTime(4500, 1, 1);
 	        this.m_FlagIcon = 0;
 	        this.m_FlagRequest = null;
 	        this.m_FlagStatus = 0;
@@ -635,7 +633,7 @@ namespace PrinoVex.Recovery.Email
 	        this.m_ReminderPlaySound = false;
 	        this.m_ReminderSet = false;
 	        this.m_ReminderSoundFile = null;
-	        this.m_ReminderTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+	        this.m_ReminderTime = new DateTime(4500, 1, 1);
 	        this.m_ReplyRecipientNames = null;
 	        this.m_RTFBody = null;
 	        this.m_SelectedMailingAddress = 0;
