@@ -1033,13 +1033,13 @@ namespace PrinoVex.Recovery.Email
             this.m_DownloadPictures = false;
             this.m_EntryID = null;
             // Expiry, flag due and reminder times instead default to a far-future date. This keeps
-            // them apart from the MinValue defaults. The literal is read by DateTime.Parse under
-            // the current culture, so the month/day order depends on that setting.
-            this.m_ExpiryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            // them apart from the MinValue defaults. The date is built from fixed numbers,
+            // independent of the current culture.
+            this.m_ExpiryTime = new DateTime(4500, 1, 1);
             // This is the default when the "Flags" column is absent. It matches the value produced
             // from a stored bit 1.
             this.m_Flags = 1;
-            this.m_FlagDueBy = DateTime.Parse("1/1/4500 12:00:00 AM");
+            this.m_FlagDueBy = new DateTime(4500, 1, 1);
             this.m_FlagIcon = 0;
             this.m_FlagRequest = null;
             this.m_FlagStatus = 0;
@@ -1071,7 +1071,7 @@ namespace PrinoVex.Recovery.Email
             this.m_ReminderPlaySound = false;
             this.m_ReminderSet = false;
             this.m_ReminderSoundFile = null;
-            this.m_ReminderTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            this.m_ReminderTime = new DateTime(4500, 1, 1);
             this.m_ReplyRecipientNames = null;
             this.m_RTFBody = null;
             this.m_SenderEmailAddress = null;
