@@ -1347,10 +1347,8 @@ namespace PrinoVex.Recovery.Email
             this.m_ConversationIndex = null;
             this.m_ConversationTopic = null;
             this.m_CreationTime = DateTime.MinValue;
-            // The date text is parsed with the current culture. A month/day order is assumed here,
-            // and 1/1 reads the same either way, so this literal parses identically under common
-            // cultures.
-            this.m_DeferredDeliveryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            // This date is built from fixed numbers, independent of the current culture.
+            this.m_DeferredDeliveryTime = new DateTime(4500, 1, 1);
             this.m_DeleteAfterSubmit = false;
             this.m_DocPosted = false;
             this.m_DocPrinted = false;
@@ -1358,13 +1356,13 @@ namespace PrinoVex.Recovery.Email
             this.m_DocSaved = false;
             this.m_DownloadPictures = false;
             this.m_Duration = 0;
-            this.m_End = DateTime.Parse("1/1/4500 12:00:00 AM");
+            this.m_End = new DateTime(4500, 1, 1);
             this.m_EntryID = null;
-            this.m_ExpiryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            this.m_ExpiryTime = new DateTime(4500, 1, 1);
             // The defaults Flags 1 and Read true mean an entry whose row has no Flags column
             // counts as read.
             this.m_Flags = 1;
-            this.m_FlagDueBy = DateTime.Parse("1/1/4500 12:00:00 AM");
+            this.m_FlagDueBy = new DateTime(4500, 1, 1);
             this.m_FlagIcon = 0;
             this.m_FlagRequest = null;
             this.m_FlagStatus = 0;
@@ -1375,7 +1373,7 @@ namespace PrinoVex.Recovery.Email
             // returns it unchanged.
             this.m_IPMClass = "IPM.Activity";
             this.m_InternetCodepage = 0;
-            this.m_LastModificationTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            this.m_LastModificationTime = new DateTime(4500, 1, 1);
             this.m_MessageClass = null;
             this.m_Mileage = null;
             this.m_Modified = false;
@@ -1395,7 +1393,7 @@ namespace PrinoVex.Recovery.Email
             this.m_ReminderPlaySound = false;
             this.m_ReminderSet = false;
             this.m_ReminderSoundFile = null;
-            this.m_ReminderTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            this.m_ReminderTime = new DateTime(4500, 1, 1);
             this.m_ReplyRecipientNames = null;
             this.m_RTFBody = null;
             this.m_SenderEmailAddress = null;
@@ -1404,13 +1402,13 @@ namespace PrinoVex.Recovery.Email
             this.m_SenderName = null;
             this.m_Sensitivity = 0;
             this.m_Sent = false;
-            this.m_SentOn = DateTime.Parse("1/1/4500 12:00:00 AM");
+            this.m_SentOn = new DateTime(4500, 1, 1);
             this.m_SentOnBehalfOfEmailAddress = null;
             this.m_SentOnBehalfOfEmailType = null;
             this.m_SentOnBehalfOfEntryID = null;
             this.m_SentOnBehalfOfName = null;
             this.m_Size = 0;
-            this.m_Start = DateTime.Parse("1/1/4500 12:00:00 AM");
+            this.m_Start = new DateTime(4500, 1, 1);
             this.m_Subject = null;
             this.m_Submitted = false;
             this.m_To = null;
@@ -1420,8 +1418,8 @@ namespace PrinoVex.Recovery.Email
             this.m_VotingResponse = null;
             this.m_ReminderMinutesBeforeStart = 0;
             this.m_Private = false;
-            this.m_CommonStart = DateTime.Parse("1/1/4500 12:00:00 AM");
-            this.m_CommonEnd = DateTime.Parse("1/1/4500 12:00:00 AM");
+            this.m_CommonStart = new DateTime(4500, 1, 1);
+            this.m_CommonEnd = new DateTime(4500, 1, 1);
             this.m_TaskMode = 0;
             this.m_TypeDescription = null;
             this.m_LogFlags = 0;
