@@ -756,18 +756,17 @@ namespace PrinoVex.Recovery.Email
             m_ConversationIndex = null; // string.Empty
             m_ConversationTopic = null; // string.Empty            
             m_CreationTime = DateTime.MinValue; // DateTime
-            // Month and day are both 1, so this text parses to the same date whether the current
-            // culture puts the month or the day first. The same holds for the other "1/1/4500"
-            // defaults below.
-            m_DeferredDeliveryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            // This date is built from fixed numbers, independent of the current culture. The same
+            // holds for the other 1/1/4500 defaults below.
+            m_DeferredDeliveryTime = new DateTime(4500, 1, 1);
             m_DeleteAfterSubmit = false; // bool
             m_DownloadPictures = false; // bool
             m_EntryID = null;  // string.Empty
-            m_ExpiryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            m_ExpiryTime = new DateTime(4500, 1, 1);
             // Bit 1 is set by default, which matches m_Read = true below. Both are replaced only
             // when a "Flags" column is present.
             m_Flags = 1; // int
-            m_FlagDueBy = DateTime.Parse("1/1/4500 12:00:00 AM");
+            m_FlagDueBy = new DateTime(4500, 1, 1);
             m_FlagIcon = 0; // int
             m_FlagRequest = null; // string.Empty
             m_FlagStatus = 0; // int
@@ -800,7 +799,7 @@ namespace PrinoVex.Recovery.Email
             m_ReminderPlaySound = false; // bool
             m_ReminderSet = false; // bool
             m_ReminderSoundFile = null; // string.Empty
-            m_ReminderTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            m_ReminderTime = new DateTime(4500, 1, 1);
             m_ReplyRecipientNames = null; // string.Empty
             m_RTFBody = null; // string.Empty
             m_SenderEmailAddress = null; // string.Empty
