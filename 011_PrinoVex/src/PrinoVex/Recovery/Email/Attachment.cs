@@ -549,8 +549,8 @@ namespace PrinoVex.Recovery.Email
 			this.m_LastModificationTime = DateTime.MinValue;
 			// The exception start and end times get this fixed far-future default, not MinValue
 			// like the other times. Only "7ffb"/"7ffc" columns replace it.
-			this.m_ExceptionEndTime = DateTime.Parse( "1/1/4500 12:00:00 AM" );
-			this.m_ExceptionStartTime = DateTime.Parse( "1/1/4500 12:00:00 AM" );
+			this.m_ExceptionEndTime = new DateTime( 4500, 1, 1 );
+			this.m_ExceptionStartTime = new DateTime( 4500, 1, 1 );
 			#endregion initialize
 		}
 
