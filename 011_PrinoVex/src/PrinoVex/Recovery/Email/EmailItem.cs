@@ -778,14 +778,23 @@ namespace PrinoVex.Recovery.Email
                             }
                             break;
                         // The raw bytes are kept unchanged in ByteArrHtmlBody. For the text form,
-                        // each byte is read as one ISO-8859-1 character, re-encoded as UTF-8 and
-                        // then decoded again. Example: byte 0xE9 becomes "é". The bytes are never
-                        // interpreted using InternetCodepage. If the cell does not hold a byte[],
-                        // the cast throws and neither HTML field is set.
+                        // the bytes are decoded with the code page from the "Internet Code Page"
+                        // column, or as ISO-8859-1 when none is usable; then byte 0xE9 becomes
+                        // "é". If the cell does not hold a byte[], the cast throws and neither HTML
+                        // field is set.
                         case "HTML Email Body":
                             this.m_bytArrHtmlBody = (byte[])p_objDataRow[objDc];
-                            this.m_HTMLBody = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.Convert(System.Text.Encoding.GetEncoding("iso-8859-1"),
-                                System.Text.Encoding.UTF8, (byte[])p_objDataRow[objDc]));
+                            System.Text.Encoding htmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
+                            int iHtmlCodePage;
+                            try
+                            {
+                                if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out iHtmlCodePage) && iHtmlCodePage > 0)
+                                    htmlEncoding = System.Text.Encoding.GetEncoding(iHtmlCodePage);
+                            }
+                            catch
+                            {
+                            }
+                            this.m_HTMLBody = htmlEncoding.GetString((byte[])p_objDataRow[objDc]);
                             break;
                         case "Importance Level":
                             int intRead = int.Parse(p_objDataRow[objDc].ToString());
