@@ -1104,11 +1104,21 @@ namespace PrinoVex.Recovery.Email
                             break;
 
                         case "HTML Email Body":
-                             // The raw bytes are read as ISO-8859-1 and re-encoded to UTF-8 before
-                             // decoding. Each byte therefore becomes the character with the same
-                             // code, 0 to 255. The column must hold a byte array, or the cast
-                             // throws and HTMLBody stays null.
-                             this.m_HTMLBody= System.Text.Encoding.UTF8.GetString(System.Text.Encoding.Convert(System.Text.Encoding.GetEncoding("iso-8859-1"), System.Text.Encoding.UTF8, (byte[])p_objDataRow[objData]));
+                             // The raw bytes are decoded with the code page from the "Internet
+                             // Code Page" column, or as ISO-8859-1 when none is usable, where each
+                             // byte becomes the character with the same code, 0 to 255. The column
+                             // must hold a byte array, or the cast throws and HTMLBody stays null.
+                             System.Text.Encoding htmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
+                             int iHtmlCodePage;
+                             try
+                             {
+                                 if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out iHtmlCodePage) && iHtmlCodePage > 0)
+                                     htmlEncoding = System.Text.Encoding.GetEncoding(iHtmlCodePage);
+                             }
+                             catch
+                             {
+                             }
+                             this.m_HTMLBody = htmlEncoding.GetString((byte[])p_objDataRow[objData]);
                             break;
 
                         case "IM Address":
