@@ -1567,10 +1567,20 @@ namespace PrinoVex.Recovery.Email
                                 case "HTML Email Body":
                                     // The HTML column must hold a byte[]; any other type makes the
                                     // cast throw, and the catch skips the column. The bytes are
-                                    // read as ISO-8859-1, so each byte maps to one character, and
-                                    // then re-encoded as UTF-8. The byte 0xE9, for example,
-                                    // becomes the two bytes C3 A9 and decodes back to "é".
-                                    this.m_HTMLBody = Encoding.UTF8.GetString(Encoding.Convert(Encoding.GetEncoding("iso-8859-1"), Encoding.UTF8, (byte[])p_objDataRow[column]));
+                                    // decoded with the code page from the "Internet Code Page"
+                                    // column, or as ISO-8859-1 when none is usable, where each byte
+                                    // maps to one character and 0xE9, for example, becomes "é".
+                                    Encoding htmlEncoding = Encoding.GetEncoding("iso-8859-1");
+                                    int iHtmlCodePage;
+                                    try
+                                    {
+                                        if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out iHtmlCodePage) && iHtmlCodePage > 0)
+                                            htmlEncoding = Encoding.GetEncoding(iHtmlCodePage);
+                                    }
+                                    catch
+                                    {
+                                    }
+                                    this.m_HTMLBody = htmlEncoding.GetString((byte[])p_objDataRow[column]);
                                     break;
                                 case "Importance Level":
                                     // Only 0, 1 and 2 are accepted. Any other number leaves the
