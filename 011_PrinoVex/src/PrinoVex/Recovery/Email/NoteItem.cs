@@ -1001,13 +1001,21 @@ namespace PrinoVex.Recovery.Email
                         case "HTML Email Body":
                             {
                                 // The column must hold a byte array; any other type throws on the
-                                // cast and the HTML body stays null. The bytes are read as
-                                // ISO-8859-1, where each byte maps to exactly one character, so
-                                // byte 0xE9 becomes "é". Each byte becomes one character whatever
-                                // encoding the HTML itself declares.
-                                m_HTMLBody = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.Convert(
-                                    System.Text.Encoding.GetEncoding("iso-8859-1"), System.Text.Encoding.UTF8,
-                                    (Byte[])p_objDataRow[propertyItem]));
+                                // cast and the HTML body stays null. The bytes are decoded with
+                                // the code page from the "Internet Code Page" column, or as
+                                // ISO-8859-1 when none is usable, where each byte maps to exactly
+                                // one character, so byte 0xE9 becomes "é".
+                                System.Text.Encoding htmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
+                                int iHtmlCodePage;
+                                try
+                                {
+                                    if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out iHtmlCodePage) && iHtmlCodePage > 0)
+                                        htmlEncoding = System.Text.Encoding.GetEncoding(iHtmlCodePage);
+                                }
+                                catch
+                                {
+                                }
+                                m_HTMLBody = htmlEncoding.GetString((Byte[])p_objDataRow[propertyItem]);
                                 break;
                             }
 
