@@ -247,10 +247,19 @@ namespace PrinoVex.Recovery.Email
                             break;
                         case "HTML Email Body":
                             // The column must hold a byte array, or the cast throws and the column
-                            // is logged. The bytes are read as ISO-8859-1, re-encoded to UTF-8,
-                            // and then decoded as UTF-8 text.
-                            p_oNote.HTMLBody = Encoding.UTF8.GetString(Encoding.Convert(
-                                        Encoding.GetEncoding("iso-8859-1"), Encoding.UTF8, (byte[])p_objDataRow[l_objDataColumn]));
+                            // is logged. The bytes are decoded with the code page from the
+                            // "Internet Code Page" column, or as ISO-8859-1 when none is usable.
+                            Encoding l_oHtmlEncoding = Encoding.GetEncoding("iso-8859-1");
+                            int l_iHtmlCodePage;
+                            try
+                            {
+                                if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out l_iHtmlCodePage) && l_iHtmlCodePage > 0)
+                                    l_oHtmlEncoding = Encoding.GetEncoding(l_iHtmlCodePage);
+                            }
+                            catch
+                            {
+                            }
+                            p_oNote.HTMLBody = l_oHtmlEncoding.GetString((byte[])p_objDataRow[l_objDataColumn]);
                             break;
                         case "Importance Level":
                             int l_iImportance = Int32.Parse(p_objDataRow[l_objDataColumn].ToString());
