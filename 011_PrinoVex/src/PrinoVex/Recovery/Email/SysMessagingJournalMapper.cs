@@ -245,10 +245,21 @@ namespace PrinoVex.Recovery.Email
 						p_oJournal.HidePaperClip = p_objDataRow[column].ToString() == "1";
 						break;
 					case "HTML Email Body":
-						// The column must hold a byte[]. Its bytes are read as ISO-8859-1 and
-						// re-encoded to UTF-8, so every byte maps to one character. A value of
-						// another type fails the cast, and only that column is logged.
-						p_oJournal.HTMLBody = Encoding.UTF8.GetString(Encoding.Convert(Encoding.GetEncoding("iso-8859-1"), Encoding.UTF8, (byte[])p_objDataRow[column]));
+						// The column must hold a byte[]. Its bytes are decoded with the code page
+						// from the "Internet Code Page" column, or as ISO-8859-1 when none is
+						// usable. A value of another type fails the cast, and only that column is
+						// logged.
+						Encoding htmlEncoding = Encoding.GetEncoding("iso-8859-1");
+						int htmlCodePage;
+						try
+						{
+							if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out htmlCodePage) && htmlCodePage > 0)
+								htmlEncoding = Encoding.GetEncoding(htmlCodePage);
+						}
+						catch
+						{
+						}
+						p_oJournal.HTMLBody = htmlEncoding.GetString((byte[])p_objDataRow[column]);
 						break;
 					case "Importance Level":
 					{
