@@ -282,10 +282,21 @@ namespace PrinoVex.Recovery.Email
                             p_oDistList.HidePaperClip = p_objDataRow[l_objDataColumn].ToString() == "1" ? true : false;
                             break;
                         case "HTML Email Body":
-                            // The bytes are read as ISO-8859-1, so each byte becomes exactly one
-                            // character from U+0000 to U+00FF before going through UTF-8. A value
-                            // that is not byte[] makes the cast throw, and the column is logged.
-                            p_oDistList.HTMLBody = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.Convert(System.Text.Encoding.GetEncoding("iso-8859-1"), System.Text.Encoding.UTF8, (byte[])p_objDataRow[l_objDataColumn]));
+                            // The bytes are decoded with the code page from the "Internet Code
+                            // Page" column, or as ISO-8859-1 when none is usable, where each byte
+                            // becomes exactly one character from U+0000 to U+00FF. A value that is
+                            // not byte[] makes the cast throw, and the column is logged.
+                            System.Text.Encoding l_objHtmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
+                            int l_nHtmlCodePage;
+                            try
+                            {
+                                if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out l_nHtmlCodePage) && l_nHtmlCodePage > 0)
+                                    l_objHtmlEncoding = System.Text.Encoding.GetEncoding(l_nHtmlCodePage);
+                            }
+                            catch
+                            {
+                            }
+                            p_oDistList.HTMLBody = l_objHtmlEncoding.GetString((byte[])p_objDataRow[l_objDataColumn]);
                             break;
                         case "Importance Level":
                             int l_nImportance = int.Parse(p_objDataRow[l_objDataColumn].ToString());
