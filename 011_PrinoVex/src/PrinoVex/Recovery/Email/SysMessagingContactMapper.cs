@@ -643,10 +643,21 @@ namespace PrinoVex.Recovery.Email
                             p_oContact.HomeTelephoneNumber = p_objDataRow[dataColumn].ToString();
                             break;
                         case "HTML Email Body":
-                            // This cast requires raw bytes. The bytes are taken as ISO-8859-1,
-                            // re-encoded to UTF-8 and decoded, so each byte maps to the character
-                            // with the same code. For example 0xE9 becomes 'é'.
-                            p_oContact.HTMLBody = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.Convert(System.Text.Encoding.GetEncoding("iso-8859-1"), System.Text.Encoding.UTF8, (byte[])p_objDataRow[dataColumn]));
+                            // This cast requires raw bytes. The bytes are decoded with the code
+                            // page from the "Internet Code Page" column, or as ISO-8859-1 when none
+                            // is usable, where each byte maps to the character with the same code;
+                            // for example 0xE9 becomes 'é'.
+                            System.Text.Encoding htmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
+                            int htmlCodePage;
+                            try
+                            {
+                                if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out htmlCodePage) && htmlCodePage > 0)
+                                    htmlEncoding = System.Text.Encoding.GetEncoding(htmlCodePage);
+                            }
+                            catch
+                            {
+                            }
+                            p_oContact.HTMLBody = htmlEncoding.GetString((byte[])p_objDataRow[dataColumn]);
                             break;
                         case "IM Address":
                             p_oContact.IMAddress = p_objDataRow[dataColumn].ToString();
