@@ -2240,6 +2240,10 @@ namespace TORTEZA.MsgEngine
                 p_destPath = (string)StreamFormatter.Deserialize(FSAnalyser);
                 this.m_ScannedFolders = (Dictionary<string, FolderItems>)StreamFormatter.Deserialize(FSAnalyser);
                 this.m_Mailbox = (Mailbox)StreamFormatter.Deserialize(FSAnalyser);
+                if (m_Mailbox != null)
+                {
+                    m_mailBoxId = m_Mailbox.m_objMailboxID;
+                }
                 if (string.IsNullOrEmpty(m_DestFolderPath))
                     m_DestFolderPath = p_destPath;
                 return true;
