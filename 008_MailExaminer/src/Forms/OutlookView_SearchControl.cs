@@ -378,7 +378,11 @@ namespace MailExaminer.Forms
 				objContext.m_markAsPrivilegeItem.DropDownItemClicked += new ToolStripItemClickedEventHandler(m_markAsPrivilegeItem_DropDownItemClicked);
 				#endregion
 
-				p_SearchUserControl.GridViewContextMenu = null;
+				// The menu built above is the result grid's; its items do what the toolbar's Export and
+				// Add to Evidence buttons do.
+				objContext.m_exportMenuItem.Click += toolStripBtn_Export_Click;
+				objContext.m_addToEvidenceMenuItem.Click += toolStrip_AddToEvidenceList_Click;
+				p_SearchUserControl.GridViewContextMenu = objContext.m_objContextMenu;
 				p_SearchUserControl.OnSearchClick += m_objSearchControl_OnSearchClick;
 				p_SearchUserControl.OnResultRequest += m_objSearchControl_OnResultRequest;
 				p_SearchUserControl.OnGetFolderID += m_objSearchControl_OnGetFolderID;
