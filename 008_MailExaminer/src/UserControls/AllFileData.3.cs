@@ -420,10 +420,9 @@ namespace MailExaminer.UserControls
                 " OR Status='" + MessageClass.GetEnumDescription(Table_Column.SourceFilesInfo.FileScanStatus.Terminated) + "'" +
                 " OR Status='" + MessageClass.GetEnumDescription(Table_Column.SourceFilesInfo.FileScanStatus.CompletedWithError) + "'";
 
-                DV = m_objAllPresenter.AllFileDT.DefaultView;
-                // This sets the filter on the shared DefaultView and never clears it. Anything
-                // else bound to AllFileDT.DefaultView will show only finished rows after this
-                // call.
+                // The filter is set on a view of its own, so the shared DefaultView bound to the
+                // grid keeps every row.
+                DV = new DataView(m_objAllPresenter.AllFileDT);
                 DV.RowFilter = filter;
                 // ToTable copies the filtered rows so they can be counted. The counts match only
                 // when every row has one of the three finished statuses.
