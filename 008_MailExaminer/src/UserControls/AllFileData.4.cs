@@ -647,9 +647,9 @@ namespace MailExaminer.UserControls
             DataView objDataView = null;
             try
             {
-                // This sets RowFilter on the table's shared DefaultView, so the Completed filter
-                // stays applied to that view after this method returns.
-                objDataView = m_objAllPresenter.AllFileDT.DefaultView;
+                // RowFilter is set on a view of its own, so the table's shared DefaultView keeps
+                // every row.
+                objDataView = new DataView(m_objAllPresenter.AllFileDT);
                 objDataView.RowFilter = "Status='" + MessageClass.GetEnumDescription(FileScanStatus.Completed) + "'";
                 // ToTable copies only the filtered rows into a new table.
                 objTblFiles = objDataView.ToTable();
