@@ -62,7 +62,6 @@ namespace MailExaminerManager
                     if (!string.IsNullOrEmpty(strSubject))
                     {
                         strSubject = strSubject.Replace("\0", "");
-                        strSubject = strSubject.Replace("'", "\'\'");
                         objMD5.Subject = strSubject;
                         objDuplicateMD5.Subject = strSubject;
                     }
@@ -71,7 +70,6 @@ namespace MailExaminerManager
                     if (!string.IsNullOrEmpty(strTo))
                     {
                         strTo = strTo.Replace("\0", "");
-                        strTo = strTo.Replace("'", "\'\'");
                     }
                     objMD5.To = strTo;
                     objDuplicateMD5.To = strTo;
@@ -160,9 +158,6 @@ namespace MailExaminerManager
                     {
                         objDuplicateMD5.From = objDuplicateMD5.From.Replace("\0", "");
                         objMD5.From = objMD5.From.Replace("\0", "");
-
-                        objDuplicateMD5.From = objDuplicateMD5.From.Replace("'", "\'\'");
-                        objMD5.From = objMD5.From.Replace("'", "\'\'");
                     }
 
                     objMD5.IsCommitBookmark = MessageClass.GetEnumDescription(SQLite_Bool_Status.Low);
