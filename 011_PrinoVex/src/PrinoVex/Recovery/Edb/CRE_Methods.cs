@@ -718,7 +718,7 @@ namespace PrinoVex.Recovery.Edb
                       }
                       while (iTemp != 0 && recStream.Position < recStream.Length - 1)
                       {
-                          strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                          strBld.Append((char)iTemp);
                           iTemp = recBinReader.ReadInt16();
                       }
                       p_strEmail = strBld.ToString();
@@ -730,7 +730,7 @@ namespace PrinoVex.Recovery.Edb
                           iTemp = recBinReader.ReadInt16();
                           while (iTemp != 0 && recStream.Position < recStream.Length - 1)
                           {
-                              strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                              strBld.Append((char)iTemp);
                               iTemp = recBinReader.ReadInt16();
                           }
                           p_strEmail = strBld.ToString();
@@ -763,7 +763,7 @@ namespace PrinoVex.Recovery.Edb
                       strBld.Length = 0;
                       while (iTemp != 0 && recStream.Position < recStream.Length - 1)
                       {
-                          strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                          strBld.Append((char)iTemp);
                           iTemp = recBinReader.ReadInt16();
                       }
                       p_strEmail = strBld.ToString();
@@ -800,7 +800,7 @@ namespace PrinoVex.Recovery.Edb
           }
           while (iTemp != 0 && recStream.Position < recStream.Length - 1)
           {
-            strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+            strBld.Append((char)iTemp);
             iTemp = recBinReader.ReadInt16();
           }
           p_strEmail = strBld.ToString();
@@ -927,7 +927,7 @@ namespace PrinoVex.Recovery.Edb
             iTemp = recBinReader.ReadInt16();
             while (iTemp != 0 && recStream.Position < recStream.Length - 1)
             {
-              strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+              strBld.Append((char)iTemp);
               iTemp = recBinReader.ReadInt16();
             }
             p_strName = strBld.ToString();
@@ -974,7 +974,7 @@ namespace PrinoVex.Recovery.Edb
             {
                 try
                 {
-                    strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                    strBld.Append((char)iTemp);
                     iTemp = recBinReader.ReadInt16();
                 }
                 catch
@@ -1046,7 +1046,7 @@ namespace PrinoVex.Recovery.Edb
                     }
                     while (iTemp != 0 && recStream.Position < recStream.Length - 1)
                     {
-                        strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                        strBld.Append((char)iTemp);
                         iTemp = recBinReader.ReadInt16();
                     }
                     p_strEmail = strBld.ToString();
@@ -1056,7 +1056,7 @@ namespace PrinoVex.Recovery.Edb
                         iTemp = recBinReader.ReadInt16();
                         while (iTemp != 0 && recStream.Position < recStream.Length - 1)
                         {
-                            strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                            strBld.Append((char)iTemp);
                             iTemp = recBinReader.ReadInt16();
                         }
                         p_strEmail = strBld.ToString();
@@ -1085,7 +1085,7 @@ namespace PrinoVex.Recovery.Edb
                     strBld.Length = 0;
                     while (iTemp != 0 && recStream.Position < recStream.Length - 1)
                     {
-                        strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                        strBld.Append((char)iTemp);
                         iTemp = recBinReader.ReadInt16();
                     }
                     p_strEmail = strBld.ToString();
@@ -1121,7 +1121,7 @@ namespace PrinoVex.Recovery.Edb
           }
           while (iTemp != 0 && recStream.Position < recStream.Length - 1)
           {
-            strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+            strBld.Append((char)iTemp);
             iTemp = recBinReader.ReadInt16();
           }
           p_strEmail = strBld.ToString();
