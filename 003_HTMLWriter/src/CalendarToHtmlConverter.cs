@@ -262,11 +262,9 @@ namespace HTMLWriter
                         objMethods.AppendHyperLink(objPropDetails.DisplayName, objAppointmentItem.Attachments, ref sb, DestinationHtmlFilePath, TempStoragePath);
                         break;
 
-                    // The flag is false here, so the busy text is computed but never added to the
-                    // page.
                     case "busystatus":
                         s = objMethods.GetBusyString(objAppointmentItem.BusyStatus);
-                        blnAppendDetails = false;
+                        blnAppendDetails = true;
                         break;
 
                     case "importance":
@@ -279,10 +277,9 @@ namespace HTMLWriter
                         blnAppendDetails = true;
                         break;
 
-                    // The flag keeps its false starting value here, so the recurrence text is not
-                    // written either.
                     case "recurrencetype":
                         s = objMethods.GetRecurrenceTypeString(objAppointmentItem.RecurrenceType);
+                        blnAppendDetails = true;
                         break;
 
                     case "recurrenceobject":
@@ -302,7 +299,7 @@ namespace HTMLWriter
                         // back to the plain text taken from the RTF.
                         s = objMethods.ConvertRtfToHtml(objAppointmentItem.RTFBody);
                         if (!String.IsNullOrEmpty(s)) { break; }
-                        s = objMethods.GetPlainTextFromRtfScript(objAppointmentItem.RTFBody);
+                        s = System.Net.WebUtility.HtmlEncode(objMethods.GetPlainTextFromRtfScript(objAppointmentItem.RTFBody));
                         break;
 
                     default:
@@ -312,14 +309,14 @@ namespace HTMLWriter
                         val = objMethods.GetFieldValue(objAppointmentItem, objPropDetails.Name);
                         if (val != null)
                         {
-                            objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, val, ref sb);
+                            objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, val is string ? System.Net.WebUtility.HtmlEncode((string)val) : val, ref sb);
                         }
                         break;
                 }
 
                 if (blnAppendDetails)
                 {
-                    objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, s, ref sb);
+                    objMethods.AppendPropertyNameAndValue(objPropDetails.DisplayName, objPropDetails.Name.ToLower() == "rtfbody" ? s : System.Net.WebUtility.HtmlEncode(s), ref sb);
                 }
             }
             catch (Exception ex)

@@ -58,21 +58,21 @@ namespace MailExaminerManager
                     objMD5.IsDuplicate = MessageClass.GetEnumDescription(SQLite_Bool_Status.High);
                     objMD5.IsPrivilege = MessageClass.GetEnumDescription(SQLite_Bool_Status.High);
 
-                    if (!string.IsNullOrEmpty(p_objMail.Subject))
+                    string strSubject = p_objMail.Subject;
+                    if (!string.IsNullOrEmpty(strSubject))
                     {
-                        p_objMail.Subject = p_objMail.Subject.Replace("\0", "");
-                        p_objMail.Subject = p_objMail.Subject.Replace("'", "\'\'");
-                        objMD5.Subject = p_objMail.Subject;
-                        objDuplicateMD5.Subject = p_objMail.Subject;
+                        strSubject = strSubject.Replace("\0", "");
+                        objMD5.Subject = strSubject;
+                        objDuplicateMD5.Subject = strSubject;
                     }
 
-                    if (!string.IsNullOrEmpty(p_objMail.To))
+                    string strTo = p_objMail.To;
+                    if (!string.IsNullOrEmpty(strTo))
                     {
-                        p_objMail.To = p_objMail.To.Replace("\0", "");
-                        p_objMail.To = p_objMail.To.Replace("'", "\'\'");
+                        strTo = strTo.Replace("\0", "");
                     }
-                    objMD5.To = p_objMail.To;
-                    objDuplicateMD5.To = p_objMail.To;
+                    objMD5.To = strTo;
+                    objDuplicateMD5.To = strTo;
 
                     objMD5.Sent = p_objMail.SentOn.ToString("yyyy-MM-dd HH:mm:ss");
                     objDuplicateMD5.Sent = p_objMail.SentOn.ToString("yyyy-MM-dd HH:mm:ss");
@@ -109,7 +109,7 @@ namespace MailExaminerManager
                     objMD5.FolderPath = p_objMail.m_strFolderPath;
                     objMD5.ReaderID = p_objMail.m_objMail_ID.m_objFolderID.m_objMailboxId.m_strReaderID;
 
-                    objMD5.Conv_Subject = GetProperConversationSubject(p_objMail.Subject);
+                    objMD5.Conv_Subject = GetProperConversationSubject(strSubject);
                     objMD5.Review_Status = "";
                     objMD5.Comments = "";
                     objMD5.CaseID = CaseID.ToString();
@@ -158,9 +158,6 @@ namespace MailExaminerManager
                     {
                         objDuplicateMD5.From = objDuplicateMD5.From.Replace("\0", "");
                         objMD5.From = objMD5.From.Replace("\0", "");
-
-                        objDuplicateMD5.From = objDuplicateMD5.From.Replace("'", "\'\'");
-                        objMD5.From = objMD5.From.Replace("'", "\'\'");
                     }
 
                     objMD5.IsCommitBookmark = MessageClass.GetEnumDescription(SQLite_Bool_Status.Low);

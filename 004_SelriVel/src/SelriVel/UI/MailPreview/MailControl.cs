@@ -456,6 +456,15 @@ namespace SelriVel.UI.MailPreview
         {
             try
             {
+                for (int i = flowLayout_AttachmentsList.Controls.Count - 1; i >= 0; i--)
+                {
+                    Control ctl = flowLayout_AttachmentsList.Controls[i];
+                    if (ctl is ToolStrip && ctl != toolStripAttachmentsList)
+                    {
+                        flowLayout_AttachmentsList.Controls.RemoveAt(i);
+                        ctl.Dispose();
+                    }
+                }
                 if (AttachmentNames != null && AttachmentNames.Length > 0)
                 {
                     ToolStrip toolStrip = new ToolStrip();
@@ -472,7 +481,7 @@ namespace SelriVel.UI.MailPreview
                                 {
                                     objToolStripLabel = new ToolStripLabel();
                                     objToolStripLabel.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                                    objToolStripLabel.Image = (System.Drawing.Image) this.GetIcon(AttachmentNames[EmailCounter], System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Icons\\").ToBitmap();
+                                    objToolStripLabel.Image = (System.Drawing.Image) this.GetIcon(AttachmentNames[EmailCounter], System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Icons\\")?.ToBitmap();
                                     objToolStripLabel.TextImageRelation = TextImageRelation.ImageBeforeText;
                                     objToolStripLabel.Text = AttachmentNames[EmailCounter];
                                     objToolStripLabel.AutoSize = true;
@@ -484,7 +493,7 @@ namespace SelriVel.UI.MailPreview
                                 {
                                     objToolStripLabel = new ToolStripLabel();
                                     objToolStripLabel.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                                    objToolStripLabel.Image = (System.Drawing.Image)this.GetIcon(AttachmentNames[EmailCounter], System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Icons\\").ToBitmap();
+                                    objToolStripLabel.Image = (System.Drawing.Image)this.GetIcon(AttachmentNames[EmailCounter], System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Icons\\")?.ToBitmap();
                                     objToolStripLabel.TextImageRelation = TextImageRelation.ImageBeforeText;
                                     objToolStripLabel.Text = AttachmentNames[EmailCounter];
                                     objToolStripLabel.AutoSize = true;
@@ -673,18 +682,18 @@ namespace SelriVel.UI.MailPreview
             SHGFI flags = SHGFI.Icon | SHGFI.SmallIcon;
 
             string pathToAppDataFolder = PathToStoreIcons;
-            System.IO.DirectoryInfo info1 = new System.IO.DirectoryInfo(pathToAppDataFolder);
-            if (info1.Exists == false)
-                info1.Create();
-            System.IO.FileInfo info1a = new System.IO.FileInfo(pathToAppDataFolder + "Archiving.C");
-            if (info1a.Exists == false)
-            {
-                System.IO.FileStream fs = info1a.Create();
-                fs.Close();
-            }
             
             try
             {
+                System.IO.DirectoryInfo info1 = new System.IO.DirectoryInfo(pathToAppDataFolder);
+                if (info1.Exists == false)
+                    info1.Create();
+                System.IO.FileInfo info1a = new System.IO.FileInfo(pathToAppDataFolder + "Archiving.C");
+                if (info1a.Exists == false)
+                {
+                    System.IO.FileStream fs = info1a.Create();
+                    fs.Close();
+                }
                 string str = fileName;
                 if(str.Contains("."))
                     extension = fileName.Substring(fileName.LastIndexOf('.'));
@@ -1002,7 +1011,7 @@ namespace SelriVel.UI.MailPreview
                     }
                     #endregion
                     objToolStripLabel.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-                    objToolStripLabel.Image = (System.Drawing.Image)this.GetIcon(Value, System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Icons\\").ToBitmap();
+                    objToolStripLabel.Image = (System.Drawing.Image)this.GetIcon(Value, System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Icons\\")?.ToBitmap();
                     objToolStripLabel.TextImageRelation = TextImageRelation.ImageBeforeText;
                     objToolStripLabel.Text = Value;
 

@@ -672,7 +672,7 @@ namespace PrinoVex.Recovery.Edb
           // to read.
           while (iTemp != 0 && recStream.Position < recStream.Length - 1)
           {
-            strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+            strBld.Append((char)iTemp);
             iTemp = recBinReader.ReadInt16();
           }
           string s = strBld.ToString();
@@ -718,7 +718,7 @@ namespace PrinoVex.Recovery.Edb
                       }
                       while (iTemp != 0 && recStream.Position < recStream.Length - 1)
                       {
-                          strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                          strBld.Append((char)iTemp);
                           iTemp = recBinReader.ReadInt16();
                       }
                       p_strEmail = strBld.ToString();
@@ -730,7 +730,7 @@ namespace PrinoVex.Recovery.Edb
                           iTemp = recBinReader.ReadInt16();
                           while (iTemp != 0 && recStream.Position < recStream.Length - 1)
                           {
-                              strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                              strBld.Append((char)iTemp);
                               iTemp = recBinReader.ReadInt16();
                           }
                           p_strEmail = strBld.ToString();
@@ -763,7 +763,7 @@ namespace PrinoVex.Recovery.Edb
                       strBld.Length = 0;
                       while (iTemp != 0 && recStream.Position < recStream.Length - 1)
                       {
-                          strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                          strBld.Append((char)iTemp);
                           iTemp = recBinReader.ReadInt16();
                       }
                       p_strEmail = strBld.ToString();
@@ -800,7 +800,7 @@ namespace PrinoVex.Recovery.Edb
           }
           while (iTemp != 0 && recStream.Position < recStream.Length - 1)
           {
-            strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+            strBld.Append((char)iTemp);
             iTemp = recBinReader.ReadInt16();
           }
           p_strEmail = strBld.ToString();
@@ -909,7 +909,7 @@ namespace PrinoVex.Recovery.Edb
           short iTemp = recBinReader.ReadInt16();
           while (iTemp != 0 && recStream.Position < recStream.Length - 1)
           {
-            strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+            strBld.Append((char)iTemp);
             iTemp = recBinReader.ReadInt16();
           }
           string s = strBld.ToString();
@@ -927,7 +927,7 @@ namespace PrinoVex.Recovery.Edb
             iTemp = recBinReader.ReadInt16();
             while (iTemp != 0 && recStream.Position < recStream.Length - 1)
             {
-              strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+              strBld.Append((char)iTemp);
               iTemp = recBinReader.ReadInt16();
             }
             p_strName = strBld.ToString();
@@ -974,7 +974,7 @@ namespace PrinoVex.Recovery.Edb
             {
                 try
                 {
-                    strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                    strBld.Append((char)iTemp);
                     iTemp = recBinReader.ReadInt16();
                 }
                 catch
@@ -1046,7 +1046,7 @@ namespace PrinoVex.Recovery.Edb
                     }
                     while (iTemp != 0 && recStream.Position < recStream.Length - 1)
                     {
-                        strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                        strBld.Append((char)iTemp);
                         iTemp = recBinReader.ReadInt16();
                     }
                     p_strEmail = strBld.ToString();
@@ -1056,7 +1056,7 @@ namespace PrinoVex.Recovery.Edb
                         iTemp = recBinReader.ReadInt16();
                         while (iTemp != 0 && recStream.Position < recStream.Length - 1)
                         {
-                            strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                            strBld.Append((char)iTemp);
                             iTemp = recBinReader.ReadInt16();
                         }
                         p_strEmail = strBld.ToString();
@@ -1085,7 +1085,7 @@ namespace PrinoVex.Recovery.Edb
                     strBld.Length = 0;
                     while (iTemp != 0 && recStream.Position < recStream.Length - 1)
                     {
-                        strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+                        strBld.Append((char)iTemp);
                         iTemp = recBinReader.ReadInt16();
                     }
                     p_strEmail = strBld.ToString();
@@ -1121,7 +1121,7 @@ namespace PrinoVex.Recovery.Edb
           }
           while (iTemp != 0 && recStream.Position < recStream.Length - 1)
           {
-            strBld.Append(Char.ConvertFromUtf32((Int32)iTemp));
+            strBld.Append((char)iTemp);
             iTemp = recBinReader.ReadInt16();
           }
           p_strEmail = strBld.ToString();
@@ -1352,13 +1352,13 @@ namespace PrinoVex.Recovery.Edb
               // Every space is removed from both values, including spaces inside display names.
               Name = Name.Replace(" ", "");
               Email = Email.Replace(" ", "");
-              if (Name.Contains("<"))
+              if (Name.Contains("<") && Name.IndexOf(">") > Name.IndexOf("<"))
               {
                   int intTemp = Name.IndexOf(">") - Name.IndexOf("<");
                   Name = Name.Remove(Name.IndexOf("<"), intTemp + 1);
 
               }
-              if (Email.Contains("<"))
+              if (Email.Contains("<") && Email.IndexOf(">") > Email.IndexOf("<"))
               {
                   Email = Email.Remove(0, Email.IndexOf("<") + 1);
                   Email = Email.Remove(Email.IndexOf(">"), 1);

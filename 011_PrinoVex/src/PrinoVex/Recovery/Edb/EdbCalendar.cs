@@ -746,7 +746,7 @@ namespace PrinoVex.Recovery.Edb
                     Int16 ch = binMemoryReader.ReadInt16();
                     while (ch != 0 && memStrm.Position + 2 <= memStrm.Length)
                     {
-                        strNameBuilder.Append(Char.ConvertFromUtf32(ch));
+                        strNameBuilder.Append((char)ch);
                         ch = binMemoryReader.ReadInt16();
                     }
                     string tempName = strNameBuilder.ToString();
@@ -788,7 +788,7 @@ namespace PrinoVex.Recovery.Edb
                             ch = binMemoryReader.ReadInt16();
                             while (ch != 0 && memStrm.Position + 2 <= memStrm.Length)
                             {
-                                strNameBuilder.Append(Char.ConvertFromUtf32(ch));
+                                strNameBuilder.Append((char)ch);
                                 ch = binMemoryReader.ReadInt16();
                             }
                             p_strEmail = strNameBuilder.ToString();
@@ -800,7 +800,7 @@ namespace PrinoVex.Recovery.Edb
                                 ch = binMemoryReader.ReadInt16();
                                 while (ch != 0 && memStrm.Position + 2 <= memStrm.Length)
                                 {
-                                    strNameBuilder.Append(Char.ConvertFromUtf32(ch));
+                                    strNameBuilder.Append((char)ch);
                                     ch = binMemoryReader.ReadInt16();
                                 }
                                 p_strEmail = strNameBuilder.ToString();
@@ -827,7 +827,7 @@ namespace PrinoVex.Recovery.Edb
                                 strNameBuilder.Length = 0;
                                 while (ch != 0 && memStrm.Position + 2 <= memStrm.Length)
                                 {
-                                    strNameBuilder.Append(Char.ConvertFromUtf32(ch));
+                                    strNameBuilder.Append((char)ch);
                                     ch = binMemoryReader.ReadInt16();
                                 }
                                 p_strEmail = strNameBuilder.ToString();
@@ -852,7 +852,7 @@ namespace PrinoVex.Recovery.Edb
                     Int16 ch = binMemoryReader.ReadInt16();
                     while (ch != 0 && memStrm.Position + 2 <= memStrm.Length)
                     {
-                        strEmaiBuilder.Append(Char.ConvertFromUtf32(ch));
+                        strEmaiBuilder.Append((char)ch);
                         ch = binMemoryReader.ReadInt16();
                     }
                     p_strEmail = strEmaiBuilder.ToString();
@@ -949,7 +949,7 @@ namespace PrinoVex.Recovery.Edb
                 }
 
                 // m_arrAttendees is created only for a positive count; with zero or a negative
-                // count it stays null. GetAttendees adds nothing to it.
+                // count it stays null. Each record read below is added to it.
                 if (iTotalCount > 0)
                 {
                     m_arrAttendees = new ArrayList();
@@ -1008,6 +1008,9 @@ namespace PrinoVex.Recovery.Edb
                         // An address is appended even when empty, so a record without an address
                         // gives an empty slot between separators.
                         strinfo += strMailAddress + ";";
+                        Attendee objAttendee = new Attendee();
+                        objAttendee.Name = strNm;
+                        m_arrAttendees.Add(objAttendee);
                         bRetVal = true;
 
                     }

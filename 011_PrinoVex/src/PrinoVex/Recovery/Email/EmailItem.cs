@@ -778,14 +778,23 @@ namespace PrinoVex.Recovery.Email
                             }
                             break;
                         // The raw bytes are kept unchanged in ByteArrHtmlBody. For the text form,
-                        // each byte is read as one ISO-8859-1 character, re-encoded as UTF-8 and
-                        // then decoded again. Example: byte 0xE9 becomes "é". The bytes are never
-                        // interpreted using InternetCodepage. If the cell does not hold a byte[],
-                        // the cast throws and neither HTML field is set.
+                        // the bytes are decoded with the code page from the "Internet Code Page"
+                        // column, or as ISO-8859-1 when none is usable; then byte 0xE9 becomes
+                        // "é". If the cell does not hold a byte[], the cast throws and neither HTML
+                        // field is set.
                         case "HTML Email Body":
                             this.m_bytArrHtmlBody = (byte[])p_objDataRow[objDc];
-                            this.m_HTMLBody = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.Convert(System.Text.Encoding.GetEncoding("iso-8859-1"),
-                                System.Text.Encoding.UTF8, (byte[])p_objDataRow[objDc]));
+                            System.Text.Encoding htmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
+                            int iHtmlCodePage;
+                            try
+                            {
+                                if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out iHtmlCodePage) && iHtmlCodePage > 0)
+                                    htmlEncoding = System.Text.Encoding.GetEncoding(iHtmlCodePage);
+                            }
+                            catch
+                            {
+                            }
+                            this.m_HTMLBody = htmlEncoding.GetString((byte[])p_objDataRow[objDc]);
                             break;
                         case "Importance Level":
                             int intRead = int.Parse(p_objDataRow[objDc].ToString());
@@ -1033,13 +1042,13 @@ namespace PrinoVex.Recovery.Email
             this.m_DownloadPictures = false;
             this.m_EntryID = null;
             // Expiry, flag due and reminder times instead default to a far-future date. This keeps
-            // them apart from the MinValue defaults. The literal is read by DateTime.Parse under
-            // the current culture, so the month/day order depends on that setting.
-            this.m_ExpiryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            // them apart from the MinValue defaults. The date is built from fixed numbers,
+            // independent of the current culture.
+            this.m_ExpiryTime = new DateTime(4500, 1, 1);
             // This is the default when the "Flags" column is absent. It matches the value produced
             // from a stored bit 1.
             this.m_Flags = 1;
-            this.m_FlagDueBy = DateTime.Parse("1/1/4500 12:00:00 AM");
+            this.m_FlagDueBy = new DateTime(4500, 1, 1);
             this.m_FlagIcon = 0;
             this.m_FlagRequest = null;
             this.m_FlagStatus = 0;
@@ -1071,7 +1080,7 @@ namespace PrinoVex.Recovery.Email
             this.m_ReminderPlaySound = false;
             this.m_ReminderSet = false;
             this.m_ReminderSoundFile = null;
-            this.m_ReminderTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            this.m_ReminderTime = new DateTime(4500, 1, 1);
             this.m_ReplyRecipientNames = null;
             this.m_RTFBody = null;
             this.m_SenderEmailAddress = null;

@@ -756,18 +756,17 @@ namespace PrinoVex.Recovery.Email
             m_ConversationIndex = null; // string.Empty
             m_ConversationTopic = null; // string.Empty            
             m_CreationTime = DateTime.MinValue; // DateTime
-            // Month and day are both 1, so this text parses to the same date whether the current
-            // culture puts the month or the day first. The same holds for the other "1/1/4500"
-            // defaults below.
-            m_DeferredDeliveryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            // This date is built from fixed numbers, independent of the current culture. The same
+            // holds for the other 1/1/4500 defaults below.
+            m_DeferredDeliveryTime = new DateTime(4500, 1, 1);
             m_DeleteAfterSubmit = false; // bool
             m_DownloadPictures = false; // bool
             m_EntryID = null;  // string.Empty
-            m_ExpiryTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            m_ExpiryTime = new DateTime(4500, 1, 1);
             // Bit 1 is set by default, which matches m_Read = true below. Both are replaced only
             // when a "Flags" column is present.
             m_Flags = 1; // int
-            m_FlagDueBy = DateTime.Parse("1/1/4500 12:00:00 AM");
+            m_FlagDueBy = new DateTime(4500, 1, 1);
             m_FlagIcon = 0; // int
             m_FlagRequest = null; // string.Empty
             m_FlagStatus = 0; // int
@@ -800,7 +799,7 @@ namespace PrinoVex.Recovery.Email
             m_ReminderPlaySound = false; // bool
             m_ReminderSet = false; // bool
             m_ReminderSoundFile = null; // string.Empty
-            m_ReminderTime = DateTime.Parse("1/1/4500 12:00:00 AM");
+            m_ReminderTime = new DateTime(4500, 1, 1);
             m_ReplyRecipientNames = null; // string.Empty
             m_RTFBody = null; // string.Empty
             m_SenderEmailAddress = null; // string.Empty
@@ -1002,13 +1001,21 @@ namespace PrinoVex.Recovery.Email
                         case "HTML Email Body":
                             {
                                 // The column must hold a byte array; any other type throws on the
-                                // cast and the HTML body stays null. The bytes are read as
-                                // ISO-8859-1, where each byte maps to exactly one character, so
-                                // byte 0xE9 becomes "é". Each byte becomes one character whatever
-                                // encoding the HTML itself declares.
-                                m_HTMLBody = System.Text.Encoding.UTF8.GetString(System.Text.Encoding.Convert(
-                                    System.Text.Encoding.GetEncoding("iso-8859-1"), System.Text.Encoding.UTF8,
-                                    (Byte[])p_objDataRow[propertyItem]));
+                                // cast and the HTML body stays null. The bytes are decoded with
+                                // the code page from the "Internet Code Page" column, or as
+                                // ISO-8859-1 when none is usable, where each byte maps to exactly
+                                // one character, so byte 0xE9 becomes "é".
+                                System.Text.Encoding htmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
+                                int iHtmlCodePage;
+                                try
+                                {
+                                    if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out iHtmlCodePage) && iHtmlCodePage > 0)
+                                        htmlEncoding = System.Text.Encoding.GetEncoding(iHtmlCodePage);
+                                }
+                                catch
+                                {
+                                }
+                                m_HTMLBody = htmlEncoding.GetString((Byte[])p_objDataRow[propertyItem]);
                                 break;
                             }
 
