@@ -221,7 +221,7 @@ namespace MailExaminerManager
             DBArchieve = 18,
             Advance = 19,
             OutlookProfileLookUpEDBReader = 20,
-            // Kinds the main window (008) records: a file picked by type, a disk image, a standard PST, an mbox.
+            // Kinds the main window (MailExaminer) records: a file picked by type, a disk image, a standard PST, an mbox.
             FileType = 21,
             ImageFile = 22,
             StandardPST = 23,

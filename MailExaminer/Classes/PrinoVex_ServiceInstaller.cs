@@ -7,7 +7,7 @@ using Logger;
 
 namespace MailExaminer.Classes
 {
-    /// <summary>Installs the NSF scan service (part 010) with the framework's InstallUtil when it is not installed yet.</summary>
+    /// <summary>Installs the NSF scan service (BridaRix) with the framework's InstallUtil when it is not installed yet.</summary>
     internal class PrinoVex_ServiceInstaller
     {
         private const string CLASS_NAME = "PrinoVex_ServiceInstaller";

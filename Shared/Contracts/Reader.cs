@@ -101,7 +101,7 @@ namespace TORTEZA.Reader.Reader2
 
     /// <summary>
     /// Base of every reader plug-in's factory (an abstract class: the factories override it).
-    /// 007 creates the factory by reflection and asks it for a reader.
+    /// MailExaminerManager creates the factory by reflection and asks it for a reader.
     /// </summary>
     public abstract class IReaderFactory2
     {

@@ -35,7 +35,7 @@ namespace TORTEZA.Writer
     }
 
     /// <summary>
-    /// The export writer contract: 007 WriterManager adds folders and items to a writer,
+    /// The export writer contract: MailExaminerManager's WriterManager adds folders and items to a writer,
     /// which reports each item through its events.
     /// </summary>
     public interface IWriter

@@ -84,7 +84,7 @@ namespace TORTEZA.SysMessagingItems
         MONDAY_FOLLOWING_WEEKEND = 3
     }
 
-    /// <summary>The recurrence type named by the writers (006 aliases it); they read the value as an int.</summary>
+    /// <summary>The recurrence type named by the writers (MSGWriter aliases it); they read the value as an int.</summary>
     public enum RecurrenceType
     {
     }

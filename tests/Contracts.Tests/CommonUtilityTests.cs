@@ -26,7 +26,7 @@ namespace Contracts.Tests
         [Fact]
         public void ExportedCaseFolderIsRestoredWhenImported()
         {
-            // 008 packs a case folder into a .Collection archive and unpacks it under the import folder.
+            // MailExaminer packs a case folder into a .Collection archive and unpacks it under the import folder.
             string strCase = Path.Combine(m_strRoot, "Alpha");
             Directory.CreateDirectory(Path.Combine(strCase, "Reader"));
             File.WriteAllText(Path.Combine(strCase, "CaseDetails.mini"), "case");

@@ -9,7 +9,7 @@ namespace Contracts.Tests
         [Fact]
         public void DeepScanOfTheServiceIsTheReadersAdvancedScan()
         {
-            // 009 asks for DEEPSCAN / QUICKSCAN; the EDB readers test Advance, ADVANCE or ADVANCED, Eudora quick_scan.
+            // VelmeNia asks for DEEPSCAN / QUICKSCAN; the EDB readers test Advance, ADVANCE or ADVANCED, Eudora quick_scan.
             ScanParams objDeep = new ScanParams(ScanType.DEEPSCAN, 1, Mode.FullStop, new CheckItemType(), new GetParams());
             ScanParams objQuick = new ScanParams(ScanType.QUICKSCAN, 1, Mode.FullStop, new CheckItemType(), new GetParams());
 
@@ -31,7 +31,7 @@ namespace Contracts.Tests
         [Fact]
         public void ServiceSearchGoesToThePrimaryInstance()
         {
-            // 007 routes IndexThread to the primary search manager and KeywordIndexThread to the keyword one.
+            // MailExaminerManager routes IndexThread to the primary search manager and KeywordIndexThread to the keyword one.
             Assert.Equal(SearchInstanceType.IndexThread, SearchInstanceType.AppLevel);
             Assert.Equal(SearchInstanceType.IndexThread, SearchInstanceType.PrimarySearch);
             Assert.Equal(SearchInstanceType.KeywordIndexThread, SearchInstanceType.KeywordSearch);

@@ -24,7 +24,7 @@ namespace Model.Tests
         [Fact]
         public void MailIDSetByFieldsGivesTheUniqueIDItsObjectRebuildsFrom()
         {
-            // 008 builds a mail ID field by field (no constructor) before asking for its unique ID.
+            // MailExaminer builds a mail ID field by field (no constructor) before asking for its unique ID.
             MailID objID = new MailID();
             objID.m_objFolderID = FolderID.GetFolderObject("R_B_F");
             objID.m_strMailID = "X9";

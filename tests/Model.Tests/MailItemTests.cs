@@ -10,7 +10,7 @@ namespace Model.Tests
         [Fact]
         public void CloneKeepsAttachmentsOfItsOwn()
         {
-            // 007 queues a clone and then drops the attachment data of both mails.
+            // MailExaminerManager queues a clone and then drops the attachment data of both mails.
             Mail objMail = new Mail { Subject = "s" };
             objMail.Attachments.Add(new Attachment { FileName = "a.txt", AsArray = new byte[] { 1 } });
             Mail objClone = new Mail();

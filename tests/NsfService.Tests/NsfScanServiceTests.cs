@@ -90,7 +90,7 @@ namespace NsfService.Tests
 
         /// <summary>
         /// A batch file as the main window writes it (AllFilePresenter.CreateXML) into the case's hot folder. This
-        /// service takes every XML file there; the name keeps a running batch service (009) off it.
+        /// service takes every XML file there; the name keeps a running batch service (VelmeNia) off it.
         /// </summary>
         private string DropBatch(string p_strSource)
         {

@@ -96,7 +96,7 @@ namespace Readers.Dbx.Tests
             return Listen((IReader2)objReader);
         }
 
-        /// <summary>The scan the case scan (part 009) starts: one thread, Mode.FullStop (the reader keeps the exported EML files).</summary>
+        /// <summary>The scan the case scan (VelmeNia) starts: one thread, Mode.FullStop (the reader keeps the exported EML files).</summary>
         private static ScanParams Quick()
         {
             return new ScanParams { m_objMode = Mode.FullStop, m_iNumOfThreadsInPool = 1 };

@@ -74,7 +74,7 @@ namespace Readers.Pst.Tests
         {
             string path = WriteStore(true);
             string dll = Path.Combine(Path.GetDirectoryName(typeof(OSTReaderFactory).Assembly.Location), "PSTReader.dll");
-            // 007's ReaderManager (internal) loads the plug-in by DLL path and factory class, as the scan service does.
+            // MailExaminerManager's ReaderManager (internal) loads the plug-in by DLL path and factory class, as the scan service does.
             Type managerType = typeof(global::MailExaminerManager.MailExaminerManager).Assembly.GetType("MailExaminerManager.Classes.ReaderManager");
             object manager = Activator.CreateInstance(managerType, true);
             IReader2 reader = (IReader2)managerType.GetMethod("CreateInstance", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(manager,
@@ -181,7 +181,7 @@ namespace Readers.Pst.Tests
         [Fact]
         public void ScannedMailBecomesAnEmlFromItsSender()
         {
-            // The mapper hands the sender as "Name <address>"; the program writes the mail's EML through 005's MailManipulator.
+            // The mapper hands the sender as "Name <address>"; the program writes the mail's EML through TORTEZA.MessagingHelper's MailManipulator.
             IReader2 reader = Create(WriteStore(true));
             Seen seen = new Seen(reader);
             reader.Scan(new ScanParams());

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Service.Tests
 {
-    /// <summary>Runs the NSF scan service (010) in its own application domain, as ServiceRunner runs the batch service.</summary>
+    /// <summary>Runs the NSF scan service (BridaRix) in its own application domain, as ServiceRunner runs the batch service.</summary>
     public class NsfServiceRunner : MarshalByRefObject
     {
         public void Start()

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Writers.Tests
 {
-    /// <summary>A mail exported to PDF through the writer that 007's WriterManager makes from XML\Writer.xml.</summary>
+    /// <summary>A mail exported to PDF through the writer that MailExaminerManager's WriterManager makes from XML\Writer.xml.</summary>
     public class PdfWriterTests : IDisposable
     {
         private static readonly string BinPath = Path.GetDirectoryName(typeof(PdfWriterTests).Assembly.Location);

@@ -13,7 +13,7 @@ using Xunit;
 namespace Writers.Tests
 {
     /// <summary>
-    /// Items are exported through the writer plug-ins as 007's WriterManager creates them (from XML\Writer.xml)
+    /// Items are exported through the writer plug-ins as MailExaminerManager's WriterManager creates them (from XML\Writer.xml)
     /// and the files they write are opened and checked.
     /// </summary>
     public class WriterExportTests : IDisposable

@@ -16,8 +16,8 @@ using ValvoLio.UserControls.Task;
 namespace SysFramework.Widgets.SysMessagingPreviewList.TabControls
 {
     /// <summary>
-    /// The preview pane: shows one item in tabs (the mail in 004's MailControl, calendar items, tasks, journals, notes
-    /// and contacts in 012's detail views, an attachment's content, the header, MIME, hex and property views, and the
+    /// The preview pane: shows one item in tabs (the mail in MailPreview's MailControl, calendar items, tasks, journals, notes
+    /// and contacts in ValvoLio's detail views, an attachment's content, the header, MIME, hex and property views, and the
     /// item's comments); asks its host for attachments by their id and for the item's comments.
     /// </summary>
     public class SysPreviewTabControl : UserControl
@@ -231,7 +231,7 @@ namespace SysFramework.Widgets.SysMessagingPreviewList.TabControls
                 AddTab("Attachments", AttachmentsView(p_objMail.Attachments));
         }
 
-        /// <summary>The mail in 004's MailControl: headers, body and the attachment names (their ids as tags).</summary>
+        /// <summary>The mail in MailPreview's MailControl: headers, body and the attachment names (their ids as tags).</summary>
         private Control MailView(Mail p_objMail)
         {
             MailControl objView = new MailControl(PreviewFolderPath, null);
@@ -348,7 +348,7 @@ namespace SysFramework.Widgets.SysMessagingPreviewList.TabControls
 
         #region Other items
 
-        /// <summary>Contacts, calendar items, tasks, journals and notes in 012's detail views; others by their fields.</summary>
+        /// <summary>Contacts, calendar items, tasks, journals and notes in ValvoLio's detail views; others by their fields.</summary>
         private void AddItemTab(object p_objItem)
         {
             Control objView = null;
