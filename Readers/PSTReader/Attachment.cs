@@ -407,7 +407,7 @@ namespace PrinoVex.Recovery.Email
 				// also forces the ".msg" extension.
 				switch( m_iEmbeddedMessageType )
 				{
-					case 4:
+					case Constants.ITEM_MAIL:
 					{
 						EmailItem emb = (EmailItem) p_attach[attachData];
 						if(p_attach.Table.Columns.Contains(attachData))
@@ -423,7 +423,7 @@ namespace PrinoVex.Recovery.Email
 					}
 						break;
 						
-					case 1:
+					case Constants.ITEM_CONTACT:
 					{
 						ContactItem cnt = (ContactItem) p_attach[attachData];
 						if(p_attach.Table.Columns.Contains(attachData))
@@ -436,7 +436,7 @@ namespace PrinoVex.Recovery.Email
 						break;
 					}
 						
-					case 2:
+					case Constants.ITEM_APPOINTMENT:
 					{
 						AppointmentItem appt = (AppointmentItem) p_attach[attachData];
 						if(p_attach.Table.Columns.Contains(attachData))
@@ -449,7 +449,7 @@ namespace PrinoVex.Recovery.Email
 						break;
 					}
 					
-					case 5:
+					case Constants.ITEM_NOTE:
 					{
 						NoteItem nt = (NoteItem) p_attach[attachData];
 						if(p_attach.Table.Columns.Contains(attachData))
@@ -462,7 +462,7 @@ namespace PrinoVex.Recovery.Email
 						break;
 					}
 					
-					case 6:
+					case Constants.ITEM_TASK:
 					{
 						TaskItem tsk = (TaskItem) p_attach[attachData];
 						if(p_attach.Table.Columns.Contains(attachData))
@@ -475,7 +475,7 @@ namespace PrinoVex.Recovery.Email
 						break;
 					}
 					
-					case 13:
+					case Constants.ITEM_JOURNAL:
 					{
 						JournalItem journ = (JournalItem) p_attach[attachData];
 						if(p_attach.Table.Columns.Contains(attachData))
@@ -488,7 +488,7 @@ namespace PrinoVex.Recovery.Email
 						break;
 					}
 					
-					case 3:
+					case Constants.ITEM_DISTLIST:
 					{
 						DistListItem dl = (DistListItem) p_attach[attachData];
 						if(p_attach.Table.Columns.Contains(attachData))

@@ -714,7 +714,7 @@ namespace PrinoVex.Recovery.Email
                 // step.
                 switch (p_objAttach.EmbeddedMessageType)
                 {
-                    case 4:
+                    case Constants.ITEM_MAIL:
                         Mail msgMail = (Mail)p_attach[strText];
                         if (p_attach.Table.Columns.Contains(strText))
                         {
@@ -725,7 +725,7 @@ namespace PrinoVex.Recovery.Email
                         }
                         p_objAttach.Extension = ".msg";
                         break;
-                    case 1:
+                    case Constants.ITEM_CONTACT:
                         TORTEZA.SysMessagingItems.ContactItem msgContact = (TORTEZA.SysMessagingItems.ContactItem)p_attach[strText];
                         if (p_attach.Table.Columns.Contains(strText))
                         {
@@ -735,7 +735,7 @@ namespace PrinoVex.Recovery.Email
                                 p_objAttach.FileName = "Untitled";
                         }
                         break;
-                    case 2:
+                    case Constants.ITEM_APPOINTMENT:
                         TORTEZA.SysMessagingItems.AppointmentItem msgAppointment = (TORTEZA.SysMessagingItems.AppointmentItem)p_attach[strText];
                         if (p_attach.Table.Columns.Contains(strText))
                         {
@@ -745,7 +745,7 @@ namespace PrinoVex.Recovery.Email
                                 p_objAttach.FileName = "Untitled";
                         }
                         break;
-                    case 5:
+                    case Constants.ITEM_NOTE:
                         TORTEZA.SysMessagingItems.NoteItem msgNote = (TORTEZA.SysMessagingItems.NoteItem)p_attach[strText];
                         if (p_attach.Table.Columns.Contains(strText))
                         {
@@ -755,7 +755,7 @@ namespace PrinoVex.Recovery.Email
                                 p_objAttach.FileName = "Untitled";
                         }
                         break;
-                    case 6:
+                    case Constants.ITEM_TASK:
                         TORTEZA.SysMessagingItems.TaskItem msgTask = (TORTEZA.SysMessagingItems.TaskItem)p_attach[strText];
                         if (p_attach.Table.Columns.Contains(strText))
                         {
@@ -765,7 +765,7 @@ namespace PrinoVex.Recovery.Email
                                 p_objAttach.FileName = "Untitled";
                         }
                         break;
-                    case 13:
+                    case Constants.ITEM_JOURNAL:
                         TORTEZA.SysMessagingItems.JournalItem msgJournal = (TORTEZA.SysMessagingItems.JournalItem)p_attach[strText];
                         if (p_attach.Table.Columns.Contains(strText))
                         {
