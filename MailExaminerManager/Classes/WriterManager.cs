@@ -1596,7 +1596,7 @@ namespace MailExaminerManager.Classes
                 // characters. Otherwise the path is returned unchanged. Example: a 200-character
                 // folder, a 60-character name and ".eml" give 200+1+60+4 = 265, so trimming
                 // starts.
-                if (TempDestFilePath.Length > 254)
+                if (TempDestFilePath.Length > MessageClass.LongFilePathLimit)
                 {
                     // Characters are dropped from the end of the name until the path without its
                     // extension is 241 characters or less. That leaves room for the extension
@@ -1637,7 +1637,7 @@ namespace MailExaminerManager.Classes
             {
                 // This check alone decides when shortening starts. Exactly 254 characters counts
                 // as short; 255 counts as long. A null or empty path is never long.
-                if (!string.IsNullOrEmpty(DestinationFilePath) && DestinationFilePath.Length > 254)
+                if (!string.IsNullOrEmpty(DestinationFilePath) && DestinationFilePath.Length > MessageClass.LongFilePathLimit)
                 {
                     LongPath = true;
                 }
