@@ -832,7 +832,7 @@ namespace PrinoVex.Recovery.Email
 
                 switch (p_iMailItemType)
                 {
-                    case (int)Constants.ITEM_MAIL:
+                    case Constants.ITEM_MAIL:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -846,7 +846,7 @@ namespace PrinoVex.Recovery.Email
                             p_GenericObj = emailObj;
                         }
                         break;
-                    case (int)Constants.ITEM_CONTACT:
+                    case Constants.ITEM_CONTACT:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -860,7 +860,7 @@ namespace PrinoVex.Recovery.Email
                             p_GenericObj = contactObj;
                         }
                         break;
-                    case (int)Constants.ITEM_APPOINTMENT:
+                    case Constants.ITEM_APPOINTMENT:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -874,7 +874,7 @@ namespace PrinoVex.Recovery.Email
                             p_GenericObj = appointmentObj;
                         }
                         break;
-                    case (int)Constants.ITEM_NOTE:
+                    case Constants.ITEM_NOTE:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -888,7 +888,7 @@ namespace PrinoVex.Recovery.Email
                             p_GenericObj = noteObj;
                         }
                         break;
-                    case (int)Constants.ITEM_TASK:
+                    case Constants.ITEM_TASK:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -902,7 +902,7 @@ namespace PrinoVex.Recovery.Email
                             p_GenericObj = taskObj;
                         }
                         break;
-                    case (int)Constants.ITEM_JOURNAL:
+                    case Constants.ITEM_JOURNAL:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -916,7 +916,7 @@ namespace PrinoVex.Recovery.Email
                             p_GenericObj = journalOjb;
                         }
                         break;
-                    case (int)Constants.ITEM_DISTLIST:
+                    case Constants.ITEM_DISTLIST:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -1029,7 +1029,7 @@ namespace PrinoVex.Recovery.Email
 
                 switch (p_iMailItemType)
                 {
-                    case (int)Constants.ITEM_MAIL:
+                    case Constants.ITEM_MAIL:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -1043,7 +1043,7 @@ namespace PrinoVex.Recovery.Email
                             p_GenericObj = emailObj;
                         }
                         break;
-                    case (int)Constants.ITEM_CONTACT:
+                    case Constants.ITEM_CONTACT:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -1057,7 +1057,7 @@ namespace PrinoVex.Recovery.Email
                             p_GenericObj = contactObj;
                         }
                         break;
-                    case (int)Constants.ITEM_APPOINTMENT:
+                    case Constants.ITEM_APPOINTMENT:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -1071,7 +1071,7 @@ namespace PrinoVex.Recovery.Email
                             p_GenericObj = appointmentObj;
                         }
                         break;
-                    case (int)Constants.ITEM_NOTE:
+                    case Constants.ITEM_NOTE:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -1085,7 +1085,7 @@ namespace PrinoVex.Recovery.Email
                             p_GenericObj = noteObj;
                         }
                         break;
-                    case (int)Constants.ITEM_TASK:
+                    case Constants.ITEM_TASK:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -1099,7 +1099,7 @@ namespace PrinoVex.Recovery.Email
                             p_GenericObj = taskObj;
                         }
                         break;
-                    case (int)Constants.ITEM_JOURNAL:
+                    case Constants.ITEM_JOURNAL:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
@@ -1113,7 +1113,7 @@ namespace PrinoVex.Recovery.Email
                             p_GenericObj = journalOjb;
                         }
                         break;
-                    case (int)Constants.ITEM_DISTLIST:
+                    case Constants.ITEM_DISTLIST:
                         if (bIsMsgngRdr)
                         {
                             SysItemMapperParams Params = new SysItemMapperParams(rowItemRef, tblDummy, tblItem);
