@@ -101,8 +101,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->CreateFile :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("Stack Strace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->CreateFile :: " + exception.Message);
+				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
 			finally
 			{
@@ -168,8 +168,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->GetShortFilePathIfExceedsLongPath :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("Stack Strace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetShortFilePathIfExceedsLongPath :: " + exception.Message);
+				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
 			text = DestinationFilePath;
 			return text;
@@ -198,8 +198,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->CreateIssueFileFolder :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("Stack Strace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->CreateIssueFileFolder :: " + exception.Message);
+				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
 			finally
 			{
@@ -235,8 +235,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->GetShortFilePath :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("Stack Strace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetShortFilePath :: " + exception.Message);
+				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
 			finally
 			{
@@ -255,24 +255,24 @@ namespace HtmlWriter
 			{
 				if (string.IsNullOrEmpty(DestinationFolderPath))
 				{
-					MessageClass.ObjLogger.Error((object)("Methods->ValidateParameters :: " + MessageClass.ErrMsg_DestinationFolderPath_Is_Null));
+					MessageClass.ObjLogger.Error("Methods->ValidateParameters :: " + MessageClass.ErrMsg_DestinationFolderPath_Is_Null);
 					result = false;
 				}
 				if (string.IsNullOrEmpty(DestinationFileName))
 				{
-					MessageClass.ObjLogger.Error((object)("Methods->ValidateParameters :: " + MessageClass.ErrMsg_DestFileName_Is_Null));
+					MessageClass.ObjLogger.Error("Methods->ValidateParameters :: " + MessageClass.ErrMsg_DestFileName_Is_Null);
 					result = false;
 				}
 				if (objGenericMsgItem == null)
 				{
-					MessageClass.ObjLogger.Error((object)("Methods->ValidateParameters :: " + MessageClass.ErrMsg_GenericMsgClassObj_Is_Null));
+					MessageClass.ObjLogger.Error("Methods->ValidateParameters :: " + MessageClass.ErrMsg_GenericMsgClassObj_Is_Null);
 					result = false;
 				}
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->ValidateParameters :: ", exception);
-				MessageClass.ObjLogger.Error((object)("Stack Trace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->ValidateParameters :: ", exception);
+				MessageClass.ObjLogger.Error("Stack Trace :: " + exception.StackTrace);
 			}
 			finally
 			{
@@ -308,8 +308,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->RemoveInvalidCharsFromFilePath :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("StackTrace ::" + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->RemoveInvalidCharsFromFilePath :: " + exception.Message);
+				MessageClass.ObjLogger.Error("StackTrace ::" + exception.StackTrace);
 			}
 			return text + text2;
 		}
@@ -379,8 +379,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("MailToPDFConvertor Class -> GetValidPathName() :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("Stack Strace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("MailToPDFConvertor Class -> GetValidPathName() :: " + exception.Message);
+				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
 			return text4;
 		}
@@ -402,8 +402,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("MailToPDFConvertor Class -> GetValidPathName() :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("Stack Strace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("MailToPDFConvertor Class -> GetValidPathName() :: " + exception.Message);
+				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
 			return result;
 		}
@@ -438,8 +438,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("MailToPDFConvertor Class -> GetValidPathName() :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("Stack Strace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("MailToPDFConvertor Class -> GetValidPathName() :: " + exception.Message);
+				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
 			return text;
 		}
@@ -468,8 +468,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("MailToPDFConvertor Class -> GetValidPathName() :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("Stack Strace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("MailToPDFConvertor Class -> GetValidPathName() :: " + exception.Message);
+				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
 			finally
 			{
@@ -491,8 +491,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->raiseEvent :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->raiseEvent :: " + exception.Message);
+				MessageClass.ObjLogger.Error("StackTrace :: " + exception.StackTrace);
 			}
 		}
 
@@ -511,8 +511,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->RemoveInvalidCharsFromFileName :: ", exception);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->RemoveInvalidCharsFromFileName :: ", exception);
+				MessageClass.ObjLogger.Error("StackTrace :: " + exception.StackTrace);
 			}
 			return text;
 		}
@@ -530,7 +530,7 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->IsLongFilePath :: ", e);
+				MessageClass.ObjLogger.Error("Methods->IsLongFilePath :: ", e);
 			}
 			finally
 			{
@@ -561,8 +561,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->CreateFolder :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->CreateFolder :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e.StackTrace);
 			}
 			finally
 			{
@@ -582,8 +582,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->getApplicationPath :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("Stack Strace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->getApplicationPath :: " + exception.Message);
+				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
 			return text;
 		}
@@ -702,8 +702,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->GetOptionStringForPDFFormat :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetOptionStringForPDFFormat :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e.StackTrace);
 			}
 			finally
 			{
@@ -746,8 +746,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->DeleteFile :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace ::" + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->DeleteFile :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace ::" + e.StackTrace);
 			}
 			finally
 			{
@@ -794,8 +794,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->GetContactFileName :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace ::" + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetContactFileName :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace ::" + e.StackTrace);
 			}
 			finally
 			{
@@ -815,7 +815,7 @@ namespace HtmlWriter
 			{
 				if (!File.Exists(SourceFilePath))
 				{
-					MessageClass.ObjLogger.Error((object)("Methods->convertToHtml :: " + MessageClass.ErrMsg_SourceFile_Not_Exists + " :: " + SourceFilePath));
+					MessageClass.ObjLogger.Error("Methods->convertToHtml :: " + MessageClass.ErrMsg_SourceFile_Not_Exists + " :: " + SourceFilePath);
 					return false;
 				}
 				DestinationHtmlFilePath = objParams.DestinationFolderPath.TrimEnd('\\') + "\\" + objParams.DestinationFileNameWithoutExtension + ".html";
@@ -871,22 +871,22 @@ namespace HtmlWriter
 					}
 					else
 					{
-						MessageClass.ObjLogger.Error((object)("Methods->convertToHtml :: " + ex.Message));
-						MessageClass.ObjLogger.Error((object)("Stack Strace :: " + ex.StackTrace));
+						MessageClass.ObjLogger.Error("Methods->convertToHtml :: " + ex.Message);
+						MessageClass.ObjLogger.Error("Stack Strace :: " + ex.StackTrace);
 						return false;
 					}
 				}
 				if (!string.IsNullOrEmpty(mailConverterX.ErrorMessage))
 				{
-					MessageClass.ObjLogger.Error((object)("PDFManager Class -> ConvertFileToPDF :: " + mailConverterX.ErrorMessage));
+					MessageClass.ObjLogger.Error("PDFManager Class -> ConvertFileToPDF :: " + mailConverterX.ErrorMessage);
 					return false;
 				}
 				return true;
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("PDFManager Class -> ConvertFileToPDF :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("Stack Strace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("PDFManager Class -> ConvertFileToPDF :: " + exception.Message);
+				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 				return false;
 			}
 			finally
@@ -920,8 +920,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("PDFManagerClass -> GetNewFilePathIfFileAlreadyExists :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("Stack Strace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("PDFManagerClass -> GetNewFilePathIfFileAlreadyExists :: " + exception.Message);
+				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
 			return text;
 		}
@@ -941,8 +941,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods -> TrimNCharsInFileName :: Error due to  " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("Stack Strace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods -> TrimNCharsInFileName :: Error due to  " + exception.Message);
+				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
 			return text;
 		}
@@ -964,8 +964,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->GetFileNameWithoutExtension :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetFileNameWithoutExtension :: " + exception.Message);
+				MessageClass.ObjLogger.Error("StackTrace :: " + exception.StackTrace);
 			}
 			return result;
 		}
@@ -991,8 +991,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->ConvertRtfToHtml :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->ConvertRtfToHtml :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e.StackTrace);
 			}
 			finally
 			{
@@ -1031,8 +1031,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->GetAppointmentString :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetAppointmentString :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e.StackTrace);
 			}
 			return result;
 		}
@@ -1061,8 +1061,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->GetAttachments :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetAttachments :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e.StackTrace);
 			}
 			finally
 			{
@@ -1108,8 +1108,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->GetImportanceString :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetImportanceString :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e.StackTrace);
 			}
 			return result;
 		}
@@ -1164,8 +1164,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->GetRecurrenceTypeString :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetRecurrenceTypeString :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e.StackTrace);
 			}
 			return null;
 		}
@@ -1212,7 +1212,7 @@ namespace HtmlWriter
 						AppendPropertyNameAndValue(dict_PropertyDetails["RepeatDates"].DisplayName, rec.RepeatDates, ref sb);
 					}
 					MoveRecurrence moveRecurrence = rec.MoveRecurrence;
-					AppendPropertyNameAndValue(dict_PropertyDetails["MoveRecurrence"].DisplayName, ((object)moveRecurrence).ToString(), ref sb);
+					AppendPropertyNameAndValue(dict_PropertyDetails["MoveRecurrence"].DisplayName, moveRecurrence.ToString(), ref sb);
 					if (rec.WeeklyRecurrence != null)
 					{
 						weeklyRecurrence = rec.WeeklyRecurrence;
@@ -1228,21 +1228,21 @@ namespace HtmlWriter
 						yearlyRecurrence = rec.YearlyRecurrence;
 						AppendPropertyNameAndValue(dict_PropertyDetails["DayOfMonth"].DisplayName, yearlyRecurrence.DayOfMonth, ref sb);
 						AppendPropertyNameAndValue(dict_PropertyDetails["Interval"].DisplayName, yearlyRecurrence.Interval, ref sb);
-						AppendPropertyNameAndValue(dict_PropertyDetails["MonthOfYearEnum"].DisplayName, ((object)yearlyRecurrence.MonthOfYearEnum).ToString(), ref sb);
+						AppendPropertyNameAndValue(dict_PropertyDetails["MonthOfYearEnum"].DisplayName, yearlyRecurrence.MonthOfYearEnum.ToString(), ref sb);
 						AppendPropertyNameAndValue(dict_PropertyDetails["NoEndDate"].DisplayName, yearlyRecurrence.NoEndDate, ref sb);
 						AppendPropertyNameAndValue(dict_PropertyDetails["Occurrence"].DisplayName, yearlyRecurrence.Occurrence, ref sb);
 						AppendPropertyNameAndValue(dict_PropertyDetails["RecSubType"].DisplayName, yearlyRecurrence.RecSubType.ToString(), ref sb);
 						AppendPropertyNameAndValue(dict_PropertyDetails["RepeatforUnit"].DisplayName, yearlyRecurrence.RepeatforUnit, ref sb);
-						AppendPropertyNameAndValue(dict_PropertyDetails["WeekDaysEnum"].DisplayName, ((object)yearlyRecurrence.WeekDaysEnum).ToString(), ref sb);
-						AppendPropertyNameAndValue(dict_PropertyDetails["WeekEnum"].DisplayName, ((object)yearlyRecurrence.WeekEnum).ToString(), ref sb);
+						AppendPropertyNameAndValue(dict_PropertyDetails["WeekDaysEnum"].DisplayName, yearlyRecurrence.WeekDaysEnum.ToString(), ref sb);
+						AppendPropertyNameAndValue(dict_PropertyDetails["WeekEnum"].DisplayName, yearlyRecurrence.WeekEnum.ToString(), ref sb);
 						AppendPropertyNameAndValue(dict_PropertyDetails["RepeatDates"].DisplayName, rec.RepeatDates, ref sb);
 					}
 				}
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->AppendRecurrenceProperties :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->AppendRecurrenceProperties :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e.StackTrace);
 			}
 			finally
 			{
@@ -1291,7 +1291,7 @@ namespace HtmlWriter
 						}
 						catch (Exception e)
 						{
-							MessageClass.ObjLogger.Error((object)("Methods->AppendHyperLink :: while addting attachment hyperlink Message::" + e.Message));
+							MessageClass.ObjLogger.Error("Methods->AppendHyperLink :: while addting attachment hyperlink Message::" + e.Message);
 						}
 					}
 					if (!string.IsNullOrEmpty(text2))
@@ -1313,8 +1313,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e2)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->AppendHyperLink :: ", e2);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e2.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->AppendHyperLink :: ", e2);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e2.StackTrace);
 			}
 			finally
 			{
@@ -1337,8 +1337,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->AddHtmlFooterDetails :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->AddHtmlFooterDetails :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e.StackTrace);
 			}
 		}
 
@@ -1357,8 +1357,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->AddHtmlHeaderDetails :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->AddHtmlHeaderDetails :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e.StackTrace);
 			}
 		}
 
@@ -1375,8 +1375,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->GetPlainTextFromRtfScript :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace ::" + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetPlainTextFromRtfScript :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace ::" + e.StackTrace);
 			}
 			finally
 			{
@@ -1403,8 +1403,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->GetFieldValue :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace ::" + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetFieldValue :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace ::" + e.StackTrace);
 			}
 			return result;
 		}
@@ -1436,8 +1436,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->AppendPropertyNameAndValue :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->AppendPropertyNameAndValue :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e.StackTrace);
 			}
 			finally
 			{
@@ -1463,8 +1463,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->GetDateTimeValue :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetDateTimeValue :: " + exception.Message);
+				MessageClass.ObjLogger.Error("StackTrace :: " + exception.StackTrace);
 			}
 			return result;
 		}
@@ -1505,7 +1505,7 @@ namespace HtmlWriter
 								text,
 								"'"
 							};
-							objLogger.Error((object)string.Concat(obj2));
+							objLogger.Error(string.Concat(obj2));
 						}
 					}
 				}
@@ -1530,15 +1530,15 @@ namespace HtmlWriter
 					}
 					else
 					{
-						MessageClass.ObjLogger.Error((object)("Methods->SaveAttachmentToDisk :: Attachment type is " + obj.GetType().ToString() + " which is not supported."));
+						MessageClass.ObjLogger.Error("Methods->SaveAttachmentToDisk :: Attachment type is " + obj.GetType().ToString() + " which is not supported.");
 					}
 				}
 				SavedAttachmentFilePath = text.TrimEnd('\\') + "\\" + text2;
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->SaveAttachmentToDisk :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->SaveAttachmentToDisk :: " + exception.Message);
+				MessageClass.ObjLogger.Error("StackTrace :: " + exception.StackTrace);
 			}
 			finally
 			{
@@ -1574,8 +1574,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->GetFileNameWithExtension :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetFileNameWithExtension :: " + exception.Message);
+				MessageClass.ObjLogger.Error("StackTrace :: " + exception.StackTrace);
 			}
 			return text2;
 		}
@@ -1603,8 +1603,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->WriteStringToFile :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->WriteStringToFile :: " + exception.Message);
+				MessageClass.ObjLogger.Error("StackTrace :: " + exception.StackTrace);
 			}
 			finally
 			{
@@ -1648,8 +1648,8 @@ namespace HtmlWriter
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->GetNewFileName :: ", e);
-				MessageClass.ObjLogger.Error((object)"StackTrace :: ", e);
+				MessageClass.ObjLogger.Error("Methods->GetNewFileName :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: ", e);
 			}
 			return result;
 		}
@@ -1667,8 +1667,8 @@ namespace HtmlWriter
 			}
 			catch (Exception exception)
 			{
-				MessageClass.ObjLogger.Error((object)("Methods->WriteBytesToFile :: " + exception.Message));
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + exception.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->WriteBytesToFile :: " + exception.Message);
+				MessageClass.ObjLogger.Error("StackTrace :: " + exception.StackTrace);
 			}
 			if (fileStream != null)
 			{
@@ -1719,7 +1719,7 @@ namespace HtmlWriter
 								}
 								catch (Exception)
 								{
-									MessageClass.ObjLogger.Error((object)"Methods->GetPropertyDetailsFromXMLFile :: while reading property from xml file");
+									MessageClass.ObjLogger.Error("Methods->GetPropertyDetailsFromXMLFile :: while reading property from xml file");
 								}
 							}
 						}
@@ -1727,13 +1727,13 @@ namespace HtmlWriter
 				}
 				else
 				{
-					MessageClass.ObjLogger.Error((object)("Methods->GetPropertyDetailsFromXMLFile :: " + MessageClass.ErrMsg_UnableToFindXMLFile + " at location " + text));
+					MessageClass.ObjLogger.Error("Methods->GetPropertyDetailsFromXMLFile :: " + MessageClass.ErrMsg_UnableToFindXMLFile + " at location " + text);
 				}
 			}
 			catch (Exception e)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->GetPropertyDetailsFromXMLFile :: ", e);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->GetPropertyDetailsFromXMLFile :: ", e);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e.StackTrace);
 			}
 			return dictionary;
 		}
@@ -1761,15 +1761,15 @@ namespace HtmlWriter
 						}
 						catch (Exception e)
 						{
-							MessageClass.ObjLogger.Error((object)"Methods->AppendCustomProperties :: while appending custom property", e);
+							MessageClass.ObjLogger.Error("Methods->AppendCustomProperties :: while appending custom property", e);
 						}
 					}
 				}
 			}
 			catch (Exception e2)
 			{
-				MessageClass.ObjLogger.Error((object)"Methods->AppendCustomProperties :: ", e2);
-				MessageClass.ObjLogger.Error((object)("StackTrace :: " + e2.StackTrace));
+				MessageClass.ObjLogger.Error("Methods->AppendCustomProperties :: ", e2);
+				MessageClass.ObjLogger.Error("StackTrace :: " + e2.StackTrace);
 			}
 			finally
 			{
