@@ -2365,7 +2365,7 @@ namespace TORTEZA.EudoraEngine
         {
             uint iSuccessMailCnt = 0;
             ResetCountVariables();
-            if (((object)m_objScanType).Equals((object)(ScanType.quick_scan)))
+            if (m_objScanType.Equals(ScanType.quick_scan))
             {
                 foreach (MailID p_objMailId in p_objMailIds)
                 {
@@ -3231,7 +3231,7 @@ namespace TORTEZA.EudoraEngine
         {
             TORTEZA.MboxHelper.GetFolderItemsParams oGetFolderItemsParams;
             ResetCountVariables();
-            if (((object)m_objScanType).Equals((object)(ScanType.quick_scan)))
+            if (m_objScanType.Equals(ScanType.quick_scan))
             {
                 this.QuickScanGetFolderItems(p_oGetParams, p_objFolderId);
                 return;
