@@ -116,10 +116,10 @@ namespace HtmlWriter
 		{
 			bool isLongFilePath = false;
 			string strOrignalFilePath = DestinationFilePath;
-			string text = null;
-			string text2 = null;
-			string text3 = null;
-			string text4 = null;
+			string strResult = null;
+			string strFileName = null;
+			string strExtension = null;
+			string strFolderPath = null;
 			try
 			{
 				if (!string.IsNullOrEmpty(strOrignalFilePath))
@@ -128,19 +128,19 @@ namespace HtmlWriter
 					{
 						if (CheckIfFolderIsPresent(DestinationFilePath))
 						{
-							text4 = DestinationFilePath.Substring(0, DestinationFilePath.LastIndexOf('\\'));
-							text2 = DestinationFilePath.Substring(DestinationFilePath.LastIndexOf('\\') + 1);
-							text2 = text2.Substring(0, text2.LastIndexOf('.'));
-							text3 = DestinationFilePath.Substring(DestinationFilePath.LastIndexOf('.'));
+							strFolderPath = DestinationFilePath.Substring(0, DestinationFilePath.LastIndexOf('\\'));
+							strFileName = DestinationFilePath.Substring(DestinationFilePath.LastIndexOf('\\') + 1);
+							strFileName = strFileName.Substring(0, strFileName.LastIndexOf('.'));
+							strExtension = DestinationFilePath.Substring(DestinationFilePath.LastIndexOf('.'));
 							isLongFilePath = IsLongFilePath(DestinationFilePath);
 							if (isLongFilePath)
 							{
-								string shortFilePath = GetShortFilePath(text4, text2, text3);
+								string shortFilePath = GetShortFilePath(strFolderPath, strFileName, strExtension);
 								if (IsLongFilePath(shortFilePath))
 								{
 									if (!string.IsNullOrEmpty(ShortFolderPath))
 									{
-										DestinationFilePath = ProcessLongPath(ShortFolderPath, DestinationFilePath, text3);
+										DestinationFilePath = ProcessLongPath(ShortFolderPath, DestinationFilePath, strExtension);
 									}
 									else
 									{
@@ -171,14 +171,14 @@ namespace HtmlWriter
 				MessageClass.ObjLogger.Error("Methods->GetShortFilePathIfExceedsLongPath :: " + exception.Message);
 				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
-			text = DestinationFilePath;
-			return text;
+			strResult = DestinationFilePath;
+			return strResult;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal string CreateIssueFileFolder(string ShortFolderPath, string DestinationFilePath)
 		{
-			string text = null;
+			string strIssueFolderPath = null;
 			try
 			{
 				if (string.IsNullOrEmpty(ShortFolderPath))
@@ -194,7 +194,7 @@ namespace HtmlWriter
 				{
 					ShortFolderPath = ShortFolderPath.TrimEnd('\\') + "\\" + MessageClass.IssueFileFolderName;
 				}
-				text = ShortFolderPath;
+				strIssueFolderPath = ShortFolderPath;
 			}
 			catch (Exception exception)
 			{
@@ -205,33 +205,33 @@ namespace HtmlWriter
 			{
 				DestinationFilePath = null;
 			}
-			return text;
+			return strIssueFolderPath;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal string GetShortFilePath(string ShortFolderPath, string FileNameWithoutExtension, string FileExtension)
 		{
-			string text = null;
-			string text3 = null;
-			int num;
+			string strFullPath = null;
+			string strShortPath = null;
+			int intNameLength;
 			try
 			{
-				text = ShortFolderPath.TrimEnd('\\') + "\\" + FileNameWithoutExtension + FileExtension;
-				text3 = ShortFolderPath.TrimEnd('\\') + "\\" + FileNameWithoutExtension;
-				num = FileNameWithoutExtension.Length;
-				if (text.Length > MessageClass.LongFilePathLimit)
+				strFullPath = ShortFolderPath.TrimEnd('\\') + "\\" + FileNameWithoutExtension + FileExtension;
+				strShortPath = ShortFolderPath.TrimEnd('\\') + "\\" + FileNameWithoutExtension;
+				intNameLength = FileNameWithoutExtension.Length;
+				if (strFullPath.Length > MessageClass.LongFilePathLimit)
 				{
-					while (text3.Length > 241)
+					while (strShortPath.Length > 241)
 					{
-						if (num == 1)
+						if (intNameLength == 1)
 						{
 							break;
 						}
-						text3 = ShortFolderPath.TrimEnd('\\') + "\\" + FileNameWithoutExtension.Substring(0, num - 1);
-						num--;
+						strShortPath = ShortFolderPath.TrimEnd('\\') + "\\" + FileNameWithoutExtension.Substring(0, intNameLength - 1);
+						intNameLength--;
 					}
 				}
-				text3 += FileExtension;
+				strShortPath += FileExtension;
 			}
 			catch (Exception exception)
 			{
@@ -244,7 +244,7 @@ namespace HtmlWriter
 				FileNameWithoutExtension = null;
 				FileExtension = null;
 			}
-			return text3;
+			return strShortPath;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -286,32 +286,31 @@ namespace HtmlWriter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string RemoveInvalidCharsFromFilePath(string p_strFilePath)
 		{
-			string text = null;
-			string text2 = null;
+			string strRoot = null;
+			string strRest = null;
 			try
 			{
-				text = p_strFilePath.Substring(0, p_strFilePath.IndexOf("\\", 0));
-				text2 = p_strFilePath.Substring(p_strFilePath.IndexOf("\\", 0));
+				strRoot = p_strFilePath.Substring(0, p_strFilePath.IndexOf("\\", 0));
+				strRest = p_strFilePath.Substring(p_strFilePath.IndexOf("\\", 0));
 				char[] invalidPathChars = Path.GetInvalidPathChars();
-				char[] array = invalidPathChars;
-				foreach (char c in array)
+				foreach (char c in invalidPathChars)
 				{
-					text2 = text2.Replace(c, '_');
+					strRest = strRest.Replace(c, '_');
 				}
-				text2 = text2.Replace("*", "_");
-				text2 = text2.Replace("\"", "_");
-				text2 = text2.Replace("?", "_");
-				text2 = text2.Replace("/", "_");
-				text2 = text2.Replace(">", "_");
-				text2 = text2.Replace("<", "_");
-				text2 = text2.Replace(":", "_");
+				strRest = strRest.Replace("*", "_");
+				strRest = strRest.Replace("\"", "_");
+				strRest = strRest.Replace("?", "_");
+				strRest = strRest.Replace("/", "_");
+				strRest = strRest.Replace(">", "_");
+				strRest = strRest.Replace("<", "_");
+				strRest = strRest.Replace(":", "_");
 			}
 			catch (Exception exception)
 			{
 				MessageClass.ObjLogger.Error("Methods->RemoveInvalidCharsFromFilePath :: " + exception.Message);
 				MessageClass.ObjLogger.Error("StackTrace ::" + exception.StackTrace);
 			}
-			return text + text2;
+			return strRoot + strRest;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -447,23 +446,23 @@ namespace HtmlWriter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal string GetNewDirNameIfAlreadyExists(string DestinationDirectoryPath, string DirectoryName)
 		{
-			string text = DirectoryName;
+			string strNewDirName = DirectoryName;
 			try
 			{
-				int num = 0;
-				string text2 = DestinationDirectoryPath.TrimEnd('\\') + "\\" + DirectoryName;
-				while (Directory.Exists(text2))
+				int intCopyNo = 0;
+				string strDirPath = DestinationDirectoryPath.TrimEnd('\\') + "\\" + DirectoryName;
+				while (Directory.Exists(strDirPath))
 				{
-					num++;
-					text2 = DestinationDirectoryPath.TrimEnd('\\') + "\\" + DirectoryName + "(" + num + ")";
+					intCopyNo++;
+					strDirPath = DestinationDirectoryPath.TrimEnd('\\') + "\\" + DirectoryName + "(" + intCopyNo + ")";
 				}
-				if (num == 0)
+				if (intCopyNo == 0)
 				{
-					text = DirectoryName;
+					strNewDirName = DirectoryName;
 				}
 				else
 				{
-					text = DirectoryName + "(" + num + ")";
+					strNewDirName = DirectoryName + "(" + intCopyNo + ")";
 				}
 			}
 			catch (Exception exception)
@@ -476,7 +475,7 @@ namespace HtmlWriter
 				DestinationDirectoryPath = null;
 				DirectoryName = null;
 			}
-			return text;
+			return strNewDirName;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -499,14 +498,14 @@ namespace HtmlWriter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string RemoveInvalidCharsFromFileName(string filename)
 		{
-			string text = filename;
+			string strValidName = filename;
 			try
 			{
 				char[] invalidFileNameChars = Path.GetInvalidFileNameChars();
 				for (int i = 0; i < invalidFileNameChars.Length; i++)
 				{
 					char oldChar = invalidFileNameChars[i];
-					text = text.Replace(oldChar, '_');
+					strValidName = strValidName.Replace(oldChar, '_');
 				}
 			}
 			catch (Exception exception)
@@ -514,7 +513,7 @@ namespace HtmlWriter
 				MessageClass.ObjLogger.Error("Methods->RemoveInvalidCharsFromFileName :: ", exception);
 				MessageClass.ObjLogger.Error("StackTrace :: " + exception.StackTrace);
 			}
-			return text;
+			return strValidName;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -542,20 +541,20 @@ namespace HtmlWriter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal string CreateFolder(string PathToCreateFolderIn, string FolderName, out bool FolderCreated)
 		{
-			string text = null;
+			string strResult = null;
 			FolderCreated = false;
 			try
 			{
-				string text2 = Path.Combine(PathToCreateFolderIn, FolderName);
-				if (!Directory.Exists(text2))
+				string strFolderPath = Path.Combine(PathToCreateFolderIn, FolderName);
+				if (!Directory.Exists(strFolderPath))
 				{
-					Directory.CreateDirectory(text2);
-					text = text2;
+					Directory.CreateDirectory(strFolderPath);
+					strResult = strFolderPath;
 					FolderCreated = true;
 				}
 				else
 				{
-					text = text2;
+					strResult = strFolderPath;
 					FolderCreated = true;
 				}
 			}
@@ -569,7 +568,7 @@ namespace HtmlWriter
 				PathToCreateFolderIn = null;
 				FolderName = null;
 			}
-			return text;
+			return strResult;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -900,22 +899,20 @@ namespace HtmlWriter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string GetNewFilePathIfFileAlreadyExists(string DestinationFilePath)
 		{
-			string text = null;
+			string strNewFilePath = null;
 			try
 			{
-				string text2 = DestinationFilePath;
-				string text3 = GetNewFileName(text2);
-				text = text2.Substring(0, text2.LastIndexOf('\\'));
-				text = text + "\\" + text3;
-				bool flag = IsLongFilePath(text);
-				if (flag)
+				string strNewFileName = GetNewFileName(DestinationFilePath);
+				strNewFilePath = DestinationFilePath.Substring(0, DestinationFilePath.LastIndexOf('\\'));
+				strNewFilePath = strNewFilePath + "\\" + strNewFileName;
+				if (IsLongFilePath(strNewFilePath))
 				{
-					text3 = TrimNCharsInFileName(text3, text.Length - text2.Length);
-					text = text2.Substring(0, text2.LastIndexOf('\\'));
-					text = text + "\\" + text3;
-					text3 = GetNewFileName(text);
-					text = text2.Substring(0, text2.LastIndexOf('\\'));
-					text = text + "\\" + text3;
+					strNewFileName = TrimNCharsInFileName(strNewFileName, strNewFilePath.Length - DestinationFilePath.Length);
+					strNewFilePath = DestinationFilePath.Substring(0, DestinationFilePath.LastIndexOf('\\'));
+					strNewFilePath = strNewFilePath + "\\" + strNewFileName;
+					strNewFileName = GetNewFileName(strNewFilePath);
+					strNewFilePath = DestinationFilePath.Substring(0, DestinationFilePath.LastIndexOf('\\'));
+					strNewFilePath = strNewFilePath + "\\" + strNewFileName;
 				}
 			}
 			catch (Exception exception)
@@ -923,20 +920,20 @@ namespace HtmlWriter
 				MessageClass.ObjLogger.Error("PDFManagerClass -> GetNewFilePathIfFileAlreadyExists :: " + exception.Message);
 				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
-			return text;
+			return strNewFilePath;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string TrimNCharsInFileName(string FileName, int NumOfCharsToTrim)
 		{
-			string text = null;
+			string strTrimmedName = null;
 			try
 			{
 				if (!string.IsNullOrEmpty(FileName))
 				{
-					string text2 = FileName.Substring(FileName.LastIndexOf('.'));
-					text = FileName.Substring(0, FileName.LastIndexOf('.'));
-					text = text.Substring(0, text.Length - NumOfCharsToTrim) + text2;
+					string strExtension = FileName.Substring(FileName.LastIndexOf('.'));
+					strTrimmedName = FileName.Substring(0, FileName.LastIndexOf('.'));
+					strTrimmedName = strTrimmedName.Substring(0, strTrimmedName.Length - NumOfCharsToTrim) + strExtension;
 				}
 			}
 			catch (Exception exception)
@@ -944,7 +941,7 @@ namespace HtmlWriter
 				MessageClass.ObjLogger.Error("Methods -> TrimNCharsInFileName :: Error due to  " + exception.Message);
 				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
-			return text;
+			return strTrimmedName;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -1074,9 +1071,8 @@ namespace HtmlWriter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal string GetBusyString(int Busy)
 		{
-			string text = Busy.ToString();
-			string text2 = text;
-			if (text2 != null && text2.ToString() == "1")
+			string strBusy = Busy.ToString();
+			if (strBusy != null && strBusy == "1")
 			{
 				return "Busy";
 			}
@@ -1259,34 +1255,34 @@ namespace HtmlWriter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal void AppendHyperLink(string PropertyName, ArrayList Attachment, ref StringBuilder objStringBuilder, string DestinationHtmlFilePath, string TempStoragePath)
 		{
-			string text = null;
-			string text2 = null;
+			string strCells = null;
+			string strLinks = null;
 			string newFileName = null;
-			string text3 = null;
+			string strHtmlFolderPath = null;
 			string fileNameWithoutExtension = null;
 			string fullFolderPath = null;
 			bool FolderCreated = false;
 			string FileToBeSaved = null;
-			bool flag = false;
+			bool blSaved = false;
 			try
 			{
 				if (Attachment != null && Attachment.Count > 0)
 				{
-					text3 = DestinationHtmlFilePath.Substring(0, DestinationHtmlFilePath.LastIndexOf('\\'));
-					text3 = text3.TrimEnd('\\');
+					strHtmlFolderPath = DestinationHtmlFilePath.Substring(0, DestinationHtmlFilePath.LastIndexOf('\\'));
+					strHtmlFolderPath = strHtmlFolderPath.TrimEnd('\\');
 					fileNameWithoutExtension = Path.GetFileNameWithoutExtension(DestinationHtmlFilePath);
-					fullFolderPath = CreateFolder(text3, fileNameWithoutExtension, out FolderCreated);
+					fullFolderPath = CreateFolder(strHtmlFolderPath, fileNameWithoutExtension, out FolderCreated);
 					objStringBuilder.Append("<tr>");
-					text = "<td nowrap><B>" + PropertyName + "</B></td><td>";
+					strCells = "<td nowrap><B>" + PropertyName + "</B></td><td>";
 					foreach (Attachment item in Attachment)
 					{
 						try
 						{
 							newFileName = GetFileNameWithExtension(item.FileName, item.Extension, item.IsEmbeded);
-							flag = SaveAttachmentToDisk(item, fullFolderPath, TempStoragePath, out FileToBeSaved);
-							if (flag && !string.IsNullOrEmpty(FileToBeSaved))
+							blSaved = SaveAttachmentToDisk(item, fullFolderPath, TempStoragePath, out FileToBeSaved);
+							if (blSaved && !string.IsNullOrEmpty(FileToBeSaved))
 							{
-								text2 = text2 + "  ,  <a href= '" + System.Net.WebUtility.HtmlEncode(FileToBeSaved) + "'>" + System.Net.WebUtility.HtmlEncode(newFileName) + "</a>";
+								strLinks = strLinks + "  ,  <a href= '" + System.Net.WebUtility.HtmlEncode(FileToBeSaved) + "'>" + System.Net.WebUtility.HtmlEncode(newFileName) + "</a>";
 							}
 						}
 						catch (Exception e)
@@ -1294,20 +1290,20 @@ namespace HtmlWriter
 							MessageClass.ObjLogger.Error("Methods->AppendHyperLink :: while addting attachment hyperlink Message::" + e.Message);
 						}
 					}
-					if (!string.IsNullOrEmpty(text2))
+					if (!string.IsNullOrEmpty(strLinks))
 					{
-						text2 = text2.Trim();
-						text2 = text2.Trim(',');
+						strLinks = strLinks.Trim();
+						strLinks = strLinks.Trim(',');
 					}
-					text = text + text2 + "</td>";
-					objStringBuilder.Append(text);
+					strCells = strCells + strLinks + "</td>";
+					objStringBuilder.Append(strCells);
 					objStringBuilder.Append("</tr>");
 				}
 				else
 				{
 					objStringBuilder.Append("<tr>");
-					text = "<td nowrap><B>" + PropertyName + "</B></td><td>" + MessageClass.ValueNotSet + "</td>";
-					objStringBuilder.Append(text);
+					strCells = "<td nowrap><B>" + PropertyName + "</B></td><td>" + MessageClass.ValueNotSet + "</td>";
+					objStringBuilder.Append(strCells);
 					objStringBuilder.Append("</tr>");
 				}
 			}
@@ -1319,9 +1315,9 @@ namespace HtmlWriter
 			finally
 			{
 				PropertyName = null;
-				text = null;
+				strCells = null;
 				newFileName = null;
-				text3 = null;
+				strHtmlFolderPath = null;
 				fileNameWithoutExtension = null;
 				fullFolderPath = null;
 			}
@@ -1480,29 +1476,29 @@ namespace HtmlWriter
 		{
 			SavedAttachmentFilePath = null;
 			bool result = false;
-			string text = FolderPathToSaveAttach;
+			string strFolderPath = FolderPathToSaveAttach;
 			object obj = null;
 			MailManipulator mailManipulator = null;
 			Mail mail = null;
-			string text2 = null;
+			string strFileName = null;
 			try
 			{
 				if (!objAttach.IsEmbeded)
 				{
 					lock (m_Lock)
 					{
-						text2 = GetFileNameWithExtension(objAttach.FileName, objAttach.Extension, objAttach.IsEmbeded);
-						text2 = GetNewFileName(FolderPathToSaveAttach.TrimEnd('\\') + "\\" + text2);
-						result = WriteBytesToFile(objAttach.AsArray, FolderPathToSaveAttach.TrimEnd('\\') + "\\" + text2);
+						strFileName = GetFileNameWithExtension(objAttach.FileName, objAttach.Extension, objAttach.IsEmbeded);
+						strFileName = GetNewFileName(FolderPathToSaveAttach.TrimEnd('\\') + "\\" + strFileName);
+						result = WriteBytesToFile(objAttach.AsArray, FolderPathToSaveAttach.TrimEnd('\\') + "\\" + strFileName);
 						if (!result)
 						{
 							ILog objLogger = MessageClass.ObjLogger;
 							string[] obj2 = new string[5]
 							{
 								"Methods->SaveAttachmentToDisk :: unable to save attachment '",
-								text2,
+								strFileName,
 								"' at location:'",
-								text,
+								strFolderPath,
 								"'"
 							};
 							objLogger.Error(string.Concat(obj2));
@@ -1516,14 +1512,14 @@ namespace HtmlWriter
 					{
 						mail = (Mail)obj;
 						mailManipulator = new MailManipulator();
-						bool flag = mailManipulator.convertEmailItemToEml(ref mail, mail.m_strEMLFilePath, TempStoragePath);
-						if (flag)
+						bool blConverted = mailManipulator.convertEmailItemToEml(ref mail, mail.m_strEMLFilePath, TempStoragePath);
+						if (blConverted)
 						{
 							lock (m_Lock)
 							{
-								text2 = GetFileNameWithExtension(objAttach.FileName, objAttach.Extension, objAttach.IsEmbeded);
-								text2 = GetNewFileName(FolderPathToSaveAttach.TrimEnd('\\') + "\\" + text2);
-								WriteBytesToFile(File.ReadAllBytes(mail.m_strEMLFilePath), text.TrimEnd('\\') + "\\" + text2);
+								strFileName = GetFileNameWithExtension(objAttach.FileName, objAttach.Extension, objAttach.IsEmbeded);
+								strFileName = GetNewFileName(FolderPathToSaveAttach.TrimEnd('\\') + "\\" + strFileName);
+								WriteBytesToFile(File.ReadAllBytes(mail.m_strEMLFilePath), strFolderPath.TrimEnd('\\') + "\\" + strFileName);
 								result = true;
 							}
 						}
@@ -1533,7 +1529,7 @@ namespace HtmlWriter
 						MessageClass.ObjLogger.Error("Methods->SaveAttachmentToDisk :: Attachment type is " + obj.GetType().ToString() + " which is not supported.");
 					}
 				}
-				SavedAttachmentFilePath = text.TrimEnd('\\') + "\\" + text2;
+				SavedAttachmentFilePath = strFolderPath.TrimEnd('\\') + "\\" + strFileName;
 			}
 			catch (Exception exception)
 			{
@@ -1542,11 +1538,11 @@ namespace HtmlWriter
 			}
 			finally
 			{
-				text = null;
+				strFolderPath = null;
 				obj = null;
 				mailManipulator = null;
 				mail = null;
-				text2 = null;
+				strFileName = null;
 				objAttach = null;
 			}
 			return result;
@@ -1555,20 +1551,20 @@ namespace HtmlWriter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string GetFileNameWithExtension(string FileName, string Extension, bool Embeded)
 		{
-			string text = null;
-			string text2 = FileName;
+			string strExtension = null;
+			string strFileName = FileName;
 			try
 			{
-				text = Path.GetExtension(FileName);
-				if (string.IsNullOrEmpty(text))
+				strExtension = Path.GetExtension(FileName);
+				if (string.IsNullOrEmpty(strExtension))
 				{
-					text2 = FileName + Extension;
+					strFileName = FileName + Extension;
 				}
-				if (string.IsNullOrEmpty(text2))
+				if (string.IsNullOrEmpty(strFileName))
 				{
 					if (Embeded)
 					{
-						text2 = MessageClass.NoName;
+						strFileName = MessageClass.NoName;
 					}
 				}
 			}
@@ -1577,27 +1573,27 @@ namespace HtmlWriter
 				MessageClass.ObjLogger.Error("Methods->GetFileNameWithExtension :: " + exception.Message);
 				MessageClass.ObjLogger.Error("StackTrace :: " + exception.StackTrace);
 			}
-			return text2;
+			return strFileName;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal bool WriteStringToFile(string contents, string FilePath, out string DestFilePath)
 		{
 			bool result = false;
-			string text = null;
+			string strNewFileName = null;
 			DestFilePath = FilePath;
 			FileStream fileStream = null;
-			byte[] array = null;
+			byte[] btContents = null;
 			try
 			{
 				lock (m_Lock)
 				{
-					text = GetNewFileName(FilePath);
+					strNewFileName = GetNewFileName(FilePath);
 					DestFilePath = FilePath.Substring(0, FilePath.LastIndexOf('\\'));
-					DestFilePath = DestFilePath + "\\" + text;
+					DestFilePath = DestFilePath + "\\" + strNewFileName;
 					fileStream = new FileStream(DestFilePath, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
-					array = Encoding.UTF8.GetBytes(contents);
-					fileStream.Write(array, 0, array.Length);
+					btContents = Encoding.UTF8.GetBytes(contents);
+					fileStream.Write(btContents, 0, btContents.Length);
 					result = true;
 				}
 			}
@@ -1613,7 +1609,7 @@ namespace HtmlWriter
 					fileStream.Close();
 					fileStream = null;
 				}
-				array = null;
+				btContents = null;
 			}
 			return result;
 		}
@@ -1622,28 +1618,28 @@ namespace HtmlWriter
 		internal string GetNewFileName(string FilePath)
 		{
 			string result = null;
-			int num = 0;
-			string text = null;
+			int intCopyNo = 0;
+			string strFolderPath = null;
 			try
 			{
 				lock (m_Lock)
 				{
-					text = FilePath.Substring(0, FilePath.LastIndexOf('\\'));
-					text = text.TrimEnd('\\');
+					strFolderPath = FilePath.Substring(0, FilePath.LastIndexOf('\\'));
+					strFolderPath = strFolderPath.TrimEnd('\\');
 					string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(FilePath);
-					string text2 = Path.GetExtension(FilePath);
-					if (!string.IsNullOrEmpty(text2) && !text2.Contains("."))
+					string strExtension = Path.GetExtension(FilePath);
+					if (!string.IsNullOrEmpty(strExtension) && !strExtension.Contains("."))
 					{
-						text2 = "." + text2;
+						strExtension = "." + strExtension;
 					}
-					string path = fileNameWithoutExtension;
+					string strNewName = fileNameWithoutExtension;
 					result = fileNameWithoutExtension;
-					while (File.Exists(text.TrimEnd('\\') + "\\" + path + text2))
+					while (File.Exists(strFolderPath.TrimEnd('\\') + "\\" + strNewName + strExtension))
 					{
-						num++;
-						path = fileNameWithoutExtension + "(" + num + ")";
+						intCopyNo++;
+						strNewName = fileNameWithoutExtension + "(" + intCopyNo + ")";
 					}
-					result = path + text2;
+					result = strNewName + strExtension;
 				}
 			}
 			catch (Exception e)
