@@ -316,50 +316,49 @@ namespace HtmlWriter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal string GetValidPathName(string DestinationFolderPath, string DestinationFilePath, string ShortFolderPath, bool SaveFileDirectlyInShortFolderPath, out bool FileNameChanged)
 		{
-			string text = string.Empty;
-			string text2 = string.Empty;
-			string text3 = string.Empty;
-			string text4 = string.Empty;
-			string text5 = string.Empty;
+			string strExtension = string.Empty;
+			string strFileName = string.Empty;
+			string strNameWithoutExtension = string.Empty;
+			string strValidPath = string.Empty;
+			string strFolderPath = string.Empty;
 			FileNameChanged = false;
 			try
 			{
 				DestinationFilePath = RemoveInvalidCharsFromFilePath(DestinationFilePath);
-				text = DestinationFilePath.Substring(DestinationFilePath.LastIndexOf("."));
-				text2 = DestinationFilePath.Substring(DestinationFilePath.LastIndexOf('\\') + 1);
-				text5 = DestinationFilePath.Substring(0, DestinationFilePath.LastIndexOf("\\"));
-				text3 = text2.Substring(0, text2.LastIndexOf('.')).Trim();
-				text3 = text3.Trim('.');
-				text3 = RemoveInvalidCharsFromFileName(text3);
-				if (text.ToLower() == ".html" || text.ToLower() == ".htm")
+				strExtension = DestinationFilePath.Substring(DestinationFilePath.LastIndexOf("."));
+				strFileName = DestinationFilePath.Substring(DestinationFilePath.LastIndexOf('\\') + 1);
+				strFolderPath = DestinationFilePath.Substring(0, DestinationFilePath.LastIndexOf("\\"));
+				strNameWithoutExtension = strFileName.Substring(0, strFileName.LastIndexOf('.')).Trim();
+				strNameWithoutExtension = strNameWithoutExtension.Trim('.');
+				strNameWithoutExtension = RemoveInvalidCharsFromFileName(strNameWithoutExtension);
+				if (strExtension.ToLower() == ".html" || strExtension.ToLower() == ".htm")
 				{
-					text4 = text5 + "\\" + text2;
+					strValidPath = strFolderPath + "\\" + strFileName;
 				}
 				else
 				{
-					text4 = text5 + "\\" + text2;
+					strValidPath = strFolderPath + "\\" + strFileName;
 				}
 				if (!SaveFileDirectlyInShortFolderPath)
 				{
-					if (CheckIfFolderIsPresent(text4))
+					if (CheckIfFolderIsPresent(strValidPath))
 					{
-						string text8 = text4;
-						bool flag = IsLongFilePath(text4);
-						if (flag)
+						string strOriginalPath = strValidPath;
+						if (IsLongFilePath(strValidPath))
 						{
 							FileNameChanged = true;
-							text4 = GetShortFilePath(text5, text3, text);
-							if (IsLongFilePath(text4))
+							strValidPath = GetShortFilePath(strFolderPath, strNameWithoutExtension, strExtension);
+							if (IsLongFilePath(strValidPath))
 							{
 								if (!string.IsNullOrEmpty(ShortFolderPath))
 								{
-									text4 = ProcessLongPath(ShortFolderPath, text5 + "\\" + text2, text);
+									strValidPath = ProcessLongPath(ShortFolderPath, strFolderPath + "\\" + strFileName, strExtension);
 								}
 								else
 								{
 									ExportFileInfo exportFileInfo = new ExportFileInfo();
-									exportFileInfo.OriginalFileName = text8;
-									exportFileInfo.ChangedFileName = text4;
+									exportFileInfo.OriginalFileName = strOriginalPath;
+									exportFileInfo.ChangedFileName = strValidPath;
 								}
 							}
 						}
@@ -367,13 +366,13 @@ namespace HtmlWriter
 					else
 					{
 						FileNameChanged = true;
-						text4 = ProcessLongPath(ShortFolderPath, text5 + "\\" + text2, text);
+						strValidPath = ProcessLongPath(ShortFolderPath, strFolderPath + "\\" + strFileName, strExtension);
 					}
 				}
 				else
 				{
 					FileNameChanged = true;
-					text4 = ProcessLongPath(ShortFolderPath, text5 + "\\" + text2, text);
+					strValidPath = ProcessLongPath(ShortFolderPath, strFolderPath + "\\" + strFileName, strExtension);
 				}
 			}
 			catch (Exception exception)
@@ -381,7 +380,7 @@ namespace HtmlWriter
 				MessageClass.ObjLogger.Error("MailToPDFConvertor Class -> GetValidPathName() :: " + exception.Message);
 				MessageClass.ObjLogger.Error("Stack Strace :: " + exception.StackTrace);
 			}
-			return text4;
+			return strValidPath;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
