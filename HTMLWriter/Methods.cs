@@ -590,112 +590,112 @@ namespace HtmlWriter
 		internal string GetOptionStringForPDFFormat(string ConversionFormat, bool ShowSender, bool ShowReceiver, bool ShowCC, bool ShowSubject, bool ShowDate, bool ShowAttach, bool ShowImages, bool ShowRfcHeaders, bool CreateSeperateFolderForAttachments)
 		{
 			string result = null;
-			string text = null;
-			string text2 = null;
-			string text3 = null;
-			string text4 = null;
-			string text5 = null;
-			string text6 = null;
-			string text7 = null;
-			string text8 = null;
-			string text9 = null;
-			string text10 = null;
-			bool flag = false;
-			bool flag2 = false;
-			string text11 = null;
+			string strSender = null;
+			string strRcpt = null;
+			string strCC = null;
+			string strDate = null;
+			string strAttach = null;
+			string strSubject = null;
+			string strImages = null;
+			string strHead = null;
+			string strFoot = null;
+			string strRfcHeaders = null;
+			bool blShowHead = false;
+			bool blShowFoot = false;
+			string strSeparateAttach = null;
 			try
 			{
 				if (!ShowSender)
 				{
-					text = "-sender:off";
+					strSender = "-sender:off";
 				}
 				else
 				{
-					text = "-sender";
+					strSender = "-sender";
 				}
 				if (!ShowReceiver)
 				{
-					text2 = "-rcpt:off";
+					strRcpt = "-rcpt:off";
 				}
 				else
 				{
-					text2 = "-rcpt";
+					strRcpt = "-rcpt";
 				}
 				if (!ShowCC)
 				{
-					text3 = "-cc:off";
+					strCC = "-cc:off";
 				}
 				else
 				{
-					text3 = "-cc";
+					strCC = "-cc";
 				}
 				if (!ShowDate)
 				{
-					text4 = "-date:off";
+					strDate = "-date:off";
 				}
 				else
 				{
-					text4 = "-date";
+					strDate = "-date";
 				}
 				if (!ShowAttach)
 				{
-					text5 = "-attach:off";
+					strAttach = "-attach:off";
 				}
 				else
 				{
-					text5 = "-attach";
+					strAttach = "-attach";
 				}
 				if (CreateSeperateFolderForAttachments)
 				{
-					text11 = "-sattach";
+					strSeparateAttach = "-sattach";
 				}
 				if (!ShowSubject)
 				{
-					text6 = "-subject:off";
+					strSubject = "-subject:off";
 				}
 				else
 				{
-					text6 = "-subject";
+					strSubject = "-subject";
 				}
 				if (!ShowImages)
 				{
-					text7 = "-images:off";
+					strImages = "-images:off";
 				}
 				else
 				{
-					text7 = "-images";
+					strImages = "-images";
 				}
 				if (!ShowRfcHeaders)
 				{
-					text10 = "";
+					strRfcHeaders = "";
 				}
 				else
 				{
-					text10 = " -rfcheaders";
+					strRfcHeaders = " -rfcheaders";
 				}
-				if (!flag)
+				if (!blShowHead)
 				{
-					text8 = "-Head:off";
-				}
-				else
-				{
-					text8 = "-Head:off";
-				}
-				if (!flag2)
-				{
-					text9 = "-Foot:off";
+					strHead = "-Head:off";
 				}
 				else
 				{
-					text9 = "-Foot:off";
+					strHead = "-Head:off";
+				}
+				if (!blShowFoot)
+				{
+					strFoot = "-Foot:off";
+				}
+				else
+				{
+					strFoot = "-Foot:off";
 				}
 				if (!CreateSeperateFolderForAttachments)
 				{
-					result = ConversionFormat + " " + text + " " + text2 + " " + text3 + " " + text4 + " " + text5 + " " + text6 + " " + text7 + " - msg" + text10 + " -ps A4 -po Landscape " + text8 + " " + text9;
+					result = ConversionFormat + " " + strSender + " " + strRcpt + " " + strCC + " " + strDate + " " + strAttach + " " + strSubject + " " + strImages + " - msg" + strRfcHeaders + " -ps A4 -po Landscape " + strHead + " " + strFoot;
 				}
 				else
 				{
-					result = ConversionFormat + " " + text + " " + text2 + " " + text3 + " " + text4 + " " + text5 + " " + text11 + " " + text6 + " " + text7 + " - msg" + text10 + " -ps A4 -po Landscape " + text8 + " " + text9;
+					result = ConversionFormat + " " + strSender + " " + strRcpt + " " + strCC + " " + strDate + " " + strAttach + " " + strSeparateAttach + " " + strSubject + " " + strImages + " - msg" + strRfcHeaders + " -ps A4 -po Landscape " + strHead + " " + strFoot;
 				}
 			}
 			catch (Exception e)
@@ -705,16 +705,16 @@ namespace HtmlWriter
 			}
 			finally
 			{
-				text = null;
-				text2 = null;
-				text3 = null;
-				text4 = null;
-				text5 = null;
-				text6 = null;
-				text7 = null;
-				text8 = null;
-				text9 = null;
-				text10 = null;
+				strSender = null;
+				strRcpt = null;
+				strCC = null;
+				strDate = null;
+				strAttach = null;
+				strSubject = null;
+				strImages = null;
+				strHead = null;
+				strFoot = null;
+				strRfcHeaders = null;
 			}
 			return result;
 		}
