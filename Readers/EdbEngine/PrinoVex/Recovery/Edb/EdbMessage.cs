@@ -319,7 +319,7 @@ namespace PrinoVex.Recovery.Edb
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool SetContactFields_2013(ref Dictionary<string, ArrayList> p_dictColVal)
             {
-                bool flag = false;
+                bool blRetVal = false;
                 try
                 {
                     ArrayList list;
@@ -330,8 +330,7 @@ namespace PrinoVex.Recovery.Edb
                         {
                             if ((list != null) && (list[0] != null))
                             {
-                                string str2;
-                                if ((((str2 = str) != null) && (str2 != "C3")) && (str2 == "C4"))
+                                if (str == "C4")
                                 {
                                     this.strSubject = list[0].ToString();
                                 }
@@ -346,21 +345,21 @@ namespace PrinoVex.Recovery.Edb
                             continue;
                         }
                     }
-                    flag = true;
+                    blRetVal = true;
                 }
                 catch (Exception exception2)
                 {
                     EdbEngine.ObjectHolder.m_objLogFile.Error(exception2.Message);
                     EdbEngine.ObjectHolder.m_objLogFile.Error(exception2.StackTrace);
                 }
-                return flag;
+                return blRetVal;
             }
 
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool SetFields_2013(ref Dictionary<string, ArrayList> p_dictColVal)
             {
-                bool flag = false;
+                bool blRetVal = false;
                 ArrayList list = null;
                 try
                 {
@@ -396,19 +395,19 @@ namespace PrinoVex.Recovery.Edb
                             this.strMessageIndexId = list[0].ToString();
                         }
                     }
-                   flag = true;
+                   blRetVal = true;
                 }
                 catch (Exception exception)
                 {
                     EdbEngine.ObjectHolder.m_objLogFile.Error(exception.Message);
                     EdbEngine.ObjectHolder.m_objLogFile.Error(exception.StackTrace);
                 }
-                return flag;
+                return blRetVal;
             }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool SetFields(ref Dictionary<string, ArrayList> p_dictColVal)
         {
-            bool flag = false;
+            bool blRetVal = false;
             try
             {
                 ArrayList list;
@@ -640,14 +639,14 @@ namespace PrinoVex.Recovery.Edb
                 catch (Exception)
                 {
                 }
-                flag = true;
+                blRetVal = true;
             }
             catch (Exception exception5)
             {
                 EdbEngine.ObjectHolder.m_objLogFile.Error(exception5.Message);
                 EdbEngine.ObjectHolder.m_objLogFile.Error(exception5.StackTrace);
             }
-            return flag;
+            return blRetVal;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
 
