@@ -1670,17 +1670,7 @@ namespace PrinoVex.Recovery.Email
                                 // to the ISO-8859-1 character with the same code point; for example,
                                 // byte 0xE9 becomes 'é'. The cell must hold a byte array, or the cast
                                 // throws and HTMLBody stays null.
-                                Encoding l_oHtmlEncoding = Encoding.GetEncoding("iso-8859-1");
-                                int l_iHtmlCodePage;
-                                try
-                                {
-                                    if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out l_iHtmlCodePage) && l_iHtmlCodePage > 0)
-                                        l_oHtmlEncoding = Encoding.GetEncoding(l_iHtmlCodePage);
-                                }
-                                catch
-                                {
-                                }
-                                m_HTMLBody = l_oHtmlEncoding.GetString((byte[])p_objDataRow[l_oColumn]);
+                                m_HTMLBody = GetHtmlEncoding(p_objDataRow).GetString((byte[])p_objDataRow[l_oColumn]);
                             }
                             break;
 

@@ -1108,17 +1108,7 @@ namespace PrinoVex.Recovery.Email
                              // Code Page" column, or as ISO-8859-1 when none is usable, where each
                              // byte becomes the character with the same code, 0 to 255. The column
                              // must hold a byte array, or the cast throws and HTMLBody stays null.
-                             System.Text.Encoding htmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
-                             int iHtmlCodePage;
-                             try
-                             {
-                                 if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out iHtmlCodePage) && iHtmlCodePage > 0)
-                                     htmlEncoding = System.Text.Encoding.GetEncoding(iHtmlCodePage);
-                             }
-                             catch
-                             {
-                             }
-                             this.m_HTMLBody = htmlEncoding.GetString((byte[])p_objDataRow[objData]);
+                             this.m_HTMLBody = GetHtmlEncoding(p_objDataRow).GetString((byte[])p_objDataRow[objData]);
                             break;
 
                         case "IM Address":

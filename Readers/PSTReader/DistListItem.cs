@@ -754,17 +754,7 @@ namespace PrinoVex.Recovery.Email
                             // The column is cast to a byte array, so a column holding a string
                             // throws and is skipped. The bytes are decoded with the code page from
                             // the "Internet Code Page" column, or as ISO-8859-1 when none is usable.
-                            Encoding htmlEncoding = Encoding.GetEncoding("iso-8859-1");
-                            int iHtmlCodePage;
-                            try
-                            {
-                                if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out iHtmlCodePage) && iHtmlCodePage > 0)
-                                    htmlEncoding = Encoding.GetEncoding(iHtmlCodePage);
-                            }
-                            catch
-                            {
-                            }
-                            m_HTMLBody = htmlEncoding.GetString((byte[])p_objDataRow[_Col]);
+                            m_HTMLBody = GetHtmlEncoding(p_objDataRow).GetString((byte[])p_objDataRow[_Col]);
                             break;
                         case "Importance Level":
                             int iImportance = int.Parse(p_objDataRow[_Col].ToString());

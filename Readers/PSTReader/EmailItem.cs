@@ -784,17 +784,7 @@ namespace PrinoVex.Recovery.Email
                         // field is set.
                         case "HTML Email Body":
                             this.m_bytArrHtmlBody = (byte[])p_objDataRow[objDc];
-                            System.Text.Encoding htmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
-                            int iHtmlCodePage;
-                            try
-                            {
-                                if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out iHtmlCodePage) && iHtmlCodePage > 0)
-                                    htmlEncoding = System.Text.Encoding.GetEncoding(iHtmlCodePage);
-                            }
-                            catch
-                            {
-                            }
-                            this.m_HTMLBody = htmlEncoding.GetString((byte[])p_objDataRow[objDc]);
+                            this.m_HTMLBody = GetHtmlEncoding(p_objDataRow).GetString((byte[])p_objDataRow[objDc]);
                             break;
                         case "Importance Level":
                             int intRead = int.Parse(p_objDataRow[objDc].ToString());

@@ -412,6 +412,28 @@ namespace PrinoVex.Recovery.Email
             else
                 return false;
         }
+
+        /// <summary>
+        /// The encoding of the row's "HTML Email Body" bytes: the code page in its "Internet Code Page"
+        /// column when that names a usable one, else ISO-8859-1, where each byte becomes the character
+        /// with the same code point (0xE9 becomes 'é').
+        /// </summary>
+        internal static Encoding GetHtmlEncoding(DataRow p_objDataRow)
+        {
+            try
+            {
+                if (p_objDataRow.Table.Columns.Contains("Internet Code Page"))
+                {
+                    Int32 lintCodePage = Int32.Parse(p_objDataRow["Internet Code Page"].ToString());
+                    if (lintCodePage > 0)
+                        return Encoding.GetEncoding(lintCodePage);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            return Encoding.GetEncoding("iso-8859-1");
+        }
         
         #endregion
     }

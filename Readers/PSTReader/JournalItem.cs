@@ -1570,17 +1570,7 @@ namespace PrinoVex.Recovery.Email
                                     // decoded with the code page from the "Internet Code Page"
                                     // column, or as ISO-8859-1 when none is usable, where each byte
                                     // maps to one character and 0xE9, for example, becomes "é".
-                                    Encoding htmlEncoding = Encoding.GetEncoding("iso-8859-1");
-                                    int iHtmlCodePage;
-                                    try
-                                    {
-                                        if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out iHtmlCodePage) && iHtmlCodePage > 0)
-                                            htmlEncoding = Encoding.GetEncoding(iHtmlCodePage);
-                                    }
-                                    catch
-                                    {
-                                    }
-                                    this.m_HTMLBody = htmlEncoding.GetString((byte[])p_objDataRow[column]);
+                                    this.m_HTMLBody = GetHtmlEncoding(p_objDataRow).GetString((byte[])p_objDataRow[column]);
                                     break;
                                 case "Importance Level":
                                     // Only 0, 1 and 2 are accepted. Any other number leaves the

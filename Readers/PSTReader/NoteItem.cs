@@ -1005,17 +1005,7 @@ namespace PrinoVex.Recovery.Email
                                 // the code page from the "Internet Code Page" column, or as
                                 // ISO-8859-1 when none is usable, where each byte maps to exactly
                                 // one character, so byte 0xE9 becomes "é".
-                                System.Text.Encoding htmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
-                                int iHtmlCodePage;
-                                try
-                                {
-                                    if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out iHtmlCodePage) && iHtmlCodePage > 0)
-                                        htmlEncoding = System.Text.Encoding.GetEncoding(iHtmlCodePage);
-                                }
-                                catch
-                                {
-                                }
-                                m_HTMLBody = htmlEncoding.GetString((Byte[])p_objDataRow[propertyItem]);
+                                m_HTMLBody = GetHtmlEncoding(p_objDataRow).GetString((Byte[])p_objDataRow[propertyItem]);
                                 break;
                             }
 

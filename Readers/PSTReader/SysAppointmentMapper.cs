@@ -332,19 +332,7 @@ namespace PrinoVex.Recovery.Email
                            // Page" column when it names a usable one. Otherwise they are read as
                            // ISO-8859-1, so each byte becomes the character with the same code
                            // point, and 0xE9 becomes 'é'.
-                           int l_iHtmlCodePage = 0;
-                           if (p_objDataRow.Table.Columns.Contains("Internet Code Page"))
-                               int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out l_iHtmlCodePage);
-                           System.Text.Encoding l_oHtmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
-                           try
-                           {
-                               if (l_iHtmlCodePage > 0)
-                                   l_oHtmlEncoding = System.Text.Encoding.GetEncoding(l_iHtmlCodePage);
-                           }
-                           catch
-                           {
-                           }
-                           p_oCalendar.HTMLBody = l_oHtmlEncoding.GetString((byte[])p_objDataRow[l_objColumn]);
+                           p_oCalendar.HTMLBody = GenericMessageItem.GetHtmlEncoding(p_objDataRow).GetString((byte[])p_objDataRow[l_objColumn]);
                            break;
                        case "Importance Level":
                            int temp = int.Parse(p_objDataRow[l_objColumn].ToString());

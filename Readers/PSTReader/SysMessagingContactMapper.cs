@@ -647,17 +647,7 @@ namespace PrinoVex.Recovery.Email
                             // page from the "Internet Code Page" column, or as ISO-8859-1 when none
                             // is usable, where each byte maps to the character with the same code;
                             // for example 0xE9 becomes 'é'.
-                            System.Text.Encoding htmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
-                            int htmlCodePage;
-                            try
-                            {
-                                if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out htmlCodePage) && htmlCodePage > 0)
-                                    htmlEncoding = System.Text.Encoding.GetEncoding(htmlCodePage);
-                            }
-                            catch
-                            {
-                            }
-                            p_oContact.HTMLBody = htmlEncoding.GetString((byte[])p_objDataRow[dataColumn]);
+                            p_oContact.HTMLBody = GenericMessageItem.GetHtmlEncoding(p_objDataRow).GetString((byte[])p_objDataRow[dataColumn]);
                             break;
                         case "IM Address":
                             p_oContact.IMAddress = p_objDataRow[dataColumn].ToString();

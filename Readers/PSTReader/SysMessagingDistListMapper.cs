@@ -286,17 +286,7 @@ namespace PrinoVex.Recovery.Email
                             // Page" column, or as ISO-8859-1 when none is usable, where each byte
                             // becomes exactly one character from U+0000 to U+00FF. A value that is
                             // not byte[] makes the cast throw, and the column is logged.
-                            System.Text.Encoding l_objHtmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
-                            int l_nHtmlCodePage;
-                            try
-                            {
-                                if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out l_nHtmlCodePage) && l_nHtmlCodePage > 0)
-                                    l_objHtmlEncoding = System.Text.Encoding.GetEncoding(l_nHtmlCodePage);
-                            }
-                            catch
-                            {
-                            }
-                            p_oDistList.HTMLBody = l_objHtmlEncoding.GetString((byte[])p_objDataRow[l_objDataColumn]);
+                            p_oDistList.HTMLBody = GenericMessageItem.GetHtmlEncoding(p_objDataRow).GetString((byte[])p_objDataRow[l_objDataColumn]);
                             break;
                         case "Importance Level":
                             int l_nImportance = int.Parse(p_objDataRow[l_objDataColumn].ToString());

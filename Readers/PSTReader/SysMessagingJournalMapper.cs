@@ -249,17 +249,7 @@ namespace PrinoVex.Recovery.Email
 						// from the "Internet Code Page" column, or as ISO-8859-1 when none is
 						// usable. A value of another type fails the cast, and only that column is
 						// logged.
-						Encoding htmlEncoding = Encoding.GetEncoding("iso-8859-1");
-						int htmlCodePage;
-						try
-						{
-							if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out htmlCodePage) && htmlCodePage > 0)
-								htmlEncoding = Encoding.GetEncoding(htmlCodePage);
-						}
-						catch
-						{
-						}
-						p_oJournal.HTMLBody = htmlEncoding.GetString((byte[])p_objDataRow[column]);
+						p_oJournal.HTMLBody = GenericMessageItem.GetHtmlEncoding(p_objDataRow).GetString((byte[])p_objDataRow[column]);
 						break;
 					case "Importance Level":
 					{

@@ -249,17 +249,7 @@ namespace PrinoVex.Recovery.Email
                             // The column must hold a byte array, or the cast throws and the column
                             // is logged. The bytes are decoded with the code page from the
                             // "Internet Code Page" column, or as ISO-8859-1 when none is usable.
-                            Encoding l_oHtmlEncoding = Encoding.GetEncoding("iso-8859-1");
-                            int l_iHtmlCodePage;
-                            try
-                            {
-                                if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out l_iHtmlCodePage) && l_iHtmlCodePage > 0)
-                                    l_oHtmlEncoding = Encoding.GetEncoding(l_iHtmlCodePage);
-                            }
-                            catch
-                            {
-                            }
-                            p_oNote.HTMLBody = l_oHtmlEncoding.GetString((byte[])p_objDataRow[l_objDataColumn]);
+                            p_oNote.HTMLBody = GenericMessageItem.GetHtmlEncoding(p_objDataRow).GetString((byte[])p_objDataRow[l_objDataColumn]);
                             break;
                         case "Importance Level":
                             int l_iImportance = Int32.Parse(p_objDataRow[l_objDataColumn].ToString());

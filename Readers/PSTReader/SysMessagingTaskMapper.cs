@@ -289,15 +289,7 @@ namespace PrinoVex.Recovery.Email
                             // When the row has no usable code page, each byte is read as one
                             // ISO-8859-1 character. The column must hold a byte array, or the
                             // cast throws and the column is logged.
-                            int lngCodePage = 0;
-                            if (p_objDataRow.Table.Columns.Contains("Internet Code Page") && p_objDataRow["Internet Code Page"] != DBNull.Value) int.TryParse(p_objDataRow["Internet Code Page"].ToString(), out lngCodePage);
-                            System.Text.Encoding objHtmlEncoding = System.Text.Encoding.GetEncoding("iso-8859-1");
-                            if (lngCodePage > 0)
-                            {
-                                try { objHtmlEncoding = System.Text.Encoding.GetEncoding(lngCodePage); }
-                                catch (Exception) { }
-                            }
-                            p_oTask.HTMLBody = objHtmlEncoding.GetString((byte[])p_objDataRow[objDataColumn]);
+                            p_oTask.HTMLBody = GenericMessageItem.GetHtmlEncoding(p_objDataRow).GetString((byte[])p_objDataRow[objDataColumn]);
                             break;
                         case "Importance Level":
                             int lngImportance = int.Parse(p_objDataRow[objDataColumn].ToString());

@@ -1699,7 +1699,7 @@ namespace PrinoVex.Recovery.Email
                 // from "Internet Code Page", or ISO-8859-1 when none is usable, before re-encoding
                 // as UTF-8. A cell that is not a byte array fails the cast, and the catch below
                 // leaves HTMLBody null.
-                m_HTMLBody = Encoding.UTF8.GetString(Encoding.Convert(getHtmlEncoding(p_objDataRow), Encoding.UTF8, (Byte[])p_objDataRow[col]));
+                m_HTMLBody = Encoding.UTF8.GetString(Encoding.Convert(GetHtmlEncoding(p_objDataRow), Encoding.UTF8, (Byte[])p_objDataRow[col]));
               break;
             case "Importance Level":
               Int32 lsti_Importance;
@@ -1933,23 +1933,6 @@ namespace PrinoVex.Recovery.Email
       }
       // The method returns true even when every column failed to parse.
       return true;
-    }
-
-    private static Encoding getHtmlEncoding(DataRow p_objDataRow)
-    {
-      try
-      {
-        if (p_objDataRow.Table.Columns.Contains("Internet Code Page"))
-        {
-          Int32 lintCodePage = Int32.Parse(p_objDataRow["Internet Code Page"].ToString());
-          if (lintCodePage > 0)
-            return Encoding.GetEncoding(lintCodePage);
-        }
-      }
-      catch (Exception)
-      {
-      }
-      return Encoding.GetEncoding("iso-8859-1");
     }
     #endregion
   }
