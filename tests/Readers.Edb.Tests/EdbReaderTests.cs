@@ -70,6 +70,7 @@ namespace Readers.Edb.Tests
                 W.CatalogRow(22, 13, 2, 131, W.COL_BINARY, 0, "N67b3"),
                 W.CatalogRow(23, 13, 2, 132, W.COL_TEXT, 0, "S3001"),
                 W.CatalogRow(24, 13, 2, 133, W.COL_BINARY, 0, "N3701"),
+                W.CatalogRow(25, 13, 2, 6, W.COL_DOUBLE, 8, "D8121"),
             }, 5, 0);
             objWriter.Page(6, W.ROOT | W.LEAF, new[]
             {
@@ -249,6 +250,35 @@ namespace Readers.Edb.Tests
                 Assert.Equal("Alice Smith", Assert.Single(f.Mailboxes).m_strMailboxName);
                 Assert.Equal(new[] { "Top of Information Store", "Grüße" }, f.Folders.Select(x => x.m_strFolderName));
                 AssertTheMail(Assert.Single(f.Mails));
+            }
+        }
+
+        [Fact]
+        public void A_fixed_double_column_is_read_as_its_value()
+        {
+            using (EdbFixture f = new EdbFixture())
+            {
+                // The sub-folder holds a task instead of the mail; its percent complete (D8121) is a
+                // fixed double column holding 0.5.
+                W objWriter = EdbFixture.Database(17, "Alice Smith", "Top of Information Store", "Grüße");
+                objWriter.Page(10, W.ROOT | W.LEAF, new[]
+                {
+                    W.Leaf(new byte[] { 1 }, W.Data(2, W.Concat(EdbFixture.Hex(EdbFixture.SUB_FOLDER), EdbFixture.Hex(EdbFixture.MAIL_INDEX)), new[] { Encoding.Unicode.GetBytes("IPM.Task") })),
+                }, p_iObjId: 12);
+                objWriter.Page(11, W.ROOT | W.LEAF, new[]
+                {
+                    W.Leaf(W.Concat(new byte[] { 0x7F }, EdbFixture.Hex(EdbFixture.MAIL_INDEX)), W.Data(6,
+                        W.Concat(EdbFixture.Hex(EdbFixture.MAIL_INDEX), BitConverter.GetBytes(65001), new byte[8], new byte[4], new byte[8], BitConverter.GetBytes(0.5)),
+                        new[] { Encoding.Unicode.GetBytes("Plan the move") })),
+                }, p_iObjId: 13);
+                IReader2 objReader = f.Listen(new EdbEngine.EDBFactory().CreateInstance(
+                    new CreateParam { m_strSourcePath = f.Write("task.edb", objWriter.Bytes()), m_strDestinationPath = f.m_strDest }, EdbFixture.KEY));
+                List<TaskItem> lstTasks = new List<TaskItem>();
+                objReader.eventTaskFound += o => lstTasks.Add(o);
+
+                Assert.True(objReader.Scan(EdbFixture.Quick()));
+                Assert.Equal(1u, objReader.GetFolderItems(f.Folders[1].m_objFolderID));
+                Assert.Equal(50, Assert.Single(lstTasks).PercentComplete);
             }
         }
 

@@ -2446,14 +2446,14 @@ namespace PrinoVex.Recovery.Edb
 
                             case "JET_coltypIEEESingle":
                                 {
-                                    Single iVal = (Single)objBinRead.ReadInt32();
+                                    Single iVal = objBinRead.ReadSingle();
                                     finalData[j] = iVal.ToString();
                                     break;
                                 }
 
                             case "JET_coltypIEEEDouble":
                                 {
-                                    Double iVal = (Double)objBinRead.ReadInt64();
+                                    Double iVal = objBinRead.ReadDouble();
                                     finalData[j] = iVal.ToString();
                                     break;
                                 }
