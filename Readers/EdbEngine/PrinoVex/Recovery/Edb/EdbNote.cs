@@ -1064,6 +1064,7 @@ EdbEngine.ObjectHolder.m_objLogFile.Error(e.StackTrace);
 }
 }
 
+m_oNoteItem.Note_ID = oNoteId;
 bRetVal = true;
 }
 catch (Exception e)
