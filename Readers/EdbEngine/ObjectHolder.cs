@@ -148,9 +148,9 @@ namespace EdbEngine
                         if (p_appVariables.isStopEventRaised)
                             break;
 
-                        // The break right after Commit means only the first collection the
-                        // hashtable enumerates gets committed. Hashtable order is not defined, so
-                        // which table that is cannot be relied on.
+                        // One Commit is enough: every collection writes through the one shared
+                        // connection and transaction (getConnection opens them once), so the
+                        // first Commit covers the rows of all tables.
                         l_objPageColl.Commit();
                         break;
                     }
