@@ -921,8 +921,7 @@ namespace TORTEZA.MsgEngine
                     {
                         p_MailObj = new Mail();
                         p_MailObj.m_strFolderPath = p_folderId;
-                        p_MailObj.m_objMailID = new MailID();
-                        p_MailObj.m_objMailID.m_strMailID = Path.GetFileName(p_strMsgFilePath);
+                        p_MailObj.m_objMailID = new MailID(m_Mailbox.m_objMailboxID.m_strReaderID, m_Mailbox.m_objMailboxID.m_strMailboxID, p_folderId, Path.GetFileName(p_strMsgFilePath));
                         //set mail Properties
                         setMailProperty(ref p_MailObj, p_MapiMessage,false, false,0);
                     }
@@ -940,8 +939,7 @@ namespace TORTEZA.MsgEngine
                             chkt_mail = new Chilkat.Email();
                             p_MailObj = new Mail();
                             p_MailObj.m_strFolderPath = p_folderId;
-                            p_MailObj.m_objMailID = new MailID();
-                            p_MailObj.m_objMailID.m_strMailID = Path.GetFileName(p_strMsgFilePath);
+                            p_MailObj.m_objMailID = new MailID(m_Mailbox.m_objMailboxID.m_strReaderID, m_Mailbox.m_objMailboxID.m_strMailboxID, p_folderId, Path.GetFileName(p_strMsgFilePath));
                             if (chkt_mail.SetFromMimeText(mailstr))
                             {
                                 mailstr = null;
