@@ -884,10 +884,9 @@ namespace TORTEZA.MsgEngine
                     chilkatMail = new Chilkat.Email();
                     p_Mail = new TORTEZA.SysMessagingItems.Mail();
                     p_Mail.m_strFolderPath = p_folderId;
-                    p_Mail.m_objMailID = new TORTEZA.SysMessagingItems.MailID();
                     // For mails read by path, the mail id is the file name, so ProcessMail can
                     // rebuild the path with Path.Combine(folder, id).
-                    p_Mail.m_objMailID.m_strMailID = Path.GetFileName(p_strMsgFilePath);
+                    p_Mail.m_objMailID = new TORTEZA.SysMessagingItems.MailID(m_Mailbox.m_objMailboxID.m_strReaderID, m_Mailbox.m_objMailboxID.m_strMailboxID, p_folderId, Path.GetFileName(p_strMsgFilePath));
                     try
                     {
                         // If Chilkat returns false, nothing is filled and no fallback runs.
