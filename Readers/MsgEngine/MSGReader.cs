@@ -714,7 +714,6 @@ namespace TORTEZA.MsgEngine
             string strMailUniqueId = null;
             try
             {
-                string folderpath = "";
                 folderIdUnique = p_objAttachmentId.m_objItemID.m_objFolderID.GetUniqueFolderID();
                 strMailUniqueId = p_objAttachmentId.m_objItemID.GetUniqueID();
                 int iAttachmentNumber = short.Parse(p_objAttachmentId.m_strAttachmentID);
@@ -728,12 +727,12 @@ namespace TORTEZA.MsgEngine
                         }
                         else
                         {
-                            objMail = getMailObj(System.IO.Path.Combine(folderpath, p_objAttachmentId.m_objItemID.m_strGenericID), p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, false);
+                            objMail = getMailObj(System.IO.Path.Combine(FolderItems.FolderPath, p_objAttachmentId.m_objItemID.m_strGenericID), p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, false);
                         }
                     }
                     else if (m_ScannedFolders.TryGetValue(p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, out FolderItems))
                     {
-                        objMail = getMailObj(System.IO.Path.Combine(folderpath, p_objAttachmentId.m_objItemID.m_strGenericID), p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, false);
+                        objMail = getMailObj(System.IO.Path.Combine(FolderItems.FolderPath, p_objAttachmentId.m_objItemID.m_strGenericID), p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, false);
                     }
                 }
                 else { throw (new Exception("Folder id not found.")); }

@@ -306,6 +306,32 @@ namespace Readers.Msg.Tests
         }
 
         [Fact]
+        public void A_mail_asked_for_by_its_file_name_in_a_scanned_folder_is_read_with_its_attachment()
+        {
+            using (MsgFixture f = new MsgFixture())
+            {
+                IReader2 objReader = f.Listen(new MSGFactoryClass().CreateInstance(new CreateParam { m_strSourcePath = WriteMsgTree(f), m_strDestinationPath = f.m_strDest }, MsgFixture.KEY));
+                objReader.Scan(MsgFixture.Quick());
+                FolderID objBox = f.Folders.Single(o => o.m_strFolderName == "Box").m_objFolderID;
+                MailboxID objMailbox = objBox.m_objMailboxId;
+
+                Assert.Equal("Quarterly figures", objReader.GetMail(new MailID(objMailbox.m_strReaderID, objMailbox.m_strMailboxID, objBox.m_strFolderID, "one.msg")).Subject);
+                Assert.Equal(DATA, objReader.GetAttachment(new AttachmentID(objMailbox.m_strReaderID, objMailbox.m_strMailboxID, objBox.m_strFolderID, "one.msg", "0")).AsArray);
+
+                string strRoot = f.Dir("Mails");
+                File.WriteAllText(Path.Combine(strRoot, "a.eml"), MsgFixture.Eml("Alice Smith <alice@example.com>", "Quarterly figures",
+                    "Tue, 3 Mar 2020 10:00:00 +0000", "Hello Bob, figures attached.", "data.bin", "AAECAwT/"));
+                objReader = f.Listen(new EMLFactoryClass().CreateInstance(new CreateParam { m_strSourcePath = strRoot, m_strDestinationPath = f.m_strDest }, MsgFixture.KEY));
+                objReader.Scan(MsgFixture.Quick());
+                objBox = f.Folders.Single(o => o.m_strFolderName == "Mails").m_objFolderID;
+                objMailbox = objBox.m_objMailboxId;
+
+                Assert.Equal("Quarterly figures", objReader.GetMail(new MailID(objMailbox.m_strReaderID, objMailbox.m_strMailboxID, objBox.m_strFolderID, "a.eml")).Subject);
+                Assert.Equal(DATA, objReader.GetAttachment(new AttachmentID(objMailbox.m_strReaderID, objMailbox.m_strMailboxID, objBox.m_strFolderID, "a.eml", "0")).AsArray);
+            }
+        }
+
+        [Fact]
         public void A_missing_source_folder_fails_the_scan_before_any_mailbox()
         {
             using (MsgFixture f = new MsgFixture())
