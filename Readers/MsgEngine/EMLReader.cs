@@ -650,7 +650,6 @@ namespace TORTEZA.MsgEngine
             try
             {
 
-                string p_strMailPath = "";
                 strFolderUniqueId = p_objAttachmentId.m_objItemID.m_objFolderID.GetUniqueFolderID();
                 strMailUniqueId = ((MailID)p_objAttachmentId.m_objItemID).GetUniqueID();
 
@@ -678,7 +677,7 @@ namespace TORTEZA.MsgEngine
                         }
                         else if (m_ScannedFolders.TryGetValue(p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, out folderEntry))
                         {
-                            objMail = getMailObj(Path.Combine(p_strMailPath, p_objAttachmentId.m_objItemID.m_strGenericID), p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, false);
+                            objMail = getMailObj(Path.Combine(folderEntry.FolderPath, p_objAttachmentId.m_objItemID.m_strGenericID), p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, false);
                         }
                     }
                 }
