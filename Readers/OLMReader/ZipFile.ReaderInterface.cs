@@ -667,7 +667,7 @@ namespace TORTEZA.OLMReader
                                 {
                                     AppointmentID objAppointmentID = AppointmentID.GetAppointmentIDObject(strConatctId);
                                     objCalendar = new AppointmentItem();
-                                    CreateCalendarOnDemand(objFileEntry, objAppointmentID, ref objCalendar, p_objGetParams.EnumMode);
+                                    CreateCalendarOnDemand(objFileEntry, objAppointmentID, ref objCalendar, p_objGetParams != null ? p_objGetParams.EnumMode : Mode.Deepscan);
                                     objCalendar.Appointment_ID = objAppointmentID;
 
                                     try

@@ -293,6 +293,20 @@ namespace Readers.Olm.Tests
         }
 
         [Fact]
+        public void A_folder_asked_for_without_get_params_raises_its_appointments()
+        {
+            using (OlmFixture f = new OlmFixture())
+            {
+                IReader2 objReader = f.Create(f.Write("Archive.olm", OlmFixture.Zip(OlmFixture.Archive())));
+                Assert.True(objReader.Scan(OlmFixture.Quick()));
+                f.Items.Clear();
+
+                Assert.Equal(1u, objReader.GetFolderItems(f.Folders.Find(o => o.m_strFolderName == "calendar").m_objFolderID));
+                Assert.Equal("Budget review", Assert.IsType<AppointmentItem>(Assert.Single(f.Items)).Subject);
+            }
+        }
+
+        [Fact]
         public void GetAttachmentsFromAttachmentIds_raises_the_attachments_asked_for()
         {
             using (OlmFixture f = new OlmFixture())
