@@ -209,7 +209,7 @@ namespace TORTEZA.OLMReader
                         {
                             objCalendar = new AppointmentItem();
 
-                            CreateCalendarOnDemand(objFileEntry, p_objAppointmentId, ref objCalendar, p_objGetParams.EnumMode);
+                            CreateCalendarOnDemand(objFileEntry, p_objAppointmentId, ref objCalendar, p_objGetParams != null ? p_objGetParams.EnumMode : Mode.Deepscan);
 
                             // Applu Filter on Appointment, Calendar, Event.
                             if (p_objGetParams != null && p_objGetParams.ObjectFilter != null && p_objGetParams.ObjectFilter.bIsCalFilter)

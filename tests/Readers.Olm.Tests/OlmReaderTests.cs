@@ -299,10 +299,12 @@ namespace Readers.Olm.Tests
             {
                 IReader2 objReader = f.Create(f.Write("Archive.olm", OlmFixture.Zip(OlmFixture.Archive())));
                 Assert.True(objReader.Scan(OlmFixture.Quick()));
+                AppointmentID objID = f.Item<AppointmentItem>().Appointment_ID;
                 f.Items.Clear();
 
                 Assert.Equal(1u, objReader.GetFolderItems(f.Folders.Find(o => o.m_strFolderName == "calendar").m_objFolderID));
                 Assert.Equal("Budget review", Assert.IsType<AppointmentItem>(Assert.Single(f.Items)).Subject);
+                Assert.Equal("Budget review", objReader.GetCalendar(null, objID).Subject);
             }
         }
 
