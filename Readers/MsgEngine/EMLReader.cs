@@ -650,7 +650,6 @@ namespace TORTEZA.MsgEngine
             try
             {
 
-                string p_strMailPath = "";
                 strFolderUniqueId = p_objAttachmentId.m_objItemID.m_objFolderID.GetUniqueFolderID();
                 strMailUniqueId = ((MailID)p_objAttachmentId.m_objItemID).GetUniqueID();
 
@@ -678,7 +677,7 @@ namespace TORTEZA.MsgEngine
                         }
                         else if (m_ScannedFolders.TryGetValue(p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, out folderEntry))
                         {
-                            objMail = getMailObj(Path.Combine(p_strMailPath, p_objAttachmentId.m_objItemID.m_strGenericID), p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, false);
+                            objMail = getMailObj(Path.Combine(folderEntry.FolderPath, p_objAttachmentId.m_objItemID.m_strGenericID), p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, false);
                         }
                     }
                 }
@@ -884,10 +883,9 @@ namespace TORTEZA.MsgEngine
                     chilkatMail = new Chilkat.Email();
                     p_Mail = new TORTEZA.SysMessagingItems.Mail();
                     p_Mail.m_strFolderPath = p_folderId;
-                    p_Mail.m_objMailID = new TORTEZA.SysMessagingItems.MailID();
                     // For mails read by path, the mail id is the file name, so ProcessMail can
                     // rebuild the path with Path.Combine(folder, id).
-                    p_Mail.m_objMailID.m_strMailID = Path.GetFileName(p_strMsgFilePath);
+                    p_Mail.m_objMailID = new TORTEZA.SysMessagingItems.MailID(m_Mailbox.m_objMailboxID.m_strReaderID, m_Mailbox.m_objMailboxID.m_strMailboxID, p_folderId, Path.GetFileName(p_strMsgFilePath));
                     try
                     {
                         // If Chilkat returns false, nothing is filled and no fallback runs.

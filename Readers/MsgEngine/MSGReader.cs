@@ -714,7 +714,6 @@ namespace TORTEZA.MsgEngine
             string strMailUniqueId = null;
             try
             {
-                string folderpath = "";
                 folderIdUnique = p_objAttachmentId.m_objItemID.m_objFolderID.GetUniqueFolderID();
                 strMailUniqueId = p_objAttachmentId.m_objItemID.GetUniqueID();
                 int iAttachmentNumber = short.Parse(p_objAttachmentId.m_strAttachmentID);
@@ -728,12 +727,12 @@ namespace TORTEZA.MsgEngine
                         }
                         else
                         {
-                            objMail = getMailObj(System.IO.Path.Combine(folderpath, p_objAttachmentId.m_objItemID.m_strGenericID), p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, false);
+                            objMail = getMailObj(System.IO.Path.Combine(FolderItems.FolderPath, p_objAttachmentId.m_objItemID.m_strGenericID), p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, false);
                         }
                     }
                     else if (m_ScannedFolders.TryGetValue(p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, out FolderItems))
                     {
-                        objMail = getMailObj(System.IO.Path.Combine(folderpath, p_objAttachmentId.m_objItemID.m_strGenericID), p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, false);
+                        objMail = getMailObj(System.IO.Path.Combine(FolderItems.FolderPath, p_objAttachmentId.m_objItemID.m_strGenericID), p_objAttachmentId.m_objItemID.m_objFolderID.m_strFolderID, false);
                     }
                 }
                 else { throw (new Exception("Folder id not found.")); }
@@ -921,8 +920,7 @@ namespace TORTEZA.MsgEngine
                     {
                         p_MailObj = new Mail();
                         p_MailObj.m_strFolderPath = p_folderId;
-                        p_MailObj.m_objMailID = new MailID();
-                        p_MailObj.m_objMailID.m_strMailID = Path.GetFileName(p_strMsgFilePath);
+                        p_MailObj.m_objMailID = new MailID(m_Mailbox.m_objMailboxID.m_strReaderID, m_Mailbox.m_objMailboxID.m_strMailboxID, p_folderId, Path.GetFileName(p_strMsgFilePath));
                         //set mail Properties
                         setMailProperty(ref p_MailObj, p_MapiMessage,false, false,0);
                     }
@@ -940,8 +938,7 @@ namespace TORTEZA.MsgEngine
                             chkt_mail = new Chilkat.Email();
                             p_MailObj = new Mail();
                             p_MailObj.m_strFolderPath = p_folderId;
-                            p_MailObj.m_objMailID = new MailID();
-                            p_MailObj.m_objMailID.m_strMailID = Path.GetFileName(p_strMsgFilePath);
+                            p_MailObj.m_objMailID = new MailID(m_Mailbox.m_objMailboxID.m_strReaderID, m_Mailbox.m_objMailboxID.m_strMailboxID, p_folderId, Path.GetFileName(p_strMsgFilePath));
                             if (chkt_mail.SetFromMimeText(mailstr))
                             {
                                 mailstr = null;
