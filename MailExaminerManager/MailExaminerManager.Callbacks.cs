@@ -301,9 +301,10 @@ namespace MailExaminerManager
         {
             try
             {
-                // When m_AttachmentFound is set, the attachment is dropped here and nothing is queued for export.
+                // When m_AttachmentFound is set, the attachment goes to the listener and nothing is queued for export.
                 if (m_AttachmentFound != null)
                 {
+                    m_AttachmentFound(p_obj);
                     p_obj = null;
                 }
                 else
