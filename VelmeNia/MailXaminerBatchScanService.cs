@@ -58,8 +58,8 @@ namespace VelmeNia
         private ManualResetEvent m_ScanResetEvent = new ManualResetEvent(false);
         /// <summary>
         /// Maps a source file's MD5 value to the Methods instance currently scanning it, so a stop
-        /// command can reach that scan. Pool threads and the service command thread all use it with
-        /// no lock around it.
+        /// command can reach that scan. Pool threads and the service command thread all use it under
+        /// a lock on the dictionary itself.
         /// </summary>
         private Dictionary<string, Object> m_MethodsObjDic = new Dictionary<string, Object>();
         private object m_ScanResetEventLock = new object();
@@ -422,13 +422,16 @@ namespace VelmeNia
 
                                     // Keyed on MD5. A second scan of the same file takes the place
                                     // of the earlier entry.
-                                    if (!m_MethodsObjDic.ContainsKey(objCaseDetails.MD5Value))
+                                    lock (m_MethodsObjDic)
                                     {
-                                        m_MethodsObjDic.Add(objCaseDetails.MD5Value, objMethods);
-                                    }
-                                    else
-                                    {
-                                        m_MethodsObjDic[objCaseDetails.MD5Value] = objMethods;
+                                        if (!m_MethodsObjDic.ContainsKey(objCaseDetails.MD5Value))
+                                        {
+                                            m_MethodsObjDic.Add(objCaseDetails.MD5Value, objMethods);
+                                        }
+                                        else
+                                        {
+                                            m_MethodsObjDic[objCaseDetails.MD5Value] = objMethods;
+                                        }
                                     }
 
                                     sReaderGUID = objMethods.Scan(objCaseDetails, sDllPath, CurrentPath + "\\XML\\Reader.xml", scanTypee, out bIsSuccess);
@@ -437,9 +440,12 @@ namespace VelmeNia
                                     // all BT files.
                                     ClearTempFiles(sReaderGUID, "BT", ".sdata", objCaseDetails.AppDestinationPath);
 
-                                    if (m_MethodsObjDic.ContainsKey(objCaseDetails.MD5Value))
+                                    lock (m_MethodsObjDic)
                                     {
-                                        m_MethodsObjDic.Remove(objCaseDetails.MD5Value);
+                                        if (m_MethodsObjDic.ContainsKey(objCaseDetails.MD5Value))
+                                        {
+                                            m_MethodsObjDic.Remove(objCaseDetails.MD5Value);
+                                        }
                                     }
 
                                     m_objLogFile.LogError(CLASS_NAME, METHOD_NAME, @"*****after scan method********");
@@ -752,20 +758,23 @@ namespace VelmeNia
                             sAppPath = oConfiguration.AppSettings.Settings[MessageClass.m_ConfigAttr_StopScanningFilePath].Value;
                             string sMD5VAlue = oConfiguration.AppSettings.Settings[MessageClass.m_ConfigAttr_StopScanningCaseID].Value;
 
-                            if (m_MethodsObjDic.ContainsKey(sAppPath))
+                            lock (m_MethodsObjDic)
                             {
-                                objMethods = (Methods)m_MethodsObjDic[sAppPath];
-
-                                if (objMethods != null)
+                                if (m_MethodsObjDic.ContainsKey(sAppPath))
                                 {
-                                    objMethods.StopScanning(sAppPath);
+                                    objMethods = (Methods)m_MethodsObjDic[sAppPath];
 
-                                    m_objLogFile.LogError(CLASS_NAME, METHOD_NAME, "************ Call stop for " + sAppPath + " ***************");
+                                    if (objMethods != null)
+                                    {
+                                        objMethods.StopScanning(sAppPath);
+
+                                        m_objLogFile.LogError(CLASS_NAME, METHOD_NAME, "************ Call stop for " + sAppPath + " ***************");
+                                    }
                                 }
-                            }
-                            else
-                            {
-                                m_objLogFile.LogError(CLASS_NAME, METHOD_NAME, "************ Methods object is not found ***************");
+                                else
+                                {
+                                    m_objLogFile.LogError(CLASS_NAME, METHOD_NAME, "************ Methods object is not found ***************");
+                                }
                             }
 
                             // Set even when no matching scan was found, so whichever scan finishes
