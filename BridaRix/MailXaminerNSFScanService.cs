@@ -358,8 +358,8 @@ namespace BridaRix
                         }
                         else
                         {
-                            CaseFilesDetails.resetEvent.Reset();
                             CaseFilesDetails.resetEvent.WaitOne();
+                            CaseFilesDetails.resetEvent.Reset();
                         }
                     }
                     
