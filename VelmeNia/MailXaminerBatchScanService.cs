@@ -284,10 +284,10 @@ namespace VelmeNia
                         }
                         else
                         {
-                            // Reset comes before WaitOne so that an earlier signal doesn't wake
-                            // the loop with the queue still empty.
-                            CaseFilesDetails.resetEvent.Reset();
+                            // Reset comes after WaitOne, before the queue is checked again, so a
+                            // signal set after the check above is not erased.
                             CaseFilesDetails.resetEvent.WaitOne();
+                            CaseFilesDetails.resetEvent.Reset();
                         }
                     }
                 }
