@@ -77,11 +77,12 @@ namespace MailExaminer.Classes
                             tempFilter[0] = new Filter("IsDup"
                                                    , Operator.EqualTo
                                                    , MessageClass.GetEnumDescription(SQLite_Bool_Status.E_True));
-                            // Duplicates are matched on FilePath equal to the MD5 string here,
-                            // whereas the per-file count below matches on ReaderMD5.
+                            // Duplicates are matched on FilePath, the path of the file the scan
+                            // read, which the file's source row holds as SrcFileName.
+                            DataSet dsSource = m_objManager.GetFilteredDS(string.Empty, MessageClass.i_CurrentCaseID, TableType.SourceFiles, new Filter[] { new Filter("MD5Value", Operator.EqualTo, str) });
                             tempFilter[1] = new Filter("FilePath"
                                                     , Operator.EqualTo
-                                                    , (str));
+                                                    , dsSource.Tables[0].Rows.Count > 0 ? Convert.ToString(dsSource.Tables[0].Rows[0]["SrcFileName"]) : str);
 
 
                             p_iDupMailCount = m_objManager.ReadCount(str, MessageClass.i_CurrentCaseID, TableType.DUPMailsTable, tempFilter, Logical_Operator.AND);

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using MailExaminer.Classes;
+using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
+using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
+using TORTEZA.SysMessagingItems;
+using Xunit;
+using ExaminerManager = MailExaminerManager.MailExaminerManager;
+
+namespace Program.Tests
+{
+    /// <summary>
+    /// A case made through BusinessLogic (as New Case does) with one scanned source file, its mails saved as the scan
+    /// service saves them; the case list (GLB.db) is set aside as in ProgramTests.
+    /// </summary>
+    public class CaseDataTests : IDisposable
+    {
+        private const string SRC_MD5 = "00112233445566778899AABBCCDDEEFF";
+        private readonly string m_strMasterDB;
+        private readonly string m_strSavedMasterDB;
+        private readonly string m_strCaseRoot;
+        private readonly BusinessLogic m_objLogic;
+        private readonly ExaminerManager m_objManager;
+
+        public CaseDataTests()
+        {
+            m_strMasterDB = Path.Combine(Path.GetDirectoryName(typeof(ExaminerManager).Assembly.Location), "GLB.db");
+            m_strSavedMasterDB = m_strMasterDB + ".casedatatests";
+            if (File.Exists(m_strMasterDB))
+            {
+                File.Move(m_strMasterDB, m_strSavedMasterDB);
+            }
+            m_strCaseRoot = Path.Combine(Path.GetTempPath(), "casedatatests_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(m_strCaseRoot);
+
+            m_objLogic = new BusinessLogic();
+            m_objLogic.InitialiseMasterDB();
+            Assert.True(m_objLogic.CreateCase(new CaseTabValue
+            {
+                CaseName = "Case Data", CaseID = m_objLogic.GetCaseNameMd5("Case Data"), CaseDirPath = m_strCaseRoot, CaseStatus = "Open"
+            }, m_strCaseRoot));
+            m_objLogic.InitialiseCaseDB(MessageClass.str_AppDestinationPath);
+
+            m_objManager = new ExaminerManager();
+            m_objManager.InitialiseApp_Startup();
+            m_objManager.Save("", MessageClass.i_CurrentCaseID, TableType.SOURCE_FILES_DETAILS, new SourceFilesValue
+            {
+                CaseID = MessageClass.i_CurrentCaseID, MD5Value = SRC_MD5, SrcFileName = "/mail/box.mbox", SourceFileDBPath = "Readers\\src.db"
+            }, false);
+            m_objManager.InitialiseCase(MessageClass.str_AppDestinationPath);
+            Assert.True(m_objManager.InitialiseReader("Readers\\src.db"));
+            m_objManager.SaveMD5ToDB(SRC_MD5, NewMail("M1", "Budget", "AAA"), MessageClass.i_CurrentCaseID, "/mail/box.mbox", true);
+            m_objManager.SaveMD5ToDB(SRC_MD5, NewMail("M2", "Lunch", "BBB"), MessageClass.i_CurrentCaseID, "/mail/box.mbox", true);
+            m_objManager.SaveMD5ToDB(SRC_MD5, NewMail("M3", "Budget", "AAA"), MessageClass.i_CurrentCaseID, "/mail/box.mbox", true);
+            Assert.True(m_objManager.SaveAllMD5Values(SRC_MD5, MessageClass.i_CurrentCaseID, true));
+        }
+
+        public void Dispose()
+        {
+            File.Delete(m_strMasterDB);
+            if (File.Exists(m_strSavedMasterDB))
+            {
+                File.Move(m_strSavedMasterDB, m_strMasterDB);
+            }
+            try { Directory.Delete(m_strCaseRoot, true); } catch (IOException) { }
+        }
+
+        private static Mail NewMail(string p_strId, string p_strSubject, string p_strMD5)
+        {
+            Mail objMail = new Mail();
+            objMail.m_objMail_ID = new MailID("R1", "MB1", "F1", p_strId);
+            objMail.Subject = p_strSubject;
+            objMail.SenderEmailAddress = "alice@x.org";
+            objMail.MD5 = p_strMD5;
+            objMail.SentOn = new DateTime(2026, 1, 2, 3, 4, 5);
+            return objMail;
+        }
+
+        /// <summary>
+        /// Duplicate calculation on, the scan's duplicate flagging done: the mail count chart counts the one duplicate of
+        /// the file and leaves the other two mails as normal ones.
+        /// </summary>
+        [Fact]
+        public void MailCountChartCountsTheDuplicatesOfTheFile()
+        {
+            Assert.True(m_objManager.UpdateMD5Status(SRC_MD5, MessageClass.i_CurrentCaseID));
+            bool blnCalculateDuplicate = MessageClass.CalculateDuplicate;
+            MessageClass.CalculateDuplicate = true;
+            try
+            {
+                MailsCountInfo objCounts = m_objLogic.GetFilteredDupMailsAndDeletedMailsInfo_Chart(new List<string> { SRC_MD5 });
+                Assert.Equal(1, objCounts.DupMailCount);
+                Assert.Equal(2, objCounts.NormalMailCount);
+            }
+            finally
+            {
+                MessageClass.CalculateDuplicate = blnCalculateDuplicate;
+            }
+        }
+    }
+}
