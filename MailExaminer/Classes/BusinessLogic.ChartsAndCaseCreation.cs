@@ -314,9 +314,12 @@ namespace MailExaminer.Classes
                         tempFilter[0] = new Filter("IsDup"
                                                     , Operator.EqualTo
                                                     , MessageClass.GetEnumDescription(SQLite_Bool_Status.E_True));
-                        tempFilter[1] = new Filter("ReaderMD5"
+                        // Duplicate rows carry no ReaderMD5; they are matched on FilePath, the
+                        // path of the file the scan read, which the file's source row holds.
+                        DataSet dsSource = m_objManager.GetFilteredDS(string.Empty, MessageClass.i_CurrentCaseID, TableType.SourceFiles, new Filter[] { new Filter("MD5Value", Operator.EqualTo, str) });
+                        tempFilter[1] = new Filter("FilePath"
                                                    , Operator.EqualTo
-                                                   , (str));
+                                                   , dsSource.Tables[0].Rows.Count > 0 ? Convert.ToString(dsSource.Tables[0].Rows[0]["SrcFileName"]) : str);
 
 
                         p_objMailsCountInfo.DupMailCount = m_objManager.ReadCount(str, MessageClass.i_CurrentCaseID, TableType.DUPMailsTable, tempFilter, Logical_Operator.AND);

@@ -80,8 +80,8 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// Duplicate calculation on, the scan's duplicate flagging done: the mail count chart counts the one duplicate of
-        /// the file and leaves the other two mails as normal ones.
+        /// Duplicate calculation on, the scan's duplicate flagging done: the mail count chart, and its per-file count, count
+        /// the one duplicate of the file and leave the other two mails as normal ones.
         /// </summary>
         [Fact]
         public void MailCountChartCountsTheDuplicatesOfTheFile()
@@ -94,6 +94,7 @@ namespace Program.Tests
                 MailsCountInfo objCounts = m_objLogic.GetFilteredDupMailsAndDeletedMailsInfo_Chart(new List<string> { SRC_MD5 });
                 Assert.Equal(1, objCounts.DupMailCount);
                 Assert.Equal(2, objCounts.NormalMailCount);
+                Assert.Equal(1, m_objLogic.GetFilteredMailsCount_Chart(new List<string> { SRC_MD5 })[SRC_MD5].DupMailCount);
             }
             finally
             {
