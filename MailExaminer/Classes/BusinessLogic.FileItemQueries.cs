@@ -85,12 +85,23 @@ namespace MailExaminer.Classes
                         string[] arrField = new string[] { "IsCommit" };
                         string[] Values = new string[] { MessageClass.GetEnumDescription(SQLite_Bool_Status.False) };
 
-                        List<string> objList = new List<string>();
-                        objList.Add(MessageClass.GetEnumDescription(SQLite_Bool_Status.True));
                         // Resets IsCommit from the True description to the False description for
-                        // every row still matching. This includes rows marked pending after the
-                        // select above.
-                        objManagerNew.UpdateRecordINClause(string.Empty, MessageClass.i_CurrentCaseID, TableType.Table_5, arrField, Values, objList, "IsCommit");
+                        // the rows sent alone, each matched on its copied fields. Rows marked
+                        // pending after the select above, or that failed to copy, stay pending.
+                        foreach (Table_Column.LogValue objSent in m_arrLogValues)
+                        {
+                            if (objSent != null)
+                            {
+                                objManagerNew.UpdateRecord(string.Empty, MessageClass.i_CurrentCaseID, TableType.Table_5, arrField, Values, new Filter[]
+                                {
+                                    arrFilter[0],
+                                    new Filter("EventTime", Operator.Equal, objSent.EventTime),
+                                    new Filter("LogLabel", Operator.Equal, objSent.LogLabel),
+                                    new Filter("LogDescription", Operator.Equal, objSent.LogDescription),
+                                    new Filter("UserName", Operator.Equal, objSent.UserName)
+                                }, Logical_Operator.AND);
+                            }
+                        }
                     }
                 }
             }

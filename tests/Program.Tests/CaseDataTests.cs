@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using MailExaminer.Classes;
+using Mono.Data.Sqlite;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework;
 using TORTEZA.PrinoVex.MailExaminer.StorageFramework.Table_Column;
 using TORTEZA.SysMessagingItems;
@@ -60,6 +61,7 @@ namespace Program.Tests
 
         public void Dispose()
         {
+            SqliteConnection.ClearAllPools();
             File.Delete(m_strMasterDB);
             if (File.Exists(m_strSavedMasterDB))
             {
@@ -100,6 +102,30 @@ namespace Program.Tests
             {
                 MessageClass.CalculateDuplicate = blnCalculateDuplicate;
             }
+        }
+
+        /// <summary>
+        /// A pending log entry is pushed while another entry is logged (the case file logs it as the pushed copy goes
+        /// in): the pushed entry is pending no more, the one logged during the push still is.
+        /// </summary>
+        [Fact]
+        public void PushingTheLogsLeavesAnEntryLoggedDuringThePushPending()
+        {
+            m_objManager.LogInfoInDB(MessageClass.i_CurrentCaseID, EventLabel.SEARCH, "Searched budget", false, true);
+            string strCaseFile = Directory.GetFiles(m_strCaseRoot, "CM.db", SearchOption.AllDirectories).Single();
+            using (SqliteConnection objConnection = new SqliteConnection("Data Source=" + strCaseFile + ";Version=3;"))
+            using (SqliteCommand objCommand = new SqliteCommand("CREATE TRIGGER LoggedDuringPush AFTER INSERT ON Log WHEN NEW.IsCommit = '0' BEGIN "
+                + "INSERT INTO Log (CaseID, EventTime, LogLabel, LogDescription, UserName, IsCommit) "
+                + "VALUES (NEW.CaseID, NEW.EventTime, NEW.LogLabel, 'Exported mails', NEW.UserName, '1'); END", objConnection))
+            {
+                objConnection.Open();
+                objCommand.ExecuteNonQuery();
+            }
+
+            m_objLogic.UpdateLogsEntriesServer_Connect();
+
+            DataTable dtPending = m_objManager.GetFilteredDS("", MessageClass.i_CurrentCaseID, TableType.Log, new[] { new Filter("IsCommit", Operator.Equals, "1") }).Tables[0];
+            Assert.Equal(new[] { "Exported mails" }, dtPending.Rows.Cast<DataRow>().Select(r => Convert.ToString(r["LogDescription"])));
         }
     }
 }
