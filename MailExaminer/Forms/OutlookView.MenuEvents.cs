@@ -7,6 +7,8 @@ using System.IO;
 using System.Configuration;
 using System.Threading;
 using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
 
 using Logger;
 using SYSLocalLibrary;
@@ -373,12 +375,40 @@ namespace MailExaminer.Forms
                 // Missing keys yield null values here.
                 MessageClass.MailSetting.SMTPServer = ConfigurationSettings.AppSettings["SMTPServer"];
                 MessageClass.MailSetting.SenderEmailAddress = ConfigurationSettings.AppSettings["SendersEmailAddress"];
-                MessageClass.MailSetting.Password = ConfigurationSettings.AppSettings["Password"];
+                MessageClass.MailSetting.Password = UnprotectMailPassword(ConfigurationSettings.AppSettings["Password"]);
                 MessageClass.MailSetting.Port = ConfigurationSettings.AppSettings["Port"];
             }
             catch (Exception Exp)
             {
                 m_objLogFile.LogError(CLASS_NAME, "GetMailSettingsFromConfigFile", Exp);
+            }
+        }
+
+        /// <summary>
+        /// The mail password as the config file keeps it: encrypted for the current user (DPAPI), in base64.
+        /// </summary>
+        private static string ProtectMailPassword(string p_strPassword)
+        {
+            if (string.IsNullOrEmpty(p_strPassword))
+            {
+                return p_strPassword;
+            }
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(p_strPassword), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// The mail password from the config file. A value that does not decrypt (one saved before the password was
+        /// kept encrypted) is read as it stands.
+        /// </summary>
+        private static string UnprotectMailPassword(string p_strValue)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(p_strValue), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return p_strValue;
             }
         }
 
@@ -409,7 +439,7 @@ namespace MailExaminer.Forms
 
                 if (MailSettings.AppSettings.Settings["Password"] != null)
                 {
-                    MessageClass.MailSetting.Password = Convert.ToString(MailSettings.AppSettings.Settings["Password"].Value);
+                    MessageClass.MailSetting.Password = UnprotectMailPassword(Convert.ToString(MailSettings.AppSettings.Settings["Password"].Value));
                 }
 
                 if (MailSettings.AppSettings.Settings["Port"] != null)
@@ -468,11 +498,11 @@ namespace MailExaminer.Forms
 
                 if (MailSettings.AppSettings.Settings["Password"] == null)
                 {
-                    MailSettings.AppSettings.Settings.Add("Password", MessageClass.MailSetting.Password);
+                    MailSettings.AppSettings.Settings.Add("Password", ProtectMailPassword(MessageClass.MailSetting.Password));
                 }
                 else
                 {
-                    MailSettings.AppSettings.Settings["Password"].Value = MessageClass.MailSetting.Password;
+                    MailSettings.AppSettings.Settings["Password"].Value = ProtectMailPassword(MessageClass.MailSetting.Password);
                 }
 
                 if (MailSettings.AppSettings.Settings["Port"] == null)
