@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using SelectionIndex = Tarro.Windows.Forms.SelectionIndex;
@@ -1191,7 +1193,7 @@ namespace SelriVel.UI.MailPreview
                     webBrowser_Body.Dispose();
                     webBrowser_Body = null;
                 }
-                webBrowser_Body = new System.Windows.Forms.WebBrowser();
+                webBrowser_Body = new MailBodyBrowser();
 
                 webBrowser_Body.ScriptErrorsSuppressed = true;
                 webBrowser_Body.Dock = DockStyle.Fill;
@@ -1226,6 +1228,48 @@ namespace SelriVel.UI.MailPreview
             catch (Exception ex) { MessageClass.m_objLogFile.LogError(CLASS_NAME, strMethodName, ex.Message); }
         }
 
+        /// <summary>
+        /// The browser that shows a mail's HTML body. Its site answers the browser's download-control ambient property
+        /// (DISPID_AMBIENT_DLCONTROL) so that the mail's images, videos and sounds load as before but no script in it runs.
+        /// </summary>
+        private class MailBodyBrowser : WebBrowser
+        {
+            protected override WebBrowserSiteBase CreateWebBrowserSiteBase()
+            {
+                return new MailBodySite(this);
+            }
+
+            private class MailBodySite : WebBrowserSite, IReflect
+            {
+                // DLCTL_DLIMAGES | DLCTL_VIDEOS | DLCTL_BGSOUNDS (the browser's defaults) | DLCTL_NO_SCRIPTS
+                private const int DLCONTROL = 0x10 | 0x20 | 0x40 | 0x80;
+
+                public MailBodySite(WebBrowser p_objHost) : base(p_objHost)
+                {
+                }
+
+                object IReflect.InvokeMember(string name, BindingFlags invokeAttr, Binder binder, object target, object[] args, ParameterModifier[] modifiers, CultureInfo culture, string[] namedParameters)
+                {
+                    if (name == "[DISPID=-5512]")
+                    {
+                        return DLCONTROL;
+                    }
+                    return GetType().InvokeMember(name, invokeAttr, binder, target, args, modifiers, culture, namedParameters);
+                }
+
+                Type IReflect.UnderlyingSystemType { get { return GetType(); } }
+                FieldInfo IReflect.GetField(string name, BindingFlags bindingAttr) { return GetType().GetField(name, bindingAttr); }
+                FieldInfo[] IReflect.GetFields(BindingFlags bindingAttr) { return GetType().GetFields(bindingAttr); }
+                MemberInfo[] IReflect.GetMember(string name, BindingFlags bindingAttr) { return GetType().GetMember(name, bindingAttr); }
+                MemberInfo[] IReflect.GetMembers(BindingFlags bindingAttr) { return GetType().GetMembers(bindingAttr); }
+                MethodInfo IReflect.GetMethod(string name, BindingFlags bindingAttr) { return GetType().GetMethod(name, bindingAttr); }
+                MethodInfo IReflect.GetMethod(string name, BindingFlags bindingAttr, Binder binder, Type[] types, ParameterModifier[] modifiers) { return GetType().GetMethod(name, bindingAttr, binder, types, modifiers); }
+                MethodInfo[] IReflect.GetMethods(BindingFlags bindingAttr) { return GetType().GetMethods(bindingAttr); }
+                PropertyInfo IReflect.GetProperty(string name, BindingFlags bindingAttr) { return GetType().GetProperty(name, bindingAttr); }
+                PropertyInfo IReflect.GetProperty(string name, BindingFlags bindingAttr, Binder binder, Type returnType, Type[] types, ParameterModifier[] modifiers) { return GetType().GetProperty(name, bindingAttr, binder, returnType, types, modifiers); }
+                PropertyInfo[] IReflect.GetProperties(BindingFlags bindingAttr) { return GetType().GetProperties(bindingAttr); }
+            }
+        }
 
         protected override void Dispose(bool disposing)
         {
@@ -1254,7 +1298,7 @@ namespace SelriVel.UI.MailPreview
             this.btnOpen = new System.Windows.Forms.Button();
             this.comboBox_Attachments = new System.Windows.Forms.ComboBox();
             this.richTextBoxBody = new Tarro.Windows.Forms.RichTextBox();
-            this.webBrowser_Body = new System.Windows.Forms.WebBrowser();
+            this.webBrowser_Body = new MailBodyBrowser();
             this.tblMain = new System.Windows.Forms.TableLayoutPanel();
             this.tableLayout_Header = new System.Windows.Forms.TableLayoutPanel();
             this.tableLayoutPanelDateTime = new System.Windows.Forms.TableLayoutPanel();
