@@ -545,15 +545,15 @@ namespace MailExaminer.Forms
                 }
 
                 // CSV, or any non-Message option, writes a single file. GetNewFileName yields a
-                // name not yet in use in the folder. A non-CSV type is nulled on this path, and
-                // the cached CSV path is reset.
+                // name not yet in use in the folder. A non-CSV type is emptied on this path (the
+                // checks below and StartExport read it), and the cached CSV path is reset.
                 if (objArgs.ExportType.ToUpper().Contains("CSV") || objArgs.ExportOption != "Message")
                 {
                     objArgs.Destination = p_strFolderPath + "\\" + m_objBusinessLogic.GetNewFileName(p_strFolderPath + "\\" + MessageClass.CsvFileName);
 
                     if (!objArgs.ExportType.ToUpper().Contains("CSV"))
                     {
-                        objArgs.ExportType = null;
+                        objArgs.ExportType = string.Empty;
                     }
 
                     m_objBusinessLogic.ResetCSVFilePath();
