@@ -194,11 +194,11 @@ namespace MailExaminer.Forms
                     // does not clash with an existing file.
                     exportArgs.Destination = objExportOptions.m_strDestPath + @"\" + m_objBusinessLogic.GetNewFileName(objExportOptions.m_strDestPath + @"\" + MessageClass.CsvFileName);
 
-                    // For a non-CSV export with another option, ExportType is cleared, and the
-                    // downstream export has to handle a null type.
+                    // For a non-CSV export with another option, ExportType is emptied (not
+                    // nulled: the export and its completion read it with ToUpper and ToLower).
                     if (!exportArgs.ExportType.ToUpper().Contains("CSV"))
                     {
-                        exportArgs.ExportType = null;
+                        exportArgs.ExportType = string.Empty;
                     }
                 }
                 else
