@@ -370,10 +370,9 @@ namespace MailExaminer.Forms
 
             try
             {
-                // Acts only on a cell whose column header text equals "Exported File" exactly.
-                // That header comes from the "FILE_NAME" resource, so a click opens a file only
-                // when that string matches.
-                if (dataGridView_Report.Columns[e.ColumnIndex].HeaderText == "Exported File")
+                // Acts only on a cell of the "Exported File" column, found by its Name; its header
+                // text comes from the "FILE_NAME" resource and may read otherwise.
+                if (dataGridView_Report.Columns[e.ColumnIndex].Name == "Exported File")
                 {
                     string strFileName = Convert.ToString(dataGridView_Report.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                     strDomainName = Path.GetExtension(strFileName);
