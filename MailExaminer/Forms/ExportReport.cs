@@ -413,10 +413,9 @@ namespace MailExaminer.Forms
             {
                 StringBuilder sb = new StringBuilder();
                 StreamWriter sw = new StreamWriter(p_strCSVPath);
-                // The header row always has these four names, whatever the table's columns are.
-                // Rows from the long path table carry their own number of values under the same
-                // header.
-                string ColumnHeaderNames = "Source File,Subject,Exported File,Export Status";
+                // The header row names the table's columns: the long path table has the extra
+                // "Original Location" before the status.
+                string ColumnHeaderNames = p_objDataTable == m_ExportReport_LongPathDT ? "Source File,Subject,Exported File,Original Location,Export Status" : "Source File,Subject,Exported File,Export Status";
 
                 sw.WriteLine(ColumnHeaderNames);
                 ColumnHeaderNames = null;
