@@ -370,10 +370,9 @@ namespace MailExaminer.Forms
 
             try
             {
-                // Acts only on a cell whose column header text equals "Exported File" exactly.
-                // That header comes from the "FILE_NAME" resource, so a click opens a file only
-                // when that string matches.
-                if (dataGridView_Report.Columns[e.ColumnIndex].HeaderText == "Exported File")
+                // Acts only on a cell of the "Exported File" column, found by its Name; its header
+                // text comes from the "FILE_NAME" resource and may read otherwise.
+                if (dataGridView_Report.Columns[e.ColumnIndex].Name == "Exported File")
                 {
                     string strFileName = Convert.ToString(dataGridView_Report.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                     strDomainName = Path.GetExtension(strFileName);
@@ -414,10 +413,9 @@ namespace MailExaminer.Forms
             {
                 StringBuilder sb = new StringBuilder();
                 StreamWriter sw = new StreamWriter(p_strCSVPath);
-                // The header row always has these four names, whatever the table's columns are.
-                // Rows from the long path table carry their own number of values under the same
-                // header.
-                string ColumnHeaderNames = "Source File,Subject,Exported File,Export Status";
+                // The header row names the table's columns: the long path table has the extra
+                // "Original Location" before the status.
+                string ColumnHeaderNames = p_objDataTable == m_ExportReport_LongPathDT ? "Source File,Subject,Exported File,Original Location,Export Status" : "Source File,Subject,Exported File,Export Status";
 
                 sw.WriteLine(ColumnHeaderNames);
                 ColumnHeaderNames = null;
