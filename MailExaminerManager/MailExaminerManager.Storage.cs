@@ -9,6 +9,7 @@ using TORTEZA.SysMessagingItems;
 using MailXaminerClient;
 using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
+using CommonUtility;
 using System.Runtime.InteropServices;
 using PrinoVex.ISearch;
 using MailExaminerManager.Classes;
@@ -473,6 +474,9 @@ namespace MailExaminerManager
                 {
                     objFileStream = new FileStream(FilePath, FileMode.Open, FileAccess.Read);
                     objBinaryFormatter = new BinaryFormatter();
+                    // The report holds one DataTable of duplicate mails, kept as XML within it (with
+                    // its format version); nothing else may be built from the file.
+                    objBinaryFormatter.Binder = new TypeListBinder(typeof(DataTable), typeof(Version));
 
                     obj_DeserializedobjValue = objBinaryFormatter.Deserialize(objFileStream);
                 }
