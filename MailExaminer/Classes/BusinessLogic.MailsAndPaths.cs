@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using System.Xml;
+using CommonUtility;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.Reader.Reader2;
 using TORTEZA.SysMessagingItems;
@@ -417,6 +418,9 @@ namespace MailExaminer.Classes
             {
                 objFileStream = new FileStream(p_strReviewFilePath, FileMode.Open, FileAccess.Read);
                 objBinaryFormatter = new BinaryFormatter();
+                // A review file holds strings, the reviewed mail and attachment DataTables and their
+                // counts; no other type may be built from it.
+                objBinaryFormatter.Binder = new TypeListBinder(typeof(DataTable), typeof(Version), typeof(int));
 
                 string strCaseID = (string)objBinaryFormatter.Deserialize(objFileStream);
                 if (strCaseID != MessageClass.i_CurrentCaseID)

@@ -5,6 +5,8 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using MailExaminer.Forms;
 using SYSLocalLibrary;
@@ -47,6 +49,54 @@ namespace Hidden.Tests
 
             Assert.True(m_objCase.m_objLogic.MarkGivenMailAsPrivilege(lstIds, HiddenCase.SRC_MD5, false));
             Assert.Equal("False", Convert.ToString(m_objCase.GridRow("M2")["IsPrivilege"]));
+        }
+
+        [Fact]
+        public void A_review_file_sent_for_review_is_loaded_back()
+        {
+            AddDataToEvidenceListParams objParams = new AddDataToEvidenceListParams();
+            objParams.EvidenceType = MessageClass.EvidenceType.Mails;
+            objParams.EvidenceList = new ArrayList { m_objCase.GridRow("M1") };
+            Assert.True(m_objCase.m_objLogic.AddDataToEvidenceList(objParams).Succeed);
+            DataTable dtMails = m_objCase.m_objLogic.GetBookmarkMailsOfGivenFile(new List<string> { HiddenCase.SRC_MD5 }, "", false);
+            // Send for Review, with the mail settings' sender, writes the file into the case folder.
+            MessageClass.MailSetting.SenderEmailAddress = "ann@x.org";
+            MessageClass.str_AppDestPathWithoutCase = MessageClass.str_SendForReviewSharedLocation = m_objCase.m_strDir;
+            m_objCase.m_objLogic.SerializeEvidenceDataTable(dtMails, m_objCase.m_objLogic.GetBookmarkAttachOfGivenFile("", new List<string> { HiddenCase.SRC_MD5 }, false), true);
+            int iBookmarks = dtMails.Rows.Count;
+            string strError;
+
+            Assert.True(m_objCase.m_objLogic.DeserializeReviewFile(MessageClass.str_SourceReviewFilePath, out strError));
+            Assert.Equal(iBookmarks, MessageClass.DeserializedReviewFileValues.MailCount);
+            Assert.Equal("ann@x.org", MessageClass.DeserializedReviewFileValues.SendersEmailAddress);
+        }
+
+        [Serializable]
+        public class Probe
+        {
+            public static bool Built;
+
+            [OnDeserialized]
+            private void Done(StreamingContext p_objContext)
+            {
+                Built = true;
+            }
+        }
+
+        [Fact]
+        public void A_review_file_holding_any_other_type_builds_nothing()
+        {
+            // The case id first, as the program writes it, then an object of a type no review file holds.
+            string strPath = Path.Combine(m_objCase.m_strDir, "other.rew");
+            using (FileStream objStream = File.Create(strPath))
+            {
+                new BinaryFormatter().Serialize(objStream, MessageClass.i_CurrentCaseID);
+                new BinaryFormatter().Serialize(objStream, new Probe());
+            }
+            string strError;
+
+            Assert.False(m_objCase.m_objLogic.DeserializeReviewFile(strPath, out strError));
+            Assert.False(Probe.Built);
         }
 
         private static T Field<T>(object p_objOwner, string p_strName)
