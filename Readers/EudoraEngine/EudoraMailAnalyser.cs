@@ -2974,6 +2974,7 @@ namespace TORTEZA.EudoraEngine
                 m_objAllMails = null;
                 stream = File.Open(p_strDeSerialiseFilePath, FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bformatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                bformatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
                 m_objAllMails = (System.Collections.Hashtable)bformatter.Deserialize(stream);
                 return true;
             }
@@ -3050,6 +3051,7 @@ namespace TORTEZA.EudoraEngine
                 m_objAllMails = null;
                 stream = File.Open(p_objDeSerialiseParams.m_strDeserialiseFilePath, FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bformatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                bformatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
                 m_objAllMails = (Hashtable)bformatter.Deserialize(stream);
                 m_ReaderGuid = (Guid)bformatter.Deserialize(stream);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using TORTEZA.SysMessagingItems;
 
 namespace TORTEZA.MboxHelper
@@ -15,6 +16,17 @@ namespace TORTEZA.MboxHelper
         public long m_lEndMailOffset;
         public long m_lSize;
         public string m_strEmlPath;
+
+        /// <summary>
+        /// The types a reader's saved state holds when it keeps its mails as these (Eudora, The Bat!,
+        /// IncrediMail, mbox): the Hashtable of them by mail id, the reader's Guid, its Mailbox and Folder,
+        /// and the types of their fields. Reading that state lets only these through.
+        /// </summary>
+        public static readonly Type[] StateTypes =
+        {
+            typeof(Hashtable), typeof(IComparer), typeof(IHashCodeProvider), typeof(Guid), typeof(MboxMailInfo), typeof(MailID),
+            typeof(Mailbox), typeof(MailboxID), typeof(Folder), typeof(FolderID), typeof(FolderType)
+        };
 
         public MboxMailInfo()
         {
