@@ -2136,6 +2136,7 @@ namespace TORTEZA.BATMailEngine
                 //read the file
                 DataStream = File.Open(@p_strDeSerialiseFilePath, FileMode.Open);
                 BinaryFormatter converter = new BinaryFormatter();
+                converter.Binder = new CommonUtility.TypeListBinder(MboxHelper.MboxMailInfo.StateTypes);
                 //main variables
                 this.m_objAllMails = (Hashtable)(converter.Deserialize(DataStream));
 
@@ -2230,6 +2231,7 @@ namespace TORTEZA.BATMailEngine
                 //read the file
                 DataStream = File.Open(@p_objDeSerialiseParams.m_strDeserialiseFilePath, FileMode.Open);
                 BinaryFormatter converter = new BinaryFormatter();
+                converter.Binder = new CommonUtility.TypeListBinder(MboxHelper.MboxMailInfo.StateTypes);
                 //main variables
                 this.m_objAllMails = (Hashtable)(converter.Deserialize(DataStream));
                 m_ReaderGuid = (Guid)(converter.Deserialize(DataStream));

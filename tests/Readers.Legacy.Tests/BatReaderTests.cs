@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using TORTEZA.BATMailEngine;
 using TORTEZA.MailExaminerCommon;
@@ -87,6 +90,33 @@ namespace Readers.Legacy.Tests
             IReader2 objResumed = new BATFactoryClass().CreateInstance(objResume, LegacyFixture.KEY);
             Assert.Equal(objReader.GetReaderGuid(), objResumed.GetReaderGuid());
             Assert.Equal("Grüße aus Köln", objResumed.GetMail(objSecond.m_objMailID).Subject);
+        }
+
+        [Serializable]
+        public class Probe
+        {
+            public static bool Built;
+
+            [OnDeserialized]
+            private void Done(StreamingContext p_objContext)
+            {
+                Built = true;
+            }
+        }
+
+        [Fact]
+        public void A_state_file_holding_any_other_type_builds_nothing()
+        {
+            // The saved mail table, as Serialize writes it first, but holding an object of a type no state
+            // file holds.
+            string strState = Path.Combine(f.m_strDir, "state.bin");
+            using (FileStream objStream = File.Create(strState))
+                new BinaryFormatter().Serialize(objStream, new Hashtable { { "mail", new Probe() } });
+            CreateParam objResume = f.Params(f.Write("Inbox.tbb", Tbb(LegacyFixture.Figures())));
+            objResume.m_strDeSerialiseFilePath = strState;
+
+            new BATFactoryClass().CreateInstance(objResume, LegacyFixture.KEY);
+            Assert.False(Probe.Built);
         }
 
         [Fact]
