@@ -3472,6 +3472,7 @@ namespace TORTEZA.IncrediMailEngine
                 m_objAllMails = null;
                 l_oStream = File.Open(p_strDeSerialiseFilePath, FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter l_oBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                l_oBinaryFormatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
                 m_objAllMails = (System.Collections.Hashtable)l_oBinaryFormatter.Deserialize(l_oStream);
                 return true;
             }
@@ -3564,6 +3565,7 @@ namespace TORTEZA.IncrediMailEngine
                 m_objAllMails = null;
                 l_oStream = File.Open(p_objDeSerialiseParams.m_strDeserialiseFilePath, FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter l_oBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                l_oBinaryFormatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
                 m_objAllMails = (System.Collections.Hashtable)l_oBinaryFormatter.Deserialize(l_oStream);
                 m_ReaderGuid = (Guid)l_oBinaryFormatter.Deserialize(l_oStream);
                 m_strSrcFilePath = m_objHelperClass.GetSourceFilePath();
