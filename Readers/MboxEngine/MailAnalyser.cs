@@ -2172,6 +2172,7 @@ namespace TORTEZA.MboxEngine
                 // assign the reference to the local variable.
                 objStream = File.Open(p_strDeSerialiseFilePath, FileMode.Open);
                 BinaryFormatter objBinary = new BinaryFormatter();
+                objBinary.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
                 m_objAllMails = (Hashtable)objBinary.Deserialize(objStream);
                 m_ReaderGuid = (Guid)objBinary.Deserialize(objStream);
                 return true;
@@ -2247,6 +2248,7 @@ namespace TORTEZA.MboxEngine
                 m_objAllMails = null;
                 objStream = File.Open(p_objDeSerialiseParams.m_strDeserialiseFilePath, FileMode.Open);
                 BinaryFormatter objBinary = new BinaryFormatter();
+                objBinary.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
                 m_objAllMails = (Hashtable)objBinary.Deserialize(objStream);
                 m_ReaderGuid = (Guid)objBinary.Deserialize(objStream);
 
