@@ -12,6 +12,9 @@ using NPS.Libewfcs;
 using NPS.Libewfcs.StreamService;
 using VMDKStreamReader;
 using System.IO.MemoryMappedFiles;
+using System.Data;
+using System.Numerics;
+using Oyster.Math;
 
 namespace EdbEngine
 {
@@ -175,6 +178,26 @@ namespace EdbEngine
         public bool m_SkipSystemFolder;
 
         public scanObject m_oScanObject = new scanObject();
+
+        /// <summary>
+        /// The types an EDB reader's state file holds (Edb2003, Edb2007 and Edb2010 save the same five
+        /// objects): the sub type string, the reader Guid, the two DBHash offset tables, and these variables
+        /// with the tables, columns, mailboxes, folders, leaf page collections, maps and lock objects they
+        /// hold, and the types of all their fields (the OLE DB, stream and helper objects are cleared before
+        /// saving, so only their types are named). Reading the state lets only these through.
+        /// </summary>
+        internal static readonly Type[] StateTypes =
+        {
+            typeof(ApplicationVariables), typeof(DBHash), typeof(EdbMessageOffset), typeof(AttachmentOffset), typeof(OleDbObjects),
+            typeof(StreamObject), typeof(E01StreamObject), typeof(VMDKStreamObject), typeof(EdbHelper), typeof(EdbTable), typeof(EdbColumn),
+            typeof(MsgParam), typeof(EdbMailbox), typeof(EdbFolder), typeof(EdbFolder.PopulateFolderItems), typeof(EDBPublicFolder),
+            typeof(enmMessageRecoveryAs), typeof(LeafNodeDictionaryCollection<IntX, int>), typeof(PrinoVex.Recovery.Edb.PrinoVexDictEnum<IntX, int>),
+            typeof(IntX), typeof(BigInteger), typeof(Dictionary<IntX, int>), typeof(Dictionary<IntX, int>[]), typeof(Dictionary<IntX, int>.Enumerator),
+            typeof(IEnumerator<KeyValuePair<IntX, int>>), typeof(KeyValuePair<IntX, int>), typeof(KeyValuePair<IntX, int>[]),
+            EqualityComparer<IntX>.Default.GetType(), typeof(FolderID), typeof(MailboxID), typeof(scanObject), typeof(Guid), typeof(object),
+            typeof(Hashtable), typeof(IComparer), typeof(IHashCodeProvider), typeof(ArrayList), typeof(ArrayList[]), typeof(List<long>),
+            typeof(DataTable), typeof(Version)
+        };
 
         /// <summary>
         /// Creates every map and lock up front so threads never see a null collection or lock

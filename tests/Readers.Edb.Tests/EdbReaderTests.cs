@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Xml;
 using TORTEZA.MailExaminerCommon;
@@ -219,6 +221,39 @@ namespace Readers.Edb.Tests
                 objResumed.GetFolderItems(g.Folders[1].m_objFolderID);
                 AssertTheMail(Assert.Single(g.Mails));
                 g.Dispose();
+            }
+        }
+
+        [Serializable]
+        public class Probe
+        {
+            public static bool Built;
+
+            [OnDeserialized]
+            private void Done(StreamingContext p_objContext)
+            {
+                Built = true;
+            }
+        }
+
+        [Fact]
+        public void A_state_file_holding_any_other_type_builds_nothing()
+        {
+            using (EdbFixture f = new EdbFixture())
+            {
+                // The sub type and reader Guid first, as Serialize writes them, then an object of a type no
+                // state file holds.
+                string strState = Path.Combine(f.m_strDir, "state.dat");
+                using (FileStream objStream = File.Create(strState))
+                {
+                    BinaryFormatter objFormatter = new BinaryFormatter();
+                    objFormatter.Serialize(objStream, "2010");
+                    objFormatter.Serialize(objStream, Guid.NewGuid());
+                    objFormatter.Serialize(objStream, new Probe());
+                }
+
+                Assert.Null(new EdbEngine.EDBFactory().CreateInstance(new CreateParam { m_strDeSerialiseFilePath = strState, m_strDestinationPath = f.m_strDest }, EdbFixture.KEY));
+                Assert.False(Probe.Built);
             }
         }
 

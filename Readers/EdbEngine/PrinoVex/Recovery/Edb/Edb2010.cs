@@ -381,6 +381,7 @@ namespace PrinoVex.Recovery.Edb
             try
             {
                 BinaryFormatter objBinaryFormatter = new BinaryFormatter();
+                objBinaryFormatter.Binder = new CommonUtility.TypeListBinder(EdbEngine.ApplicationVariables.StateTypes);
                 if (string.IsNullOrEmpty(f_filePath))
                 {
                     return false;
