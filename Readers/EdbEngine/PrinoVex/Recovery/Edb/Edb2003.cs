@@ -265,6 +265,7 @@ namespace PrinoVex.Recovery.Edb {
             Stream st = null;
             try {
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                formatter.Binder = new CommonUtility.TypeListBinder(ApplicationVariables.StateTypes);
                 if (string.IsNullOrEmpty(f_filePath)) {
                     return false;
                 }

@@ -353,6 +353,7 @@ namespace PrinoVex.Recovery.Edb
             try
             {
                 BinaryFormatter l_objSerializer = new BinaryFormatter();
+                l_objSerializer.Binder = new CommonUtility.TypeListBinder(ApplicationVariables.StateTypes);
 
                 if (String.IsNullOrEmpty(f_filePath))
                     return false;
