@@ -2119,6 +2119,14 @@ namespace TORTEZA.DBXReader
                 using (fstream)
                 {
                     System.Runtime.Serialization.Formatters.Binary.BinaryFormatter objBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                    // Only the types Serialize saves: the mail and folder dictionaries, the Guid and the Mailbox, with
+                    // the types of their fields.
+                    objBinaryFormatter.Binder = new CommonUtility.TypeListBinder(typeof(Dictionary<string, List<advanceobject>>),
+                        typeof(KeyValuePair<string, List<advanceobject>>), typeof(KeyValuePair<string, List<advanceobject>>[]), typeof(List<advanceobject>),
+                        typeof(advanceobject), typeof(advanceobject[]), typeof(MsgType), typeof(Dictionary<string, MailInfo>), typeof(KeyValuePair<string, MailInfo>),
+                        typeof(KeyValuePair<string, MailInfo>[]), typeof(MailInfo), typeof(Dictionary<string, FolderInfo>), typeof(KeyValuePair<string, FolderInfo>),
+                        typeof(KeyValuePair<string, FolderInfo>[]), typeof(FolderInfo), EqualityComparer<string>.Default.GetType(), typeof(Guid), typeof(MailID),
+                        typeof(Mailbox), typeof(MailboxID), typeof(Folder), typeof(FolderID), typeof(FolderType));
                     m_allNormalObjects = (Dictionary<string, List<advanceobject>>)objBinaryFormatter.Deserialize(fstream);
                     m_allMailsInfo = (Dictionary<string, MailInfo>)objBinaryFormatter.Deserialize(fstream);
                     m_ReaderGuid = (Guid)objBinaryFormatter.Deserialize(fstream);
