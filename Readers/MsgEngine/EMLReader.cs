@@ -2071,6 +2071,12 @@ namespace TORTEZA.MsgEngine
             {
                 m_objLogger.LogInformation("In DeSerialize Method.");
                 objBinaryFormatter = new BinaryFormatter();
+                // Only the types Serialize saves: the Guid, the scanned folders and the Mailbox, with the types of
+                // their fields.
+                objBinaryFormatter.Binder = new CommonUtility.TypeListBinder(typeof(Guid), typeof(Dictionary<string, FolderEntry>),
+                    typeof(KeyValuePair<string, FolderEntry>), typeof(KeyValuePair<string, FolderEntry>[]), typeof(FolderEntry), typeof(Dictionary<string, string>),
+                    typeof(KeyValuePair<string, string>), typeof(KeyValuePair<string, string>[]), EqualityComparer<string>.Default.GetType(), typeof(Mailbox),
+                    typeof(MailboxID), typeof(TORTEZA.SysMessagingItems.Folder), typeof(FolderID), typeof(FolderType));
                 if (!File.Exists(p_strDeSerialiseFilePath))
                 {
                     return false;

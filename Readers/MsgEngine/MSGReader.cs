@@ -2232,6 +2232,12 @@ namespace TORTEZA.MsgEngine
             {
                 m_objMSGAnalyserReaderLogger.LogInformation("In DeSerialize Method.");
                 StreamFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                // Only the types Serialize saves: the Guid, the scanned folders and the Mailbox, with the types of
+                // their fields.
+                StreamFormatter.Binder = new CommonUtility.TypeListBinder(typeof(Guid), typeof(Dictionary<string, FolderItems>),
+                    typeof(KeyValuePair<string, FolderItems>), typeof(KeyValuePair<string, FolderItems>[]), typeof(FolderItems), typeof(Dictionary<string, string>),
+                    typeof(KeyValuePair<string, string>), typeof(KeyValuePair<string, string>[]), EqualityComparer<string>.Default.GetType(), typeof(Mailbox),
+                    typeof(MailboxID), typeof(TORTEZA.SysMessagingItems.Folder), typeof(FolderID), typeof(FolderType));
                 if (!System.IO.File.Exists(p_strDeSerialiseFilePath))
                     return false;
                 FSAnalyser = System.IO.File.Open(p_strDeSerialiseFilePath, System.IO.FileMode.Open);
