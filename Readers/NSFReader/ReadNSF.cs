@@ -1564,6 +1564,12 @@ namespace TORTEZA.NSFReader
                 m_strEmlFolder = null;
                 objSourceStream = File.Open(p_strDeSerialiseFilePath, FileMode.Open);
                 BinaryFormatter objBinFormatter = new BinaryFormatter();
+                // Only the types Serialize saves: the scan flag, the Guid, the Mailbox and the folder items, with
+                // the types of their fields.
+                objBinFormatter.Binder = new CommonUtility.TypeListBinder(typeof(bool), typeof(Guid), typeof(Mailbox), typeof(MailboxID),
+                    typeof(Dictionary<string, MailItem>), typeof(KeyValuePair<string, MailItem>), typeof(KeyValuePair<string, MailItem>[]), typeof(MailItem),
+                    typeof(Dictionary<string, string>), typeof(KeyValuePair<string, string>), typeof(KeyValuePair<string, string>[]),
+                    EqualityComparer<string>.Default.GetType(), typeof(Folder), typeof(FolderID), typeof(FolderType));
                 m_IsAdvancedScan = (bool)objBinFormatter.Deserialize(objSourceStream);
                 m_objGuid = (Guid)objBinFormatter.Deserialize(objSourceStream);
                 m_MailBoxObj = (Mailbox)objBinFormatter.Deserialize(objSourceStream);
