@@ -995,6 +995,12 @@ namespace PrinoVex.Recovery.Email
                 try
                 {
                     BinaryFormatter bf = new BinaryFormatter();
+                    // Only the types Serialize saves: the flag, the Guid, both B-trees in their dictionaries (with their
+                    // counts) and the two DataTables, with the types of their fields.
+                    bf.Binder = new CommonUtility.TypeListBinder(typeof(bool), typeof(int), typeof(Guid), typeof(Dictionary<long, BTreeDescLeafNode>),
+                        typeof(KeyValuePair<long, BTreeDescLeafNode>), typeof(KeyValuePair<long, BTreeDescLeafNode>[]), typeof(BTreeDescLeafNode),
+                        typeof(Dictionary<long, BTreeIndexLeafNode>), typeof(KeyValuePair<long, BTreeIndexLeafNode>), typeof(KeyValuePair<long, BTreeIndexLeafNode>[]),
+                        typeof(BTreeIndexLeafNode), EqualityComparer<long>.Default.GetType(), typeof(ArrayList), typeof(DataTable), typeof(Version));
                     m_StrFileName = (string)bf.Deserialize(fs);
                     string strDest = (string)bf.Deserialize(fs);
                     if (string.IsNullOrEmpty(strDestFolderPath))
