@@ -875,6 +875,18 @@ namespace TORTEZA.OLMReader
                 }
 
                 objBinaryFormatter = new BinaryFormatter();
+                // Only the types Serialize saves: the Guid, the folder, attachment and item lists, the scan object
+                // and the Mailbox, with the types of their fields.
+                objBinaryFormatter.Binder = new CommonUtility.TypeListBinder(typeof(Guid), typeof(LeafNodeDictionary<string, Folder>),
+                    typeof(Dictionary<string, Folder>), typeof(KeyValuePair<string, Folder>), typeof(KeyValuePair<string, Folder>[]), typeof(Folder), typeof(FolderID),
+                    typeof(FolderType), typeof(LeafNodeDictionary<string, AttachmentEntry>), typeof(Dictionary<string, AttachmentEntry>),
+                    typeof(KeyValuePair<string, AttachmentEntry>), typeof(KeyValuePair<string, AttachmentEntry>[]), typeof(AttachmentEntry), typeof(AttachmentID),
+                    typeof(IPMClassType), typeof(LeafNodeDictionary<string, ObjectList>), typeof(Dictionary<string, ObjectList>),
+                    typeof(KeyValuePair<string, ObjectList>), typeof(KeyValuePair<string, ObjectList>[]), typeof(ObjectList),
+                    typeof(LeafNodeDictionary<string, ZipFileObjectEntry>), typeof(Dictionary<string, ZipFileObjectEntry>),
+                    typeof(KeyValuePair<string, ZipFileObjectEntry>), typeof(KeyValuePair<string, ZipFileObjectEntry>[]), typeof(ZipFileObjectEntry),
+                    typeof(ZipEntryOffset), typeof(MailID), typeof(System.Collections.Hashtable), typeof(System.Collections.IComparer),
+                    typeof(System.Collections.IHashCodeProvider), EqualityComparer<string>.Default.GetType(), typeof(scanObject), typeof(Mailbox), typeof(MailboxID));
 
                 strSerialFilePath = p_strDeSerialiseFilePath;
                 if (!File.Exists(strSerialFilePath))
