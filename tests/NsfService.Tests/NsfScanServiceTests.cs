@@ -104,10 +104,18 @@ namespace NsfService.Tests
         /// <summary>The source file's row once the service has removed the batch entry (waits a minute at most).</summary>
         private DataRow WaitForSource(string p_strBatch, string p_strSource)
         {
-            for (int i = 0; i < 600 && File.Exists(p_strBatch) && File.ReadAllText(p_strBatch).Contains("File_Details"); i++)
+            for (int i = 0; i < 600 && BatchPending(p_strBatch); i++)
                 Thread.Sleep(100);
             DataSet dsSources = m_objManager.getAllSourceFilesForCurrentCase(m_strCaseId);
             return dsSources.Tables[0].Rows.Cast<DataRow>().FirstOrDefault(r => Convert.ToString(r["SrcFileName"]) == p_strSource);
+        }
+
+        // The service deletes the batch once it is done, possibly between a check and the read.
+        private static bool BatchPending(string p_strBatch)
+        {
+            try { return File.ReadAllText(p_strBatch).Contains("File_Details"); }
+            catch (FileNotFoundException) { return false; }
+            catch (DirectoryNotFoundException) { return false; }
         }
 
         [Fact]
