@@ -473,6 +473,7 @@ namespace TORTEZA.OLMReader
                     if (eContact != null && objContactItem != null)
                     {
                         eContact(objContactItem);
+                        uiContactProcessed++;
                     }
                 }
             }

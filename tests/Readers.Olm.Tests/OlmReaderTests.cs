@@ -280,6 +280,7 @@ namespace Readers.Olm.Tests
                 GetParams objGet = new GetParams();
 
                 Assert.Equal("Jones", objReader.GetContact(objGet, f.Item<ContactItem>().Contact_ID).LastName);
+                Assert.Equal(1u, objReader.GetContactList(objGet, new[] { f.Item<ContactItem>().Contact_ID }));
                 AppointmentItem objAppointment = objReader.GetCalendar(objGet, f.Item<AppointmentItem>().Appointment_ID);
                 Assert.Equal("Budget review", objAppointment.Subject);
                 Assert.Equal(TimeSpan.FromHours(1), objAppointment.End - objAppointment.Start);
