@@ -257,8 +257,8 @@ namespace PrinoVex.Recovery.Email
                         // when they were never set.
                         if (!string.IsNullOrEmpty(p_objParams.m_objDeSerialiseParams.m_strDeserialiseFilePath))
                         {
-                            // With all three values present, the reader is constructed and named
-                            // but DeSerialize is not called on this path.
+                            // With all three values present, the reader is constructed, named and
+                            // restored from the saved state.
                             if (!string.IsNullOrEmpty(p_objParams.m_objDeSerialiseParams.m_strDestinationPath)
                                 && !string.IsNullOrEmpty(p_objParams.m_objDeSerialiseParams.m_strSourcePath)
                                 && !string.IsNullOrEmpty(p_objParams.m_objDeSerialiseParams.m_strType))
@@ -269,14 +269,12 @@ namespace PrinoVex.Recovery.Email
                                 switch (strType)
                                 {
                                     case OSTReaderFactory.STR_FILE_TYPE_ANSI:
-                                        // Passing false here differs from the true used when
-                                        // creating from a source file.
-                                        objPst = new PSTReader32Bit(false, strDestinationPath, p_objParams.m_strkey);
+                                        objPst = new PSTReader32Bit(true, strDestinationPath, p_objParams.m_strkey);
                                         objPst.m_StrFileName = p_objParams.m_objDeSerialiseParams.m_strSourcePath;
                                         objReader2 = objPst;
                                         break;
                                     case OSTReaderFactory.STR_FILE_TYPE_UNICODE:
-                                        objPst = new PSTReader64Bit(false, strDestinationPath, p_objParams.m_strkey);
+                                        objPst = new PSTReader64Bit(true, strDestinationPath, p_objParams.m_strkey);
                                         objPst.m_StrFileName = p_objParams.m_objDeSerialiseParams.m_strSourcePath;
                                         objReader2 = objPst;
                                         break;
@@ -287,6 +285,7 @@ namespace PrinoVex.Recovery.Email
                                         break;
 
                                 }
+                                objReader2.DeSerialize(p_objParams.m_objDeSerialiseParams.m_strDeserialiseFilePath);
                             }
                             else if (!string.IsNullOrEmpty(p_objParams.m_objDeSerialiseParams.m_strDeserialiseFilePath) && !string.IsNullOrEmpty(p_objParams.m_objDeSerialiseParams.m_strType))
                             {

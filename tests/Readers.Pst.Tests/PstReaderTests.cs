@@ -107,6 +107,9 @@ namespace Readers.Pst.Tests
             TORTEZA.Reader.IReader resumed = new OSTReaderFactory().CreateInstance(new DeSerialiseParams { m_strDeserialiseFilePath = state, m_strType = reader.GetReaderSubType() }, KEY);
             Assert.Equal(reader.GetReaderGuid(), resumed.GetReaderGuid());
             Assert.Equal(NON_ASCII, ((IReader2)resumed).GetMail(seen.Mails[1].m_objMailID).Subject);
+            IReader2 resumedWithPaths = new OSTReaderFactory().CreateInstance(new CreateParam { m_strDeSerialiseFilePath = state, m_strSourcePath = path, m_strDestinationPath = m_strDir, m_strFileType = reader.GetReaderSubType() }, KEY);
+            Assert.Equal(reader.GetReaderGuid(), resumedWithPaths.GetReaderGuid());
+            Assert.Equal(NON_ASCII, resumedWithPaths.GetMail(seen.Mails[1].m_objMailID).Subject);
         }
 
         [Fact]
