@@ -1749,7 +1749,10 @@ namespace TORTEZA.DBXReader
                 }
                 finally
                 {
-                    objGetFolderItemsParams.m_objThreadParam.m_doneEvent.Set();
+                    if (null != objGetFolderItemsParams)
+                    {
+                        objGetFolderItemsParams.m_objThreadParam.m_doneEvent.Set();
+                    }
                 }
                 p_objGetFolderItemsParams = null;
                 objMailInfo = null;
