@@ -1326,6 +1326,7 @@ namespace TORTEZA.DBXReader
             AttachFilterOptions objAttachFilter = null;
 
             MailInfo objMailInfo = null;
+            AttachmentFound objAttachmentHandlers = eGetAttachment;
             eGetAttachment = null;
             Mail objNewMail = null;
             try
@@ -1364,6 +1365,7 @@ namespace TORTEZA.DBXReader
             }
             finally
             {
+                eGetAttachment = objAttachmentHandlers;
                 objMailInfo = null;
                 objAttachFilter = null;
                 p_objMailId = null;
@@ -2246,6 +2248,7 @@ namespace TORTEZA.DBXReader
         {
             String strMethodName = "GetAttachment";
             Attachment objAttachment = null;
+            AttachmentFound objAttachmentHandlers = eGetAttachment;
             eGetAttachment = null;
             LogInfo(CLASS_NAME, strMethodName, "Start");
 
@@ -2280,6 +2283,7 @@ namespace TORTEZA.DBXReader
             }
             finally
             {
+                eGetAttachment = objAttachmentHandlers;
                 LogInfo(CLASS_NAME, strMethodName, "END");
             }
         }

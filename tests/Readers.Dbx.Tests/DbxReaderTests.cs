@@ -203,5 +203,19 @@ namespace Readers.Dbx.Tests
             Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { ((Attachment)objFirst.Attachments[0]).Attachment_ID }));
             Assert.Equal(ATTACHED, Assert.Single(m_lstAttachments));
         }
+
+        [Fact]
+        public void Attachment_handlers_still_hear_after_GetMail_and_GetAttachment()
+        {
+            IReader2 objReader = Create(Write("Inbox.dbx", false, Figures()));
+            Assert.True(objReader.Scan(Quick()));
+            Mail objMail = Assert.Single(m_lstMails);
+            AttachmentID objAttachmentId = ((Attachment)objMail.Attachments[0]).Attachment_ID;
+
+            objReader.GetMail(objMail.m_objMailID);
+            objReader.GetAttachment(objAttachmentId);
+            Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { objAttachmentId }));
+            Assert.Equal(ATTACHED, Assert.Single(m_lstAttachments));
+        }
     }
 }
