@@ -2530,7 +2530,13 @@ namespace TORTEZA.DBXReader
                     }
                     catch (FormatException fe)
                     {
-                        objFEx = fe;
+                        // The file is not scanned. A file given alone fails the scan; in a store directory,
+                        // Folders.dbx, Pop3uidl.dbx and Offline.dbx hold no messages and are passed over.
+                        threadArrParam[iCtr].clear();
+                        if (File.Exists(strSrcFilePath))
+                        {
+                            objFEx = fe;
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -2724,6 +2730,10 @@ namespace TORTEZA.DBXReader
 
                     arrValidate = null;
                 }
+            }
+            catch (FormatException)
+            {
+                throw;
             }
             catch (Exception ex)
             {

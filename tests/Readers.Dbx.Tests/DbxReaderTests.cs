@@ -172,6 +172,14 @@ namespace Readers.Dbx.Tests
         }
 
         [Fact]
+        public void A_file_that_is_no_message_folder_fails_the_scan()
+        {
+            IReader2 objReader = Create(new DbxTestWriter { Kind = DbxTestWriter.FOLDERS }.Write(Path.Combine(m_strDir, "Folders.dbx")));
+            Assert.False(objReader.Scan(Quick()));
+            Assert.Empty(m_lstCompletions);
+        }
+
+        [Fact]
         public void A_store_directory_gives_each_folder_file_its_own_mails()
         {
             Write("Inbox.dbx", true, Figures(), Greeting());
@@ -186,7 +194,8 @@ namespace Readers.Dbx.Tests
             Assert.Equal(new[] { "Grüße aus Köln", "Quarterly figures" }, Subjects("Inbox"));
             Assert.Equal(new[] { "Sent greeting" }, Subjects("Sent Items"));
             Assert.Equal(3, m_lstMails.Count);
-            Assert.Equal(new uint[] { 0, 1, 2 }, m_lstCompletions.Select(c => c.m_uiFolderItemsCnt).OrderBy(x => x).ToArray());
+            // Folders.dbx holds no messages: it is passed over.
+            Assert.Equal(new uint[] { 1, 2 }, m_lstCompletions.Select(c => c.m_uiFolderItemsCnt).OrderBy(x => x).ToArray());
         }
 
         [Fact]
