@@ -2211,7 +2211,7 @@ namespace TORTEZA.MsgEngine
                     s.Close();
                 s = null;
             }
-            return true;
+            return false;
         }
 
         /// <summary>

@@ -344,6 +344,18 @@ namespace Readers.Msg.Tests
         }
 
         [Fact]
+        public void A_reader_state_that_cannot_be_written_is_not_reported_saved()
+        {
+            using (MsgFixture f = new MsgFixture())
+            {
+                CreateParam objParam = new CreateParam { m_strSourcePath = f.Dir("Box"), m_strDestinationPath = f.m_strDest };
+                string strState = Path.Combine(Path.Combine(f.m_strDir, "none"), "state.bin");
+                Assert.False(new MSGFactoryClass().CreateInstance(objParam, MsgFixture.KEY).Serialize(strState));
+                Assert.False(new EMLFactoryClass().CreateInstance(objParam, MsgFixture.KEY).Serialize(strState));
+            }
+        }
+
+        [Fact]
         public void A_wrong_access_key_is_refused()
         {
             CreateParam objParam = new CreateParam { m_strSourcePath = Path.GetTempPath(), m_strDestinationPath = Path.GetTempPath() };
