@@ -1326,6 +1326,7 @@ namespace TORTEZA.DBXReader
             AttachFilterOptions objAttachFilter = null;
 
             MailInfo objMailInfo = null;
+            AttachmentFound objAttachmentHandlers = eGetAttachment;
             eGetAttachment = null;
             Mail objNewMail = null;
             try
@@ -1364,6 +1365,7 @@ namespace TORTEZA.DBXReader
             }
             finally
             {
+                eGetAttachment = objAttachmentHandlers;
                 objMailInfo = null;
                 objAttachFilter = null;
                 p_objMailId = null;
@@ -1749,7 +1751,10 @@ namespace TORTEZA.DBXReader
                 }
                 finally
                 {
-                    objGetFolderItemsParams.m_objThreadParam.m_doneEvent.Set();
+                    if (null != objGetFolderItemsParams)
+                    {
+                        objGetFolderItemsParams.m_objThreadParam.m_doneEvent.Set();
+                    }
                 }
                 p_objGetFolderItemsParams = null;
                 objMailInfo = null;
@@ -2243,6 +2248,7 @@ namespace TORTEZA.DBXReader
         {
             String strMethodName = "GetAttachment";
             Attachment objAttachment = null;
+            AttachmentFound objAttachmentHandlers = eGetAttachment;
             eGetAttachment = null;
             LogInfo(CLASS_NAME, strMethodName, "Start");
 
@@ -2277,6 +2283,7 @@ namespace TORTEZA.DBXReader
             }
             finally
             {
+                eGetAttachment = objAttachmentHandlers;
                 LogInfo(CLASS_NAME, strMethodName, "END");
             }
         }
@@ -2523,7 +2530,13 @@ namespace TORTEZA.DBXReader
                     }
                     catch (FormatException fe)
                     {
-                        objFEx = fe;
+                        // The file is not scanned. A file given alone fails the scan; in a store directory,
+                        // Folders.dbx, Pop3uidl.dbx and Offline.dbx hold no messages and are passed over.
+                        threadArrParam[iCtr].clear();
+                        if (File.Exists(strSrcFilePath))
+                        {
+                            objFEx = fe;
+                        }
                     }
                     catch (Exception ex)
                     {
@@ -2717,6 +2730,10 @@ namespace TORTEZA.DBXReader
 
                     arrValidate = null;
                 }
+            }
+            catch (FormatException)
+            {
+                throw;
             }
             catch (Exception ex)
             {

@@ -172,6 +172,14 @@ namespace Readers.Dbx.Tests
         }
 
         [Fact]
+        public void A_file_that_is_no_message_folder_fails_the_scan()
+        {
+            IReader2 objReader = Create(new DbxTestWriter { Kind = DbxTestWriter.FOLDERS }.Write(Path.Combine(m_strDir, "Folders.dbx")));
+            Assert.False(objReader.Scan(Quick()));
+            Assert.Empty(m_lstCompletions);
+        }
+
+        [Fact]
         public void A_store_directory_gives_each_folder_file_its_own_mails()
         {
             Write("Inbox.dbx", true, Figures(), Greeting());
@@ -186,7 +194,8 @@ namespace Readers.Dbx.Tests
             Assert.Equal(new[] { "Grüße aus Köln", "Quarterly figures" }, Subjects("Inbox"));
             Assert.Equal(new[] { "Sent greeting" }, Subjects("Sent Items"));
             Assert.Equal(3, m_lstMails.Count);
-            Assert.Equal(new uint[] { 0, 1, 2 }, m_lstCompletions.Select(c => c.m_uiFolderItemsCnt).OrderBy(x => x).ToArray());
+            // Folders.dbx holds no messages: it is passed over.
+            Assert.Equal(new uint[] { 1, 2 }, m_lstCompletions.Select(c => c.m_uiFolderItemsCnt).OrderBy(x => x).ToArray());
         }
 
         [Fact]
@@ -201,6 +210,20 @@ namespace Readers.Dbx.Tests
             Assert.Equal(1u, objReader.GetMailList(new[] { objSecond.m_objMailID }));
             Assert.Equal("Grüße aus Köln", Assert.Single(m_lstMails).Subject);
             Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { ((Attachment)objFirst.Attachments[0]).Attachment_ID }));
+            Assert.Equal(ATTACHED, Assert.Single(m_lstAttachments));
+        }
+
+        [Fact]
+        public void Attachment_handlers_still_hear_after_GetMail_and_GetAttachment()
+        {
+            IReader2 objReader = Create(Write("Inbox.dbx", false, Figures()));
+            Assert.True(objReader.Scan(Quick()));
+            Mail objMail = Assert.Single(m_lstMails);
+            AttachmentID objAttachmentId = ((Attachment)objMail.Attachments[0]).Attachment_ID;
+
+            objReader.GetMail(objMail.m_objMailID);
+            objReader.GetAttachment(objAttachmentId);
+            Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { objAttachmentId }));
             Assert.Equal(ATTACHED, Assert.Single(m_lstAttachments));
         }
     }
