@@ -429,25 +429,27 @@ namespace BridaRix
         /// </summary>
         internal bool CheckFileHasCopied(string FilePath)
         {
-            try
+            while (true)
             {
-                if (!string.IsNullOrEmpty(FilePath) && File.Exists(FilePath))
+                try
                 {
-                    using (File.OpenRead(FilePath))
+                    if (!string.IsNullOrEmpty(FilePath) && File.Exists(FilePath))
                     {
-                        return true;
+                        using (File.OpenRead(FilePath))
+                        {
+                            return true;
 
+                        }
+                    }
+                    else
+                    {
+                        return false;
                     }
                 }
-                else
+                catch (Exception)
                 {
-                    return false;
+                    Thread.Sleep(500);
                 }
-            }
-            catch (Exception)
-            {
-                Thread.Sleep(500);
-                return CheckFileHasCopied(FilePath);
             }
 
         }
