@@ -390,8 +390,11 @@ namespace BridaRix
                 if (MessageClass.INPUT_FILE_EXTENSION.Contains(Path.GetExtension(e.FullPath)))
                 {
                     // Each Created event gets its own thread, so the watcher callback returns at
-                    // once while the copy check waits.
+                    // once while the copy check waits; in the background, so a wait still going
+                    // doesn't keep the process alive once the service stops (OnStart reads the
+                    // file again at the next start).
                     Thread t = new Thread(new ParameterizedThreadStart(CheckFileHasCopied));
+                    t.IsBackground = true;
                     t.Start(e.FullPath);
                 }
             }

@@ -156,5 +156,16 @@ namespace NsfService.Tests
             Assert.Equal("Failed", objRow["ScanStatus"]);
             Assert.Equal("0 %", objRow["PercentCompleted"]);
         }
+
+        /// <summary>
+        /// The service started by mono-service as the README says ends on kill -TERM, even while it still waits for a
+        /// dropped file to become readable: here a Unix socket named like a batch, which exists but never opens.
+        /// </summary>
+        [Fact]
+        public void TermEndsTheServiceWhileADroppedFileStaysUnreadable()
+        {
+            Assert.True(MonoServiceProcess.EndsOnTerm(m_strBin, "PrinoVexNSFIndexerEmail.exe", Path.Combine(m_strHotFolder, "Unreadable.xml"), Path.Combine(m_strDir, "service.lock")),
+                "the service did not end");
+        }
 }
 }
