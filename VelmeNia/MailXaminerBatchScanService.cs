@@ -716,22 +716,24 @@ namespace VelmeNia
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool CheckFileHasCopied(string FilePath)
         {
-            try
+            while (true)
             {
-                if (!string.IsNullOrEmpty(FilePath) && File.Exists(FilePath))
+                try
                 {
-                    using (File.OpenRead(FilePath))
+                    if (!string.IsNullOrEmpty(FilePath) && File.Exists(FilePath))
                     {
-                        return true;
+                        using (File.OpenRead(FilePath))
+                        {
+                            return true;
+                        }
                     }
+                    // A path that is missing or empty gives false immediately, with no retry.
+                    return false;
                 }
-                // A path that is missing or empty gives false immediately, with no retry.
-                return false;
-            }
-            catch (Exception e)
-            {
-                Thread.Sleep(500);
-                return CheckFileHasCopied(FilePath);
+                catch (Exception e)
+                {
+                    Thread.Sleep(500);
+                }
             }
         }
 
