@@ -681,8 +681,11 @@ namespace VelmeNia
                 if (!string.IsNullOrEmpty(extension) && FileType.Contains(extension.ToLower()))
                 {
                     // Runs on a separate thread because CheckFileHasCopied may block until the
-                    // copy has finished.
+                    // copy has finished; in the background, so a wait still going doesn't keep
+                    // the process alive once the service stops (OnStart reads the file again at
+                    // the next start).
                     Thread oThread = new Thread(CheckFileHasCopied);
+                    oThread.IsBackground = true;
                     oThread.Start(e.FullPath);
                 }
             }

@@ -172,5 +172,24 @@ namespace Service.Tests
             Assert.Equal("Failed", objRow["ScanStatus"]);
             Assert.Equal("0 %", objRow["PercentCompleted"]);
         }
+
+        /// <summary>
+        /// The service started by mono-service as the README says, watching the hot folder beside it, ends on kill -TERM
+        /// even while it still waits for a dropped file to become readable.
+        /// </summary>
+        [Fact]
+        public void TermEndsTheServiceWhileADroppedFileStaysUnreadable()
+        {
+            string strHotFolder = Directory.CreateDirectory(Path.Combine(Path.Combine(m_strBin, "Hot_Folder"), "Collection_" + m_strCaseId)).FullName;
+            try
+            {
+                Assert.True(NsfService.Tests.MonoServiceProcess.EndsOnTerm(m_strBin, "PrinoVexBatchIndexerEmail.exe", Path.Combine(strHotFolder, "Unreadable.xml"),
+                    Path.Combine(m_strDir, "service.lock")), "the service did not end");
+            }
+            finally
+            {
+                Directory.Delete(strHotFolder, true);
+            }
+        }
     }
 }
