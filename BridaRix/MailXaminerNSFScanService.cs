@@ -390,8 +390,11 @@ namespace BridaRix
                 if (MessageClass.INPUT_FILE_EXTENSION.Contains(Path.GetExtension(e.FullPath)))
                 {
                     // Each Created event gets its own thread, so the watcher callback returns at
-                    // once while the copy check waits.
+                    // once while the copy check waits; in the background, so a wait still going
+                    // doesn't keep the process alive once the service stops (OnStart reads the
+                    // file again at the next start).
                     Thread t = new Thread(new ParameterizedThreadStart(CheckFileHasCopied));
+                    t.IsBackground = true;
                     t.Start(e.FullPath);
                 }
             }
@@ -429,25 +432,27 @@ namespace BridaRix
         /// </summary>
         internal bool CheckFileHasCopied(string FilePath)
         {
-            try
+            while (true)
             {
-                if (!string.IsNullOrEmpty(FilePath) && File.Exists(FilePath))
+                try
                 {
-                    using (File.OpenRead(FilePath))
+                    if (!string.IsNullOrEmpty(FilePath) && File.Exists(FilePath))
                     {
-                        return true;
+                        using (File.OpenRead(FilePath))
+                        {
+                            return true;
 
+                        }
+                    }
+                    else
+                    {
+                        return false;
                     }
                 }
-                else
+                catch (Exception)
                 {
-                    return false;
+                    Thread.Sleep(500);
                 }
-            }
-            catch (Exception)
-            {
-                Thread.Sleep(500);
-                return CheckFileHasCopied(FilePath);
             }
 
         }

@@ -681,8 +681,11 @@ namespace VelmeNia
                 if (!string.IsNullOrEmpty(extension) && FileType.Contains(extension.ToLower()))
                 {
                     // Runs on a separate thread because CheckFileHasCopied may block until the
-                    // copy has finished.
+                    // copy has finished; in the background, so a wait still going doesn't keep
+                    // the process alive once the service stops (OnStart reads the file again at
+                    // the next start).
                     Thread oThread = new Thread(CheckFileHasCopied);
+                    oThread.IsBackground = true;
                     oThread.Start(e.FullPath);
                 }
             }
@@ -716,22 +719,24 @@ namespace VelmeNia
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal bool CheckFileHasCopied(string FilePath)
         {
-            try
+            while (true)
             {
-                if (!string.IsNullOrEmpty(FilePath) && File.Exists(FilePath))
+                try
                 {
-                    using (File.OpenRead(FilePath))
+                    if (!string.IsNullOrEmpty(FilePath) && File.Exists(FilePath))
                     {
-                        return true;
+                        using (File.OpenRead(FilePath))
+                        {
+                            return true;
+                        }
                     }
+                    // A path that is missing or empty gives false immediately, with no retry.
+                    return false;
                 }
-                // A path that is missing or empty gives false immediately, with no retry.
-                return false;
-            }
-            catch (Exception e)
-            {
-                Thread.Sleep(500);
-                return CheckFileHasCopied(FilePath);
+                catch (Exception e)
+                {
+                    Thread.Sleep(500);
+                }
             }
         }
 
