@@ -449,7 +449,7 @@ namespace MSGWriter
         }
 
         /// <summary>
-        /// Saves one item using the converter that matches its runtime type, retries while that is
+        /// Saves one item using the converter that matches its runtime type, retries once when that is
         /// allowed, and fills f_InfoObj for the event. It sets created to false on failure and
         /// never sets it back to true.
         /// </summary>
@@ -482,10 +482,9 @@ namespace MSGWriter
                     bool FileNameChanged;
                     itemCreated = m_objMailToMSGConverter.SaveMail(p_Params, out savedFilePAth, out FileNameChanged, DiskFullContinue);
 
-                    // A failed save is retried only while the folder plus subject stays within the
-                    // length limit and DiskFullContinue is set. The loop has no retry count, so it
-                    // keeps going for as long as both stay true and the save keeps failing.
-                    while (!itemCreated && (!IsLongFilePath(p_Params.DestinationFolderPath + System.IO.Path.DirectorySeparatorChar + ((Mail)p_Params.objGenericMsgItem).Subject) && DiskFullContinue))
+                    // A failed save is retried once, only when the folder plus subject stays within
+                    // the length limit and DiskFullContinue is set.
+                    if (!itemCreated && (!IsLongFilePath(p_Params.DestinationFolderPath + System.IO.Path.DirectorySeparatorChar + ((Mail)p_Params.objGenericMsgItem).Subject) && DiskFullContinue))
                     {
                         itemCreated = m_objMailToMSGConverter.SaveMail(p_Params, out savedFilePAth, out FileNameChanged, DiskFullContinue);
                     }
@@ -509,7 +508,7 @@ namespace MSGWriter
 
                     // For contacts the length check uses FullName rather than Subject, because
                     // that is the text this check treats as the file name.
-                    while (!itemCreated && (!IsLongFilePath(p_Params.DestinationFolderPath + System.IO.Path.DirectorySeparatorChar + ((ContactItem)p_Params.objGenericMsgItem).FullName) && DiskFullContinue))
+                    if (!itemCreated && (!IsLongFilePath(p_Params.DestinationFolderPath + System.IO.Path.DirectorySeparatorChar + ((ContactItem)p_Params.objGenericMsgItem).FullName) && DiskFullContinue))
                     {
                         itemCreated = m_ContactToMSGConverter.SaveContact(p_Params, out savedFilePAth, DiskFullContinue);
                     }
@@ -528,7 +527,7 @@ namespace MSGWriter
                 case MessageClass.IPMClassConstants.Journal:
                     itemCreated = m_JournalToMSGConverter.SaveJournal(p_Params, out savedFilePAth, DiskFullContinue);
 
-                    while (!itemCreated && (!IsLongFilePath(p_Params.DestinationFolderPath + System.IO.Path.DirectorySeparatorChar + ((JournalItem)p_Params.objGenericMsgItem).Subject) && DiskFullContinue))
+                    if (!itemCreated && (!IsLongFilePath(p_Params.DestinationFolderPath + System.IO.Path.DirectorySeparatorChar + ((JournalItem)p_Params.objGenericMsgItem).Subject) && DiskFullContinue))
                     {
                         itemCreated = m_JournalToMSGConverter.SaveJournal(p_Params, out savedFilePAth, DiskFullContinue);
                     }
@@ -547,7 +546,7 @@ namespace MSGWriter
                 case MessageClass.IPMClassConstants.Task:
                     itemCreated = m_TaskToMSGConverter.SaveTask(p_Params, out savedFilePAth, DiskFullContinue);
 
-                    while (!itemCreated && (!IsLongFilePath(p_Params.DestinationFolderPath + System.IO.Path.DirectorySeparatorChar + ((TaskItem)p_Params.objGenericMsgItem).Subject) && DiskFullContinue))
+                    if (!itemCreated && (!IsLongFilePath(p_Params.DestinationFolderPath + System.IO.Path.DirectorySeparatorChar + ((TaskItem)p_Params.objGenericMsgItem).Subject) && DiskFullContinue))
                     {
                         itemCreated = m_TaskToMSGConverter.SaveTask(p_Params, out savedFilePAth, DiskFullContinue);
                     }
@@ -566,7 +565,7 @@ namespace MSGWriter
                 case MessageClass.IPMClassConstants.StickyNote:
                     itemCreated = m_StickyNoteToMSGConverter.SaveStickyNotes(p_Params, out savedFilePAth, DiskFullContinue);
 
-                    while (!itemCreated && (!IsLongFilePath(p_Params.DestinationFolderPath + System.IO.Path.DirectorySeparatorChar + ((NoteItem)p_Params.objGenericMsgItem).Subject) && DiskFullContinue))
+                    if (!itemCreated && (!IsLongFilePath(p_Params.DestinationFolderPath + System.IO.Path.DirectorySeparatorChar + ((NoteItem)p_Params.objGenericMsgItem).Subject) && DiskFullContinue))
                     {
                         itemCreated = m_StickyNoteToMSGConverter.SaveStickyNotes(p_Params, out savedFilePAth, DiskFullContinue);
                     }
@@ -585,7 +584,7 @@ namespace MSGWriter
                 case MessageClass.IPMClassConstants.Calendar:
                     itemCreated = m_objCalendarToMSGConverter.SaveCalendar(p_Params, out savedFilePAth, DiskFullContinue);
 
-                    while (!itemCreated && (!IsLongFilePath(p_Params.DestinationFolderPath + System.IO.Path.DirectorySeparatorChar + ((AppointmentItem)p_Params.objGenericMsgItem).Subject) && DiskFullContinue))
+                    if (!itemCreated && (!IsLongFilePath(p_Params.DestinationFolderPath + System.IO.Path.DirectorySeparatorChar + ((AppointmentItem)p_Params.objGenericMsgItem).Subject) && DiskFullContinue))
                     {
                         itemCreated = m_objCalendarToMSGConverter.SaveCalendar(p_Params, out savedFilePAth, DiskFullContinue);
                     }

@@ -225,6 +225,19 @@ namespace Writers.Tests
         }
 
         [Fact]
+        public void AnMsgSaveThatKeepsFailingWhileDiskFullContinueIsSetEndsAsAFailure()
+        {
+            IWriter writer = CreateWriter("MSG");
+            writer.GetType().GetProperty("DiskFullContinue").SetValue(writer, true);
+            Mail mail = PlainMail();
+            File.Delete(mail.m_strEMLFilePath);
+            System.Threading.Tasks.Task add = System.Threading.Tasks.Task.Run(() => writer.AddItem(new Folder { m_folderPath = "\\Inbox" },
+                new CreateParams { objGenericMsgItem = mail, DestinationFolderPath = Out, DestinationFileNameWithoutExtension = "Lunch", TempStorageFolderPath = Path.Combine(m_root, "temp") }));
+            Assert.True(add.Wait(TimeSpan.FromSeconds(30)), "the writer still retries the save");
+            Assert.Single(m_failed);
+        }
+
+        [Fact]
         public void AttachmentsOfAnItemGoToAFolderNamedAfterItsPage()
         {
             TaskItem task = (TaskItem)OtherItems()["task"].Key;
