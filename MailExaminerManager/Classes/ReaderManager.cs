@@ -148,18 +148,21 @@ namespace MailExaminerManager.Classes
                 if (!String.IsNullOrEmpty(SourceFilePath))
                 {
                     //Remove dr now
-                    if (m_dtReaderMapping != null && m_dtReaderMapping.Rows.Count > 0)
+                    lock (m_objLock)
                     {
-                        // Paths are matched by the hex of their UTF-16 bytes, not by text, so a
-                        // path holding a quote cannot break the filter expression. For "C:" the
-                        // key is "43003A00". Because the hex differs when letter case differs,
-                        // this match is case-sensitive even though DataTable string compares are
-                        // not by default.
-                        DataRow[] arrRowsSelected = m_dtReaderMapping.Select(MessageClass.ReaderMappingDTCols.FILE_PATH_IN_BYTES + "='" + BitConverter.ToString(GetBytes(SourceFilePath)).Replace("-", "") + "'");
-
-                        if (arrRowsSelected != null && arrRowsSelected.Length > 0)
+                        if (m_dtReaderMapping != null && m_dtReaderMapping.Rows.Count > 0)
                         {
-                            m_dtReaderMapping.Rows.Remove(arrRowsSelected[0]);
+                            // Paths are matched by the hex of their UTF-16 bytes, not by text, so a
+                            // path holding a quote cannot break the filter expression. For "C:" the
+                            // key is "43003A00". Because the hex differs when letter case differs,
+                            // this match is case-sensitive even though DataTable string compares are
+                            // not by default.
+                            DataRow[] arrRowsSelected = m_dtReaderMapping.Select(MessageClass.ReaderMappingDTCols.FILE_PATH_IN_BYTES + "='" + BitConverter.ToString(GetBytes(SourceFilePath)).Replace("-", "") + "'");
+
+                            if (arrRowsSelected != null && arrRowsSelected.Length > 0)
+                            {
+                                m_dtReaderMapping.Rows.Remove(arrRowsSelected[0]);
+                            }
                         }
                     }
                 }
@@ -909,17 +912,20 @@ namespace MailExaminerManager.Classes
                         // There is no space before AND here. The expression parser still accepts
                         // it because the closing quote ends the literal.
                         DataRow objDr = GetReaderMapping(MessageClass.ReaderMappingDTCols.FILE_PATH_IN_BYTES + "='" + BitConverter.ToString(GetBytes(FilePath)).Replace("-", "") + "'AND " + MessageClass.ReaderMappingDTCols.CASE_ID + "= '" + EscapeFilterValue(p_CaseID) + "'", true);
-                        if (objDr == null)
+                        lock (m_objLock)
                         {
-                            // The path stored here comes from the reader's own m_strSrcFilePath,
-                            // not from FilePath. Later lookups therefore find this row only if the
-                            // two are the same.
-                            m_dtReaderMapping.Rows.Add(new object[] { objReader2.m_strSrcFilePath, 
-                                                              Reader_GUID, objReader2, BitConverter.ToString(GetBytes(objReader2.m_strSrcFilePath)).Replace("-", ""), p_CaseID, p_ReaderMd5 });
+                            if (objDr == null)
+                            {
+                                // The path stored here comes from the reader's own m_strSrcFilePath,
+                                // not from FilePath. Later lookups therefore find this row only if the
+                                // two are the same.
+                                m_dtReaderMapping.Rows.Add(new object[] { objReader2.m_strSrcFilePath, 
+                                                                  Reader_GUID, objReader2, BitConverter.ToString(GetBytes(objReader2.m_strSrcFilePath)).Replace("-", ""), p_CaseID, p_ReaderMd5 });
+                            }
+                            else
+                            {
+                                objDr[MessageClass.ReaderMappingDTCols.READER_OBJECT] = objReader2;
                         }
-                        else
-                        {
-                            objDr[MessageClass.ReaderMappingDTCols.READER_OBJECT] = objReader2;
                         }
                     }
                 }
@@ -952,10 +958,13 @@ namespace MailExaminerManager.Classes
 
                 DataRow objDr = GetReaderMapping(MessageClass.ReaderMappingDTCols.READER_MD5 + "='" + EscapeFilterValue(p_ReaderMD5) + "'AND " + MessageClass.ReaderMappingDTCols.CASE_ID + "= '" + EscapeFilterValue(p_CaseID) + "'", true);
 
-                if (objDr == null)
+                lock (m_objLock)
                 {
-                    m_dtReaderMapping.Rows.Add(new object[] { FilePath, Reader_GUID, null, BitConverter.ToString(GetBytes(FilePath)).Replace("-", ""), p_CaseID, p_ReaderMD5 });
-                    blStatus = true;
+                    if (objDr == null)
+                    {
+                        m_dtReaderMapping.Rows.Add(new object[] { FilePath, Reader_GUID, null, BitConverter.ToString(GetBytes(FilePath)).Replace("-", ""), p_CaseID, p_ReaderMD5 });
+                        blStatus = true;
+                    }
                 }
             }
             catch (Exception objException)
@@ -1018,17 +1027,20 @@ namespace MailExaminerManager.Classes
                                 // reader only swaps the object and keeps the old case id and MD5.
                                 DataRow objDr = GetReaderMapping(MessageClass.ReaderMappingDTCols.FILE_PATH_IN_BYTES + "='" + BitConverter.ToString(GetBytes(FilePath)).Replace("-", "") + "' AND " + MessageClass.ReaderMappingDTCols.READER_GUID + "='" + Reader_GUID + "'", false);
 
-                                if (objDr == null)
+                                lock (m_objLock)
                                 {
-                                    // Values must stay in the column order set by
-                                    // GetBlankReaderMappingDataTable: path, GUID, object, path
-                                    // hex, case id, MD5.
-                                    m_dtReaderMapping.Rows.Add(new object[] { FilePath, 
-                                                              Reader_GUID, objReader2, BitConverter.ToString(GetBytes(FilePath)).Replace("-", ""), p_CaseID, p_ReaderMd5 });
-                                }
-                                else
-                                {
-                                    objDr[MessageClass.ReaderMappingDTCols.READER_OBJECT] = objReader2;
+                                    if (objDr == null)
+                                    {
+                                        // Values must stay in the column order set by
+                                        // GetBlankReaderMappingDataTable: path, GUID, object, path
+                                        // hex, case id, MD5.
+                                        m_dtReaderMapping.Rows.Add(new object[] { FilePath, 
+                                                                  Reader_GUID, objReader2, BitConverter.ToString(GetBytes(FilePath)).Replace("-", ""), p_CaseID, p_ReaderMd5 });
+                                    }
+                                    else
+                                    {
+                                        objDr[MessageClass.ReaderMappingDTCols.READER_OBJECT] = objReader2;
+                                    }
                                 }
                             }
                             else if (blIsLogicalAcquisition == true)
@@ -1042,14 +1054,17 @@ namespace MailExaminerManager.Classes
                                 // quote.
                                 DataRow objDr = GetReaderMapping(MessageClass.ReaderMappingDTCols.FILE_PATH_IN_BYTES + "='" + BitConverter.ToString(GetBytes(FilePath)).Replace("-", "") + "' AND " + MessageClass.ReaderMappingDTCols.READER_GUID + "='" + EscapeFilterValue(Reader_GUID) + "'", false);
                                 
-                                if (objDr == null)
+                                lock (m_objLock)
                                 {
-                                    m_dtReaderMapping.Rows.Add(new object[] { FilePath, 
-                                                              Reader_GUID, objIStorageReader, BitConverter.ToString(GetBytes(FilePath)).Replace("-", ""), p_CaseID, p_ReaderMd5 });
-                                }
-                                else
-                                {
-                                    objDr[MessageClass.ReaderMappingDTCols.READER_OBJECT] = objIStorageReader;
+                                    if (objDr == null)
+                                    {
+                                        m_dtReaderMapping.Rows.Add(new object[] { FilePath, 
+                                                                  Reader_GUID, objIStorageReader, BitConverter.ToString(GetBytes(FilePath)).Replace("-", ""), p_CaseID, p_ReaderMd5 });
+                                    }
+                                    else
+                                    {
+                                        objDr[MessageClass.ReaderMappingDTCols.READER_OBJECT] = objIStorageReader;
+                                    }
                                 }
                             }                            
                         }
@@ -1952,9 +1967,12 @@ namespace MailExaminerManager.Classes
         {
             try
             {
-                if (m_dtReaderMapping.Rows.Count > 0)
+                lock (m_objLock)
                 {
-                    m_dtReaderMapping.Rows.Clear();
+                    if (m_dtReaderMapping.Rows.Count > 0)
+                    {
+                        m_dtReaderMapping.Rows.Clear();
+                    }
                 }
 
                 m_objMailsQueue = null;

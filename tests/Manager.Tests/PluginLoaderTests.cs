@@ -78,5 +78,53 @@ namespace Manager.Tests
                 File.Delete(strSource);
             }
         }
+
+        /// <summary>
+        /// A reader stays found by the threads that look readers up, as reader threads do during a scan, while other
+        /// readers are registered and removed.
+        /// </summary>
+        [Fact]
+        public void ReaderIsFoundWhileOtherReadersAreAddedAndRemoved()
+        {
+            MailExaminerManager.Classes.ReaderManager objReaders = new MailExaminerManager.Classes.ReaderManager();
+            string strMd5 = MailExaminerManager.Classes.MessageClass.ReaderMappingDTCols.READER_MD5;
+            Assert.True(objReaders.DeserializeReader("C:\\case\\kept.pst", Guid.NewGuid().ToString(), "Case", "kept"));
+            bool blDone = false;
+            int iMissed = 0;
+            List<System.Threading.Thread> lstLookups = new List<System.Threading.Thread>();
+            for (int t = 0; t < 4; t++)
+            {
+                System.Threading.Thread objLookup = new System.Threading.Thread(() =>
+                {
+                    while (!System.Threading.Volatile.Read(ref blDone))
+                    {
+                        if (objReaders.GetReaderMapping(strMd5 + "='kept'", true) == null)
+                        {
+                            System.Threading.Interlocked.Increment(ref iMissed);
+                        }
+                    }
+                });
+                objLookup.Start();
+                lstLookups.Add(objLookup);
+            }
+            try
+            {
+                for (int i = 0; i < 3000; i++)
+                {
+                    objReaders.DeserializeReader("C:\\case\\file" + i + ".pst", Guid.NewGuid().ToString(), "Case", "md5-" + i);
+                    if (i >= 10)
+                    {
+                        objReaders.RemoveEntryFromReaderMappingDataTable("C:\\case\\file" + (i - 10) + ".pst");
+                    }
+                }
+            }
+            finally
+            {
+                System.Threading.Volatile.Write(ref blDone, true);
+                lstLookups.ForEach(objLookup => objLookup.Join());
+            }
+            Assert.Equal(0, iMissed);
+            Assert.NotNull(objReaders.GetReaderMapping(strMd5 + "='kept'", true));
+        }
     }
 }
