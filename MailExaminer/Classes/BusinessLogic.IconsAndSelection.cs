@@ -728,21 +728,21 @@ namespace MailExaminer.Classes
 
                 if (MessageClass.m_strCurrentContext == "exNavigationPanel_EvidenceList")
                 {
-                    // A repeat attachment is not added to the attachment dictionary, but
-                    // AddOrRemoveMailEntry still runs and adds its parent mail again.
+                    // A repeat attachment is not added again, nor is its parent mail, so one
+                    // removal takes out what one selection put in.
                     if (!m_ObjDicSelectedEvid_AttachId.ContainsKey(p_strCompAttachId))
                     {
                         m_ObjDicSelectedEvid_AttachId.Add(p_strCompAttachId, ExpVal);
+                        AddOrRemoveMailEntry(ref m_dicExpEvidenceMails, p_strCompAttachId, true);
                     }
-                    AddOrRemoveMailEntry(ref m_dicExpEvidenceMails, p_strCompAttachId, true);
                 }
                 else
                 {
                     if (!m_arrLstSelectedAttachmentItems.ContainsKey(p_strCompAttachId))
                     {
                         m_arrLstSelectedAttachmentItems.Add(p_strCompAttachId, ExpVal);
+                        AddOrRemoveMailEntry(ref pExprtAttachmentAsMAilDic, p_strCompAttachId, true);
                     }
-                    AddOrRemoveMailEntry(ref pExprtAttachmentAsMAilDic, p_strCompAttachId, true);
                 }
             }
             catch (Exception e)
@@ -795,9 +795,9 @@ namespace MailExaminer.Classes
                     {
                         ExportValue ExpValTmp;
                         pExprtAttachmentAsMAilDic.TryGetValue(strUniqueFolderId, out ExpValTmp);
-                        if (ExpValTmp.MailIdList.Contains(ObjAttachId.m_objItemID))
+                        if (IndexOfItemId(ExpValTmp.MailIdList, ObjAttachId.m_objItemID) >= 0)
                         {
-                            ExpValTmp.MailIdList.Remove(ObjAttachId.m_objItemID);
+                            ExpValTmp.MailIdList.RemoveAt(IndexOfItemId(ExpValTmp.MailIdList, ObjAttachId.m_objItemID));
                             pExprtAttachmentAsMAilDic[strUniqueFolderId] = ExpValTmp;
                             // The folder entry is dropped once its last mail is removed.
                             if (ExpValTmp.MailIdList.Count == 0)
@@ -812,6 +812,23 @@ namespace MailExaminer.Classes
             {
                 m_objLogFile.LogError(CLASS_NAME, "AddOrRemoveMailEntry", e);
             }
+        }
+
+        /// <summary>
+        /// Index of the first ID in the list with the same unique ID, or -1. The IDs are rebuilt
+        /// from their strings on each tick, so they are matched by value, not by reference.
+        /// </summary>
+        private static int IndexOfItemId(ArrayList p_arrIds, GenericItemID p_objId)
+        {
+            for (int i = 0; i < p_arrIds.Count; i++)
+            {
+                GenericItemID objListed = p_arrIds[i] as GenericItemID;
+                if (objListed != null && objListed.GetUniqueID() == p_objId.GetUniqueID())
+                {
+                    return i;
+                }
+            }
+            return -1;
         }
 
         /// <summary>

@@ -1,11 +1,13 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using MailExaminer.Classes;
 using MailExaminer.UserControls;
+using MailXaminerCommonUtility;
 using TORTEZA.SysMessagingItems;
 using Xunit;
 
@@ -39,6 +41,26 @@ namespace Browse.Tests
                 Assert.Equal(Convert.ToString(Row(dtMails, "Lunch")[Mail_DataStore.MailsDTCols.COMPLETE_MAIL_ID]),
                     ((MailID)Assert.Single(arrSelected.Cast<object>())).GetUniqueID());
             }
+        }
+
+        /// <summary>
+        /// An attachment selected twice (its row's box, then the header's check-all) and deselected once leaves its mail
+        /// out of the export-as-mail selection.
+        /// </summary>
+        [Fact]
+        public void AnAttachmentSelectedTwiceAndDeselectedOnceLeavesItsMailOutOfTheExport()
+        {
+            InboxRows();
+            DataTable dtAttachments = m_objLogic.GetAttachmentOfGivenExtension(m_objCase.m_strMD5, null, null, false);
+            string strAttachId = Convert.ToString(Assert.Single(dtAttachments.Rows.Cast<DataRow>())[Mail_DataStore.AttachmentsDTCols.COMPLETE_ATTACHMENT_ID]);
+            MessageClass.m_strCurrentContext = "exNavigationPanel_Attachments";
+            Dictionary<string, ExportValue> dicAsMail = new Dictionary<string, ExportValue>();
+            m_objLogic.AddAttachmentIdToSelectedList(strAttachId, "Quarterly figures", dicAsMail);
+            m_objLogic.AddAttachmentIdToSelectedList(strAttachId, "Quarterly figures", dicAsMail);
+            Assert.Single(Assert.Single(dicAsMail.Values).MailIdList);
+
+            m_objLogic.RemoveAttachmentIdFromSelectedList(strAttachId, dicAsMail);
+            Assert.Empty(dicAsMail);
         }
     }
 }
