@@ -358,7 +358,7 @@ namespace MailExaminer.Classes
                             ExportValue ExpValTmp;
                             m_dicExpEvidenceMails.TryGetValue(strUniqueFolderId, out ExpValTmp);
                             // A mail already listed for the folder is not added again.
-                            if (!ExpValTmp.MailIdList.Contains(p_objMailId))
+                            if (IndexOfItemId(ExpValTmp.MailIdList, p_objMailId) < 0)
                             {
                                 ExpValTmp.MailIdList.Add(p_objMailId);
                                 m_dicExpEvidenceMails[strUniqueFolderId] = ExpValTmp;
@@ -383,9 +383,9 @@ namespace MailExaminer.Classes
                         {
                             ExportValue ExpValTmp;
                             m_dicExpEvidenceMails.TryGetValue(strUniqueFolderId, out ExpValTmp);
-                            if (ExpValTmp.MailIdList.Contains(p_objMailId))
+                            if (IndexOfItemId(ExpValTmp.MailIdList, p_objMailId) >= 0)
                             {
-                                ExpValTmp.MailIdList.Remove(p_objMailId);
+                                ExpValTmp.MailIdList.RemoveAt(IndexOfItemId(ExpValTmp.MailIdList, p_objMailId));
                             }
                             // A folder whose list becomes empty is dropped, so export never sees
                             // empty folder entries.
@@ -430,7 +430,7 @@ namespace MailExaminer.Classes
                             ExportValue ExpValTmp;
                             m_dicExpEvidenceMails.TryGetValue(strFolderUID, out ExpValTmp);
 
-                            if (!ExpValTmp.MailIdList.Contains(objMailId))
+                            if (IndexOfItemId(ExpValTmp.MailIdList, objMailId) < 0)
                             {
                                 ExpValTmp.MailIdList.Add(objMailId);
                                 m_dicExpEvidenceMails[strFolderUID] = ExpValTmp;
@@ -454,7 +454,7 @@ namespace MailExaminer.Classes
                             ExportValue ExpValTmp;
                             m_dicExpMails.TryGetValue(strFolderUID, out ExpValTmp);
 
-                            if (!ExpValTmp.MailIdList.Contains(objMailId))
+                            if (IndexOfItemId(ExpValTmp.MailIdList, objMailId) < 0)
                             {
                                 ExpValTmp.MailIdList.Add(objMailId);
                                 m_dicExpMails[strFolderUID] = ExpValTmp;
@@ -480,9 +480,9 @@ namespace MailExaminer.Classes
                         {
                             ExportValue ExpValTmp;
                             m_dicExpEvidenceMails.TryGetValue(strFolderUID, out ExpValTmp);
-                            if (ExpValTmp.MailIdList.Contains(objMailId))
+                            if (IndexOfItemId(ExpValTmp.MailIdList, objMailId) >= 0)
                             {
-                                ExpValTmp.MailIdList.Remove(objMailId);
+                                ExpValTmp.MailIdList.RemoveAt(IndexOfItemId(ExpValTmp.MailIdList, objMailId));
                             }
                             // Here the folder is dropped whenever its list is empty, even if this
                             // mail was not in it.
@@ -498,9 +498,9 @@ namespace MailExaminer.Classes
                         {
                             ExportValue ExpValTmp = new ExportValue();
                             m_dicExpMails.TryGetValue(strFolderUID, out ExpValTmp);
-                            if (ExpValTmp.MailIdList.Contains(objMailId))
+                            if (IndexOfItemId(ExpValTmp.MailIdList, objMailId) >= 0)
                             {
-                                ExpValTmp.MailIdList.Remove(objMailId);
+                                ExpValTmp.MailIdList.RemoveAt(IndexOfItemId(ExpValTmp.MailIdList, objMailId));
                                 // Here the folder is dropped only when this removal empties it.
                                 if (ExpValTmp.MailIdList.Count == 0)
                                 {

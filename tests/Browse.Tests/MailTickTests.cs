@@ -44,6 +44,34 @@ namespace Browse.Tests
         }
 
         /// <summary>
+        /// A mail's box ticked and then unticked with the mouse leaves the mail out of the selection the list's Export
+        /// hands on.
+        /// </summary>
+        [Fact]
+        public void AMailTickedAndUntickedWithTheMouseIsNotSelectedForExport()
+        {
+            DataTable dtMails = InboxRows();
+            using (Form objForm = new Form { Size = new Size(1000, 700) })
+            {
+                MailsList objList = ShowMailsList(objForm, dtMails);
+                m_objLogic.m_dicExpMails.Clear();
+
+                DataGridView objGrid = objList.dataGridView_MailItems;
+                int iRow = dtMails.Rows.IndexOf(Row(dtMails, "Lunch"));
+                int iColumn = objGrid.Columns[Mail_DataStore.MailsDTCols.SELECT_ALL].Index;
+                Rectangle objBox = objGrid.GetCellDisplayRectangle(iColumn, iRow, false);
+                for (int i = 0; i < 2; i++)
+                {
+                    Click(objGrid, new Point(objBox.X + objBox.Width / 2, objBox.Y + objBox.Height / 2), 1);
+                    Pump(() => !MessageClass.MailPreviewInProgress);
+                }
+
+                Assert.Equal(false, objGrid[iColumn, iRow].Value);
+                Assert.Empty(m_objLogic.m_dicExpMails);
+            }
+        }
+
+        /// <summary>
         /// An attachment selected twice (its row's box, then the header's check-all) and deselected once leaves its mail
         /// out of the export-as-mail selection.
         /// </summary>
