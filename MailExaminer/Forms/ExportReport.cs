@@ -299,18 +299,26 @@ namespace MailExaminer.Forms
                 }
                 // The list written depends on the tab that is selected when the button is clicked.
                 // Only that tab's table is exported.
+                bool blWritten = false;
                 if (tabControl_ExportReport.SelectedTab == (TabPage)tabPage_ExportedPath)
                 {
-                    GenerateCSVReport(m_objExportReport, SaveTo);
+                    blWritten = GenerateCSVReport(m_objExportReport, SaveTo);
                 }
                 else if (tabControl_ExportReport.SelectedTab == (TabPage)tabPage_LongPath)
                 {
-                    GenerateCSVReport(m_ExportReport_LongPathDT, SaveTo);
+                    blWritten = GenerateCSVReport(m_ExportReport_LongPathDT, SaveTo);
                 }
                                
-                // Reached whenever the dialog was accepted. GenerateCSVReport logs its own
-                // failures and does not rethrow them.
-                SysUtil.ShowAlert(MessageClass.str_CompanyName, MessageClass.str_ProductName, MessageClass.constants.UTIL_MSG_CSV_EXPORTED_SUCCESSFULLY, Choice.OK, IconType.Information);
+                // GenerateCSVReport logs its own failures and does not rethrow them; it returns
+                // false when the file could not be written.
+                if (blWritten)
+                {
+                    SysUtil.ShowAlert(MessageClass.str_CompanyName, MessageClass.str_ProductName, MessageClass.constants.UTIL_MSG_CSV_EXPORTED_SUCCESSFULLY, Choice.OK, IconType.Information);
+                }
+                else
+                {
+                    SysUtil.ShowAlert(MessageClass.str_CompanyName, MessageClass.str_ProductName, MessageClass.constants.UTIL_MSG_SAVE_FAIL, Choice.OK, IconType.Exclamation);
+                }
                 #endregion                
             }
             catch (Exception objException)
@@ -404,9 +412,10 @@ namespace MailExaminer.Forms
         /// </summary>
         /// <param name="p_objDataTable">Export data table</param>
         /// <param name="p_strCSVPath">CSV file path.</param>
-        private void GenerateCSVReport(DataTable p_objDataTable, string p_strCSVPath)
+        /// <returns>False when the file could not be opened or written.</returns>
+        private bool GenerateCSVReport(DataTable p_objDataTable, string p_strCSVPath)
         {
-
+            bool blWritten = false;
             string strRowData = null;
             string strPlainCellValue = string.Empty;
             try
@@ -456,13 +465,13 @@ namespace MailExaminer.Forms
 
                 // Reached only if no exception escapes the row loop.
                 sw.Close();
-
+                blWritten = true;
             }
             catch (Exception objException)
             {
                 m_objLogFile.LogError(CLASS_NAME, "GenerateCSVReport()[Main Method]", objException);
             }
-
+            return blWritten;
         }
         /// <summary>
         /// Load event 

@@ -32,5 +32,21 @@ namespace Export.Tests
             Assert.Equal("Source File,Subject,Exported File,Original Location,Export Status", arrLines[0]);
             Assert.Equal("Inbox.mbox,Lunch,/out/Lunch~1.eml,/out/Lunch.eml,Success,", arrLines[1]);
         }
+
+        /// <summary>
+        /// Export CSV to a file that cannot be opened (its folder is gone) reports the failure, so no success is shown.
+        /// </summary>
+        [Fact]
+        public void TheExportReportCsvToAFileThatCannotBeOpenedReportsAFailure()
+        {
+            DataTable dtExported = new DataTable();
+            string strCsv = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N"), "report.csv");
+            using (ExportReport objReport = new ExportReport(dtExported, new DataTable(), "EML", "1", "1", "0",
+                new ClassResourceManager("MailExaminer.MailExaminer", typeof(ExportReport).Assembly), SystemFonts.DefaultFont, m_objLogic))
+            {
+                Assert.Equal(false, typeof(ExportReport).GetMethod("GenerateCSVReport", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(objReport, new object[] { dtExported, strCsv }));
+            }
+            Assert.False(File.Exists(strCsv));
+        }
     }
 }
