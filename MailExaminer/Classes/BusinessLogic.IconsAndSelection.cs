@@ -358,7 +358,7 @@ namespace MailExaminer.Classes
                             ExportValue ExpValTmp;
                             m_dicExpEvidenceMails.TryGetValue(strUniqueFolderId, out ExpValTmp);
                             // A mail already listed for the folder is not added again.
-                            if (!ExpValTmp.MailIdList.Contains(p_objMailId))
+                            if (IndexOfItemId(ExpValTmp.MailIdList, p_objMailId) < 0)
                             {
                                 ExpValTmp.MailIdList.Add(p_objMailId);
                                 m_dicExpEvidenceMails[strUniqueFolderId] = ExpValTmp;
@@ -383,9 +383,9 @@ namespace MailExaminer.Classes
                         {
                             ExportValue ExpValTmp;
                             m_dicExpEvidenceMails.TryGetValue(strUniqueFolderId, out ExpValTmp);
-                            if (ExpValTmp.MailIdList.Contains(p_objMailId))
+                            if (IndexOfItemId(ExpValTmp.MailIdList, p_objMailId) >= 0)
                             {
-                                ExpValTmp.MailIdList.Remove(p_objMailId);
+                                ExpValTmp.MailIdList.RemoveAt(IndexOfItemId(ExpValTmp.MailIdList, p_objMailId));
                             }
                             // A folder whose list becomes empty is dropped, so export never sees
                             // empty folder entries.
@@ -430,7 +430,7 @@ namespace MailExaminer.Classes
                             ExportValue ExpValTmp;
                             m_dicExpEvidenceMails.TryGetValue(strFolderUID, out ExpValTmp);
 
-                            if (!ExpValTmp.MailIdList.Contains(objMailId))
+                            if (IndexOfItemId(ExpValTmp.MailIdList, objMailId) < 0)
                             {
                                 ExpValTmp.MailIdList.Add(objMailId);
                                 m_dicExpEvidenceMails[strFolderUID] = ExpValTmp;
@@ -454,7 +454,7 @@ namespace MailExaminer.Classes
                             ExportValue ExpValTmp;
                             m_dicExpMails.TryGetValue(strFolderUID, out ExpValTmp);
 
-                            if (!ExpValTmp.MailIdList.Contains(objMailId))
+                            if (IndexOfItemId(ExpValTmp.MailIdList, objMailId) < 0)
                             {
                                 ExpValTmp.MailIdList.Add(objMailId);
                                 m_dicExpMails[strFolderUID] = ExpValTmp;
@@ -480,9 +480,9 @@ namespace MailExaminer.Classes
                         {
                             ExportValue ExpValTmp;
                             m_dicExpEvidenceMails.TryGetValue(strFolderUID, out ExpValTmp);
-                            if (ExpValTmp.MailIdList.Contains(objMailId))
+                            if (IndexOfItemId(ExpValTmp.MailIdList, objMailId) >= 0)
                             {
-                                ExpValTmp.MailIdList.Remove(objMailId);
+                                ExpValTmp.MailIdList.RemoveAt(IndexOfItemId(ExpValTmp.MailIdList, objMailId));
                             }
                             // Here the folder is dropped whenever its list is empty, even if this
                             // mail was not in it.
@@ -498,9 +498,9 @@ namespace MailExaminer.Classes
                         {
                             ExportValue ExpValTmp = new ExportValue();
                             m_dicExpMails.TryGetValue(strFolderUID, out ExpValTmp);
-                            if (ExpValTmp.MailIdList.Contains(objMailId))
+                            if (IndexOfItemId(ExpValTmp.MailIdList, objMailId) >= 0)
                             {
-                                ExpValTmp.MailIdList.Remove(objMailId);
+                                ExpValTmp.MailIdList.RemoveAt(IndexOfItemId(ExpValTmp.MailIdList, objMailId));
                                 // Here the folder is dropped only when this removal empties it.
                                 if (ExpValTmp.MailIdList.Count == 0)
                                 {
@@ -728,21 +728,21 @@ namespace MailExaminer.Classes
 
                 if (MessageClass.m_strCurrentContext == "exNavigationPanel_EvidenceList")
                 {
-                    // A repeat attachment is not added to the attachment dictionary, but
-                    // AddOrRemoveMailEntry still runs and adds its parent mail again.
+                    // A repeat attachment is not added again, nor is its parent mail, so one
+                    // removal takes out what one selection put in.
                     if (!m_ObjDicSelectedEvid_AttachId.ContainsKey(p_strCompAttachId))
                     {
                         m_ObjDicSelectedEvid_AttachId.Add(p_strCompAttachId, ExpVal);
+                        AddOrRemoveMailEntry(ref m_dicExpEvidenceMails, p_strCompAttachId, true);
                     }
-                    AddOrRemoveMailEntry(ref m_dicExpEvidenceMails, p_strCompAttachId, true);
                 }
                 else
                 {
                     if (!m_arrLstSelectedAttachmentItems.ContainsKey(p_strCompAttachId))
                     {
                         m_arrLstSelectedAttachmentItems.Add(p_strCompAttachId, ExpVal);
+                        AddOrRemoveMailEntry(ref pExprtAttachmentAsMAilDic, p_strCompAttachId, true);
                     }
-                    AddOrRemoveMailEntry(ref pExprtAttachmentAsMAilDic, p_strCompAttachId, true);
                 }
             }
             catch (Exception e)
@@ -795,9 +795,9 @@ namespace MailExaminer.Classes
                     {
                         ExportValue ExpValTmp;
                         pExprtAttachmentAsMAilDic.TryGetValue(strUniqueFolderId, out ExpValTmp);
-                        if (ExpValTmp.MailIdList.Contains(ObjAttachId.m_objItemID))
+                        if (IndexOfItemId(ExpValTmp.MailIdList, ObjAttachId.m_objItemID) >= 0)
                         {
-                            ExpValTmp.MailIdList.Remove(ObjAttachId.m_objItemID);
+                            ExpValTmp.MailIdList.RemoveAt(IndexOfItemId(ExpValTmp.MailIdList, ObjAttachId.m_objItemID));
                             pExprtAttachmentAsMAilDic[strUniqueFolderId] = ExpValTmp;
                             // The folder entry is dropped once its last mail is removed.
                             if (ExpValTmp.MailIdList.Count == 0)
@@ -812,6 +812,23 @@ namespace MailExaminer.Classes
             {
                 m_objLogFile.LogError(CLASS_NAME, "AddOrRemoveMailEntry", e);
             }
+        }
+
+        /// <summary>
+        /// Index of the first ID in the list with the same unique ID, or -1. The IDs are rebuilt
+        /// from their strings on each tick, so they are matched by value, not by reference.
+        /// </summary>
+        private static int IndexOfItemId(ArrayList p_arrIds, GenericItemID p_objId)
+        {
+            for (int i = 0; i < p_arrIds.Count; i++)
+            {
+                GenericItemID objListed = p_arrIds[i] as GenericItemID;
+                if (objListed != null && objListed.GetUniqueID() == p_objId.GetUniqueID())
+                {
+                    return i;
+                }
+            }
+            return -1;
         }
 
         /// <summary>
