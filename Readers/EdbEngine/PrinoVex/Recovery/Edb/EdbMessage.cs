@@ -536,9 +536,8 @@ namespace PrinoVex.Recovery.Edb
                             if ((str2 == "C12")
                                 || (str2 == "Be1b"))
                             {
-                                // Only the exact string "true" sets the flag. Any other value,
-                                // including "True", clears it.
-                                if (list[0].ToString() == "true")
+                                // A fixed bit column reads as "true", a tagged one as "True".
+                                if (list[0].ToString().ToLower() == "true")
                                 {
                                     boolHasAttachment = true;
                                 }
