@@ -935,7 +935,7 @@ namespace PrinoVex.Recovery.Edb
                                     case "Be1b":
                                         //PidTagHasAttachments Property
                                         //http://msdn.microsoft.com/en-us/library/ee203106(v=exchg.80).aspx 
-                                        if(objColVals[0].ToString() == "true")
+                                        if(objColVals[0].ToString().ToLower() == "true")
                                             boolHasAttachment = true;
                                         else
                                             boolHasAttachment = false;
@@ -1632,7 +1632,7 @@ namespace PrinoVex.Recovery.Edb
 
                                         //PidTagHasAttachments Property
                                         //http://msdn.microsoft.com/en-us/library/ee203106(v=exchg.80).aspx 
-                                        if (objColVals[0].ToString() == "true")
+                                        if (objColVals[0].ToString().ToLower() == "true")
                                             boolHasAttachment = true;
                                         else
                                             boolHasAttachment = false;
@@ -2293,7 +2293,7 @@ namespace PrinoVex.Recovery.Edb
                                     m_oJournal.Size = Int32.Parse(objColVals[0].ToString());
                                     break;
                                 case "HasAttachments":
-                                    if (objColVals[0].ToString() == "true")
+                                    if (objColVals[0].ToString().ToLower() == "true")
                                         boolHasAttachment = true;
                                     else
                                         boolHasAttachment = false;

@@ -281,8 +281,8 @@ case "N67b0":
 strNoteId				=	objVal[0].ToString();
 break;
 case "Be1b":
-// The match is case-sensitive, so "True" counts as no attachment.
-if (objVal[0].ToString() == "true")
+// A fixed bit column reads as "true", a tagged one as "True".
+if (objVal[0].ToString().ToLower() == "true")
 {
 boolHasAttachment	=	true;
 }
@@ -572,7 +572,7 @@ case "N67b0":
 strNoteId				=	objVal[0].ToString();
 break;
 case "Be1b":
-if (objVal[0].ToString() == "true")
+if (objVal[0].ToString().ToLower() == "true")
 {
 boolHasAttachment	=	true;
 }

@@ -763,8 +763,8 @@ namespace PrinoVex.Recovery.Edb
 
                                     case "Be1b":    //PidTagHasAttachments			// 33
                                         #region "PidTagHasAttachments"
-                                        // Only the exact lowercase text "true" sets the flag.
-                                        if (parameters[0].ToString() == "true")
+                                        // A fixed bit column reads as "true", a tagged one as "True".
+                                        if (parameters[0].ToString().ToLower() == "true")
                                         {
                                             boolHasAttachment = true;
                                         }
@@ -1150,7 +1150,7 @@ namespace PrinoVex.Recovery.Edb
 
                                     case "Be1b":    //PidTagHasAttachments
                                         #region "PidTagHasAttachments"
-                                        if (parameters[0].ToString() == "true")
+                                        if (parameters[0].ToString().ToLower() == "true")
                                         {
                                             boolHasAttachment = true;
                                         }
@@ -2024,7 +2024,7 @@ namespace PrinoVex.Recovery.Edb
                                     break;
 
                                 case "HasAttachments":
-                                    if (alstParameters[0].ToString() == "true")
+                                    if (alstParameters[0].ToString().ToLower() == "true")
                                     {
                                         boolHasAttachment = true;
                                     }
