@@ -323,7 +323,8 @@ namespace Readers.Edb.Tests
             using (EdbFixture f = new EdbFixture())
             {
                 // The mailbox name is a tagged long-text column (flag 4: the value is a long-value
-                // id); its bytes are the record keyed (id, offset 0) in the table's long-value tree.
+                // id); its bytes are the records keyed (id, offset) in the table's long-value tree,
+                // a chunk at offset 0 and the next at the byte offset where the first one ends.
                 W objWriter = new W(17);
                 objWriter.Page(4, W.ROOT | W.LEAF, new[]
                 {
@@ -339,7 +340,8 @@ namespace Readers.Edb.Tests
                 });
                 objWriter.Page(9, W.ROOT | W.LEAF, new[]
                 {
-                    W.Leaf(new byte[] { 0, 0, 0, 0x1A, 0, 0, 0, 0 }, Encoding.Unicode.GetBytes("Zoë Müller")),
+                    W.Leaf(new byte[] { 0, 0, 0, 0x1A, 0, 0, 0, 0 }, Encoding.Unicode.GetBytes("Zoë ")),
+                    W.Leaf(new byte[] { 0, 0, 0, 0x1A, 0, 0, 0, 8 }, Encoding.Unicode.GetBytes("Müller")),
                 });
                 IReader2 objReader = f.Listen(new EdbEngine.EDBFactory().CreateInstance(
                     new CreateParam { m_strSourcePath = f.Write("priv1.edb", objWriter.Bytes()), m_strDestinationPath = f.m_strDest }, EdbFixture.KEY));

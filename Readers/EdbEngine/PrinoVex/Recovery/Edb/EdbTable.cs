@@ -3665,9 +3665,9 @@ namespace PrinoVex.Recovery.Edb
                     strValue = "Unknown";
                 }
                 #endregion
-                // The size is taken as half the returned string's length. For hex output this is
-                // the byte count, and the next chunk's key offset is built from it.
-                p_intRecSize = strValue.Length / 2;
+                // The next chunk's key offset is built from this size in bytes. Hex output has two
+                // characters a byte; uncompressed text is sized by its stored bytes.
+                p_intRecSize = (p_strColtype == "JET_coltypLongText" || p_strColtype == "JET_coltypText") && !p_isCompressed ? btData.Length : strValue.Length / 2;
             }
             catch (Exception ex)
             {
@@ -3886,7 +3886,7 @@ namespace PrinoVex.Recovery.Edb
                     strValue = "Unknown";
                 }
                 #endregion
-                p_intRecSize = strValue.Length / 2;
+                p_intRecSize = (p_strColtype == "JET_coltypLongText" || p_strColtype == "JET_coltypText") && !p_isCompressed ? btData.Length : strValue.Length / 2;
             }
             catch (Exception ex)
             {
