@@ -609,7 +609,8 @@ namespace PrinoVex.Recovery.Edb
                                 Message = objMessage;
 
                                 // Setting the messages subject as attachment name
-                                Message.strSubject = m_strAttachmentFileName;
+                                if (Message != null)
+                                    Message.strSubject = m_strAttachmentFileName;
                                 try
                                 {
                                     // Setting the message Sent and Received times 
