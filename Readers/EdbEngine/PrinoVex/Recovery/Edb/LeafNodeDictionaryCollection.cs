@@ -609,7 +609,9 @@ namespace PrinoVex.Recovery.Edb
                             break;
                         }
                         iIndex = SearchKey(0, m_arlLocalKeys[iCounter].Count, m_arlLocalKeys[iCounter], key);
-                        if (iIndex != -1)
+                        // SearchKey gives the key's place among the sorted keys, their count when it lies
+                        // past the last one: the next dictionary is searched then, the last one answers.
+                        if (iIndex != -1 && (iIndex < m_arlLocalKeys[iCounter].Count || iCounter == m_iCurrentDictInUse))
                             break;
                     }
 
@@ -844,7 +846,7 @@ namespace PrinoVex.Recovery.Edb
                     for (iCounter = 0; iCounter <= m_iCurrentDictInUse; iCounter++)
                     {
                         iIndex = SearchKey(0, m_arlLocalKeys[iCounter].Count, m_arlLocalKeys[iCounter], key);
-                        if (iIndex != -1)
+                        if (iIndex != -1 && (iIndex < m_arlLocalKeys[iCounter].Count || iCounter == m_iCurrentDictInUse))
                             break;
                     }
 
