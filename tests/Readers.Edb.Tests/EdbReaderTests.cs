@@ -39,7 +39,7 @@ namespace Readers.Edb.Tests
         /// sub-folder under it). The catalog is a branch root on page 4 over the leaf pages 5 and
         /// 8; the Mailbox table's root is page 6, the folder table's page 7.
         /// </summary>
-        internal static W Database(int p_iRevision, string p_strMailboxName, string p_strTop, string p_strSub)
+        internal static W Database(int p_iRevision, string p_strMailboxName, string p_strTop, string p_strSub, byte p_bContactPhoto = 0)
         {
             W objWriter = new W(p_iRevision);
             objWriter.Page(4, W.ROOT | W.BRANCH, new[] { W.Branch(new byte[0], 5), W.Branch(new byte[] { 4 }, 8) });
@@ -73,6 +73,7 @@ namespace Readers.Edb.Tests
                 W.CatalogRow(23, 13, 2, 132, W.COL_TEXT, 0, "S3001"),
                 W.CatalogRow(24, 13, 2, 133, W.COL_BINARY, 0, "N3701"),
                 W.CatalogRow(25, 13, 2, 6, W.COL_DOUBLE, 8, "D8121"),
+                W.CatalogRow(26, 13, 2, 7, W.COL_BIT, 1, "B7fff"),
             }, 5, 0);
             objWriter.Page(6, W.ROOT | W.LEAF, new[]
             {
@@ -96,9 +97,10 @@ namespace Readers.Edb.Tests
                 W.Leaf(W.Concat(new byte[] { 0x7F }, Hex(MAIL_INDEX)), W.Data(3,
                     W.Concat(Hex(MAIL_INDEX), BitConverter.GetBytes(65001), BitConverter.GetBytes(SENT.ToFileTime())),
                     new[] { Encoding.Unicode.GetBytes(SUBJECT), Encoding.ASCII.GetBytes(BODY), arrFrom, W.Concat(Hex(ATTACH_ID), new byte[4]) })),
-                // The attachment: a record of the same table with attach method 1 (L3705), keyed by its id.
-                W.Leaf(W.Concat(new byte[] { 0x7F }, Hex(ATTACH_ID)), W.Data(5,
-                    W.Concat(new byte[8], BitConverter.GetBytes(65001), new byte[8], BitConverter.GetBytes(1), Hex(ATTACH_ID)),
+                // The attachment: a record of the same table with attach method 1 (L3705), keyed by its
+                // id; its contact-photo flag (B7fff) is a fixed bit column.
+                W.Leaf(W.Concat(new byte[] { 0x7F }, Hex(ATTACH_ID)), W.Data(7,
+                    W.Concat(new byte[8], BitConverter.GetBytes(65001), new byte[8], BitConverter.GetBytes(1), Hex(ATTACH_ID), new byte[8], new[] { p_bContactPhoto }),
                     new[] { new byte[0], new byte[0], new byte[0], new byte[0], Encoding.Unicode.GetBytes(ATTACH_NAME), ATTACH_DATA })),
             }, p_iObjId: 13);
             return objWriter;
@@ -314,6 +316,23 @@ namespace Readers.Edb.Tests
                 Assert.True(objReader.Scan(EdbFixture.Quick()));
                 Assert.Equal(1u, objReader.GetFolderItems(f.Folders[1].m_objFolderID));
                 Assert.Equal(50, Assert.Single(lstTasks).PercentComplete);
+            }
+        }
+
+        [Fact]
+        public void An_attachment_whose_fixed_contact_photo_flag_holds_1_is_raised_as_a_contact_photo()
+        {
+            using (EdbFixture f = new EdbFixture())
+            {
+                IReader2 objReader = f.Listen(new EdbEngine.EDBFactory().CreateInstance(new CreateParam
+                {
+                    m_strSourcePath = f.Write("photo.edb", EdbFixture.Database(17, "Alice Smith", "Top of Information Store", "Grüße", 1).Bytes()),
+                    m_strDestinationPath = f.m_strDest
+                }, EdbFixture.KEY));
+
+                Assert.True(objReader.Scan(EdbFixture.Quick()));
+                Assert.Equal(1u, objReader.GetFolderItems(f.Folders[1].m_objFolderID));
+                Assert.True(Assert.Single(f.Attachments).AttachmentContactPhoto);
             }
         }
 

@@ -14,7 +14,7 @@ namespace Readers.Edb.Tests
     {
         internal const int PAGE = 32768, HEAD = 80, BODY = PAGE - HEAD;
         internal const int ROOT = 1, LEAF = 2, BRANCH = 4, NEW_RECORD_FORMAT = 0x800;
-        internal const int COL_LONG = 4, COL_DOUBLE = 7, COL_DATETIME = 8, COL_BINARY = 9, COL_TEXT = 10, COL_LONGBINARY = 11, COL_LONGTEXT = 12, COL_LONGLONG = 15;
+        internal const int COL_BIT = 1, COL_LONG = 4, COL_DOUBLE = 7, COL_DATETIME = 8, COL_BINARY = 9, COL_TEXT = 10, COL_LONGBINARY = 11, COL_LONGTEXT = 12, COL_LONGLONG = 15;
 
         private readonly SortedDictionary<int, byte[]> m_pages = new SortedDictionary<int, byte[]>();
         private readonly int m_iRevision;

@@ -118,7 +118,7 @@ namespace PrinoVex.Recovery.Edb
 									try
 									{
 										string tempString = alColVal[0].ToString();
-										if (tempString == "True")
+										if (tempString.ToLower() == "true")
 										{
 											AttachmentContactPhoto = true;
 										}
@@ -314,7 +314,7 @@ namespace PrinoVex.Recovery.Edb
 									try
 									{
 										string tempString = alColVal[0].ToString();
-										if (tempString == "True")
+										if (tempString.ToLower() == "true")
 										{
 											p_attachment.AttachmentContactPhoto = AttachmentContactPhoto = true;
 										}
@@ -542,7 +542,7 @@ namespace PrinoVex.Recovery.Edb
                                     try
                                     {
                                         string tempString = alColVal[0].ToString();
-                                        if (tempString == "True")
+                                        if (tempString.ToLower() == "true")
                                         {
                                             AttachmentContactPhoto = true;
                                         }
@@ -687,7 +687,7 @@ namespace PrinoVex.Recovery.Edb
                                     try
                                     {
                                         string tempString = alColVal[0].ToString();
-                                        if (tempString == "True")
+                                        if (tempString.ToLower() == "true")
                                         {
                                             p_attachment.AttachmentContactPhoto = AttachmentContactPhoto = true;
                                         }
