@@ -1837,8 +1837,6 @@ namespace TORTEZA.BATMailEngine
 
         public TORTEZA.SysMessagingItems.Mail ProcessMail(TORTEZA.SysMessagingItems.MailID p_objMailId, TORTEZA.MailExaminerCommon.GetParams p_objGetParams)
         {
-            this.eGetAttachment = null;
-            
             //logging
             m_objHelperClass.m_objLogFile.Info("MailAnalyser -> GetMail()");
 
@@ -1867,6 +1865,8 @@ namespace TORTEZA.BATMailEngine
             {
                 return null;
             }
+            TORTEZA.Reader.AttachmentFound m_objAttachmentHandlers = this.eGetAttachment;
+            this.eGetAttachment = null;
             try
             {
                 if (true == SaveEMLFile(ref m_strDstFilePath, ref m_objMboxMailInfo))
@@ -1890,6 +1890,10 @@ namespace TORTEZA.BATMailEngine
                 //logging
                 m_objHelperClass.m_objLogFile.Error(m_excep.Message + "\n" + m_excep.StackTrace);
                 return null;
+            }
+            finally
+            {
+                this.eGetAttachment = m_objAttachmentHandlers;
             }
         }
 
@@ -1921,7 +1925,6 @@ namespace TORTEZA.BATMailEngine
         /// <returns></returns>
         public TORTEZA.SysMessagingItems.Attachment GetAttachment(TORTEZA.SysMessagingItems.AttachmentID p_objAttachmentId)
         {
-            this.eGetAttachment = null;
             //logging
             m_objHelperClass.m_objLogFile.Info("MailAnalyser -> GetAttachment()");
             if (string.IsNullOrEmpty(p_objAttachmentId.m_strAttachmentID))
@@ -1943,6 +1946,8 @@ namespace TORTEZA.BATMailEngine
             }
             string m_strDstPath = m_strDestFolderPath;
 
+            TORTEZA.Reader.AttachmentFound m_objAttachmentHandlers = this.eGetAttachment;
+            this.eGetAttachment = null;
             try
             {
                 if (true == SaveEMLFile(ref m_strDstPath, ref m_objMboxMailInfo))
@@ -1958,6 +1963,10 @@ namespace TORTEZA.BATMailEngine
                 //logging
                 m_objHelperClass.m_objLogFile.Error(m_excep.Message + "\n" + m_excep.StackTrace);
                 return null;
+            }
+            finally
+            {
+                this.eGetAttachment = m_objAttachmentHandlers;
             }
         }
 

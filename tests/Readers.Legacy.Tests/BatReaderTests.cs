@@ -171,6 +171,24 @@ namespace Readers.Legacy.Tests
         }
 
         [Fact]
+        public void GetMail_and_GetAttachment_keep_the_attachment_subscribers()
+        {
+            IReader2 objReader = Create(f.Write("Inbox.tbb", Tbb(LegacyFixture.Figures())));
+            objReader.Scan(LegacyFixture.Quick());
+            Mail objMail = Assert.Single(f.Mails);
+            AttachmentID objId = ((Attachment)objMail.Attachments[0]).Attachment_ID;
+
+            // A single fetch raises no attachment event, but the subscribers still hear later ones.
+            Assert.Equal("Quarterly figures", objReader.GetMail(objMail.m_objMailID).Subject);
+            Assert.Empty(f.Attachments);
+            objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
+            Assert.Single(f.Attachments);
+            Assert.Equal(LegacyFixture.ATTACHED, objReader.GetAttachment(objId).AsArray);
+            objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
+            Assert.Equal(2, f.Attachments.Count);
+        }
+
+        [Fact]
         public void CreateNewEmlFile_turns_an_attached_mail_into_a_file_attachment()
         {
             string strEml = f.Write("out/forward.eml", LegacyFixture.Crlf("From: Carol <carol@example.com>\nTo: Dan <dan@example.com>, Eve <eve@example.com>\n" +
