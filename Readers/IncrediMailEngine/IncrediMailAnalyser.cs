@@ -3161,8 +3161,6 @@ namespace TORTEZA.IncrediMailEngine
         /// </returns>
         private Mail ProcessMail(MailID p_objMailId, GetParams p_oGetParams)
         {
-            eGetAttachment = null;
-
             m_objHelperClass.m_objLogFile.Info("IncrediMailAnalyser -> GetMail()");
             AttachFilterOptions l_oAttachFilter = null;
             string l_strDestinationPath = m_objHelperClass.GetDestinationPath();
@@ -3187,6 +3185,8 @@ namespace TORTEZA.IncrediMailEngine
             {
                 return null;
             }
+            AttachmentFound l_oAttachmentHandlers = eGetAttachment;
+            eGetAttachment = null;
             try
             {
                 if (SaveEMLFile(ref l_strDestinationPath, ref l_objmbxMailInfo))
@@ -3208,6 +3208,10 @@ namespace TORTEZA.IncrediMailEngine
             {
                 m_objHelperClass.m_objLogFile.Error(l_objException.Message + "\n" + l_objException.StackTrace);
                 return null;
+            }
+            finally
+            {
+                eGetAttachment = l_oAttachmentHandlers;
             }
         }
         /// <summary>
@@ -3241,7 +3245,6 @@ namespace TORTEZA.IncrediMailEngine
         /// </returns>
         public TORTEZA.SysMessagingItems.Attachment GetAttachment(TORTEZA.SysMessagingItems.AttachmentID p_objAttachmentId)
         {
-            eGetAttachment = null;
             m_objHelperClass.m_objLogFile.Info("IncrediMailAnalyser -> GetAttachment()");
             if (string.IsNullOrEmpty(p_objAttachmentId.m_strAttachmentID))
             {
@@ -3263,6 +3266,8 @@ namespace TORTEZA.IncrediMailEngine
 
             }
             string l_strDestinationPath = m_strDestFolderPath; ;
+            AttachmentFound l_oAttachmentHandlers = eGetAttachment;
+            eGetAttachment = null;
             try
             {
                 if (SaveEMLFile(ref l_strDestinationPath, ref l_objmbxMailInfo))
@@ -3277,6 +3282,10 @@ namespace TORTEZA.IncrediMailEngine
             {
                 m_objHelperClass.m_objLogFile.Error(l_objException.Message + "\n" + l_objException.StackTrace);
                 return null;
+            }
+            finally
+            {
+                eGetAttachment = l_oAttachmentHandlers;
             }
         }
         /// <summary>
