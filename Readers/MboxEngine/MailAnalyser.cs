@@ -1913,7 +1913,6 @@ namespace TORTEZA.MboxEngine
         private Mail ProcessMail(MailID p_objMailId, GetParams p_oGetParams)
         {
             AttachFilterOptions oAttachFilter = null;
-            m_eAttachmentFound = null;
             if (p_oGetParams != null)
             {
                 oAttachFilter = p_oGetParams.AttachFilter;
@@ -1940,6 +1939,8 @@ namespace TORTEZA.MboxEngine
             {
                 return null;
             }
+            AttachmentFound oAttachmentHandlers = m_eAttachmentFound;
+            m_eAttachmentFound = null;
             try
             {
                 if (SaveEMLFile(ref strDestinationPath, ref objMailInfo))
@@ -1985,6 +1986,7 @@ namespace TORTEZA.MboxEngine
             }
             finally
             {
+                m_eAttachmentFound = oAttachmentHandlers;
                 m_objHelperClass.CloseFile();
                 GC.Collect();
             }
@@ -1999,7 +2001,6 @@ namespace TORTEZA.MboxEngine
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Attachment GetAttachment(AttachmentID p_objAttachmentId)
         {
-            m_eAttachmentFound = null;
             m_objHelperClass.m_objLogFile.Info("MailAnalyser -> GetAttachment()");
             if (string.IsNullOrEmpty(p_objAttachmentId.m_strAttachmentID))
             {
@@ -2025,6 +2026,8 @@ namespace TORTEZA.MboxEngine
                 strDstFolderPath += "\\";
             }
             
+            AttachmentFound oAttachmentHandlers = m_eAttachmentFound;
+            m_eAttachmentFound = null;
             try
             {
                 if (SaveEMLFile(ref strDstFolderPath, ref objMailInfo))
@@ -2041,6 +2044,10 @@ namespace TORTEZA.MboxEngine
             {
                 m_objHelperClass.m_objLogFile.Error(ex.Message + "\n" + ex.StackTrace);
                 return null;
+            }
+            finally
+            {
+                m_eAttachmentFound = oAttachmentHandlers;
             }
         }
 

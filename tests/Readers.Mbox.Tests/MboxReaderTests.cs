@@ -211,6 +211,29 @@ namespace Readers.Mbox.Tests
         }
 
         [Fact]
+        public void GetMail_and_GetAttachment_keep_the_attachment_subscribers()
+        {
+            using (MboxFixture f = new MboxFixture())
+            {
+                IReader2 objReader = f.Create(f.Write("Inbox.mbox", MboxFixture.TwoMails()));
+                List<object> lstAttachments = new List<object>();
+                objReader.eGetAttachment += o => lstAttachments.Add(o);
+                objReader.Scan(MboxFixture.Quick());
+                Mail objFirst = f.Mails.Find(m => m.Subject == "Quarterly figures");
+                AttachmentID objId = ((TORTEZA.SysMessagingItems.Attachment)objFirst.Attachments[0]).Attachment_ID;
+
+                // A single fetch raises no attachment event, but the subscribers still hear later ones.
+                Assert.Equal("Quarterly figures", objReader.GetMail(objFirst.m_objMailID).Subject);
+                Assert.Empty(lstAttachments);
+                objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
+                Assert.Single(lstAttachments);
+                Assert.Equal(new byte[] { 0, 1, 2, 3, 4, 255 }, objReader.GetAttachment(objId).AsArray);
+                objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
+                Assert.Equal(2, lstAttachments.Count);
+            }
+        }
+
+        [Fact]
         public void GetMailList_raises_the_mails_asked_for()
         {
             using (MboxFixture f = new MboxFixture())
