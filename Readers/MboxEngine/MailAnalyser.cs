@@ -188,6 +188,8 @@ namespace TORTEZA.MboxEngine
                     m_objHelperClass.SetDestinationFilePath( ref p_objDeSerialiseParams.m_strDestinationPath );
                 }
             }
+            m_objAllMails               = new Hashtable();
+            m_objQMailObjToWrite        = Queue.Synchronized(new Queue());
             DeSerialize( p_objDeSerialiseParams );
         }
 
@@ -2174,7 +2176,7 @@ namespace TORTEZA.MboxEngine
                 {
                     return false;
                 }
-                m_objAllMails = null;
+                m_objAllMails = new Hashtable();
                 // Deserialize the hashtable from the file and 
                 // assign the reference to the local variable.
                 objStream = File.Open(p_strDeSerialiseFilePath, FileMode.Open);
@@ -2252,7 +2254,7 @@ namespace TORTEZA.MboxEngine
                 {
                     return false;
                 }
-                m_objAllMails = null;
+                m_objAllMails = new Hashtable();
                 objStream = File.Open(p_objDeSerialiseParams.m_strDeserialiseFilePath, FileMode.Open);
                 BinaryFormatter objBinary = new BinaryFormatter();
                 objBinary.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);

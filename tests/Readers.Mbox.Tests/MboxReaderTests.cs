@@ -163,6 +163,24 @@ namespace Readers.Mbox.Tests
         }
 
         [Fact]
+        public void A_reader_whose_state_file_does_not_load_still_scans_and_serves()
+        {
+            using (MboxFixture f = new MboxFixture())
+            {
+                CreateParam objResume = new CreateParam();
+                objResume.m_strSourcePath = f.Write("Inbox.mbox", MboxFixture.TwoMails());
+                objResume.m_strDestinationPath = f.m_strDest;
+                objResume.m_strDeSerialiseFilePath = f.Write("state.bin", "not a saved state");
+                IReader2 objReader = f.Listen(new MboxFactoryClass().CreateInstance(objResume, MboxFixture.KEY));
+                Assert.True(objReader.Scan(MboxFixture.Quick()));
+
+                Assert.Equal(2, f.Mails.Count);
+                Mail objFirst = f.Mails.Find(m => m.Subject == "Quarterly figures");
+                Assert.Equal("Quarterly figures", objReader.GetMail(objFirst.m_objMailID).Subject);
+            }
+        }
+
+        [Fact]
         public void A_From_line_inside_a_body_does_not_start_a_new_mail()
         {
             using (MboxFixture f = new MboxFixture())
