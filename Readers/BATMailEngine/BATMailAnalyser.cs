@@ -104,6 +104,8 @@ namespace TORTEZA.BATMailEngine
                 m_objHelperClass.SetDestinationFilePath(ref p_objDeSerialiseParams.m_strDestinationPath);
             }
 
+            m_objAllMails = new Hashtable();
+            m_objQMailObjToWrite = Queue.Synchronized(new Queue());
             //de-serialize all the variables
             this.DeSerialize(p_objDeSerialiseParams);
         }
@@ -2141,7 +2143,7 @@ namespace TORTEZA.BATMailEngine
                     
                     return false;
                 }
-                this.m_objAllMails = null;
+                this.m_objAllMails = new Hashtable();
                 //read the file
                 DataStream = File.Open(@p_strDeSerialiseFilePath, FileMode.Open);
                 BinaryFormatter converter = new BinaryFormatter();
@@ -2236,7 +2238,7 @@ namespace TORTEZA.BATMailEngine
                 {
                     return false;
                 }
-                this.m_objAllMails = null;
+                this.m_objAllMails = new Hashtable();
                 //read the file
                 DataStream = File.Open(@p_objDeSerialiseParams.m_strDeserialiseFilePath, FileMode.Open);
                 BinaryFormatter converter = new BinaryFormatter();

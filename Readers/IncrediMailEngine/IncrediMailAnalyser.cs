@@ -160,6 +160,8 @@ namespace TORTEZA.IncrediMailEngine
             {
                 m_objHelperClass.SetDestinationFilePath(ref p_objDeSerialiseParams.m_strDestinationPath);
             }
+            m_objAllMails = new Hashtable();
+            m_objQMailObjToWrite = Queue.Synchronized(new Queue());
             DeSerialize(p_objDeSerialiseParams);
         }
 
@@ -3478,7 +3480,7 @@ namespace TORTEZA.IncrediMailEngine
                 {
                     return false;
                 }
-                m_objAllMails = null;
+                m_objAllMails = new Hashtable();
                 l_oStream = File.Open(p_strDeSerialiseFilePath, FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter l_oBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 l_oBinaryFormatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
@@ -3571,7 +3573,7 @@ namespace TORTEZA.IncrediMailEngine
                 {
                     return false;
                 }
-                m_objAllMails = null;
+                m_objAllMails = new Hashtable();
                 l_oStream = File.Open(p_objDeSerialiseParams.m_strDeserialiseFilePath, FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter l_oBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 l_oBinaryFormatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);

@@ -120,6 +120,19 @@ namespace Readers.Legacy.Tests
         }
 
         [Fact]
+        public void A_reader_whose_state_file_does_not_load_still_scans_and_serves()
+        {
+            CreateParam objResume = f.Params(f.Write("Inbox.tbb", Tbb(LegacyFixture.Figures(), LegacyFixture.Greeting())));
+            objResume.m_strDeSerialiseFilePath = f.Write("state.bin", "not a saved state");
+            IReader2 objReader = f.Listen(new BATFactoryClass().CreateInstance(objResume, LegacyFixture.KEY));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Assert.Equal(2, f.Mails.Count);
+            Mail objFirst = f.Mails.Find(m => m.Subject == "Quarterly figures");
+            Assert.Equal("Quarterly figures", objReader.GetMail(objFirst.m_objMailID).Subject);
+        }
+
+        [Fact]
         public void A_truncated_last_mail_is_raised_with_what_the_file_holds_and_the_file_header_is_no_mail()
         {
             string strCut = LegacyFixture.Crlf("From: c@x.org\nSubject: cut off\nMIME-Version: 1.0\nContent-Type: multipart/mixed; boundary=\"QQ\"\n\n" +

@@ -88,6 +88,19 @@ namespace Readers.Legacy.Tests
         }
 
         [Fact]
+        public void A_reader_whose_state_file_does_not_load_still_scans_and_serves()
+        {
+            CreateParam objResume = f.Params(f.Write("Inbox.imm", Stored("alice@example.com", "m1@example.com", "one", "First.", null)
+                + Stored("bob@example.com", "m2@example.com", "two", "Second.", null)));
+            objResume.m_strDeSerialiseFilePath = f.Write("state.bin", "not a saved state");
+            IReader2 objReader = f.Listen(new IcredimailFactoryClass().CreateInstance(objResume, LegacyFixture.KEY));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Assert.Equal(new[] { "one", "two" }, f.Mails.ConvertAll(m => m.Subject).OrderBy(x => x).ToArray());
+            Assert.Equal("one", objReader.GetMail(f.Mails.Find(m => m.Subject == "one").m_objMailID).Subject);
+        }
+
+        [Fact]
         public void An_attachment_is_taken_from_its_GUID_folder_and_a_missing_one_is_left_out()
         {
             f.Write("Attachments/" + GUID + "/notes.txt", "kept apart");
