@@ -170,6 +170,8 @@ namespace TORTEZA.EudoraEngine
             {
                 m_objHelperClass.SetDestinationFilePath(ref p_objDeSerialiseParams.m_strDestinationPath);
             }
+            m_objAllMails = new Hashtable();
+            m_objQMailObjToWrite = Queue.Synchronized(new Queue());
             DeSerialize(p_objDeSerialiseParams);
         }
 
@@ -2971,7 +2973,7 @@ namespace TORTEZA.EudoraEngine
                 {
                     return false;
                 }
-                m_objAllMails = null;
+                m_objAllMails = new Hashtable();
                 stream = File.Open(p_strDeSerialiseFilePath, FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bformatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 bformatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
@@ -3048,7 +3050,7 @@ namespace TORTEZA.EudoraEngine
                 {
                     return false;
                 }
-                m_objAllMails = null;
+                m_objAllMails = new Hashtable();
                 stream = File.Open(p_objDeSerialiseParams.m_strDeserialiseFilePath, FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bformatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 bformatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
