@@ -1551,10 +1551,6 @@ namespace TORTEZA.BATMailEngine
                                 //while filter operation we will be creating a temp file - at end this temp file to be deleted | from ProcessMail
                                 try
                                 {
-                                    if (m_objGetFolderItemsParams.m_oGetParams.EnumMode.Equals(TORTEZA.MailExaminerCommon.Mode.CONTRAST) && true == File.Exists(m_objLocalMailManipulator.m_objMail.m_strEMLFilePath))
-                                    {
-                                        File.Delete(m_objLocalMailManipulator.m_objMail.m_strEMLFilePath);
-                                    }
                                     if (null != m_objGetFolderItemsParams.m_oGetParams && null != m_objGetFolderItemsParams.m_oGetParams.ObjectFilter &&
                                         true == m_objGetFolderItemsParams.m_oGetParams.ObjectFilter.bIsEmailFilter)
                                     {
@@ -1563,6 +1559,10 @@ namespace TORTEZA.BATMailEngine
                                         m_objwriteFroMailAltered.applyFilter(ref b_IsFilterOn,m_objGetFolderItemsParams.m_oGetParams,m_objLocalMailManipulator.m_objMail.m_strEMLFilePath, TORTEZA.SysReader2Helper.MailItemType.MBOXFormat);
                                         m_objwriteFroMailAltered = null;
                                         if (false == b_IsFilterOn) {m_objLocalMailManipulator.m_objMail = null;}
+                                    }
+                                    if (m_objGetFolderItemsParams.m_oGetParams.EnumMode.Equals(TORTEZA.MailExaminerCommon.Mode.CONTRAST) && true == File.Exists(m_objMboxMailInfo.m_strEmlPath))
+                                    {
+                                        File.Delete(m_objMboxMailInfo.m_strEmlPath);
                                     }
                                 }
                                 catch (Exception){}

@@ -202,6 +202,21 @@ namespace Readers.Legacy.Tests
         }
 
         [Fact]
+        public void GetFolderItems_with_a_mail_date_filter_raises_only_the_mails_in_range()
+        {
+            IReader2 objReader = Create(f.Write("Inbox.tbb", Tbb(LegacyFixture.Figures(), LegacyFixture.Greeting())));
+            objReader.Scan(LegacyFixture.Quick());
+            FolderID objFolderId = Assert.Single(f.Folders).m_objFolderID;
+            f.Mails.Clear();
+
+            // From half a day after the first mail (3 March, 10:00 UTC): only the second (4 March) is in range.
+            GetParams objParams = new GetParams { EnumMode = Mode.CONTRAST, ObjectFilter = new FilterOption
+                { bIsEmailFilter = true, ObjDateMailFrom = new DateTime(2020, 3, 3, 22, 0, 0, DateTimeKind.Utc).ToLocalTime() } };
+            Assert.Equal(1u, objReader.GetFolderItems(objParams, objFolderId));
+            Assert.Equal("Grüße aus Köln", Assert.Single(f.Mails).Subject);
+        }
+
+        [Fact]
         public void CreateNewEmlFile_turns_an_attached_mail_into_a_file_attachment()
         {
             string strEml = f.Write("out/forward.eml", LegacyFixture.Crlf("From: Carol <carol@example.com>\nTo: Dan <dan@example.com>, Eve <eve@example.com>\n" +
