@@ -1590,7 +1590,7 @@ namespace TORTEZA.MboxEngine
                                         {
                                             objCommanFunctions = new SysReader2CommanMethods();
                                             bool bFiltered = true;
-                                            objCommanFunctions.applyFilter(ref bFiltered, objGetFolderItemsParams.m_oGetParams, objMailManipulator.m_objMail.m_strEMLFilePath, MailItemType.EMAIL);
+                                            objCommanFunctions.applyFilter(ref bFiltered, objGetFolderItemsParams.m_oGetParams, objMailManipulator.m_objMail, MailItemType.EMAIL);
                                             if (!bFiltered)
                                             {
                                                 objMailManipulator.m_objMail = null;

@@ -252,6 +252,24 @@ namespace Readers.Mbox.Tests
         }
 
         [Fact]
+        public void GetFolderItems_with_a_mail_date_filter_raises_only_the_mails_in_range()
+        {
+            using (MboxFixture f = new MboxFixture())
+            {
+                IReader2 objReader = f.Create(f.Write("Inbox.mbox", MboxFixture.TwoMails()));
+                objReader.Scan(MboxFixture.Quick());
+                FolderID objFolderId = Assert.Single(f.Folders).m_objFolderID;
+                f.Mails.Clear();
+
+                // From half a day after the first mail (3 March, 10:00 UTC): only the second (4 March) is in range.
+                GetParams objParams = new GetParams { EnumMode = Mode.MODIFY, ObjectFilter = new FilterOption
+                    { bIsEmailFilter = true, ObjDateMailFrom = new DateTime(2020, 3, 3, 22, 0, 0, DateTimeKind.Utc).ToLocalTime() } };
+                Assert.Equal(1u, objReader.GetFolderItems(objParams, objFolderId));
+                Assert.Equal("Grüße aus Köln", Assert.Single(f.Mails).Subject);
+            }
+        }
+
+        [Fact]
         public void GetMailList_raises_the_mails_asked_for()
         {
             using (MboxFixture f = new MboxFixture())
