@@ -1774,7 +1774,7 @@ namespace TORTEZA.EudoraEngine
                                         {
                                             obj = new TORTEZA.SysReader2Helper.SysReader2CommanMethods();
                                             bool bret = true;
-                                            obj.applyFilter(ref bret, oGetFolderItemsParams.m_oGetParams, (object)(objMailManip.m_objMail.m_strEMLFilePath), TORTEZA.SysReader2Helper.MailItemType.MailItem);
+                                            obj.applyFilter(ref bret, oGetFolderItemsParams.m_oGetParams, (object)(objMailManip.m_objMail), TORTEZA.SysReader2Helper.MailItemType.MailItem);
                                             obj = null;
                                             if (!bret)
                                             {
