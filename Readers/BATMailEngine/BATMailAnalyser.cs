@@ -698,7 +698,7 @@ namespace TORTEZA.BATMailEngine
                     {
                         for (int m_iIndex = 0; m_iIndex < m_bytData.Length; m_iIndex++, m_lStartchunk++)
                         {
-                            if ((m_iIndex + 7) > m_bytData.Length || true == m_bStopProcess)
+                            if ((m_iIndex + 7) > m_bytData.Length || true == m_bStopProcess || m_lStartchunk >= m_objThreadContext.m_lEndChunk)
                             {
                                 m_lStartchunk = m_lStartchunk + 7;
                                 break;
@@ -706,7 +706,7 @@ namespace TORTEZA.BATMailEngine
                             //IF Mail End To be searched LookFor Mail end else Missing Mail To Be Recovered
                             if ((true == m_foundStartHeaderFound) && (false == m_foundEndHeaderFound))
                             {
-                                if (true == IsBATMarkerFound(ref m_bytData, ref m_iIndex))
+                                if (m_lStartchunk >= m_objThreadContext.m_lStartChunk && true == IsBATMarkerFound(ref m_bytData, ref m_iIndex))
                                 {
                                     m_lMailEndOffset = m_lStartchunk - 1;
                                     if (m_lMailStartOffset < m_lMailEndOffset)
@@ -732,8 +732,8 @@ namespace TORTEZA.BATMailEngine
                     }
                 }//end While
                 //lets see until end offset if mail data is not found - we have to mark it as a mail
-                //this is ending case - till end offset only there will be some leftovers - this does not come under thread processing
-                if (m_lMailStartOffset >= 0 &&
+                //this is ending case - the last mail of this range runs on to the next record, past the end offset if need be, or to the file end
+                if (m_lMailStartOffset > 0 &&
                     m_lMailStartOffset < m_objThreadContext.m_lTotalFileSize &&
                     m_lMailEndOffset == -1
                     )
@@ -744,7 +744,7 @@ namespace TORTEZA.BATMailEngine
                         m_foundEndHeaderFound = false;
                         bool m_bMailEndFound = false;
 
-                        while (m_lStartchunk + 7 <= m_objThreadContext.m_lEndChunk 
+                        while (m_lStartchunk + 7 <= m_objThreadContext.m_lTotalFileSize 
                                                     && false == m_bStopProcess 
                                                     && false == m_bMailEndFound)
                         {
@@ -756,7 +756,7 @@ namespace TORTEZA.BATMailEngine
                             {
                                 for (int m_iIndex = 0; m_iIndex < m_bytData.Length; m_iIndex++, m_lStartchunk++)
                                 {
-                                    if (((m_iIndex + 7) > m_bytData.Length || true == m_bStopProcess))
+                                    if (((m_iIndex + 7) > m_bytData.Length || true == m_bStopProcess || true == m_bMailEndFound))
                                     {
                                         m_lStartchunk = m_lStartchunk + 7;
                                         break;
@@ -779,6 +779,7 @@ namespace TORTEZA.BATMailEngine
                                                 m_objMbxMailInfo.m_lSize = (m_lMailEndOffset - m_lMailStartOffset);
                                                 m_objQMailObjToWrite.Enqueue(m_objMbxMailInfo);
                                                 m_objQOptimizationEvent.Set();
+                                                m_bMailEndFound = (m_lStartchunk >= m_objThreadContext.m_lEndChunk);
                                             }
                                             m_lMailStartOffset = m_lStartchunk;
                                             m_lMailEndOffset = -1;

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
@@ -148,6 +149,23 @@ namespace Readers.Legacy.Tests
             Assert.Equal("part one", objCut.Body.Trim());
             Assert.Equal("a.pdf", ((Attachment)Assert.Single(objCut.Attachments)).FileName);
             Assert.Contains("No attachment here.", f.Mails.Find(m => m.Subject == "Grüße aus Köln").Body);
+        }
+
+        [Fact]
+        public void A_scan_split_over_two_threads_raises_each_mail_once_with_its_own_text()
+        {
+            // The long mail starts in the first thread's half and runs past the second half's start and past
+            // one read of 1 MB: its end is the next record, not the end of the file.
+            string strLong = LegacyFixture.Crlf("From: Carol <carol@example.com>\nSubject: long\nContent-Type: text/plain\n\n")
+                + new StringBuilder().Insert(0, "a line of the long mail\r\n", 45000).ToString();
+            string strLast = LegacyFixture.Crlf("From: Dan <dan@example.com>\nSubject: last\nContent-Type: text/plain\n\nThe last one.\n");
+            IReader2 objReader = Create(f.Write("Big.tbb", Tbb(LegacyFixture.Greeting(), strLong, strLast)));
+            Assert.True(objReader.Scan(new ScanParams { m_objMode = Mode.FullStop, m_iNumOfThreadsInPool = 2 }));
+
+            Assert.Equal(new[] { "Grüße aus Köln", "last", "long" }, f.Mails.ConvertAll(m => m.Subject).OrderBy(x => x, StringComparer.Ordinal).ToArray());
+            Mail objLong = f.Mails.Find(m => m.Subject == "long");
+            Assert.EndsWith("a line of the long mail", objLong.Body.TrimEnd());
+            Assert.DoesNotContain("The last one.", objLong.Body);
         }
 
         [Fact]
