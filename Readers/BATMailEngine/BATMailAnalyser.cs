@@ -698,9 +698,9 @@ namespace TORTEZA.BATMailEngine
                     {
                         for (int m_iIndex = 0; m_iIndex < m_bytData.Length; m_iIndex++, m_lStartchunk++)
                         {
-                            if ((m_iIndex + 7) > m_bytData.Length || true == m_bStopProcess || m_lStartchunk >= m_objThreadContext.m_lEndChunk)
+                            if ((m_iIndex + 7) >= m_bytData.Length || true == m_bStopProcess || m_lStartchunk >= m_objThreadContext.m_lEndChunk)
                             {
-                                m_lStartchunk = m_lStartchunk + 7;
+                                m_lStartchunk = m_lStartchunk + 6;
                                 break;
                             }
                             //IF Mail End To be searched LookFor Mail end else Missing Mail To Be Recovered
@@ -756,9 +756,9 @@ namespace TORTEZA.BATMailEngine
                             {
                                 for (int m_iIndex = 0; m_iIndex < m_bytData.Length; m_iIndex++, m_lStartchunk++)
                                 {
-                                    if (((m_iIndex + 7) > m_bytData.Length || true == m_bStopProcess || true == m_bMailEndFound))
+                                    if (((m_iIndex + 7) >= m_bytData.Length || true == m_bStopProcess || true == m_bMailEndFound))
                                     {
-                                        m_lStartchunk = m_lStartchunk + 7;
+                                        m_lStartchunk = m_lStartchunk + 6;
                                         break;
                                     }
                                     if ((true == m_foundStartHeaderFound) && (false == m_foundEndHeaderFound))

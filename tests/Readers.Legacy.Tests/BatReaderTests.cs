@@ -168,6 +168,21 @@ namespace Readers.Legacy.Tests
             Assert.DoesNotContain("The last one.", objLong.Body);
         }
 
+        [Theory]
+        [InlineData(7)]
+        [InlineData(6)]
+        public void A_record_starting_just_before_the_end_of_a_1_MB_read_is_found(int p_iBeforeEnd)
+        {
+            // The second record's marker starts p_iBeforeEnd bytes before the end of the first 1 MB read.
+            string strHead = LegacyFixture.Crlf("From: Carol <carol@example.com>\nSubject: long\nContent-Type: text/plain\n\n");
+            string strLong = strHead + new string('x', 1048576 - p_iBeforeEnd - 16 - 48 - strHead.Length);
+            IReader2 objReader = Create(f.Write("Edge.tbb", Tbb(strLong, LegacyFixture.Greeting(), LegacyFixture.Figures())));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Assert.Equal(new[] { "Grüße aus Köln", "Quarterly figures", "long" }, f.Mails.ConvertAll(m => m.Subject).OrderBy(x => x, StringComparer.Ordinal).ToArray());
+            Assert.DoesNotContain("No attachment here.", f.Mails.Find(m => m.Subject == "long").Body);
+        }
+
         [Fact]
         public void A_file_without_message_records_raises_its_folder_but_no_mail()
         {
