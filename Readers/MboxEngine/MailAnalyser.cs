@@ -981,7 +981,7 @@ namespace TORTEZA.MboxEngine
                             m_lStartChunk = lStartMailOffset;
                             bMailStartFound = false;
                             bool break_loop = false;
-                            while (m_lStartChunk + 11 <= objThreadParams.m_lEndChunk && !(m_bStopProcess) && !break_loop)
+                            while (m_lStartChunk + 11 <= objThreadParams.m_lTotalFileSize && !(m_bStopProcess) && !break_loop)
                             {
                                 if (m_lStartChunk - 10 > 0)
                                 {
@@ -993,7 +993,7 @@ namespace TORTEZA.MboxEngine
                                     for (int i = 0; i < buff.Length; i++, m_lStartChunk++)
                                     {
                                         // break conditions for better performance
-                                        if (i + 12 >= buff.Length || m_bStopProcess)
+                                        if (i + 12 >= buff.Length || m_bStopProcess || break_loop)
                                         {
                                             m_lStartChunk += 12;
                                             break;
@@ -1025,6 +1025,7 @@ namespace TORTEZA.MboxEngine
                                                         objMailInfo.m_lSize = lEndMailOffset - lStartMailOffset;
                                                         m_objQMailObjToWrite.Enqueue(objMailInfo);
                                                         m_objQOptimizationEvent.Set();
+                                                        break_loop = true;
                                                     }
                                                     if (lStoredOffset >= 0)
                                                     {

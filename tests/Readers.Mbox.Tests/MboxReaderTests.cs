@@ -197,6 +197,29 @@ namespace Readers.Mbox.Tests
         }
 
         [Fact]
+        public void A_scan_split_over_two_threads_raises_each_mail_once_with_its_own_text()
+        {
+            using (MboxFixture f = new MboxFixture())
+            {
+                // The long mail starts in the first thread's half and runs past the second half's start and past
+                // one read of 1 MB: its end is the next mail, not the end of the file.
+                string strText = MboxFixture.Message("a@x.org", "Mon Jan  6 09:00:00 2020", "From: a@x.org\nSubject: one\nMessage-ID: <1@x>", "First")
+                    + MboxFixture.Message("b@x.org", "Mon Jan  6 10:00:00 2020", "From: b@x.org\nSubject: long\nMessage-ID: <2@x>",
+                        new StringBuilder().Insert(0, "a line of the long mail\n", 46000).ToString() + "end of the long mail")
+                    + MboxFixture.Message("c@x.org", "Mon Jan  6 11:00:00 2020", "From: c@x.org\nSubject: last\nMessage-ID: <3@x>", "The last one.");
+                IReader2 objReader = f.Create(f.Write("Big.mbox", strText));
+                ScanParams objParams = MboxFixture.Quick();
+                objParams.m_iNumOfThreadsInPool = 2;
+                Assert.True(objReader.Scan(objParams));
+
+                Assert.Equal(new[] { "last", "long", "one" }, f.Mails.ConvertAll(m => m.Subject).ToArray().OrderBy(x => x));
+                Mail objLong = f.Mails.Find(m => m.Subject == "long");
+                Assert.EndsWith("end of the long mail", objLong.Body.TrimEnd());
+                Assert.DoesNotContain("The last one.", objLong.Body);
+            }
+        }
+
+        [Fact]
         public void A_truncated_last_mail_is_raised_with_what_the_file_holds()
         {
             using (MboxFixture f = new MboxFixture())
