@@ -404,7 +404,7 @@ namespace TORTEZA.IncrediMailEngine
                             lStartChunk = l_lStartMailOffset;
                             l_bIsStartMarkerFound = false;
                             bool l_blnchilkflag = false;
-                            while (lStartChunk + 13 <= l_objThreadParams.m_lEndChunk && !m_bStopProcess && !l_blnchilkflag)
+                            while (lStartChunk + 13 <= l_objThreadParams.m_lTotalFileSize && !m_bStopProcess && !l_blnchilkflag)
                             {
                                 byte[] l_bytMailData = null;
                                 int l_iBufferSize = 1024 * 1024;
@@ -415,7 +415,7 @@ namespace TORTEZA.IncrediMailEngine
                                 }
                                 for (int l_iIndex = 0; l_iIndex < l_bytMailData.Length; l_iIndex++, lStartChunk++)
                                 {
-                                    if (l_iIndex + 13 >= l_bytMailData.Length || m_bStopProcess)
+                                    if (l_iIndex + 13 >= l_bytMailData.Length || m_bStopProcess || l_blnchilkflag)
                                     {
                                         lStartChunk += 13;
                                         break;
@@ -448,6 +448,7 @@ namespace TORTEZA.IncrediMailEngine
                                                 l_objMboxMailInfo.m_lSize = l_lEndMailOffset - l_lStartMailOffset;
                                                 m_objQMailObjToWrite.Enqueue(l_objMboxMailInfo);
                                                 m_objQOptimizationEvent.Set();
+                                                l_blnchilkflag = true;
                                             }
                                             else
                                             {
@@ -621,7 +622,7 @@ namespace TORTEZA.IncrediMailEngine
                             lStartChunk = l_lStartMailOffset;
                             l_bIsStartMarkerFound = false;
                             bool l_blnchilkflag = false;
-                            while (lStartChunk + 11 <= l_objThreadParams.m_lEndChunk && !m_bStopProcess && !l_blnchilkflag)
+                            while (lStartChunk + 11 <= l_objThreadParams.m_lTotalFileSize && !m_bStopProcess && !l_blnchilkflag)
                             {
                                 byte[] l_bytMailData = null;
                                 int l_iBufferSize = 1024 * 1024;
@@ -632,7 +633,7 @@ namespace TORTEZA.IncrediMailEngine
                                 }
                                 for (int l_iIndex = 0; l_iIndex < l_bytMailData.Length; l_iIndex++, lStartChunk++)
                                 {
-                                    if (l_iIndex + 12 >= l_bytMailData.Length || m_bStopProcess)
+                                    if (l_iIndex + 12 >= l_bytMailData.Length || m_bStopProcess || l_blnchilkflag)
                                     {
                                         lStartChunk += 12;
                                         break;
@@ -668,6 +669,7 @@ namespace TORTEZA.IncrediMailEngine
 
                                                 m_objQMailObjToWrite.Enqueue(l_objMboxMailInfo);
                                                 m_objQOptimizationEvent.Set();
+                                                l_blnchilkflag = true;
                                             }
                                             if (l_lPreMailMark >= 0)
                                             {
@@ -3772,7 +3774,7 @@ namespace TORTEZA.IncrediMailEngine
                             lStartChunk = l_lStartMailOffset;
                             l_bIsStartMarkerFound = false;
                             bool l_blnchilkflag = false;
-                            while (lStartChunk + 13 <= l_objThreadParams.m_lEndChunk && !m_bStopProcess && l_blnchilkflag == false)
+                            while (lStartChunk + 13 <= l_objThreadParams.m_lTotalFileSize && !m_bStopProcess && l_blnchilkflag == false)
                             {
                                 byte[] l_bytMailData = null;
                                 int l_iBufferSize = 1024 * 1024;
@@ -3783,7 +3785,7 @@ namespace TORTEZA.IncrediMailEngine
                                 }
                                 for (int l_iIndex = 0; l_iIndex < l_bytMailData.Length; l_iIndex++, lStartChunk++)
                                 {
-                                    if (l_iIndex + 12 > l_bytMailData.Length || m_bStopProcess)
+                                    if (l_iIndex + 12 > l_bytMailData.Length || m_bStopProcess || l_blnchilkflag)
                                     {
                                         lStartChunk += 12;
                                         break;
@@ -3827,6 +3829,7 @@ namespace TORTEZA.IncrediMailEngine
                                                 l_lEndMailOffset = -1;
                                                 l_bStart = true;
                                                 l_bIsStartMarkerFound = false;
+                                                l_blnchilkflag = true;
 
                                             }
                                             else

@@ -133,6 +133,28 @@ namespace Readers.Legacy.Tests
             Assert.Equal("a.pdf", ((Attachment)Assert.Single(objCut.Attachments)).FileName);
         }
 
+        [Theory]
+        [InlineData("Return-Path: <{0}>\nFrom: {0}\nSubject: {1}\nMessage-ID: <{1}@example.com>\nMIME-Version: 1.0\nContent-Type: text/plain\n\n")]
+        [InlineData("From ???@??? Tue Mar 03 10:00:00 2020\nFrom: {0}\nSubject: {1}\nMessage-Id: <{1}@example.com>\n\n")]
+        [InlineData("From: {0}\nSubject: {1}\nMessage-ID: <{1}@example.com>\nMIME-Version: 1.0\nContent-Type: text/plain\n\n")]
+        public void A_scan_split_over_two_threads_raises_each_mail_once_with_its_own_text(string p_strHeader)
+        {
+            // Each layout the reader splits (Return-Path, Eudora "From ???@???" lines, From headers). The long mail
+            // starts in the first thread's half and runs past the second half's start and past one read of 1 MB:
+            // its end is the next mail, not the end of the file.
+            string strText = LegacyFixture.Crlf(string.Format(p_strHeader, "alice@example.com", "one") + "First " + new string('x', 300) + "\n\n"
+                + string.Format(p_strHeader, "carol@example.com", "long") + new StringBuilder().Insert(0, "a line of the long mail\n", 46000) + "end of the long mail\n\n"
+                + string.Format(p_strHeader, "dan@example.com", "last") + "The last one. " + new string('x', 300) + "\n");
+            IReader2 objReader = Create(f.Write("Big.imm", strText));
+            Assert.True(objReader.Scan(new ScanParams { m_objMode = Mode.FullStop, m_iNumOfThreadsInPool = 2 }));
+
+            Assert.Equal(new[] { "last", "long", "one" }, f.Mails.ConvertAll(m => m.Subject).OrderBy(x => x).ToArray());
+            Mail objLong = f.Mails.Find(m => m.Subject == "long");
+            string strBody = string.IsNullOrEmpty(objLong.Body) ? objLong.HTMLBody : objLong.Body;
+            Assert.Contains("end of the long mail", strBody);
+            Assert.DoesNotContain("The last one.", strBody);
+        }
+
         [Fact]
         public void An_empty_file_does_not_scan()
         {
