@@ -104,6 +104,8 @@ namespace TORTEZA.BATMailEngine
                 m_objHelperClass.SetDestinationFilePath(ref p_objDeSerialiseParams.m_strDestinationPath);
             }
 
+            m_objAllMails = new Hashtable();
+            m_objQMailObjToWrite = Queue.Synchronized(new Queue());
             //de-serialize all the variables
             this.DeSerialize(p_objDeSerialiseParams);
         }
@@ -696,15 +698,15 @@ namespace TORTEZA.BATMailEngine
                     {
                         for (int m_iIndex = 0; m_iIndex < m_bytData.Length; m_iIndex++, m_lStartchunk++)
                         {
-                            if ((m_iIndex + 7) > m_bytData.Length || true == m_bStopProcess)
+                            if ((m_iIndex + 7) >= m_bytData.Length || true == m_bStopProcess || m_lStartchunk >= m_objThreadContext.m_lEndChunk)
                             {
-                                m_lStartchunk = m_lStartchunk + 7;
+                                m_lStartchunk = m_lStartchunk + 6;
                                 break;
                             }
                             //IF Mail End To be searched LookFor Mail end else Missing Mail To Be Recovered
                             if ((true == m_foundStartHeaderFound) && (false == m_foundEndHeaderFound))
                             {
-                                if (true == IsBATMarkerFound(ref m_bytData, ref m_iIndex))
+                                if (m_lStartchunk >= m_objThreadContext.m_lStartChunk && true == IsBATMarkerFound(ref m_bytData, ref m_iIndex))
                                 {
                                     m_lMailEndOffset = m_lStartchunk - 1;
                                     if (m_lMailStartOffset < m_lMailEndOffset)
@@ -730,8 +732,8 @@ namespace TORTEZA.BATMailEngine
                     }
                 }//end While
                 //lets see until end offset if mail data is not found - we have to mark it as a mail
-                //this is ending case - till end offset only there will be some leftovers - this does not come under thread processing
-                if (m_lMailStartOffset >= 0 &&
+                //this is ending case - the last mail of this range runs on to the next record, past the end offset if need be, or to the file end
+                if (m_lMailStartOffset > 0 &&
                     m_lMailStartOffset < m_objThreadContext.m_lTotalFileSize &&
                     m_lMailEndOffset == -1
                     )
@@ -742,7 +744,7 @@ namespace TORTEZA.BATMailEngine
                         m_foundEndHeaderFound = false;
                         bool m_bMailEndFound = false;
 
-                        while (m_lStartchunk + 7 <= m_objThreadContext.m_lEndChunk 
+                        while (m_lStartchunk + 7 <= m_objThreadContext.m_lTotalFileSize 
                                                     && false == m_bStopProcess 
                                                     && false == m_bMailEndFound)
                         {
@@ -754,9 +756,9 @@ namespace TORTEZA.BATMailEngine
                             {
                                 for (int m_iIndex = 0; m_iIndex < m_bytData.Length; m_iIndex++, m_lStartchunk++)
                                 {
-                                    if (((m_iIndex + 7) > m_bytData.Length || true == m_bStopProcess))
+                                    if (((m_iIndex + 7) >= m_bytData.Length || true == m_bStopProcess || true == m_bMailEndFound))
                                     {
-                                        m_lStartchunk = m_lStartchunk + 7;
+                                        m_lStartchunk = m_lStartchunk + 6;
                                         break;
                                     }
                                     if ((true == m_foundStartHeaderFound) && (false == m_foundEndHeaderFound))
@@ -777,6 +779,7 @@ namespace TORTEZA.BATMailEngine
                                                 m_objMbxMailInfo.m_lSize = (m_lMailEndOffset - m_lMailStartOffset);
                                                 m_objQMailObjToWrite.Enqueue(m_objMbxMailInfo);
                                                 m_objQOptimizationEvent.Set();
+                                                m_bMailEndFound = (m_lStartchunk >= m_objThreadContext.m_lEndChunk);
                                             }
                                             m_lMailStartOffset = m_lStartchunk;
                                             m_lMailEndOffset = -1;
@@ -1549,10 +1552,6 @@ namespace TORTEZA.BATMailEngine
                                 //while filter operation we will be creating a temp file - at end this temp file to be deleted | from ProcessMail
                                 try
                                 {
-                                    if (m_objGetFolderItemsParams.m_oGetParams.EnumMode.Equals(TORTEZA.MailExaminerCommon.Mode.CONTRAST) && true == File.Exists(m_objLocalMailManipulator.m_objMail.m_strEMLFilePath))
-                                    {
-                                        File.Delete(m_objLocalMailManipulator.m_objMail.m_strEMLFilePath);
-                                    }
                                     if (null != m_objGetFolderItemsParams.m_oGetParams && null != m_objGetFolderItemsParams.m_oGetParams.ObjectFilter &&
                                         true == m_objGetFolderItemsParams.m_oGetParams.ObjectFilter.bIsEmailFilter)
                                     {
@@ -1561,6 +1560,10 @@ namespace TORTEZA.BATMailEngine
                                         m_objwriteFroMailAltered.applyFilter(ref b_IsFilterOn,m_objGetFolderItemsParams.m_oGetParams,m_objLocalMailManipulator.m_objMail.m_strEMLFilePath, TORTEZA.SysReader2Helper.MailItemType.MBOXFormat);
                                         m_objwriteFroMailAltered = null;
                                         if (false == b_IsFilterOn) {m_objLocalMailManipulator.m_objMail = null;}
+                                    }
+                                    if (m_objGetFolderItemsParams.m_oGetParams.EnumMode.Equals(TORTEZA.MailExaminerCommon.Mode.CONTRAST) && true == File.Exists(m_objMboxMailInfo.m_strEmlPath))
+                                    {
+                                        File.Delete(m_objMboxMailInfo.m_strEmlPath);
                                     }
                                 }
                                 catch (Exception){}
@@ -1837,8 +1840,6 @@ namespace TORTEZA.BATMailEngine
 
         public TORTEZA.SysMessagingItems.Mail ProcessMail(TORTEZA.SysMessagingItems.MailID p_objMailId, TORTEZA.MailExaminerCommon.GetParams p_objGetParams)
         {
-            this.eGetAttachment = null;
-            
             //logging
             m_objHelperClass.m_objLogFile.Info("MailAnalyser -> GetMail()");
 
@@ -1867,6 +1868,8 @@ namespace TORTEZA.BATMailEngine
             {
                 return null;
             }
+            TORTEZA.Reader.AttachmentFound m_objAttachmentHandlers = this.eGetAttachment;
+            this.eGetAttachment = null;
             try
             {
                 if (true == SaveEMLFile(ref m_strDstFilePath, ref m_objMboxMailInfo))
@@ -1890,6 +1893,10 @@ namespace TORTEZA.BATMailEngine
                 //logging
                 m_objHelperClass.m_objLogFile.Error(m_excep.Message + "\n" + m_excep.StackTrace);
                 return null;
+            }
+            finally
+            {
+                this.eGetAttachment = m_objAttachmentHandlers;
             }
         }
 
@@ -1921,7 +1928,6 @@ namespace TORTEZA.BATMailEngine
         /// <returns></returns>
         public TORTEZA.SysMessagingItems.Attachment GetAttachment(TORTEZA.SysMessagingItems.AttachmentID p_objAttachmentId)
         {
-            this.eGetAttachment = null;
             //logging
             m_objHelperClass.m_objLogFile.Info("MailAnalyser -> GetAttachment()");
             if (string.IsNullOrEmpty(p_objAttachmentId.m_strAttachmentID))
@@ -1943,6 +1949,8 @@ namespace TORTEZA.BATMailEngine
             }
             string m_strDstPath = m_strDestFolderPath;
 
+            TORTEZA.Reader.AttachmentFound m_objAttachmentHandlers = this.eGetAttachment;
+            this.eGetAttachment = null;
             try
             {
                 if (true == SaveEMLFile(ref m_strDstPath, ref m_objMboxMailInfo))
@@ -1958,6 +1966,10 @@ namespace TORTEZA.BATMailEngine
                 //logging
                 m_objHelperClass.m_objLogFile.Error(m_excep.Message + "\n" + m_excep.StackTrace);
                 return null;
+            }
+            finally
+            {
+                this.eGetAttachment = m_objAttachmentHandlers;
             }
         }
 
@@ -2132,7 +2144,7 @@ namespace TORTEZA.BATMailEngine
                     
                     return false;
                 }
-                this.m_objAllMails = null;
+                this.m_objAllMails = new Hashtable();
                 //read the file
                 DataStream = File.Open(@p_strDeSerialiseFilePath, FileMode.Open);
                 BinaryFormatter converter = new BinaryFormatter();
@@ -2227,7 +2239,7 @@ namespace TORTEZA.BATMailEngine
                 {
                     return false;
                 }
-                this.m_objAllMails = null;
+                this.m_objAllMails = new Hashtable();
                 //read the file
                 DataStream = File.Open(@p_objDeSerialiseParams.m_strDeserialiseFilePath, FileMode.Open);
                 BinaryFormatter converter = new BinaryFormatter();

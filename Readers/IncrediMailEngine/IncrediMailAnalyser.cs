@@ -160,6 +160,8 @@ namespace TORTEZA.IncrediMailEngine
             {
                 m_objHelperClass.SetDestinationFilePath(ref p_objDeSerialiseParams.m_strDestinationPath);
             }
+            m_objAllMails = new Hashtable();
+            m_objQMailObjToWrite = Queue.Synchronized(new Queue());
             DeSerialize(p_objDeSerialiseParams);
         }
 
@@ -402,7 +404,7 @@ namespace TORTEZA.IncrediMailEngine
                             lStartChunk = l_lStartMailOffset;
                             l_bIsStartMarkerFound = false;
                             bool l_blnchilkflag = false;
-                            while (lStartChunk + 13 <= l_objThreadParams.m_lEndChunk && !m_bStopProcess && !l_blnchilkflag)
+                            while (lStartChunk + 13 <= l_objThreadParams.m_lTotalFileSize && !m_bStopProcess && !l_blnchilkflag)
                             {
                                 byte[] l_bytMailData = null;
                                 int l_iBufferSize = 1024 * 1024;
@@ -413,7 +415,7 @@ namespace TORTEZA.IncrediMailEngine
                                 }
                                 for (int l_iIndex = 0; l_iIndex < l_bytMailData.Length; l_iIndex++, lStartChunk++)
                                 {
-                                    if (l_iIndex + 13 >= l_bytMailData.Length || m_bStopProcess)
+                                    if (l_iIndex + 13 >= l_bytMailData.Length || m_bStopProcess || l_blnchilkflag)
                                     {
                                         lStartChunk += 13;
                                         break;
@@ -446,6 +448,7 @@ namespace TORTEZA.IncrediMailEngine
                                                 l_objMboxMailInfo.m_lSize = l_lEndMailOffset - l_lStartMailOffset;
                                                 m_objQMailObjToWrite.Enqueue(l_objMboxMailInfo);
                                                 m_objQOptimizationEvent.Set();
+                                                l_blnchilkflag = true;
                                             }
                                             else
                                             {
@@ -619,7 +622,7 @@ namespace TORTEZA.IncrediMailEngine
                             lStartChunk = l_lStartMailOffset;
                             l_bIsStartMarkerFound = false;
                             bool l_blnchilkflag = false;
-                            while (lStartChunk + 11 <= l_objThreadParams.m_lEndChunk && !m_bStopProcess && !l_blnchilkflag)
+                            while (lStartChunk + 11 <= l_objThreadParams.m_lTotalFileSize && !m_bStopProcess && !l_blnchilkflag)
                             {
                                 byte[] l_bytMailData = null;
                                 int l_iBufferSize = 1024 * 1024;
@@ -630,7 +633,7 @@ namespace TORTEZA.IncrediMailEngine
                                 }
                                 for (int l_iIndex = 0; l_iIndex < l_bytMailData.Length; l_iIndex++, lStartChunk++)
                                 {
-                                    if (l_iIndex + 12 >= l_bytMailData.Length || m_bStopProcess)
+                                    if (l_iIndex + 12 >= l_bytMailData.Length || m_bStopProcess || l_blnchilkflag)
                                     {
                                         lStartChunk += 12;
                                         break;
@@ -666,6 +669,7 @@ namespace TORTEZA.IncrediMailEngine
 
                                                 m_objQMailObjToWrite.Enqueue(l_objMboxMailInfo);
                                                 m_objQOptimizationEvent.Set();
+                                                l_blnchilkflag = true;
                                             }
                                             if (l_lPreMailMark >= 0)
                                             {
@@ -3161,8 +3165,6 @@ namespace TORTEZA.IncrediMailEngine
         /// </returns>
         private Mail ProcessMail(MailID p_objMailId, GetParams p_oGetParams)
         {
-            eGetAttachment = null;
-
             m_objHelperClass.m_objLogFile.Info("IncrediMailAnalyser -> GetMail()");
             AttachFilterOptions l_oAttachFilter = null;
             string l_strDestinationPath = m_objHelperClass.GetDestinationPath();
@@ -3187,6 +3189,8 @@ namespace TORTEZA.IncrediMailEngine
             {
                 return null;
             }
+            AttachmentFound l_oAttachmentHandlers = eGetAttachment;
+            eGetAttachment = null;
             try
             {
                 if (SaveEMLFile(ref l_strDestinationPath, ref l_objmbxMailInfo))
@@ -3208,6 +3212,10 @@ namespace TORTEZA.IncrediMailEngine
             {
                 m_objHelperClass.m_objLogFile.Error(l_objException.Message + "\n" + l_objException.StackTrace);
                 return null;
+            }
+            finally
+            {
+                eGetAttachment = l_oAttachmentHandlers;
             }
         }
         /// <summary>
@@ -3241,7 +3249,6 @@ namespace TORTEZA.IncrediMailEngine
         /// </returns>
         public TORTEZA.SysMessagingItems.Attachment GetAttachment(TORTEZA.SysMessagingItems.AttachmentID p_objAttachmentId)
         {
-            eGetAttachment = null;
             m_objHelperClass.m_objLogFile.Info("IncrediMailAnalyser -> GetAttachment()");
             if (string.IsNullOrEmpty(p_objAttachmentId.m_strAttachmentID))
             {
@@ -3263,6 +3270,8 @@ namespace TORTEZA.IncrediMailEngine
 
             }
             string l_strDestinationPath = m_strDestFolderPath; ;
+            AttachmentFound l_oAttachmentHandlers = eGetAttachment;
+            eGetAttachment = null;
             try
             {
                 if (SaveEMLFile(ref l_strDestinationPath, ref l_objmbxMailInfo))
@@ -3277,6 +3286,10 @@ namespace TORTEZA.IncrediMailEngine
             {
                 m_objHelperClass.m_objLogFile.Error(l_objException.Message + "\n" + l_objException.StackTrace);
                 return null;
+            }
+            finally
+            {
+                eGetAttachment = l_oAttachmentHandlers;
             }
         }
         /// <summary>
@@ -3469,7 +3482,7 @@ namespace TORTEZA.IncrediMailEngine
                 {
                     return false;
                 }
-                m_objAllMails = null;
+                m_objAllMails = new Hashtable();
                 l_oStream = File.Open(p_strDeSerialiseFilePath, FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter l_oBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 l_oBinaryFormatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
@@ -3562,7 +3575,7 @@ namespace TORTEZA.IncrediMailEngine
                 {
                     return false;
                 }
-                m_objAllMails = null;
+                m_objAllMails = new Hashtable();
                 l_oStream = File.Open(p_objDeSerialiseParams.m_strDeserialiseFilePath, FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter l_oBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 l_oBinaryFormatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
@@ -3761,7 +3774,7 @@ namespace TORTEZA.IncrediMailEngine
                             lStartChunk = l_lStartMailOffset;
                             l_bIsStartMarkerFound = false;
                             bool l_blnchilkflag = false;
-                            while (lStartChunk + 13 <= l_objThreadParams.m_lEndChunk && !m_bStopProcess && l_blnchilkflag == false)
+                            while (lStartChunk + 13 <= l_objThreadParams.m_lTotalFileSize && !m_bStopProcess && l_blnchilkflag == false)
                             {
                                 byte[] l_bytMailData = null;
                                 int l_iBufferSize = 1024 * 1024;
@@ -3772,7 +3785,7 @@ namespace TORTEZA.IncrediMailEngine
                                 }
                                 for (int l_iIndex = 0; l_iIndex < l_bytMailData.Length; l_iIndex++, lStartChunk++)
                                 {
-                                    if (l_iIndex + 12 > l_bytMailData.Length || m_bStopProcess)
+                                    if (l_iIndex + 12 > l_bytMailData.Length || m_bStopProcess || l_blnchilkflag)
                                     {
                                         lStartChunk += 12;
                                         break;
@@ -3816,6 +3829,7 @@ namespace TORTEZA.IncrediMailEngine
                                                 l_lEndMailOffset = -1;
                                                 l_bStart = true;
                                                 l_bIsStartMarkerFound = false;
+                                                l_blnchilkflag = true;
 
                                             }
                                             else

@@ -188,6 +188,8 @@ namespace TORTEZA.MboxEngine
                     m_objHelperClass.SetDestinationFilePath( ref p_objDeSerialiseParams.m_strDestinationPath );
                 }
             }
+            m_objAllMails               = new Hashtable();
+            m_objQMailObjToWrite        = Queue.Synchronized(new Queue());
             DeSerialize( p_objDeSerialiseParams );
         }
 
@@ -979,7 +981,7 @@ namespace TORTEZA.MboxEngine
                             m_lStartChunk = lStartMailOffset;
                             bMailStartFound = false;
                             bool break_loop = false;
-                            while (m_lStartChunk + 11 <= objThreadParams.m_lEndChunk && !(m_bStopProcess) && !break_loop)
+                            while (m_lStartChunk + 11 <= objThreadParams.m_lTotalFileSize && !(m_bStopProcess) && !break_loop)
                             {
                                 if (m_lStartChunk - 10 > 0)
                                 {
@@ -991,7 +993,7 @@ namespace TORTEZA.MboxEngine
                                     for (int i = 0; i < buff.Length; i++, m_lStartChunk++)
                                     {
                                         // break conditions for better performance
-                                        if (i + 12 >= buff.Length || m_bStopProcess)
+                                        if (i + 12 >= buff.Length || m_bStopProcess || break_loop)
                                         {
                                             m_lStartChunk += 12;
                                             break;
@@ -1023,6 +1025,7 @@ namespace TORTEZA.MboxEngine
                                                         objMailInfo.m_lSize = lEndMailOffset - lStartMailOffset;
                                                         m_objQMailObjToWrite.Enqueue(objMailInfo);
                                                         m_objQOptimizationEvent.Set();
+                                                        break_loop = true;
                                                     }
                                                     if (lStoredOffset >= 0)
                                                     {
@@ -1588,7 +1591,7 @@ namespace TORTEZA.MboxEngine
                                         {
                                             objCommanFunctions = new SysReader2CommanMethods();
                                             bool bFiltered = true;
-                                            objCommanFunctions.applyFilter(ref bFiltered, objGetFolderItemsParams.m_oGetParams, objMailManipulator.m_objMail.m_strEMLFilePath, MailItemType.EMAIL);
+                                            objCommanFunctions.applyFilter(ref bFiltered, objGetFolderItemsParams.m_oGetParams, objMailManipulator.m_objMail, MailItemType.EMAIL);
                                             if (!bFiltered)
                                             {
                                                 objMailManipulator.m_objMail = null;
@@ -1913,7 +1916,6 @@ namespace TORTEZA.MboxEngine
         private Mail ProcessMail(MailID p_objMailId, GetParams p_oGetParams)
         {
             AttachFilterOptions oAttachFilter = null;
-            m_eAttachmentFound = null;
             if (p_oGetParams != null)
             {
                 oAttachFilter = p_oGetParams.AttachFilter;
@@ -1940,6 +1942,8 @@ namespace TORTEZA.MboxEngine
             {
                 return null;
             }
+            AttachmentFound oAttachmentHandlers = m_eAttachmentFound;
+            m_eAttachmentFound = null;
             try
             {
                 if (SaveEMLFile(ref strDestinationPath, ref objMailInfo))
@@ -1985,6 +1989,7 @@ namespace TORTEZA.MboxEngine
             }
             finally
             {
+                m_eAttachmentFound = oAttachmentHandlers;
                 m_objHelperClass.CloseFile();
                 GC.Collect();
             }
@@ -1999,7 +2004,6 @@ namespace TORTEZA.MboxEngine
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Attachment GetAttachment(AttachmentID p_objAttachmentId)
         {
-            m_eAttachmentFound = null;
             m_objHelperClass.m_objLogFile.Info("MailAnalyser -> GetAttachment()");
             if (string.IsNullOrEmpty(p_objAttachmentId.m_strAttachmentID))
             {
@@ -2025,6 +2029,8 @@ namespace TORTEZA.MboxEngine
                 strDstFolderPath += "\\";
             }
             
+            AttachmentFound oAttachmentHandlers = m_eAttachmentFound;
+            m_eAttachmentFound = null;
             try
             {
                 if (SaveEMLFile(ref strDstFolderPath, ref objMailInfo))
@@ -2041,6 +2047,10 @@ namespace TORTEZA.MboxEngine
             {
                 m_objHelperClass.m_objLogFile.Error(ex.Message + "\n" + ex.StackTrace);
                 return null;
+            }
+            finally
+            {
+                m_eAttachmentFound = oAttachmentHandlers;
             }
         }
 
@@ -2167,7 +2177,7 @@ namespace TORTEZA.MboxEngine
                 {
                     return false;
                 }
-                m_objAllMails = null;
+                m_objAllMails = new Hashtable();
                 // Deserialize the hashtable from the file and 
                 // assign the reference to the local variable.
                 objStream = File.Open(p_strDeSerialiseFilePath, FileMode.Open);
@@ -2245,7 +2255,7 @@ namespace TORTEZA.MboxEngine
                 {
                     return false;
                 }
-                m_objAllMails = null;
+                m_objAllMails = new Hashtable();
                 objStream = File.Open(p_objDeSerialiseParams.m_strDeserialiseFilePath, FileMode.Open);
                 BinaryFormatter objBinary = new BinaryFormatter();
                 objBinary.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
@@ -120,6 +121,19 @@ namespace Readers.Legacy.Tests
         }
 
         [Fact]
+        public void A_reader_whose_state_file_does_not_load_still_scans_and_serves()
+        {
+            CreateParam objResume = f.Params(f.Write("Inbox.tbb", Tbb(LegacyFixture.Figures(), LegacyFixture.Greeting())));
+            objResume.m_strDeSerialiseFilePath = f.Write("state.bin", "not a saved state");
+            IReader2 objReader = f.Listen(new BATFactoryClass().CreateInstance(objResume, LegacyFixture.KEY));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Assert.Equal(2, f.Mails.Count);
+            Mail objFirst = f.Mails.Find(m => m.Subject == "Quarterly figures");
+            Assert.Equal("Quarterly figures", objReader.GetMail(objFirst.m_objMailID).Subject);
+        }
+
+        [Fact]
         public void A_truncated_last_mail_is_raised_with_what_the_file_holds_and_the_file_header_is_no_mail()
         {
             string strCut = LegacyFixture.Crlf("From: c@x.org\nSubject: cut off\nMIME-Version: 1.0\nContent-Type: multipart/mixed; boundary=\"QQ\"\n\n" +
@@ -135,6 +149,38 @@ namespace Readers.Legacy.Tests
             Assert.Equal("part one", objCut.Body.Trim());
             Assert.Equal("a.pdf", ((Attachment)Assert.Single(objCut.Attachments)).FileName);
             Assert.Contains("No attachment here.", f.Mails.Find(m => m.Subject == "Grüße aus Köln").Body);
+        }
+
+        [Fact]
+        public void A_scan_split_over_two_threads_raises_each_mail_once_with_its_own_text()
+        {
+            // The long mail starts in the first thread's half and runs past the second half's start and past
+            // one read of 1 MB: its end is the next record, not the end of the file.
+            string strLong = LegacyFixture.Crlf("From: Carol <carol@example.com>\nSubject: long\nContent-Type: text/plain\n\n")
+                + new StringBuilder().Insert(0, "a line of the long mail\r\n", 45000).ToString();
+            string strLast = LegacyFixture.Crlf("From: Dan <dan@example.com>\nSubject: last\nContent-Type: text/plain\n\nThe last one.\n");
+            IReader2 objReader = Create(f.Write("Big.tbb", Tbb(LegacyFixture.Greeting(), strLong, strLast)));
+            Assert.True(objReader.Scan(new ScanParams { m_objMode = Mode.FullStop, m_iNumOfThreadsInPool = 2 }));
+
+            Assert.Equal(new[] { "Grüße aus Köln", "last", "long" }, f.Mails.ConvertAll(m => m.Subject).OrderBy(x => x, StringComparer.Ordinal).ToArray());
+            Mail objLong = f.Mails.Find(m => m.Subject == "long");
+            Assert.EndsWith("a line of the long mail", objLong.Body.TrimEnd());
+            Assert.DoesNotContain("The last one.", objLong.Body);
+        }
+
+        [Theory]
+        [InlineData(7)]
+        [InlineData(6)]
+        public void A_record_starting_just_before_the_end_of_a_1_MB_read_is_found(int p_iBeforeEnd)
+        {
+            // The second record's marker starts p_iBeforeEnd bytes before the end of the first 1 MB read.
+            string strHead = LegacyFixture.Crlf("From: Carol <carol@example.com>\nSubject: long\nContent-Type: text/plain\n\n");
+            string strLong = strHead + new string('x', 1048576 - p_iBeforeEnd - 16 - 48 - strHead.Length);
+            IReader2 objReader = Create(f.Write("Edge.tbb", Tbb(strLong, LegacyFixture.Greeting(), LegacyFixture.Figures())));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Assert.Equal(new[] { "Grüße aus Köln", "Quarterly figures", "long" }, f.Mails.ConvertAll(m => m.Subject).OrderBy(x => x, StringComparer.Ordinal).ToArray());
+            Assert.DoesNotContain("No attachment here.", f.Mails.Find(m => m.Subject == "long").Body);
         }
 
         [Fact]
@@ -168,6 +214,39 @@ namespace Readers.Legacy.Tests
             Assert.Equal("Grüße aus Köln", Assert.Single(f.Mails).Subject);
             Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { ((Attachment)objFirst.Attachments[0]).Attachment_ID }));
             Assert.Equal(LegacyFixture.ATTACHED, Assert.Single(f.Attachments).AsArray);
+        }
+
+        [Fact]
+        public void GetMail_and_GetAttachment_keep_the_attachment_subscribers()
+        {
+            IReader2 objReader = Create(f.Write("Inbox.tbb", Tbb(LegacyFixture.Figures())));
+            objReader.Scan(LegacyFixture.Quick());
+            Mail objMail = Assert.Single(f.Mails);
+            AttachmentID objId = ((Attachment)objMail.Attachments[0]).Attachment_ID;
+
+            // A single fetch raises no attachment event, but the subscribers still hear later ones.
+            Assert.Equal("Quarterly figures", objReader.GetMail(objMail.m_objMailID).Subject);
+            Assert.Empty(f.Attachments);
+            objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
+            Assert.Single(f.Attachments);
+            Assert.Equal(LegacyFixture.ATTACHED, objReader.GetAttachment(objId).AsArray);
+            objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
+            Assert.Equal(2, f.Attachments.Count);
+        }
+
+        [Fact]
+        public void GetFolderItems_with_a_mail_date_filter_raises_only_the_mails_in_range()
+        {
+            IReader2 objReader = Create(f.Write("Inbox.tbb", Tbb(LegacyFixture.Figures(), LegacyFixture.Greeting())));
+            objReader.Scan(LegacyFixture.Quick());
+            FolderID objFolderId = Assert.Single(f.Folders).m_objFolderID;
+            f.Mails.Clear();
+
+            // From half a day after the first mail (3 March, 10:00 UTC): only the second (4 March) is in range.
+            GetParams objParams = new GetParams { EnumMode = Mode.CONTRAST, ObjectFilter = new FilterOption
+                { bIsEmailFilter = true, ObjDateMailFrom = new DateTime(2020, 3, 3, 22, 0, 0, DateTimeKind.Utc).ToLocalTime() } };
+            Assert.Equal(1u, objReader.GetFolderItems(objParams, objFolderId));
+            Assert.Equal("Grüße aus Köln", Assert.Single(f.Mails).Subject);
         }
 
         [Fact]

@@ -88,6 +88,19 @@ namespace Readers.Legacy.Tests
         }
 
         [Fact]
+        public void A_reader_whose_state_file_does_not_load_still_scans_and_serves()
+        {
+            CreateParam objResume = f.Params(f.Write("Inbox.imm", Stored("alice@example.com", "m1@example.com", "one", "First.", null)
+                + Stored("bob@example.com", "m2@example.com", "two", "Second.", null)));
+            objResume.m_strDeSerialiseFilePath = f.Write("state.bin", "not a saved state");
+            IReader2 objReader = f.Listen(new IcredimailFactoryClass().CreateInstance(objResume, LegacyFixture.KEY));
+            Assert.True(objReader.Scan(LegacyFixture.Quick()));
+
+            Assert.Equal(new[] { "one", "two" }, f.Mails.ConvertAll(m => m.Subject).OrderBy(x => x).ToArray());
+            Assert.Equal("one", objReader.GetMail(f.Mails.Find(m => m.Subject == "one").m_objMailID).Subject);
+        }
+
+        [Fact]
         public void An_attachment_is_taken_from_its_GUID_folder_and_a_missing_one_is_left_out()
         {
             f.Write("Attachments/" + GUID + "/notes.txt", "kept apart");
@@ -120,6 +133,28 @@ namespace Readers.Legacy.Tests
             Assert.Equal("a.pdf", ((Attachment)Assert.Single(objCut.Attachments)).FileName);
         }
 
+        [Theory]
+        [InlineData("Return-Path: <{0}>\nFrom: {0}\nSubject: {1}\nMessage-ID: <{1}@example.com>\nMIME-Version: 1.0\nContent-Type: text/plain\n\n")]
+        [InlineData("From ???@??? Tue Mar 03 10:00:00 2020\nFrom: {0}\nSubject: {1}\nMessage-Id: <{1}@example.com>\n\n")]
+        [InlineData("From: {0}\nSubject: {1}\nMessage-ID: <{1}@example.com>\nMIME-Version: 1.0\nContent-Type: text/plain\n\n")]
+        public void A_scan_split_over_two_threads_raises_each_mail_once_with_its_own_text(string p_strHeader)
+        {
+            // Each layout the reader splits (Return-Path, Eudora "From ???@???" lines, From headers). The long mail
+            // starts in the first thread's half and runs past the second half's start and past one read of 1 MB:
+            // its end is the next mail, not the end of the file.
+            string strText = LegacyFixture.Crlf(string.Format(p_strHeader, "alice@example.com", "one") + "First " + new string('x', 300) + "\n\n"
+                + string.Format(p_strHeader, "carol@example.com", "long") + new StringBuilder().Insert(0, "a line of the long mail\n", 46000) + "end of the long mail\n\n"
+                + string.Format(p_strHeader, "dan@example.com", "last") + "The last one. " + new string('x', 300) + "\n");
+            IReader2 objReader = Create(f.Write("Big.imm", strText));
+            Assert.True(objReader.Scan(new ScanParams { m_objMode = Mode.FullStop, m_iNumOfThreadsInPool = 2 }));
+
+            Assert.Equal(new[] { "last", "long", "one" }, f.Mails.ConvertAll(m => m.Subject).OrderBy(x => x).ToArray());
+            Mail objLong = f.Mails.Find(m => m.Subject == "long");
+            string strBody = string.IsNullOrEmpty(objLong.Body) ? objLong.HTMLBody : objLong.Body;
+            Assert.Contains("end of the long mail", strBody);
+            Assert.DoesNotContain("The last one.", strBody);
+        }
+
         [Fact]
         public void An_empty_file_does_not_scan()
         {
@@ -143,6 +178,25 @@ namespace Readers.Legacy.Tests
             Assert.Equal("two", Assert.Single(f.Mails).Subject);
             Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { ((Attachment)objFirst.Attachments[0]).Attachment_ID }));
             Assert.Equal(LegacyFixture.ATTACHED, Assert.Single(f.Attachments).AsArray);
+        }
+
+        [Fact]
+        public void GetMail_and_GetAttachment_keep_the_attachment_subscribers()
+        {
+            f.Write("Attachments/data.bin", LegacyFixture.ATTACHED);
+            IReader2 objReader = Create(f.Write("Inbox.imm", Stored("alice@example.com", "m1@example.com", "one", "First.", "data.bin")));
+            objReader.Scan(LegacyFixture.Quick());
+            Mail objMail = Assert.Single(f.Mails);
+            AttachmentID objId = ((Attachment)objMail.Attachments[0]).Attachment_ID;
+
+            // A single fetch raises no attachment event, but the subscribers still hear later ones.
+            Assert.Equal("one", objReader.GetMail(objMail.m_objMailID).Subject);
+            Assert.Empty(f.Attachments);
+            objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
+            Assert.Single(f.Attachments);
+            Assert.Equal(LegacyFixture.ATTACHED, objReader.GetAttachment(objId).AsArray);
+            objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
+            Assert.Equal(2, f.Attachments.Count);
         }
 
         [Fact]

@@ -163,6 +163,24 @@ namespace Readers.Mbox.Tests
         }
 
         [Fact]
+        public void A_reader_whose_state_file_does_not_load_still_scans_and_serves()
+        {
+            using (MboxFixture f = new MboxFixture())
+            {
+                CreateParam objResume = new CreateParam();
+                objResume.m_strSourcePath = f.Write("Inbox.mbox", MboxFixture.TwoMails());
+                objResume.m_strDestinationPath = f.m_strDest;
+                objResume.m_strDeSerialiseFilePath = f.Write("state.bin", "not a saved state");
+                IReader2 objReader = f.Listen(new MboxFactoryClass().CreateInstance(objResume, MboxFixture.KEY));
+                Assert.True(objReader.Scan(MboxFixture.Quick()));
+
+                Assert.Equal(2, f.Mails.Count);
+                Mail objFirst = f.Mails.Find(m => m.Subject == "Quarterly figures");
+                Assert.Equal("Quarterly figures", objReader.GetMail(objFirst.m_objMailID).Subject);
+            }
+        }
+
+        [Fact]
         public void A_From_line_inside_a_body_does_not_start_a_new_mail()
         {
             using (MboxFixture f = new MboxFixture())
@@ -175,6 +193,29 @@ namespace Readers.Mbox.Tests
 
                 Assert.Equal(new[] { "one", "two" }, f.Mails.ConvertAll(m => m.Subject).ToArray().OrderBy(x => x));
                 Assert.Contains("From here on it is quoted.", f.Mails.Find(m => m.Subject == "one").Body);
+            }
+        }
+
+        [Fact]
+        public void A_scan_split_over_two_threads_raises_each_mail_once_with_its_own_text()
+        {
+            using (MboxFixture f = new MboxFixture())
+            {
+                // The long mail starts in the first thread's half and runs past the second half's start and past
+                // one read of 1 MB: its end is the next mail, not the end of the file.
+                string strText = MboxFixture.Message("a@x.org", "Mon Jan  6 09:00:00 2020", "From: a@x.org\nSubject: one\nMessage-ID: <1@x>", "First")
+                    + MboxFixture.Message("b@x.org", "Mon Jan  6 10:00:00 2020", "From: b@x.org\nSubject: long\nMessage-ID: <2@x>",
+                        new StringBuilder().Insert(0, "a line of the long mail\n", 46000).ToString() + "end of the long mail")
+                    + MboxFixture.Message("c@x.org", "Mon Jan  6 11:00:00 2020", "From: c@x.org\nSubject: last\nMessage-ID: <3@x>", "The last one.");
+                IReader2 objReader = f.Create(f.Write("Big.mbox", strText));
+                ScanParams objParams = MboxFixture.Quick();
+                objParams.m_iNumOfThreadsInPool = 2;
+                Assert.True(objReader.Scan(objParams));
+
+                Assert.Equal(new[] { "last", "long", "one" }, f.Mails.ConvertAll(m => m.Subject).ToArray().OrderBy(x => x));
+                Mail objLong = f.Mails.Find(m => m.Subject == "long");
+                Assert.EndsWith("end of the long mail", objLong.Body.TrimEnd());
+                Assert.DoesNotContain("The last one.", objLong.Body);
             }
         }
 
@@ -207,6 +248,47 @@ namespace Readers.Mbox.Tests
                 // An mbox file must begin with a "From " line; an empty one has none.
                 TORTEZA.Exceptions.ExceptionHolder objError = Assert.Throws<TORTEZA.Exceptions.ExceptionHolder>(() => f.Create(f.Write("Empty.mbox", string.Empty)));
                 Assert.Equal("Please select the valid file.", objError.Message);
+            }
+        }
+
+        [Fact]
+        public void GetMail_and_GetAttachment_keep_the_attachment_subscribers()
+        {
+            using (MboxFixture f = new MboxFixture())
+            {
+                IReader2 objReader = f.Create(f.Write("Inbox.mbox", MboxFixture.TwoMails()));
+                List<object> lstAttachments = new List<object>();
+                objReader.eGetAttachment += o => lstAttachments.Add(o);
+                objReader.Scan(MboxFixture.Quick());
+                Mail objFirst = f.Mails.Find(m => m.Subject == "Quarterly figures");
+                AttachmentID objId = ((TORTEZA.SysMessagingItems.Attachment)objFirst.Attachments[0]).Attachment_ID;
+
+                // A single fetch raises no attachment event, but the subscribers still hear later ones.
+                Assert.Equal("Quarterly figures", objReader.GetMail(objFirst.m_objMailID).Subject);
+                Assert.Empty(lstAttachments);
+                objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
+                Assert.Single(lstAttachments);
+                Assert.Equal(new byte[] { 0, 1, 2, 3, 4, 255 }, objReader.GetAttachment(objId).AsArray);
+                objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
+                Assert.Equal(2, lstAttachments.Count);
+            }
+        }
+
+        [Fact]
+        public void GetFolderItems_with_a_mail_date_filter_raises_only_the_mails_in_range()
+        {
+            using (MboxFixture f = new MboxFixture())
+            {
+                IReader2 objReader = f.Create(f.Write("Inbox.mbox", MboxFixture.TwoMails()));
+                objReader.Scan(MboxFixture.Quick());
+                FolderID objFolderId = Assert.Single(f.Folders).m_objFolderID;
+                f.Mails.Clear();
+
+                // From half a day after the first mail (3 March, 10:00 UTC): only the second (4 March) is in range.
+                GetParams objParams = new GetParams { EnumMode = Mode.MODIFY, ObjectFilter = new FilterOption
+                    { bIsEmailFilter = true, ObjDateMailFrom = new DateTime(2020, 3, 3, 22, 0, 0, DateTimeKind.Utc).ToLocalTime() } };
+                Assert.Equal(1u, objReader.GetFolderItems(objParams, objFolderId));
+                Assert.Equal("Grüße aus Köln", Assert.Single(f.Mails).Subject);
             }
         }
 
