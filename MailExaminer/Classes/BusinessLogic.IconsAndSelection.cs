@@ -383,9 +383,10 @@ namespace MailExaminer.Classes
                         {
                             ExportValue ExpValTmp;
                             m_dicExpEvidenceMails.TryGetValue(strUniqueFolderId, out ExpValTmp);
-                            if (IndexOfItemId(ExpValTmp.MailIdList, p_objMailId) >= 0)
+                            int iListed = IndexOfItemId(ExpValTmp.MailIdList, p_objMailId);
+                            if (iListed >= 0)
                             {
-                                ExpValTmp.MailIdList.RemoveAt(IndexOfItemId(ExpValTmp.MailIdList, p_objMailId));
+                                ExpValTmp.MailIdList.RemoveAt(iListed);
                             }
                             // A folder whose list becomes empty is dropped, so export never sees
                             // empty folder entries.
@@ -480,9 +481,10 @@ namespace MailExaminer.Classes
                         {
                             ExportValue ExpValTmp;
                             m_dicExpEvidenceMails.TryGetValue(strFolderUID, out ExpValTmp);
-                            if (IndexOfItemId(ExpValTmp.MailIdList, objMailId) >= 0)
+                            int iListed = IndexOfItemId(ExpValTmp.MailIdList, objMailId);
+                            if (iListed >= 0)
                             {
-                                ExpValTmp.MailIdList.RemoveAt(IndexOfItemId(ExpValTmp.MailIdList, objMailId));
+                                ExpValTmp.MailIdList.RemoveAt(iListed);
                             }
                             // Here the folder is dropped whenever its list is empty, even if this
                             // mail was not in it.
@@ -498,9 +500,10 @@ namespace MailExaminer.Classes
                         {
                             ExportValue ExpValTmp = new ExportValue();
                             m_dicExpMails.TryGetValue(strFolderUID, out ExpValTmp);
-                            if (IndexOfItemId(ExpValTmp.MailIdList, objMailId) >= 0)
+                            int iListed = IndexOfItemId(ExpValTmp.MailIdList, objMailId);
+                            if (iListed >= 0)
                             {
-                                ExpValTmp.MailIdList.RemoveAt(IndexOfItemId(ExpValTmp.MailIdList, objMailId));
+                                ExpValTmp.MailIdList.RemoveAt(iListed);
                                 // Here the folder is dropped only when this removal empties it.
                                 if (ExpValTmp.MailIdList.Count == 0)
                                 {
@@ -795,9 +798,10 @@ namespace MailExaminer.Classes
                     {
                         ExportValue ExpValTmp;
                         pExprtAttachmentAsMAilDic.TryGetValue(strUniqueFolderId, out ExpValTmp);
-                        if (IndexOfItemId(ExpValTmp.MailIdList, ObjAttachId.m_objItemID) >= 0)
+                        int iListed = IndexOfItemId(ExpValTmp.MailIdList, ObjAttachId.m_objItemID);
+                        if (iListed >= 0)
                         {
-                            ExpValTmp.MailIdList.RemoveAt(IndexOfItemId(ExpValTmp.MailIdList, ObjAttachId.m_objItemID));
+                            ExpValTmp.MailIdList.RemoveAt(iListed);
                             pExprtAttachmentAsMAilDic[strUniqueFolderId] = ExpValTmp;
                             // The folder entry is dropped once its last mail is removed.
                             if (ExpValTmp.MailIdList.Count == 0)
