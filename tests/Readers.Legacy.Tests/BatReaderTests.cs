@@ -221,17 +221,7 @@ namespace Readers.Legacy.Tests
         {
             IReader2 objReader = Create(f.Write("Inbox.tbb", Tbb(LegacyFixture.Figures())));
             objReader.Scan(LegacyFixture.Quick());
-            Mail objMail = Assert.Single(f.Mails);
-            AttachmentID objId = ((Attachment)objMail.Attachments[0]).Attachment_ID;
-
-            // A single fetch raises no attachment event, but the subscribers still hear later ones.
-            Assert.Equal("Quarterly figures", objReader.GetMail(objMail.m_objMailID).Subject);
-            Assert.Empty(f.Attachments);
-            objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
-            Assert.Single(f.Attachments);
-            Assert.Equal(LegacyFixture.ATTACHED, objReader.GetAttachment(objId).AsArray);
-            objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
-            Assert.Equal(2, f.Attachments.Count);
+            f.AssertFetchesKeepTheAttachmentSubscribers(objReader, "Quarterly figures");
         }
 
         [Fact]

@@ -186,17 +186,7 @@ namespace Readers.Legacy.Tests
             f.Write("Attachments/data.bin", LegacyFixture.ATTACHED);
             IReader2 objReader = Create(f.Write("Inbox.imm", Stored("alice@example.com", "m1@example.com", "one", "First.", "data.bin")));
             objReader.Scan(LegacyFixture.Quick());
-            Mail objMail = Assert.Single(f.Mails);
-            AttachmentID objId = ((Attachment)objMail.Attachments[0]).Attachment_ID;
-
-            // A single fetch raises no attachment event, but the subscribers still hear later ones.
-            Assert.Equal("one", objReader.GetMail(objMail.m_objMailID).Subject);
-            Assert.Empty(f.Attachments);
-            objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
-            Assert.Single(f.Attachments);
-            Assert.Equal(LegacyFixture.ATTACHED, objReader.GetAttachment(objId).AsArray);
-            objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
-            Assert.Equal(2, f.Attachments.Count);
+            f.AssertFetchesKeepTheAttachmentSubscribers(objReader, "one");
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using System.Xml;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.Reader.Reader2;
 using TORTEZA.SysMessagingItems;
+using Xunit;
 using Attachment = TORTEZA.SysMessagingItems.Attachment;
 
 namespace Readers.Legacy.Tests
@@ -83,6 +84,23 @@ namespace Readers.Legacy.Tests
             p_objReader.eventContactFound += o => { lock (this) Contacts.Add((ContactItem)o); };
             p_objReader.eFolderItemsCompletion += o => { lock (this) Completions.Add(o); };
             return p_objReader;
+        }
+
+        /// <summary>
+        /// A single fetch of the one scanned mail, and of its attachment, raises no attachment event, but the
+        /// subscribers still hear later ones.
+        /// </summary>
+        internal void AssertFetchesKeepTheAttachmentSubscribers(IReader2 p_objReader, string p_strSubject)
+        {
+            Mail objMail = Assert.Single(Mails);
+            AttachmentID objId = ((Attachment)objMail.Attachments[0]).Attachment_ID;
+            Assert.Equal(p_strSubject, p_objReader.GetMail(objMail.m_objMailID).Subject);
+            Assert.Empty(Attachments);
+            p_objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
+            Assert.Single(Attachments);
+            Assert.Equal(ATTACHED, p_objReader.GetAttachment(objId).AsArray);
+            p_objReader.GetAttachmentsFromAttachmentIds(new[] { objId });
+            Assert.Equal(2, Attachments.Count);
         }
 
         internal CreateParam Params(string p_strSource)
