@@ -1623,7 +1623,6 @@ namespace TORTEZA.MboxEngine
                                 }
                                 objMailManipulator = null; // at the end
                                 objCommanFunctions = null;
-                                objAttachFilterOptions = null;
                             }
                         }
                     }
@@ -1640,6 +1639,7 @@ namespace TORTEZA.MboxEngine
             }
             finally
             {
+                objAttachFilterOptions = null;
                 objGetFolderItemsParams.m_objThreadParam.m_doneEvent.Set();
             }
         }

@@ -293,6 +293,29 @@ namespace Readers.Mbox.Tests
         }
 
         [Fact]
+        public void GetFolderItems_with_an_attachment_filter_leaves_out_the_attachment_content_of_every_mail()
+        {
+            using (MboxFixture f = new MboxFixture())
+            {
+                string strText = MboxFixture.TwoMails() + MboxFixture.Message("c@x.org", "Thu Mar  5 08:00:00 2020",
+                    "From: c@x.org\nSubject: notes\nMessage-ID: <m3@example.com>\nMIME-Version: 1.0\nContent-Type: multipart/mixed; boundary=\"YY\"",
+                    "--YY\nContent-Type: text/plain\n\nNotes attached.\n--YY\nContent-Type: text/plain; name=\"notes.txt\"\n" +
+                    "Content-Disposition: attachment; filename=\"notes.txt\"\n\nsome notes\n--YY--");
+                IReader2 objReader = f.Create(f.Write("Inbox.mbox", strText));
+                objReader.Scan(MboxFixture.Quick());
+                Assert.Equal(2, f.Mails.Count(m => m.Attachments.Count == 1));
+                FolderID objFolderId = Assert.Single(f.Folders).m_objFolderID;
+                f.Mails.Clear();
+
+                GetParams objParams = new GetParams { AttachFilter = new AttachFilterOptions { ExcludeAll = true } };
+                Assert.Equal(3u, objReader.GetFolderItems(objParams, objFolderId));
+                List<TORTEZA.SysMessagingItems.Attachment> lstAttachments = f.Mails.SelectMany(m => m.Attachments.Cast<TORTEZA.SysMessagingItems.Attachment>()).ToList();
+                Assert.Equal(2, lstAttachments.Count);
+                Assert.All(lstAttachments, a => Assert.Null(a.AsArray));
+            }
+        }
+
+        [Fact]
         public void GetMailList_raises_the_mails_asked_for()
         {
             using (MboxFixture f = new MboxFixture())
