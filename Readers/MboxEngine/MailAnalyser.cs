@@ -2437,6 +2437,7 @@ namespace TORTEZA.MboxEngine
                 objMail = this.GetMail(p_objGetParams,oMailID);
                 if(objMail != null)
                 {
+                    iReturn++;
                     if(m_eMailFound != null)
                     {
                         m_eMailFound(objMail);

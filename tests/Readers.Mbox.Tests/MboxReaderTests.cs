@@ -327,6 +327,9 @@ namespace Readers.Mbox.Tests
 
                 Assert.Equal(1u, objReader.GetMailList(new[] { objSecond.m_objMailID }));
                 Assert.Equal("Grüße aus Köln", Assert.Single(f.Mails).Subject);
+                f.Mails.Clear();
+                Assert.Equal(1u, objReader.GetMailList(new GetParams(), new[] { objSecond.m_objMailID }));
+                Assert.Equal("Grüße aus Köln", Assert.Single(f.Mails).Subject);
             }
         }
     }
