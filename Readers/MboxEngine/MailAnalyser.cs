@@ -1623,7 +1623,6 @@ namespace TORTEZA.MboxEngine
                                 }
                                 objMailManipulator = null; // at the end
                                 objCommanFunctions = null;
-                                objAttachFilterOptions = null;
                             }
                         }
                     }
@@ -1640,6 +1639,7 @@ namespace TORTEZA.MboxEngine
             }
             finally
             {
+                objAttachFilterOptions = null;
                 objGetFolderItemsParams.m_objThreadParam.m_doneEvent.Set();
             }
         }
@@ -2437,6 +2437,7 @@ namespace TORTEZA.MboxEngine
                 objMail = this.GetMail(p_objGetParams,oMailID);
                 if(objMail != null)
                 {
+                    iReturn++;
                     if(m_eMailFound != null)
                     {
                         m_eMailFound(objMail);
