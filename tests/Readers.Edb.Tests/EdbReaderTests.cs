@@ -113,7 +113,7 @@ namespace Readers.Edb.Tests
         internal static readonly byte[] ATTACH_DATA = { 0, 1, 2, 3, 4, 0xFF };
         internal static readonly DateTime SENT = new DateTime(2020, 3, 3, 10, 0, 0, DateTimeKind.Utc);
 
-        private static byte[] FolderRow(byte p_bKey, string p_strId, string p_strParent, string p_strName)
+        internal static byte[] FolderRow(byte p_bKey, string p_strId, string p_strParent, string p_strName)
         {
             return W.Leaf(new[] { p_bKey }, W.Data(3, W.Concat(Hex(p_strId), Hex(p_strParent), Hex(MAILBOX_NUMBER)),
                 new[] { Encoding.Unicode.GetBytes(p_strName) }));
@@ -287,6 +287,31 @@ namespace Readers.Edb.Tests
                 Assert.Equal("Alice Smith", Assert.Single(f.Mailboxes).m_strMailboxName);
                 Assert.Equal(new[] { "Top of Information Store", "Grüße" }, f.Folders.Select(x => x.m_strFolderName));
                 AssertTheMail(Assert.Single(f.Mails));
+            }
+        }
+
+        [Fact]
+        public void Skipping_system_folders_keeps_a_sub_folder_read_before_its_parent_under_it()
+        {
+            using (EdbFixture f = new EdbFixture())
+            {
+                // The sub-folder's row comes before that of its parent, a folder under the top folder.
+                const string MID_FOLDER = "0100000000000013";
+                W objWriter = EdbFixture.Database(17, "Alice Smith", "Top of Information Store", "Grüße");
+                objWriter.Page(7, W.ROOT | W.LEAF, new[]
+                {
+                    EdbFixture.FolderRow(1, EdbFixture.TOP_FOLDER, EdbFixture.MAILBOX_NUMBER, "Top of Information Store"),
+                    EdbFixture.FolderRow(2, EdbFixture.SUB_FOLDER, MID_FOLDER, "Grüße"),
+                    EdbFixture.FolderRow(3, MID_FOLDER, EdbFixture.TOP_FOLDER, "Inbox"),
+                }, p_iObjId: 11);
+                IReader2 objReader = f.Listen(new EdbEngine.EDBFactory().CreateInstance(
+                    new CreateParam { m_strSourcePath = f.Write("skip.edb", objWriter.Bytes()), m_strDestinationPath = f.m_strDest }, EdbFixture.KEY));
+                ScanParams objParams = EdbFixture.Quick();
+                objParams.m_bSkipSystemFolders = true;
+
+                Assert.True(objReader.Scan(objParams));
+                Assert.Equal(new[] { "Inbox", "Grüße" }, f.Folders.Select(x => x.m_strFolderName));
+                Assert.Equal(@"\\Alice Smith\Inbox\Grüße", f.Folders[1].m_folderPath);
             }
         }
 

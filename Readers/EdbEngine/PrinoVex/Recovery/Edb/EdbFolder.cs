@@ -2674,8 +2674,20 @@ namespace PrinoVex.Recovery.Edb
                                     // On this second pass the dummy just stored has a null
                                     // strParentNodeId. The child is therefore added to the mailbox
                                     // root and the dummy is removed again, so the child is not
-                                    // left under a placeholder.
+                                    // left under a placeholder. The parent takes it back below
+                                    // when it is read.
                                     AddChildFolder(p_strMailboxId, p_strParentFolderId, p_strChildFolderId);
+                                }
+                                // Children read before this folder were lifted to the mailbox root
+                                // with its dummy. They are taken back under it now that it is read.
+                                for (int i = 0; i < objMailbox.alistSubFolderIds.Count; i++)
+                                {
+                                    EdbFolder objEarlyChild = (EdbFolder)objMailbox.MailBoxFolders[objMailbox.alistSubFolderIds[i]];
+                                    if (objEarlyChild != null && p_strChildFolderId.Equals(objEarlyChild.strParentNodeId))
+                                    {
+                                        folder.alistSubFolderIds.Add(objMailbox.alistSubFolderIds[i]);
+                                        objMailbox.alistSubFolderIds.RemoveAt(i--);
+                                    }
                                 }
                             }
                         }
