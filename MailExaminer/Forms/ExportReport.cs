@@ -40,6 +40,7 @@ namespace MailExaminer.Forms
         BusinessLogic m_objBusinessLog;
         int m_intFirst; // first Row index of current page.
         int m_intLast; // last Row index of current page.
+        Process m_objSpreadsheetProcess; // spreadsheet process started by the last click on an exported file.
         #endregion
         #region Constructor
         public ExportReport()
@@ -384,17 +385,20 @@ namespace MailExaminer.Forms
                 {
                     string strFileName = Convert.ToString(dataGridView_Report.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
                     strDomainName = Path.GetExtension(strFileName);
-                    // The extension test is case sensitive. Any running "EXCEL" processes are
-                    // ended before a .csv, .xlsx or .xls file is opened.
-                    if (strDomainName == ".csv"||strDomainName== ".xlsx" || strDomainName== ".xls")
+                    // The extension test is case sensitive. The spreadsheet process that an earlier
+                    // click started, if still running, is ended before a .csv, .xlsx or .xls file is
+                    // opened; other running processes are left alone.
+                    bool blSpreadsheet = strDomainName == ".csv"||strDomainName== ".xlsx" || strDomainName== ".xls";
+                    if (blSpreadsheet && m_objSpreadsheetProcess != null && !m_objSpreadsheetProcess.HasExited)
                     {
-                        m_objBusinessLog.KillProcessByName("EXCEL");
+                        m_objSpreadsheetProcess.Kill();
                     }
                     // Opens the file with its shell association, and only if the path exists at
                     // the time of the click. An empty or missing path does nothing.
                     if (File.Exists(strFileName))
                     {
-                        Process.Start(strFileName);
+                        Process objProcess = Process.Start(strFileName);
+                        if (blSpreadsheet) m_objSpreadsheetProcess = objProcess;
                     }
                 
                  }
