@@ -548,7 +548,7 @@ namespace TORTEZA.IncrediMailEngine
                                 break;
                             }
                             //Break if End of Mail header is found.
-                            if (l_bStart && !l_bIsStartMarkerFound && IsStartFromMarkerFoundForOUTLOOKEXPRESS(l_bytMailData, l_iIndex) || IsReturnPathMarkerFound(ref l_bytMailData, ref l_iIndex))
+                            if (l_bStart && !l_bIsStartMarkerFound && (IsStartFromMarkerFoundForOUTLOOKEXPRESS(l_bytMailData, l_iIndex) || IsReturnPathMarkerFound(ref l_bytMailData, ref l_iIndex)))
                             {
                                 if ((lStartChunk - l_lStartMailOffset) > 300) //To test for empty return-path content
                                 {
@@ -639,7 +639,7 @@ namespace TORTEZA.IncrediMailEngine
                                         break;
                                     }
                                     //Break if End of Mail header is found.
-                                    if (l_bStart && !l_bIsStartMarkerFound && IsStartFromMarkerFoundForOUTLOOKEXPRESS(l_bytMailData, l_iIndex) || IsReturnPathMarkerFound(ref l_bytMailData, ref l_iIndex))
+                                    if (l_bStart && !l_bIsStartMarkerFound && (IsStartFromMarkerFoundForOUTLOOKEXPRESS(l_bytMailData, l_iIndex) || IsReturnPathMarkerFound(ref l_bytMailData, ref l_iIndex)))
                                     {
                                         if ((lStartChunk - l_lStartMailOffset) > 300) //To test for empty return-path content
                                         {

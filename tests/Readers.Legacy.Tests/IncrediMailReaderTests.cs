@@ -137,9 +137,11 @@ namespace Readers.Legacy.Tests
         [InlineData("Return-Path: <{0}>\nFrom: {0}\nSubject: {1}\nMessage-ID: <{1}@example.com>\nMIME-Version: 1.0\nContent-Type: text/plain\n\n")]
         [InlineData("From ???@??? Tue Mar 03 10:00:00 2020\nFrom: {0}\nSubject: {1}\nMessage-Id: <{1}@example.com>\n\n")]
         [InlineData("From: {0}\nSubject: {1}\nMessage-ID: <{1}@example.com>\nMIME-Version: 1.0\nContent-Type: text/plain\n\n")]
+        [InlineData("From: {0}\nReturn-Path: <{0}>\nSubject: {1}\nMessage-ID: <{1}@example.com>\nMIME-Version: 1.0\nContent-Type: text/plain\n\n")]
         public void A_scan_split_over_two_threads_raises_each_mail_once_with_its_own_text(string p_strHeader)
         {
-            // Each layout the reader splits (Return-Path, Eudora "From ???@???" lines, From headers). The long mail
+            // Each layout the reader splits (Return-Path, Eudora "From ???@???" lines, From headers, with or without
+            // a Return-Path after them: a mail starts at its From header). The long mail
             // starts in the first thread's half and runs past the second half's start and past one read of 1 MB:
             // its end is the next mail, not the end of the file.
             string strText = LegacyFixture.Crlf(string.Format(p_strHeader, "alice@example.com", "one") + "First " + new string('x', 300) + "\n\n"
@@ -153,6 +155,9 @@ namespace Readers.Legacy.Tests
             string strBody = string.IsNullOrEmpty(objLong.Body) ? objLong.HTMLBody : objLong.Body;
             Assert.Contains("end of the long mail", strBody);
             Assert.DoesNotContain("The last one.", strBody);
+            Assert.DoesNotContain("dan@example.com", strBody);
+            Mail objFirst = f.Mails.Find(m => m.Subject == "one");
+            Assert.DoesNotContain("carol@example.com", string.IsNullOrEmpty(objFirst.Body) ? objFirst.HTMLBody : objFirst.Body);
         }
 
         [Fact]
