@@ -1947,7 +1947,7 @@ namespace TORTEZA.BATMailEngine
             {
                 return null;
             }
-            string m_strDstPath = m_strDestFolderPath;
+            string m_strDstPath = m_objHelperClass.GetDestinationPath();
 
             TORTEZA.Reader.AttachmentFound m_objAttachmentHandlers = this.eGetAttachment;
             this.eGetAttachment = null;

@@ -131,6 +131,10 @@ namespace Readers.Legacy.Tests
             Assert.Equal(2, f.Mails.Count);
             Mail objFirst = f.Mails.Find(m => m.Subject == "Quarterly figures");
             Assert.Equal("Quarterly figures", objReader.GetMail(objFirst.m_objMailID).Subject);
+            // With its exported mail gone, an attachment is read again from the source into the destination folder.
+            File.Delete(objFirst.m_strEMLFilePath);
+            Assert.Equal(LegacyFixture.ATTACHED, objReader.GetAttachment(((Attachment)objFirst.Attachments[0]).Attachment_ID).AsArray);
+            Assert.True(File.Exists(objFirst.m_strEMLFilePath));
         }
 
         [Fact]
