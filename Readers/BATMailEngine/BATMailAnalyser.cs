@@ -2151,6 +2151,24 @@ namespace TORTEZA.BATMailEngine
                 converter.Binder = new CommonUtility.TypeListBinder(MboxHelper.MboxMailInfo.StateTypes);
                 //main variables
                 this.m_objAllMails = (Hashtable)(converter.Deserialize(DataStream));
+                m_ReaderGuid = (Guid)(converter.Deserialize(DataStream));
+
+                m_strSrcFilePath = m_objHelperClass.GetSourceFilePath();
+                m_strDestFolderPath = m_objHelperClass.GetDestinationPath();
+                string strSrcFilePath = (string)(converter.Deserialize(DataStream));
+                if (string.IsNullOrEmpty(m_strSrcFilePath))
+                {
+                    m_objHelperClass.SetSourceFilePath(ref strSrcFilePath);
+                    m_strSrcFilePath = strSrcFilePath;
+                }
+                string strDestFolderPath = (string)(converter.Deserialize(DataStream));
+                if (string.IsNullOrEmpty(m_strDestFolderPath))
+                {
+                    m_objHelperClass.SetDestinationFilePath(ref strDestFolderPath);
+                    m_strDestFolderPath = strDestFolderPath;
+                }
+                this.m_objMailbox = (Mailbox)(converter.Deserialize(DataStream));
+                this.m_objFolder = (Folder)(converter.Deserialize(DataStream));
 
                 return true;
             }

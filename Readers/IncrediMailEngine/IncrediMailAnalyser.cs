@@ -3487,6 +3487,23 @@ namespace TORTEZA.IncrediMailEngine
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter l_oBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 l_oBinaryFormatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
                 m_objAllMails = (System.Collections.Hashtable)l_oBinaryFormatter.Deserialize(l_oStream);
+                m_ReaderGuid = (Guid)l_oBinaryFormatter.Deserialize(l_oStream);
+                m_strSrcFilePath = m_objHelperClass.GetSourceFilePath();
+                m_strDestFolderPath = m_objHelperClass.GetDestinationPath();
+                string l_strSrcFile = (string)l_oBinaryFormatter.Deserialize(l_oStream);
+                if (string.IsNullOrEmpty(m_strSrcFilePath))
+                {
+                    m_objHelperClass.SetSourceFilePath(ref l_strSrcFile);
+                    m_strSrcFilePath = l_strSrcFile;
+                }
+                string l_strFolder = (string)l_oBinaryFormatter.Deserialize(l_oStream);
+                if (string.IsNullOrEmpty(m_strDestFolderPath))
+                {
+                    m_objHelperClass.SetDestinationFilePath(ref l_strFolder);
+                    m_strDestFolderPath = l_strFolder;
+                }
+                m_objMailbox = (Mailbox)l_oBinaryFormatter.Deserialize(l_oStream);
+                m_objFolder = (Folder)l_oBinaryFormatter.Deserialize(l_oStream);
                 return true;
             }
             catch (Exception l_objException)

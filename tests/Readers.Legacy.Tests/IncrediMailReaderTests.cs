@@ -85,6 +85,11 @@ namespace Readers.Legacy.Tests
             IReader2 objResumed = new IcredimailFactoryClass().CreateInstance(objResume, LegacyFixture.KEY);
             Assert.Equal(objReader.GetReaderGuid(), objResumed.GetReaderGuid());
             Assert.Equal("Grüße aus Köln", objResumed.GetMail(objSecond.m_objMailID).Subject);
+            // And in a reader built with the key alone, loading it afterwards.
+            IReader2 objLoaded = new IncrediMailAnalyser(LegacyFixture.KEY);
+            Assert.True(objLoaded.DeSerialize(strState));
+            Assert.Equal(objReader.GetReaderGuid(), objLoaded.GetReaderGuid());
+            Assert.Equal("Grüße aus Köln", objLoaded.GetMail(objSecond.m_objMailID).Subject);
         }
 
         [Fact]
