@@ -2347,6 +2347,7 @@ namespace TORTEZA.BATMailEngine
                 if ((null != objMail) && (null != this.eGetMail))
                 {
                     this.eGetMail (objMail);
+                    uiCount++;
                 }
             }
             return uiCount;

@@ -221,6 +221,9 @@ namespace Readers.Legacy.Tests
 
             Assert.Equal(1u, objReader.GetMailList(new[] { objSecond.m_objMailID }));
             Assert.Equal("Grüße aus Köln", Assert.Single(f.Mails).Subject);
+            f.Mails.Clear();
+            Assert.Equal(1u, objReader.GetMailList(new GetParams(), new[] { objSecond.m_objMailID }));
+            Assert.Equal("Grüße aus Köln", Assert.Single(f.Mails).Subject);
             Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { ((Attachment)objFirst.Attachments[0]).Attachment_ID }));
             Assert.Equal(LegacyFixture.ATTACHED, Assert.Single(f.Attachments).AsArray);
         }
