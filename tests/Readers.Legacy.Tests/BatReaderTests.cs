@@ -91,6 +91,11 @@ namespace Readers.Legacy.Tests
             IReader2 objResumed = new BATFactoryClass().CreateInstance(objResume, LegacyFixture.KEY);
             Assert.Equal(objReader.GetReaderGuid(), objResumed.GetReaderGuid());
             Assert.Equal("Grüße aus Köln", objResumed.GetMail(objSecond.m_objMailID).Subject);
+            // And in a reader built with the key alone, loading it afterwards.
+            IReader2 objLoaded = new BATMailAnalyser(LegacyFixture.KEY);
+            Assert.True(objLoaded.DeSerialize(strState));
+            Assert.Equal(objReader.GetReaderGuid(), objLoaded.GetReaderGuid());
+            Assert.Equal("Grüße aus Köln", objLoaded.GetMail(objSecond.m_objMailID).Subject);
         }
 
         [Serializable]
@@ -131,6 +136,10 @@ namespace Readers.Legacy.Tests
             Assert.Equal(2, f.Mails.Count);
             Mail objFirst = f.Mails.Find(m => m.Subject == "Quarterly figures");
             Assert.Equal("Quarterly figures", objReader.GetMail(objFirst.m_objMailID).Subject);
+            // With its exported mail gone, an attachment is read again from the source into the destination folder.
+            File.Delete(objFirst.m_strEMLFilePath);
+            Assert.Equal(LegacyFixture.ATTACHED, objReader.GetAttachment(((Attachment)objFirst.Attachments[0]).Attachment_ID).AsArray);
+            Assert.True(File.Exists(objFirst.m_strEMLFilePath));
         }
 
         [Fact]
@@ -211,6 +220,9 @@ namespace Readers.Legacy.Tests
             f.Mails.Clear();
 
             Assert.Equal(1u, objReader.GetMailList(new[] { objSecond.m_objMailID }));
+            Assert.Equal("Grüße aus Köln", Assert.Single(f.Mails).Subject);
+            f.Mails.Clear();
+            Assert.Equal(1u, objReader.GetMailList(new GetParams(), new[] { objSecond.m_objMailID }));
             Assert.Equal("Grüße aus Köln", Assert.Single(f.Mails).Subject);
             Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { ((Attachment)objFirst.Attachments[0]).Attachment_ID }));
             Assert.Equal(LegacyFixture.ATTACHED, Assert.Single(f.Attachments).AsArray);
