@@ -794,9 +794,8 @@ namespace TORTEZA.MsgEngine
                 else
                 {
 
-                    // For a scanned folder the mails are replayed from MailList. The completion
-                    // count sent below is not updated on this branch, so it stays 0.
-                    GetScannedFolderItems(p_objFolderId);
+                    // For a scanned folder the mails are replayed from MailList.
+                    uiItemCount = (uint)GetScannedFolderItems(p_objFolderId);
 
                     if (eFolderItemsCompletion != null)
                     {
@@ -2244,7 +2243,7 @@ namespace TORTEZA.MsgEngine
                 }
                 else
                 {
-                    GetScannedFolderItems(p_objFolderIds);
+                    uiItemCount = (uint)GetScannedFolderItems(p_objFolderIds);
                     if (eFolderItemsCompletion != null)
                     {
                         ClsFolderCompletion fldrComp = new ClsFolderCompletion();

@@ -824,7 +824,7 @@ namespace TORTEZA.MsgEngine
                 }
                 else
                 {
-                    GetScannedFolderItems(p_objFolderId);
+                    iTotalMails = (uint)GetScannedFolderItems(p_objFolderId);
                     if (eFolderItemsCompletion != null)
                     {
                         ClsFolderCompletion p_objClsFldrComp = new ClsFolderCompletion();
@@ -2421,7 +2421,7 @@ namespace TORTEZA.MsgEngine
                 }
                 else
                 {
-                    GetScannedFolderItems(p_objFolderIds);
+                    iTotalMails = (uint)GetScannedFolderItems(p_objFolderIds);
                     if (eFolderItemsCompletion != null)
                     {
                         ClsFolderCompletion p_objClsFldrComp = new ClsFolderCompletion();

@@ -28,6 +28,7 @@ namespace Readers.Msg.Tests
         internal readonly List<Mail> Mails = new List<Mail>();
         internal readonly List<Attachment> Attachments = new List<Attachment>();
         internal readonly ManualResetEvent Completed = new ManualResetEvent(false);
+        internal uint m_uiCompletedCount;
 
         internal MsgFixture()
         {
@@ -97,7 +98,7 @@ namespace Readers.Msg.Tests
             p_objReader.eGetFolder += o => { lock (this) Folders.Add((Folder)o); };
             p_objReader.eGetMail += o => { lock (this) Mails.Add((Mail)o); };
             p_objReader.eGetAttachment += o => { lock (this) Attachments.Add((Attachment)o); };
-            p_objReader.eFolderItemsCompletion += o => Completed.Set();
+            p_objReader.eFolderItemsCompletion += o => { m_uiCompletedCount = o.m_uiFolderItemsCnt; Completed.Set(); };
             return p_objReader;
         }
 
@@ -164,6 +165,8 @@ namespace Readers.Msg.Tests
                 objReader.GetFolderItems(objBox.m_objFolderID);
                 Assert.True(f.Completed.WaitOne(20000));
                 Assert.Equal("Quarterly figures", Assert.Single(f.Mails).Subject);
+                Assert.Equal(1u, f.m_uiCompletedCount);
+                Assert.Equal(1u, objReader.GetFolderItems(new GetParams(), objBox.m_objFolderID));
                 Assert.Equal(DATA, objReader.GetAttachment(objAttachment.Attachment_ID).AsArray);
 
                 // Saved state resumes in a new reader.
@@ -212,6 +215,8 @@ namespace Readers.Msg.Tests
                 objReader.GetFolderItems(objSub.m_objFolderID);
                 Assert.True(f.Completed.WaitOne(20000));
                 Assert.Equal(MsgFixture.NON_ASCII, Assert.Single(f.Mails).Subject);
+                Assert.Equal(1u, f.m_uiCompletedCount);
+                Assert.Equal(1u, objReader.GetFolderItems(new GetParams(), objSub.m_objFolderID));
                 Assert.Equal(DATA, objReader.GetAttachment(objAttachment.Attachment_ID).AsArray);
 
                 string strState = Path.Combine(f.m_strDir, "state.bin");
