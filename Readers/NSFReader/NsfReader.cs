@@ -643,10 +643,8 @@ namespace TORTEZA.NSFReader
 
                                         }
 
-                                        // Both comparisons are strict, so mail dated on the From
-                                        // or To day itself is left out. For the range 1st–10th,
-                                        // only mail from the 2nd to the 9th is converted.
-                                        if (emailDate.Date > p_objFilter.ObjDateMailFrom.Date && emailDate.Date < p_objFilter.ObjDateMailTo.Date)
+                                        // The From and To days themselves are in the range.
+                                        if (emailDate.Date >= p_objFilter.ObjDateMailFrom.Date && emailDate.Date <= p_objFilter.ObjDateMailTo.Date)
                                         {
                                             objMail = AddMailTableData(strEmlFolderPath, objNotesCurrentDoc, m_lotesNotesSession, p_objFilter.bIsHTML, p_objNotesReader, p_objFolderId, AttachFilter);
                                         }
@@ -726,9 +724,9 @@ namespace TORTEZA.NSFReader
                                             }
 
 
-                                            // Same exclusive date rule as mail. For entries
+                                            // Same date rule as mail. For entries
                                             // without STARTDATETIME, StartDate is used.
-                                            if (calendarDate.Date > p_objFilter.ObjDateCalFrom.Date && calendarDate.Date < p_objFilter.ObjDateCalTo.Date)
+                                            if (calendarDate.Date >= p_objFilter.ObjDateCalFrom.Date && calendarDate.Date <= p_objFilter.ObjDateCalTo.Date)
                                             {
                                                 objAppointmentItem = addCalendarTableData(objNotesCurrentDoc, strEmlFolderPath, p_objFolderId, p_objMode);
                                             }
@@ -769,7 +767,7 @@ namespace TORTEZA.NSFReader
                                             taskDate = readDates(objNotesCurrentDoc, "STARTDATETIME");
                                             // The task date filter reuses the calendar From/To
                                             // dates.
-                                            if (taskDate.Date > p_objFilter.ObjDateCalFrom.Date && taskDate.Date < p_objFilter.ObjDateCalTo.Date)
+                                            if (taskDate.Date >= p_objFilter.ObjDateCalFrom.Date && taskDate.Date <= p_objFilter.ObjDateCalTo.Date)
                                             {
                                                 objTaskItem = addToDoTableData(objNotesCurrentDoc, strEmlFolderPath, p_objFolderId);
                                             }

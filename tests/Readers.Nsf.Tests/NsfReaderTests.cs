@@ -204,6 +204,23 @@ namespace Readers.Nsf.Tests
         }
 
         [Fact]
+        public void A_one_day_mail_date_range_converts_the_mail_of_that_day()
+        {
+            using (NsfFixture f = new NsfFixture())
+            {
+                DateTime dtDay = new DateTime(2020, 3, 3, 10, 0, 0, DateTimeKind.Utc).ToLocalTime().Date;
+                FilterOption objFilter = new FilterOption();
+                objFilter.bIsEmailFilter = true;
+                objFilter.ObjDateMailFrom = dtDay;
+                objFilter.ObjDateMailTo = dtDay;
+                IReader2 objReader = f.Create(f.Write("mail.nsf", NsfFixture.TwoMails()));
+                Assert.True(objReader.Scan(NsfFixture.Advance(objFilter)));
+
+                Assert.Equal("Quarterly figures", Assert.Single(f.Mails).Subject);
+            }
+        }
+
+        [Fact]
         public void A_damaged_database_gives_no_folders_and_a_failed_scan()
         {
             using (NsfFixture f = new NsfFixture())
