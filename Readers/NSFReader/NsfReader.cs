@@ -165,7 +165,7 @@ namespace TORTEZA.NSFReader
 
         Random m_objRandom;
 
-        string m_strNSFName;
+        internal string m_strNSFName;
         string m_domainName;
         string m_strEmlFolder;
 

@@ -452,6 +452,13 @@ namespace TORTEZA.NSFReader
             {
                  NsfFileName = CopyNsfFiles(p_objFileNames);
                 RemoveEncryptionNsfFiles(NsfFileName,Password);
+                // The scan reads the copy without its encryption, where one was made.
+                if (File.Exists(NsfFileName))
+                {
+                    m_objNsfReader.m_strNSFName = NsfFileName;
+                    if (m_objNotesReader != null)
+                        m_objNotesReader.Initialize(null, NsfFileName, null);
+                }
             }
             catch (Exception ex)
             {

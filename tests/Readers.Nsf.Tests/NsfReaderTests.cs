@@ -265,6 +265,9 @@ namespace Readers.Nsf.Tests
                     NsfFixture.Text("Encrypt", "1"), NsfFixture.Item("$Seal", "<text>c2VhbA==</text>"), NsfFixture.Text("SecretEncryptionKeys", "k1"));
                 string strSource = f.Write("sealed.nsf", NsfFixture.TwoMails(strSealed));
                 string strCopies = Path.Combine(Path.GetDirectoryName(typeof(NSFFactory).Assembly.Location), "EncryptFolderName");
+                Assert.True(f.Create(strSource).Scan(NsfFixture.Advance()));
+                int iSealedSize = f.Mails.Single(m => m.Subject == "Sealed").Size;
+                f.Mails.Clear();
                 FilterOption objFilter = new FilterOption();
                 objFilter.bIsEncryption = true;
                 IReader2 objReader = f.Create(strSource);
@@ -279,6 +282,8 @@ namespace Readers.Nsf.Tests
                     Assert.DoesNotContain("SecretEncryptionKeys", strCopied);
                     Assert.Contains("$Seal", File.ReadAllText(strSource));
                     Assert.Equal(3, f.Mails.Count);
+                    // The scan reads the copy, so the sealed mail comes without its seal items.
+                    Assert.True(f.Mails.Single(m => m.Subject == "Sealed").Size < iSealedSize);
                 }
                 finally
                 {
