@@ -204,6 +204,23 @@ namespace Readers.Nsf.Tests
         }
 
         [Fact]
+        public void A_one_day_mail_date_range_converts_the_mail_of_that_day()
+        {
+            using (NsfFixture f = new NsfFixture())
+            {
+                DateTime dtDay = new DateTime(2020, 3, 3, 10, 0, 0, DateTimeKind.Utc).ToLocalTime().Date;
+                FilterOption objFilter = new FilterOption();
+                objFilter.bIsEmailFilter = true;
+                objFilter.ObjDateMailFrom = dtDay;
+                objFilter.ObjDateMailTo = dtDay;
+                IReader2 objReader = f.Create(f.Write("mail.nsf", NsfFixture.TwoMails()));
+                Assert.True(objReader.Scan(NsfFixture.Advance(objFilter)));
+
+                Assert.Equal("Quarterly figures", Assert.Single(f.Mails).Subject);
+            }
+        }
+
+        [Fact]
         public void A_damaged_database_gives_no_folders_and_a_failed_scan()
         {
             using (NsfFixture f = new NsfFixture())
@@ -248,6 +265,9 @@ namespace Readers.Nsf.Tests
                     NsfFixture.Text("Encrypt", "1"), NsfFixture.Item("$Seal", "<text>c2VhbA==</text>"), NsfFixture.Text("SecretEncryptionKeys", "k1"));
                 string strSource = f.Write("sealed.nsf", NsfFixture.TwoMails(strSealed));
                 string strCopies = Path.Combine(Path.GetDirectoryName(typeof(NSFFactory).Assembly.Location), "EncryptFolderName");
+                Assert.True(f.Create(strSource).Scan(NsfFixture.Advance()));
+                int iSealedSize = f.Mails.Single(m => m.Subject == "Sealed").Size;
+                f.Mails.Clear();
                 FilterOption objFilter = new FilterOption();
                 objFilter.bIsEncryption = true;
                 IReader2 objReader = f.Create(strSource);
@@ -262,6 +282,8 @@ namespace Readers.Nsf.Tests
                     Assert.DoesNotContain("SecretEncryptionKeys", strCopied);
                     Assert.Contains("$Seal", File.ReadAllText(strSource));
                     Assert.Equal(3, f.Mails.Count);
+                    // The scan reads the copy, so the sealed mail comes without its seal items.
+                    Assert.True(f.Mails.Single(m => m.Subject == "Sealed").Size < iSealedSize);
                 }
                 finally
                 {
