@@ -2187,8 +2187,7 @@ namespace TORTEZA.MsgEngine
 
         public uint GetMailList(GetParams p_objGetParams, MailID[] p_objMailId)
         {
-            // The return value is never incremented, so callers get 0. Results come through
-            // eGetMail.
+            // Results come through eGetMail; the return value counts them.
             uint uiRetValue = 0;
             foreach (MailID objMailID in p_objMailId)
             {
@@ -2196,6 +2195,7 @@ namespace TORTEZA.MsgEngine
                 if (objMail != null && eGetMail != null)
                 {
                     eGetMail(objMail);
+                    uiRetValue++;
                 }
             }
             return uiRetValue;

@@ -2284,7 +2284,10 @@ namespace TORTEZA.MsgEngine
                 oMail = this.GetMail(p_objGetParams, p_objMailID);
                 if (oMail != null)
                     if (eGetMail != null)
+                    {
                         eGetMail(oMail);
+                        iMailsCount++;
+                    }
             }
             return iMailsCount;
         }

@@ -209,6 +209,7 @@ namespace Readers.Msg.Tests
                 Assert.Equal(SENT_2, objSecond.SentOn.ToUniversalTime());
 
                 Assert.Equal("Quarterly figures", objReader.GetMail(objFirst.m_objMailID).Subject);
+                Assert.Equal(1u, objReader.GetMailList(new GetParams(), new[] { objFirst.m_objMailID }));
                 Folder objSub = f.Folders.Single(o => o.m_strFolderName == "Sub");
                 f.Mails.Clear();
                 f.Completed.Reset();
@@ -305,6 +306,7 @@ namespace Readers.Msg.Tests
 
                 Assert.Equal(1u, objReader.GetMailList(new[] { objSecond.m_objMailID }));
                 Assert.Equal(MsgFixture.NON_ASCII, Assert.Single(f.Mails).Subject);
+                Assert.Equal(1u, objReader.GetMailList(new GetParams(), new[] { objSecond.m_objMailID }));
                 Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { objAttachment.Attachment_ID }));
                 Assert.Equal(DATA, Assert.Single(f.Attachments).AsArray);
             }
