@@ -2185,6 +2185,28 @@ namespace TORTEZA.MboxEngine
                 objBinary.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
                 m_objAllMails = (Hashtable)objBinary.Deserialize(objStream);
                 m_ReaderGuid = (Guid)objBinary.Deserialize(objStream);
+
+                m_strSrcFilePath = m_objHelperClass.GetSourceFilePath();
+                m_strDestFolderPath = m_objHelperClass.GetDestinationPath();
+
+                string strSourceFile = (string)objBinary.Deserialize(objStream);
+
+                if (string.IsNullOrEmpty(m_strSrcFilePath))
+                {
+                    m_objHelperClass.SetSourceFilePath(ref strSourceFile);
+                    m_strSrcFilePath = strSourceFile;
+                }
+                string strDestFile = (string)objBinary.Deserialize(objStream);
+
+                if (string.IsNullOrEmpty(m_strDestFolderPath))
+                {
+                    m_objHelperClass.SetDestinationFilePath(ref strDestFile);
+                    m_strDestFolderPath = strDestFile;
+                }
+
+                m_objMailbox = (Mailbox)objBinary.Deserialize(objStream);
+                m_objFolder  = (Folder)objBinary.Deserialize(objStream);
+
                 return true;
             }
             catch (Exception ex)

@@ -159,6 +159,11 @@ namespace Readers.Mbox.Tests
                 IReader2 objResumed = new MboxFactoryClass().CreateInstance(objResume, MboxFixture.KEY);
                 Assert.Equal(objReader.GetReaderGuid(), objResumed.GetReaderGuid());
                 Assert.Equal("Grüße aus Köln", objResumed.GetMail(objSecond.m_objMailID).Subject);
+                // And in a reader built with the key alone, loading it afterwards.
+                IReader2 objLoaded = new MailAnalyser(MboxFixture.KEY);
+                Assert.True(objLoaded.DeSerialize(strState));
+                Assert.Equal(objReader.GetReaderGuid(), objLoaded.GetReaderGuid());
+                Assert.Equal("Grüße aus Köln", objLoaded.GetMail(objSecond.m_objMailID).Subject);
             }
         }
 
