@@ -2978,6 +2978,24 @@ namespace TORTEZA.EudoraEngine
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bformatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 bformatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
                 m_objAllMails = (System.Collections.Hashtable)bformatter.Deserialize(stream);
+                m_ReaderGuid = (Guid)bformatter.Deserialize(stream);
+
+                m_strSrcFilePath = m_objHelperClass.GetSourceFilePath();
+                m_strDestFolderPath = m_objHelperClass.GetDestinationPath();
+                string strSourcePath = (string)bformatter.Deserialize(stream);
+                if (string.IsNullOrEmpty(m_strSrcFilePath))
+                {
+                    m_objHelperClass.SetSourceFilePath(ref strSourcePath);
+                    m_strSrcFilePath = strSourcePath;
+                }
+                string strDestinationPath = (string)bformatter.Deserialize(stream);
+                if (string.IsNullOrEmpty(m_strDestFolderPath))
+                {
+                    m_objHelperClass.SetDestinationFilePath(ref strDestinationPath);
+                    m_strDestFolderPath = strDestinationPath;
+                }
+                m_objMailbox = (Mailbox)bformatter.Deserialize(stream);
+                m_objFolder = (Folder)bformatter.Deserialize(stream);
                 return true;
             }
             catch (Exception exc)
