@@ -1706,7 +1706,7 @@ namespace TORTEZA.DBXReader
                                             {
                                                 objSys = new SysReader2CommanMethods();
                                                 bool blnRetValue = true;
-                                                objSys.applyFilter(ref blnRetValue, objGetFolderItemsParams.m_oGetParams, objMail.m_strEMLFilePath, MailItemType.STANDARD_MAILITEMTYPE);
+                                                objSys.applyFilter(ref blnRetValue, objGetFolderItemsParams.m_oGetParams, objMail, MailItemType.STANDARD_MAILITEMTYPE);
                                                 if (blnRetValue == false)
                                                 {
                                                     objMail = null;

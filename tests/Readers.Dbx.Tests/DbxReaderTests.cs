@@ -214,6 +214,21 @@ namespace Readers.Dbx.Tests
         }
 
         [Fact]
+        public void GetFolderItems_in_normal_mode_with_a_mail_date_filter_raises_only_the_mails_in_range()
+        {
+            IReader2 objReader = Create(Write("Inbox.dbx", false, Figures(), Greeting()));
+            Assert.True(objReader.Scan(Quick()));
+            FolderID objFolderId = Assert.Single(m_lstFolders).m_objFolderID;
+            m_lstMails.Clear();
+
+            // From half a day after the first mail (3 March, 10:00 UTC): only the second (4 March) is in range.
+            GetParams objParams = new GetParams { EnumMode = Mode.NORMAL_MODE, ObjectFilter = new FilterOption
+                { bIsEmailFilter = true, ObjDateMailFrom = new DateTime(2020, 3, 3, 22, 0, 0, DateTimeKind.Utc).ToLocalTime() } };
+            Assert.Equal(1u, objReader.GetFolderItems(objParams, objFolderId));
+            Assert.Equal("Grüße aus Köln", Assert.Single(m_lstMails).Subject);
+        }
+
+        [Fact]
         public void Attachment_handlers_still_hear_after_GetMail_and_GetAttachment()
         {
             IReader2 objReader = Create(Write("Inbox.dbx", false, Figures()));
