@@ -1835,8 +1835,7 @@ namespace TORTEZA.DBXReader
                             }
                             objMailInfo = m_allMailsInfo[objAttachmentIds.m_objAttachmentIds[iCnt].m_objItemID.m_strGenericID];
                             objAttachmentId = objAttachmentIds.m_objAttachmentIds[iCnt];
-                            Mail objMail = getMailFromMailInfo(objMailInfo, null);
-                            if (null != objMail)
+                            if (SaveMailToEML(objMailInfo))
                             {
                                 MailManipulator objMailManipulator = new MailManipulator();
                                 objAttachment = objMailManipulator.GetAttachment(objMailInfo.m_strEmlPath, objAttachmentId, m_objFolder[attchId.m_objItemID.m_objFolderID.GetUniqueFolderID()].m_Folder.m_folderPath, m_strDestFolderPath);
@@ -1853,9 +1852,12 @@ namespace TORTEZA.DBXReader
                                     objMailManipulator.m_objMail = null;
                                 }
                                 objMailManipulator = null;
+                                if (m_Mode == Mode.NORMAL_MODE && File.Exists(objMailInfo.m_strEmlPath))
+                                {
+                                    File.Delete(objMailInfo.m_strEmlPath);
+                                }
                             }
                             objMailInfo = null;
-                            objMail = null;
                             objAttachmentId = null;
                             objAttachment = null;
                         }

@@ -229,6 +229,19 @@ namespace Readers.Dbx.Tests
         }
 
         [Fact]
+        public void GetAttachmentsFromAttachmentIds_after_a_normal_mode_scan_raises_the_attachment()
+        {
+            IReader2 objReader = Create(Write("Inbox.dbx", false, Figures()));
+            // Normal mode: the reader drops each EML file once the mail is raised.
+            Assert.True(objReader.Scan(new ScanParams { m_objMode = Mode.NORMAL_MODE, m_iNumOfThreadsInPool = 1 }));
+            AttachmentID objAttachmentId = ((Attachment)Assert.Single(m_lstMails).Attachments[0]).Attachment_ID;
+
+            Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { objAttachmentId }));
+            Assert.Equal(ATTACHED, Assert.Single(m_lstAttachments));
+            Assert.Empty(Directory.GetFiles(m_strDest, "*.eml"));
+        }
+
+        [Fact]
         public void Attachment_handlers_still_hear_after_GetMail_and_GetAttachment()
         {
             IReader2 objReader = Create(Write("Inbox.dbx", false, Figures()));
