@@ -465,7 +465,7 @@ namespace TORTEZA.DBXReader
                                 lOne = 1;
                                 lOffset = 1;
 
-                                if ((i - 4) > 0) { lOffset = System.BitConverter.ToUInt32(tmpdataArray, i - 4); }
+                                if ((i - 4) >= 0) { lOffset = System.BitConverter.ToUInt32(tmpdataArray, i - 4); }
 
                                 if ((i + 4) < iReadBytes)
                                 {

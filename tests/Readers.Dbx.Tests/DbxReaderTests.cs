@@ -161,6 +161,21 @@ namespace Readers.Dbx.Tests
         }
 
         [Fact]
+        public void A_mail_with_a_block_where_the_second_read_of_the_file_starts_is_read_whole()
+        {
+            // The scan reads 100000 bytes at a time, each read 16 bytes back from the end of the last, so the second
+            // starts at 99984: the third block of the five-block mail starts there.
+            DbxTestWriter objWriter = new DbxTestWriter { DataStart = 99984 - 2 * 0x210 };
+            objWriter.Messages.Add(Figures());
+            IReader2 objReader = Create(objWriter.Write(Path.Combine(m_strDir, "Inbox.dbx")));
+            Assert.True(objReader.Scan(Quick()));
+
+            Mail objMail = Assert.Single(m_lstMails);
+            Assert.Equal("Quarterly figures", objMail.Subject);
+            Assert.Equal(ATTACHED, ((Attachment)Assert.Single(objMail.Attachments)).AsArray);
+        }
+
+        [Fact]
         public void An_empty_folder_file_raises_its_folder_with_no_items()
         {
             IReader2 objReader = Create(Write("Deleted Items.dbx", false));

@@ -23,6 +23,8 @@ namespace Readers.Dbx.Tests
         /// <summary>Lay the blocks of all messages out in turns (A1 B1 A2 B2 …) instead of one message after the other.</summary>
         internal bool Interleave;
         internal uint Kind = MESSAGES;
+        /// <summary>Where the first message block goes.</summary>
+        internal int DataStart = DATA_START;
         /// <summary>Where each message's blocks were put, in chain order.</summary>
         internal readonly List<List<int>> BlockOffsets = new List<List<int>>();
 
@@ -31,7 +33,7 @@ namespace Readers.Dbx.Tests
             List<byte[]> lstTexts = Messages.ConvertAll(m => Encoding.UTF8.GetBytes(m.Replace("\r\n", "\n").Replace("\n", "\r\n")));
             // Place the blocks.
             BlockOffsets.Clear();
-            int iNext = DATA_START, iMost = 0;
+            int iNext = DataStart, iMost = 0;
             foreach (byte[] arrText in lstTexts)
             {
                 BlockOffsets.Add(new List<int>());
