@@ -161,6 +161,21 @@ namespace Readers.Dbx.Tests
         }
 
         [Fact]
+        public void A_mail_with_a_block_where_the_second_read_of_the_file_starts_is_read_whole()
+        {
+            // The scan reads 100000 bytes at a time, each read 16 bytes back from the end of the last, so the second
+            // starts at 99984: the third block of the five-block mail starts there.
+            DbxTestWriter objWriter = new DbxTestWriter { DataStart = 99984 - 2 * 0x210 };
+            objWriter.Messages.Add(Figures());
+            IReader2 objReader = Create(objWriter.Write(Path.Combine(m_strDir, "Inbox.dbx")));
+            Assert.True(objReader.Scan(Quick()));
+
+            Mail objMail = Assert.Single(m_lstMails);
+            Assert.Equal("Quarterly figures", objMail.Subject);
+            Assert.Equal(ATTACHED, ((Attachment)Assert.Single(objMail.Attachments)).AsArray);
+        }
+
+        [Fact]
         public void An_empty_folder_file_raises_its_folder_with_no_items()
         {
             IReader2 objReader = Create(Write("Deleted Items.dbx", false));
@@ -211,6 +226,34 @@ namespace Readers.Dbx.Tests
             Assert.Equal("Grüße aus Köln", Assert.Single(m_lstMails).Subject);
             Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { ((Attachment)objFirst.Attachments[0]).Attachment_ID }));
             Assert.Equal(ATTACHED, Assert.Single(m_lstAttachments));
+        }
+
+        [Fact]
+        public void GetFolderItems_in_normal_mode_with_a_mail_date_filter_raises_only_the_mails_in_range()
+        {
+            IReader2 objReader = Create(Write("Inbox.dbx", false, Figures(), Greeting()));
+            Assert.True(objReader.Scan(Quick()));
+            FolderID objFolderId = Assert.Single(m_lstFolders).m_objFolderID;
+            m_lstMails.Clear();
+
+            // From half a day after the first mail (3 March, 10:00 UTC): only the second (4 March) is in range.
+            GetParams objParams = new GetParams { EnumMode = Mode.NORMAL_MODE, ObjectFilter = new FilterOption
+                { bIsEmailFilter = true, ObjDateMailFrom = new DateTime(2020, 3, 3, 22, 0, 0, DateTimeKind.Utc).ToLocalTime() } };
+            Assert.Equal(1u, objReader.GetFolderItems(objParams, objFolderId));
+            Assert.Equal("Grüße aus Köln", Assert.Single(m_lstMails).Subject);
+        }
+
+        [Fact]
+        public void GetAttachmentsFromAttachmentIds_after_a_normal_mode_scan_raises_the_attachment()
+        {
+            IReader2 objReader = Create(Write("Inbox.dbx", false, Figures()));
+            // Normal mode: the reader drops each EML file once the mail is raised.
+            Assert.True(objReader.Scan(new ScanParams { m_objMode = Mode.NORMAL_MODE, m_iNumOfThreadsInPool = 1 }));
+            AttachmentID objAttachmentId = ((Attachment)Assert.Single(m_lstMails).Attachments[0]).Attachment_ID;
+
+            Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { objAttachmentId }));
+            Assert.Equal(ATTACHED, Assert.Single(m_lstAttachments));
+            Assert.Empty(Directory.GetFiles(m_strDest, "*.eml"));
         }
 
         [Fact]
