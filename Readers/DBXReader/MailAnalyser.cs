@@ -2020,6 +2020,7 @@ namespace TORTEZA.DBXReader
                             if (null != eGetMail)
                             {
                                 eGetMail(objMail);
+                                iTotalSuccessMailCount++;
                             }
                         }
                     }

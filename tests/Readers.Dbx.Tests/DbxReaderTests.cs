@@ -224,6 +224,7 @@ namespace Readers.Dbx.Tests
 
             Assert.Equal(1u, objReader.GetMailList(new[] { objSecond.m_objMailID }));
             Assert.Equal("Grüße aus Köln", Assert.Single(m_lstMails).Subject);
+            Assert.Equal(1u, objReader.GetMailList(new GetParams(), new[] { objSecond.m_objMailID }));
             Assert.Equal(1u, objReader.GetAttachmentsFromAttachmentIds(new[] { ((Attachment)objFirst.Attachments[0]).Attachment_ID }));
             Assert.Equal(ATTACHED, Assert.Single(m_lstAttachments));
         }
