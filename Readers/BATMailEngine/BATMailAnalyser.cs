@@ -2123,68 +2123,8 @@ namespace TORTEZA.BATMailEngine
 
         public bool DeSerialize ( string p_strDeSerialiseFilePath )
         {
-          //logging
-            m_objHelperClass.m_objLogFile.Info("MailAnalyser -> DeSerialize()");
-
-            if (string.IsNullOrEmpty(p_strDeSerialiseFilePath))
-            {
-                return false;
-            }
-
-            if (true == this.m_bStopProcess)
-            {
-                return false;
-            }
-
-            Stream DataStream = null;
-            try
-            {
-                if (!File.Exists(p_strDeSerialiseFilePath))
-                {
-                    
-                    return false;
-                }
-                this.m_objAllMails = new Hashtable();
-                //read the file
-                DataStream = File.Open(@p_strDeSerialiseFilePath, FileMode.Open);
-                BinaryFormatter converter = new BinaryFormatter();
-                converter.Binder = new CommonUtility.TypeListBinder(MboxHelper.MboxMailInfo.StateTypes);
-                //main variables
-                this.m_objAllMails = (Hashtable)(converter.Deserialize(DataStream));
-                m_ReaderGuid = (Guid)(converter.Deserialize(DataStream));
-
-                m_strSrcFilePath = m_objHelperClass.GetSourceFilePath();
-                m_strDestFolderPath = m_objHelperClass.GetDestinationPath();
-                string strSrcFilePath = (string)(converter.Deserialize(DataStream));
-                if (string.IsNullOrEmpty(m_strSrcFilePath))
-                {
-                    m_objHelperClass.SetSourceFilePath(ref strSrcFilePath);
-                    m_strSrcFilePath = strSrcFilePath;
-                }
-                string strDestFolderPath = (string)(converter.Deserialize(DataStream));
-                if (string.IsNullOrEmpty(m_strDestFolderPath))
-                {
-                    m_objHelperClass.SetDestinationFilePath(ref strDestFolderPath);
-                    m_strDestFolderPath = strDestFolderPath;
-                }
-                this.m_objMailbox = (Mailbox)(converter.Deserialize(DataStream));
-                this.m_objFolder = (Folder)(converter.Deserialize(DataStream));
-
-                return true;
-            }
-            catch (Exception m_excep)
-            {
-                //logging
-                m_objHelperClass.m_objLogFile.Error(m_excep.Message + "\n" + m_excep.StackTrace);
-                return false;
-            }
-            finally
-            {
-                if (null != DataStream)
-                {
-                    DataStream.Close();
-                }
-            }
+            // The saved state is read as at construction.
+            return DeSerialize(new DeSerialiseParams { m_strDeserialiseFilePath = p_strDeSerialiseFilePath });
         }
 
         public bool Serialize ( string p_strSerialiseFilePath )

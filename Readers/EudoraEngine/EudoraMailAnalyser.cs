@@ -2955,61 +2955,8 @@ namespace TORTEZA.EudoraEngine
         #region Serialize/Deserialize
         public bool DeSerialize(string p_strDeSerialiseFilePath)
         {
-            #region Logging
-            m_objHelperClass.m_objLogFile.Info("EudoraMailAnalyser -> DeSerialize()");
-            #endregion
-            if (string.IsNullOrEmpty(p_strDeSerialiseFilePath))
-            {
-                return false;
-            }
-            if (m_bStopProcess == true)
-            {
-                return false;
-            }
-            Stream stream = null;
-            try
-            {
-                if (!File.Exists(p_strDeSerialiseFilePath))
-                {
-                    return false;
-                }
-                m_objAllMails = new Hashtable();
-                stream = File.Open(p_strDeSerialiseFilePath, FileMode.Open);
-                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bformatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                bformatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
-                m_objAllMails = (System.Collections.Hashtable)bformatter.Deserialize(stream);
-                m_ReaderGuid = (Guid)bformatter.Deserialize(stream);
-
-                m_strSrcFilePath = m_objHelperClass.GetSourceFilePath();
-                m_strDestFolderPath = m_objHelperClass.GetDestinationPath();
-                string strSourcePath = (string)bformatter.Deserialize(stream);
-                if (string.IsNullOrEmpty(m_strSrcFilePath))
-                {
-                    m_objHelperClass.SetSourceFilePath(ref strSourcePath);
-                    m_strSrcFilePath = strSourcePath;
-                }
-                string strDestinationPath = (string)bformatter.Deserialize(stream);
-                if (string.IsNullOrEmpty(m_strDestFolderPath))
-                {
-                    m_objHelperClass.SetDestinationFilePath(ref strDestinationPath);
-                    m_strDestFolderPath = strDestinationPath;
-                }
-                m_objMailbox = (Mailbox)bformatter.Deserialize(stream);
-                m_objFolder = (Folder)bformatter.Deserialize(stream);
-                return true;
-            }
-            catch (Exception exc)
-            {
-                m_objHelperClass.m_objLogFile.Error(exc.Message + "\n" + exc.StackTrace);
-                return false;
-            }
-            finally
-            {
-                if (stream != null)
-                {
-                    stream.Close();
-                }
-            }
+            // The saved state is read as at construction.
+            return DeSerialize(new DeSerialiseParams { m_strDeserialiseFilePath = p_strDeSerialiseFilePath });
         }
         public bool Serialize(string p_strSerialiseFilePath)
         {

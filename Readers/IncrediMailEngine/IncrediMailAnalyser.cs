@@ -3465,59 +3465,8 @@ namespace TORTEZA.IncrediMailEngine
         /// </returns>
         public bool DeSerialize(string p_strDeSerialiseFilePath)
         {
-        
-            m_objHelperClass.m_objLogFile.Info("IncrediMailAnalyser -> DeSerialize()");
-            if (string.IsNullOrEmpty(p_strDeSerialiseFilePath))
-            {
-                return false;
-            }
-            if (m_bStopProcess)
-            {
-                return false;
-            }
-            Stream l_oStream = null;
-            try
-            {
-                if (!File.Exists(p_strDeSerialiseFilePath))
-                {
-                    return false;
-                }
-                m_objAllMails = new Hashtable();
-                l_oStream = File.Open(p_strDeSerialiseFilePath, FileMode.Open);
-                System.Runtime.Serialization.Formatters.Binary.BinaryFormatter l_oBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                l_oBinaryFormatter.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
-                m_objAllMails = (System.Collections.Hashtable)l_oBinaryFormatter.Deserialize(l_oStream);
-                m_ReaderGuid = (Guid)l_oBinaryFormatter.Deserialize(l_oStream);
-                m_strSrcFilePath = m_objHelperClass.GetSourceFilePath();
-                m_strDestFolderPath = m_objHelperClass.GetDestinationPath();
-                string l_strSrcFile = (string)l_oBinaryFormatter.Deserialize(l_oStream);
-                if (string.IsNullOrEmpty(m_strSrcFilePath))
-                {
-                    m_objHelperClass.SetSourceFilePath(ref l_strSrcFile);
-                    m_strSrcFilePath = l_strSrcFile;
-                }
-                string l_strFolder = (string)l_oBinaryFormatter.Deserialize(l_oStream);
-                if (string.IsNullOrEmpty(m_strDestFolderPath))
-                {
-                    m_objHelperClass.SetDestinationFilePath(ref l_strFolder);
-                    m_strDestFolderPath = l_strFolder;
-                }
-                m_objMailbox = (Mailbox)l_oBinaryFormatter.Deserialize(l_oStream);
-                m_objFolder = (Folder)l_oBinaryFormatter.Deserialize(l_oStream);
-                return true;
-            }
-            catch (Exception l_objException)
-            {
-                m_objHelperClass.m_objLogFile.Error(l_objException.Message + "\n" + l_objException.StackTrace);
-                return false;
-            }
-            finally
-            {
-                if (l_oStream != null)
-                {
-                    l_oStream.Close();
-                }
-            }
+            // The saved state is read as at construction.
+            return DeSerialize(new DeSerialiseParams { m_strDeserialiseFilePath = p_strDeSerialiseFilePath });
         }
 
         /// <summary>

@@ -2161,7 +2161,6 @@ namespace TORTEZA.MboxEngine
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public bool DeSerialize(string p_strDeSerialiseFilePath)
         {
-            m_objHelperClass.m_objLogFile.Info("MailAnalyser -> DeSerialize()");
             if (string.IsNullOrEmpty(p_strDeSerialiseFilePath))
             {
                 return false;
@@ -2170,57 +2169,7 @@ namespace TORTEZA.MboxEngine
             {
                 return true;
             }
-            Stream objStream = null;
-            try
-            {
-                if (!File.Exists(p_strDeSerialiseFilePath))
-                {
-                    return false;
-                }
-                m_objAllMails = new Hashtable();
-                // Deserialize the hashtable from the file and 
-                // assign the reference to the local variable.
-                objStream = File.Open(p_strDeSerialiseFilePath, FileMode.Open);
-                BinaryFormatter objBinary = new BinaryFormatter();
-                objBinary.Binder = new CommonUtility.TypeListBinder(MboxMailInfo.StateTypes);
-                m_objAllMails = (Hashtable)objBinary.Deserialize(objStream);
-                m_ReaderGuid = (Guid)objBinary.Deserialize(objStream);
-
-                m_strSrcFilePath = m_objHelperClass.GetSourceFilePath();
-                m_strDestFolderPath = m_objHelperClass.GetDestinationPath();
-
-                string strSourceFile = (string)objBinary.Deserialize(objStream);
-
-                if (string.IsNullOrEmpty(m_strSrcFilePath))
-                {
-                    m_objHelperClass.SetSourceFilePath(ref strSourceFile);
-                    m_strSrcFilePath = strSourceFile;
-                }
-                string strDestFile = (string)objBinary.Deserialize(objStream);
-
-                if (string.IsNullOrEmpty(m_strDestFolderPath))
-                {
-                    m_objHelperClass.SetDestinationFilePath(ref strDestFile);
-                    m_strDestFolderPath = strDestFile;
-                }
-
-                m_objMailbox = (Mailbox)objBinary.Deserialize(objStream);
-                m_objFolder  = (Folder)objBinary.Deserialize(objStream);
-
-                return true;
-            }
-            catch (Exception ex)
-            {
-                m_objHelperClass.m_objLogFile.Error(ex.Message + "\n" + ex.StackTrace);
-                return false;
-            }
-            finally
-            {
-                if (objStream != null)
-                {
-                    objStream.Close();
-                }
-            }
+            return DeSerialize(new DeSerialiseParams { m_strDeserialiseFilePath = p_strDeSerialiseFilePath });
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
